@@ -1,0 +1,32 @@
+using System;
+
+namespace LinkWare
+{
+    public class RenameItem : IComparable   // class implements the sortable interface.
+    {
+        public string cableID;
+        public string cableIDLong;
+        public string newID;
+        public int tblRow;
+
+        public RenameItem(int row, string cblId, string cblIdLong)
+        {
+            tblRow = row;
+            cableID = cblId;
+            cableIDLong = cblIdLong;
+        }
+
+        /// <summary>
+        /// Orders by cableIDLong using culture-sensitive string comparison. An item whose other
+        /// side is not a RenameItem or has an empty long ID always sorts this one first.
+        /// </summary>
+        public int CompareTo(object other)
+        {
+            RenameItem ri_other = other as RenameItem;
+            if (ri_other == null || string.IsNullOrEmpty(ri_other.cableIDLong))
+                return (-1);                // other object is not rename object or other.cableIDLong is null or empty string.
+            return (cableIDLong.CompareTo(ri_other.cableIDLong));
+        }
+    }
+
+}

@@ -1,0 +1,5 @@
+using TesterInterfaceBase;
+
+namespace LinkWareData
+{
+}

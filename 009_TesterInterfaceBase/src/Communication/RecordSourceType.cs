@@ -1,0 +1,19 @@
+using System.Dynamic;
+using System.IO;
+using TesterInterfaceBase.PB;
+
+namespace TesterInterfaceBase.Communication
+{
+    public enum RecordSourceType
+    {
+        /// <summary>
+        /// NotSet is 0, so a default-initialized value names no source.
+        /// </summary>
+        NotSet,
+        Tester,
+        File,
+        Folder,
+        Cloud,
+        Usb
+    }
+}
