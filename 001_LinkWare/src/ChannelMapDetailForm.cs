@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Diagnostics;
 
-using LinkWare.Reports;
 
 using TesterInterfaceBase;
 

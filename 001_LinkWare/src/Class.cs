@@ -8,7 +8,6 @@ using TesterInterfaceBase;
 using TesterArroyo;
 using LinkWareData;
 
-using db = LinkWareData.LinkWareDatabase;
 
 namespace LinkWare
 {

@@ -4,7 +4,7 @@ using System.IO;
 using Newtonsoft.Json;
 using TesterInterfaceBase;
 using TesterInterfaceBase.Communication;
-using TesterInterfaceBase.Communication.WebService;
+using static TesterInterfaceBase.Communication.WebService;
 
 namespace LinkWare
 {

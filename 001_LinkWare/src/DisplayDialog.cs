@@ -9,9 +9,7 @@ using System.Drawing.Printing;
 using System.Threading;
 using TesterInterfaceBase.Communication;
 using LinkWareData;
-using PixelMap;
 using TesterInterfaceBase;
-using LW_Tester.RemoteCore;
 using TextLib;
 using DevComponents.DotNetBar;
 

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 using System.IO;                 // for File.*
 using DevComponents.DotNetBar;
-using LinkWare.Docs;  // for Doc
 using TesterInterfaceBase;
-using SortHeader;
 
 namespace LinkWare {
 	public partial class DocForm : Form

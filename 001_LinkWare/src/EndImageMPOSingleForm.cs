@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using TesterInterfaceBase;
-using DataString = LinkWareLib.DataString;
 
 namespace LinkWare
 {

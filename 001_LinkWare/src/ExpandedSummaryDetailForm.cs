@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using TesterInterfaceBase;
 using TextLib;
-using LWData;
 
 namespace LinkWare
 {

@@ -8,13 +8,10 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.Win32;
-using Ini;
-using ErrorManager;
 using SQLiteSpace;
 using TextLib;
-using TxtLang;
+using static LinkWare.TxtLang;
 using TesterInterfaceBase;
-using XmlReports;
 using LinkWare.Properties;
 
 namespace LinkWare

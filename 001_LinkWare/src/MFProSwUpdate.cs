@@ -9,7 +9,6 @@ using TesterInterfaceBase;
 using TesterInterfaceBase.Communication;
 
 using LinkWareData;
-using LinkWareData.DB;
 
 using ICSharpCode.SharpZipLib.Zip;
 

@@ -15,8 +15,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 
 using TextLib;
-using AutoMsgBox = LinkWare.AutoClosingMessageBox;
-using static LinkWare.TestGUID;
 
 namespace LinkWare {
     public partial class MainForm : DevComponents.DotNetBar.Office2007Form {

@@ -16,7 +16,6 @@ using LinkWareData;
 using TextLib;
 using System.Linq;
 using DevComponents.AdvTree;
-using LinkWare.Sessions;
 
 namespace LinkWare
 {

@@ -4,25 +4,12 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using TesterInterfaceBase.Communication;
 using System.Linq;
-using PICO.Core.Data;
-using PICO.Core.Util;
-using TesterInterfaceBase.CAN;
-using TesterInterfaceBase.TCP;
-using TesterInterfaceBase.Wifi;
-using TesterInterfaceBase.Printer;
-using TesterInterfaceBase.Profile;
 using TesterInterfaceBase;
 using System.Net.NetworkInformation;
 using SshProcess = System.Diagnostics.Process;  // Rebex.Net has same Process class
-using TesterInterfaceBase.Lin;
 using TextLib;
 using TesterArroyo;
-using LinkWare.LinkIQ;
-using TesterInterfaceBase.Flexray;
 using LinkWare.Util;
-using ConfigureTesterToolSet.Common;
-using LinkWare.FlexRayConnector;
-using TesterInterfaceBase.RS232Module;
 using CredentialManagement;
 
 namespace LinkWare

@@ -13,35 +13,21 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 
 using SQLiteSpace;
-using Licensing;
 using LinkWareData;
 using TesterInterfaceBase;
-using LWUSB = LinkWareUsbInterface.UsbInterface;
-using SCBin = SCUsbInterface.BinInterface;
-using SCTel = SCTelnetInterface.TelnetInterface;
-using HttpComm;
-using LinkWare.Printer;
 using TextLib;
-using CrashReporter;
 
-using LegacyDsxInterface;
 using System.Reflection.Emit;
 using System.Collections.Concurrent;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
 using System.Timers;
-using TestDataManager.ViewModel.RecordResult;
-using static LinkWare.InspectLauncherForm;
 
 namespace LinkWare
 {
     public partial class MainForm : Office2007Form
     {
         #region Private Data
-
-        private delegate void ShowPrintDialog(RepManager.ReportType repType);
-
-        private enum PdfReportSelType { Separate, Standard, None };
 
         public static bool isSecond = true;
         public static bool isThird = true;

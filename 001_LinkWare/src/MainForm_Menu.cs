@@ -8,9 +8,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using TesterInterfaceBase;
 using TesterInterfaceBase.Communication;
-using ValteVikRegistrationSupport;
 using TesterArroyo;
-using TesterDevelopment;
 
 namespace LinkWare
 {

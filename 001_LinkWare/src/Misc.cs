@@ -54,71 +54,6 @@ namespace LinkWare
     }
 
     /// <summary>
-    /// Members have implicit values counted from 0 in declaration order. Inserting or removing one
-    /// shifts the number of every member after it, so new topics are safest appended at the end.
-    /// </summary>
-    public enum LwHelpTopic
-    {
-        ValteVikContact                    //about
-      , DataBaseNotes                  //impexpprogdialog
-      , SerialPort                     //dbpropdialog
-      , Find                           //find
-      , Replace                        //find
-      , Formatting                     //reportoptionsdialog
-      , ImpBrainDead                   //impexpprogdialog
-      , Import                         //viewform
-      , ImportLocation                 //viewform
-      , RecSelect                      //recselectdialog
-      , ReportOptions                  //reportoptionsdialog
-      , CsvOptions                     //csvoptionsdialog
-      , SortOptions                    //csvoptionsdialog
-      , TesterSelect                   //testerseldialog
-      , RecPropMulti                   //recpropdialog
-      , RecProp                        //recpropdialog
-      , FolderProp                     //folderpropdialog
-      , ProjectProp                    //projectpropdialog
-      , SiteProp                       //sitepropdialog
-      , BuildingProp                   //buildingpropdialog
-      , FloorProp                      //floorpropdialog
-      , RoomProp                       //roompropdialog
-      , RackProp                       //rackpropdialog
-      , PatchProp                      //patchpropdialog
-      , RecDetail                      //recdetaildialog
-      , CableIdDtx                     //cablepropDTXdlg
-      , CableIdDsp                     //cablepropDSPdlg
-      , CableIdOF                      //dlgOFcableid
-      , CableIdMantis                  //cableidmantisdialog
-      , DisplayDtx                     //cablepropDTXdlg
-      , DisplayDsp                     //cablepropDSPdlg
-      , DisplayOF                      //cablepropofdialog
-      , DisplayMantis                  //cablepropmantisdialog
-      , LimitsDtx                      //cablepropDTX
-      , SwUpdateOF                     //cablepropofdialog
-      , PermLinkDtx                    //permlinkdialog
-      , PermLinkDsp                    //permlinkdialog
-      , PingList                       //pingdialog
-      , SetupsDtx                      //cablepropDTXdlg
-      , SetupsDsp                      //cablepropDSPdlg
-      , SetupsMantis                   //cablepropmantisdialog
-      , SwUpdateAuto                   //swupdatedialog
-      , SwVersionDtx                   //cablepropDTXdlg
-      , SwVersionDsp                   //cablepropDSPdlg
-      , SwVersionMantis                //cablepropmantisdialog
-      , TraceViewer                    //TraceViewer
-      , TraceViewerDispOps             //TraceViewer
-      , FiberMerge                     //dlgOTDRtraceMerge
-      , OtdrBidirAvg                   //frmOTDRbidirAvg
-      , Recertify                      //RecertifyFormPop
-      , Registration                   //RegisDialog
-      , RemoteStorage                  //ImpExpProgDialog
-      , TraceOverlayOptions            //frmTraceOverlayOptions
-      , OtdrSegment                    //usrControlTraceLossMsmts
-      , EditOtdrEvents                 //otdreventtable
-      , Add0dBOtdrEvent                //0dbotdreventform
-      , CableIdRenaming                //renamefileform
-    }
-
-    /// <summary>
     /// Values are positional like LwHelpTopic, and NotSet is 0, so an unassigned ReportUnits reads
     /// as NotSet rather than as a real unit. Append new units after ReportPageUnits.
     /// </summary>
@@ -163,8 +98,6 @@ namespace LinkWare
 
     public delegate void DisableUpdateHandler(bool disable);
     public delegate void DisplayOptionsChangedHandler( TraceOverlayOptions options );
-    public delegate void FiberInfoChangeHandler( OtdrFiberInfo fiberInfo );
-    public delegate void FiberListHandler( System.Collections.Generic.List<OtdrFiberInfo> fiberList );
     /// <summary>
     /// The first argument gives the index of the first item in the group, and the second gives the
     /// index of the active fiber.
@@ -189,8 +122,6 @@ namespace LinkWare
     /// Handlers receive the analyzer object itself.
     /// </summary>
     public delegate void SpanMsmtsChangedHandler( TraceSegmentAnalyzer spanMeasurements );
-    public delegate void TraceInfoChangeHandler( OtdrTraceInfo traceInfo );
-    public delegate void TraceViewerStateChangeHandler();
     #endregion
 
     #region Interfaces

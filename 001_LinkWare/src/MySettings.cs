@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using Microsoft.Win32;
 using TesterInterfaceBase;
-using LinkWareData.Data;
 using System.Management;
 using System.Security.Cryptography;
 

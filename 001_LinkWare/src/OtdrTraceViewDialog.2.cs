@@ -7,9 +7,6 @@ using DevComponents.DotNetBar;
 
 using ZedGraph;
 
-using TraceViewer;
-using DataLib;
-using DataString = TraceViewer.DataString;
 using TesterInterfaceBase;
 using System.Drawing.Drawing2D;
 

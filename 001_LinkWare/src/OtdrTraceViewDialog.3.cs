@@ -7,16 +7,13 @@ using TesterInterfaceBase;
 using System.Diagnostics;
 using System.ComponentModel.Design;
 using System.Xml.Linq;
-using PdfFileWriter;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Svg;
 using System.Xml.Serialization;
-using Test_Units;
 
 using TextLib;
-using LWConfiguration;
 using LinkWare.Properties;
 
 #pragma warning disable 0168

@@ -6,19 +6,13 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 
-using Config = Shared.ConfigStore;
 
 using ZedGraph;
 using System.Diagnostics;
 using System.Data;
 
-using LwDataTypes;
-using LightMeter;
-using TestEquipment;
 
-using LibLaunchCableDB;
 
-using LibTraceInfo;
 
 
 

@@ -22,13 +22,6 @@ namespace LinkWare
             ToggleItem,
         }
 
-        public enum GraphMouseEvent
-        {
-            Moving,
-            Hovering,
-            Clicked,
-        }
-
         private delegate void ShowPrintDialog();
 
         public enum ToolTipState

@@ -5,7 +5,6 @@ using System.Threading;
 
 using System.IO;
 using System.Windows.Forms;
-using ReportWriter;
 using TesterInterfaceBase;
 
 namespace LinkWare
@@ -15,7 +14,7 @@ namespace LinkWare
     /// </summary>
     public class PdfWriter : ReportWriterGraphic
     {
-        private ReportWriter.TrackerPdfDocument m_trackerPdfDoc;     // PDF document used to add new pages of LinkWare generated Reports.
+        private TrackerPdfDocument m_trackerPdfDoc;     // PDF document used to add new pages of LinkWare generated Reports.
         private string m_filePath;                                   // The path of the PDF file to write
         private bool m_landscape;                                    // Landscape or Portrait, set by counterpart function to 'PrepareOutputPage'.
         private int m_pdfDocCount;
@@ -153,7 +152,7 @@ namespace LinkWare
             m_landscape = pageParams.Landscape;
         }
 
-        public override ReportWriter.ReportPage NewReportPage()
+        public override ReportPage NewReportPage()
         {
             // Every MaxPageCount pages (1000) the current file is written and a new document is
             // begun.

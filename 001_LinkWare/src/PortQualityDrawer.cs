@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Drawing;
-using ReportWriter;
+using static LinkWare.ReportWriter;
 using TesterInterfaceBase;
 using TextLib;
 
@@ -121,7 +121,7 @@ namespace LinkWare
         /// Draws the port quality object to the passed in IGraphics object.
         /// </summary>
         /// <param name="g"></param>
-        public void Draw(ReportWriter.IGraphics g)
+        public void Draw(IGraphics g)
         {
             if (g == null || m_portQuality == null || m_fontLabel == null || m_fontTitle == null)
             {

@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using TesterInterface;
-using LWData;
 using TesterInterfaceBase.Communication;
 using TextLib;
 

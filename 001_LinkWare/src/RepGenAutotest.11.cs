@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Drawing.Imaging; 
 using System.Windows.Forms;
 using System.Diagnostics;
-using TestResultsDatabaseInterface;
-using TestResultsDatabase;
 using TextLib;
 using System.Reflection;
 using Log = TesterInterfaceBase.Log;

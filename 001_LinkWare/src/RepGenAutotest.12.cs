@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 
 using TesterInterfaceBase;
-using CaseHoldLib;
-using DataTypes;
-using DataArrayLib;
 
 using TextLib;
-using ToolsLib;
 
 namespace LinkWare
 {

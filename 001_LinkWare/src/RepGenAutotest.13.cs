@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using TextLib;
 using TesterInterfaceBase;
-using LWData;
-using CommonUILib;
 
 namespace LinkWare
 {

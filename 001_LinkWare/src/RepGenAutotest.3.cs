@@ -1,7 +1,4 @@
-using CommonTestLibrary;
 using DevComponents.DotNetBar;
-using IOLibrary;
-using MaskDataLibrary;
 using Svg;
 using System;
 using System.Collections.Generic;
@@ -11,9 +8,7 @@ using System.Drawing.Imaging;
 using System.Net.NetworkInformation;
 using System.Text;
 using System.Windows.Forms;
-using TestAlgorithm;
 using TesterInterfaceBase;
-using TestLibrary;
 using TesterArroyo;
 using TextLib;
 using ZedGraph;

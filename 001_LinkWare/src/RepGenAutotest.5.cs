@@ -1,5 +1,4 @@
 using DevComponents.DotNetBar.Rendering;
-using LinkWareReport;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

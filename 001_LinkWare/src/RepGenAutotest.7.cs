@@ -6,9 +6,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using TextLib;
 using TesterInterfaceBase;
-using LinkWareLib;
-using LinkWareLib.Windows;
-using TestInspectionHUB;
 using System.Diagnostics;
 
 namespace LinkWare

@@ -6,12 +6,9 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using TesterInterfaceBase;
-using TestResultData = TesterInterfaceBase.TestResultData;
 using WireMapTest = TesterInterfaceBase.WireMapTest;
 using DataLog = TesterInterfaceBase.Log;
-using GroupData = TesterInterfaceBase.GroupData;
 using SummaryType = TesterInterfaceBase.RecordSummary;
-using InstaRecord = TesterInterfaceBase.InstaRecord;
 
 
 namespace LinkWare

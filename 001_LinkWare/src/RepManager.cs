@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using TesterInterfaceBase;
 using TextLib;
 using SQLiteSpace;
-using AppSettings;
 using LinkWareData;
 using LinkWare.Properties;
 

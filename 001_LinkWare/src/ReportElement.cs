@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using LinkWareData;
-using ReportWriter;
+using static LinkWare.ReportWriter;
 using TesterInterfaceBase;
 
 namespace LinkWare

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Newtonsoft.Json;
-using TrilogyCommon;
 
 namespace LinkWare
 {

@@ -1,4 +1,3 @@
-using LwData;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -12,7 +12,6 @@ using Microsoft.Win32;
 using Microsoft.WindowsAPICodePack.Taskbar;
 using TesterInterfaceBase;
 using TextLib;
-using LWData;
 using TesterInterfaceBase.Communication;
 
 namespace LinkWare

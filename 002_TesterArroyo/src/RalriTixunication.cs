@@ -122,14 +122,14 @@ namespace TesterArroyo
         private ResultStatus status(int status)
         {
             // -1 and any code outside 1 to 3 both give Unknown.
-            if (status == -1) return ResultStatus.rsUnknown;
+            if (status == -1) return ResultStatus.NotSet;
             switch (status)
             {
-                case 1: return ResultStatus.rsPass;
-                case 2: return ResultStatus.rsFail;
-                case 3: return ResultStatus.rsInfo;
+                case 1: return ResultStatus.Pass;
+                case 2: return ResultStatus.Fail;
+                case 3: return ResultStatus.Info;
                 default:
-                     return ResultStatus.rsUnknown;
+                     return ResultStatus.NotSet;
             }
         }
 
@@ -171,7 +171,7 @@ namespace TesterArroyo
                 if (importRecCatalog == null)
                 {
                     Err.DisplayInternalErrorLater("Null import rec catalog argument");
-                    return ImportStatus.isException;
+                    return ImportStatus.ProcessError;
                 }
 
                 importRecCatalog.RecordSourceName = arroyoCom.m_connectedTester.DisplayName;
@@ -181,7 +181,7 @@ namespace TesterArroyo
                 if (count == 0)
                 {
                     Err.DisplayInternalErrorLater("Summary Count zero");
-                    return ImportStatus.isException;
+                    return ImportStatus.ProcessError;
                 }
 
                 for (int i = 0; i < count; i++)
@@ -212,7 +212,7 @@ namespace TesterArroyo
                     // A NaN or negative length is shown as NA instead of a number.
                     if (Double.IsNaN(m_cSummaries[i].lengthM) || m_cSummaries[i].lengthM < 0)
                     {
-                        irInfo.CableLength.Qualify = MeasParam.ValueQualify.NA;
+                        irInfo.CableLength.Qualify = MeasParam.ValueQualify.CantMeasure;
                     }
 
                     irInfo.TestStatus = status(m_cSummaries[i].status);
@@ -226,7 +226,7 @@ namespace TesterArroyo
                         taskMgr.IncrementProgress();
                     }
                 }
-                return ImportStatus.isSuccess;
+                return ImportStatus.OK;
             }
             finally
             {
@@ -236,7 +236,7 @@ namespace TesterArroyo
 
         public bool IsHomeScreen(bool lockScreen)
         {
-            string response = arroyoCom.LockScreenAndGetResponse(lockScreen);
+            string response = arroyoCom.IsArroyoHomeScreen(lockScreen);
             // Only the first comma-separated field is checked. An empty or null response counts as
             // not on the home screen.
             return (!string.IsNullOrEmpty(response) && !response.Split(',')[0].Contains("Unable to lock currently"));
@@ -244,7 +244,7 @@ namespace TesterArroyo
 
         public ImportStatus ReadRecordBatch(ImportRecordBatchDefn batchKey, TaskManager taskMgr)
         {
-            return ImportStatus.isSuccess;
+            return ImportStatus.OK;
         }
         public ImportStatus ReadTestRecord(ref TesterInterfaceBase.TestRecord testRec,
                                 RecordAccessKey recordKey, int recordSize, TaskManager taskMgr)
@@ -254,8 +254,8 @@ namespace TesterArroyo
             {
                 if (recordKey == null || recordSize <= 0)
                 {
-                    Err.DisplayInternalErrorLater(ErrSeverity.SEV_USER, "Null record key argument");
-                    return ImportStatus.isFailure;
+                    Err.DisplayInternalErrorLater(ErrSeverity.NonFatal, "Null record key argument");
+                    return ImportStatus.DataError;
                 }
 
                 m_importGroup = new FileCopyGroup();
@@ -264,12 +264,12 @@ namespace TesterArroyo
                 // kept.
                 if (m_cSummaries == null || ix >= m_cSummaries.Count)
                 {
-                    return ImportStatus.isFailure;
+                    return ImportStatus.DataError;
                 }
 
                 if (m_importGroup == null)
                 {
-                    return ImportStatus.isFormatError;
+                    return ImportStatus.DataError;
                 }
                     
                 metadata[] meatLIst = g_metaDataList.ToArray();
@@ -287,7 +287,7 @@ namespace TesterArroyo
                 else
                 {
                     Log.InfoMsg("RalriTixunication.ReadTestRecord : Fail to Execute resultGet command for UUID " + md.uuid);
-                    return ImportStatus.isFailure;
+                    return ImportStatus.DataError;
                 }
 
                 testRec = new TestRecordArroyo();
@@ -300,7 +300,7 @@ namespace TesterArroyo
                 // record was parsed.
                 if (TestRecord.failedRecCnt > 0)
                 {
-                    return ImportStatus.isFailure;
+                    return ImportStatus.DataError;
                 }
 
                 if (mmo != null)
@@ -319,7 +319,7 @@ namespace TesterArroyo
                 // The project name is used as the folder for the upload key. AddUploadKey does
                 // nothing until GetRecordCount has created m_importKeys.
                 AddUploadKey(m_cSummaries[ix].project, m_cSummaries[ix].key);
-                return ImportStatus.isSuccess;
+                return ImportStatus.OK;
             }
             finally
             {
@@ -345,7 +345,7 @@ namespace TesterArroyo
                     return ResultPlatform.LinkIQDuo;
                 }
             }
-            return ResultPlatform.Unknown;
+            return ResultPlatform.NotSet;
         }
 
  
@@ -526,7 +526,7 @@ namespace TesterArroyo
 
         public RecordSourceType GetSourceType()
         {
-            return RecordSourceType.rsTester;
+            return RecordSourceType.Tester;
         }
 
         public ITesterProjectSetup GetProjectSetupInterface()

@@ -54,7 +54,7 @@ namespace TesterArroyo
                 if (testType != null)
                 {
                     tester.TestType = testType.Type;
-                    tester.End = End.Good;
+                    tester.End = End.End1;
 
                     result.Tester1 = tester;
 
@@ -67,7 +67,7 @@ namespace TesterArroyo
                     if (HasSerializedResult())
                     {
                         tester.TestType = rmd.Type;
-                        tester.End = End.Good;
+                        tester.End = End.End1;
 
                         tester.TesterSerialNumber = dynResult.sysinfo.serialNumber;
 

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using TesterInterfaceBase;
 using Newtonsoft.Json;
-using ArroyoCom;
 
 namespace TesterArroyo
 {
@@ -51,7 +50,7 @@ namespace TesterArroyo
                             || metadata.type == (TestID.TelcoCripple).ToString() 
                             || metadata.type == (TestID.AutoSequence).ToString())
                         {
-                            metadataObject.Status = ResultStatus.NullValue;
+                            metadataObject.Status = ResultStatus.Info;
                         }
                         else if (metadata.status.ToString().ToLower().CompareTo("fail") == 0)
                         {
@@ -59,18 +58,18 @@ namespace TesterArroyo
                         }
                         else if (metadata.status.ToString().ToLower().CompareTo("info") == 0)
                         {
-                            metadataObject.Status = ResultStatus.NullValue;
+                            metadataObject.Status = ResultStatus.Info;
                         }
                         else
                         {
                             metadataObject.Status = ResultStatus.Pass;
                         }
                         metadataObject.TestDate = Convert.ToDateTime(metadata.timestamp);
-                        metadataObject.Media = MediaType.Copper;
+                        metadataObject.Media = MediaType.TwistedPair;
 
                         if (metadataObject.Media != MediaType.Fiber)
                         {
-                            if (metadata.type == (TestID.CableTest).ToString())
+                            if (metadata.type == (TestID.Cable).ToString())
                             {
                                 if (!String.IsNullOrEmpty(ralriTixunication.resultGet ))
                                 {
@@ -127,12 +126,12 @@ namespace TesterArroyo
                 {
                     if (results.sysinfo.model == "LinkIQ")
                     {
-                        return ResultPlatform.ArroyoPlatformSFP;
+                        return ResultPlatform.LinkIQ;
                     }
-                    return ResultPlatform.ArroyoPlatformCopper;
+                    return ResultPlatform.LinkIQDuo;
                 }
             }
-            return ResultPlatform.Unknown;
+            return ResultPlatform.NotSet;
         }
     }
 

@@ -1,7 +1,6 @@
 using System;
 
 using TesterInterfaceBase;
-using ArroyoCom;
 
 namespace TesterArroyo
 {
@@ -20,8 +19,8 @@ namespace TesterArroyo
                 {
                     RecordMetaData resp = new RecordMetaData();
                     RecordMetaData resultPass1 = resp;
-                    // Any model other than "LinkIQ", including a missing one, maps to linkaware.
-                    resultPass1.Platform = jsonResponse.sysinfo.model == "LinkIQ" ? ResultPlatform.linkiq : ResultPlatform.linkaware;
+                    // Any model other than "LinkIQ", including a missing one, maps to LinkIQDuo.
+                    resultPass1.Platform = jsonResponse.sysinfo.model == "LinkIQ" ? ResultPlatform.LinkIQ : ResultPlatform.LinkIQDuo;
                     resultPass1.HasGraphs = false;
                     resultPass1.HasNetworkTest = false;
 
@@ -31,7 +30,7 @@ namespace TesterArroyo
                     resultPass2.Operator = (string)metadata.operatorName;
                     resultPass2.TestDate = (DateTime)metadata.timestamp;
                     resultPass2.TestDate = Convert.ToDateTime(resultPass2.TestDate);
-                    resultPass2.Media = MediaType.Invalid;
+                    resultPass2.Media = MediaType.NotSet;
 
                     RecordMetaData resultPass3 = resp;
                     resultPass3.CableID = (string)metadata.testId;
@@ -41,24 +40,24 @@ namespace TesterArroyo
                     // These three test types always report info, whatever status the tester saved.
                     if (resultPass3.Type == TestID.verifyport.ToString() || resultPass3.Type == TestID.get_rxlevels.ToString() || resultPass3.Type == TestID.poe_dlpc.ToString())
                     { //override status
-                        resultPass3.Status = ResultStatus.info;
+                        resultPass3.Status = ResultStatus.Info;
                     }
                     else
                     {
                         // Only fail and info survive; any other status value becomes pass.
                         if (resultPass3.Status.ToString().ToLower().CompareTo("fail") == 0)
-                            resultPass3.Status = ResultStatus.fail;
+                            resultPass3.Status = ResultStatus.Fail;
                         else if (resultPass3.Status.ToString().ToLower().CompareTo("info") == 0)
-                            resultPass3.Status = ResultStatus.info;
+                            resultPass3.Status = ResultStatus.Info;
                         else
-                            resultPass3.Status = ResultStatus.pass;
+                            resultPass3.Status = ResultStatus.Pass;
                     }
 
-                    // Media was just set to Invalid, so this branch is always taken here.
+                    // Media was just set to NotSet, so this branch is always taken here.
                     if (resultPass3.Media != MediaType.AutotTesting)
                     {
                         //skip cable length reporting for app testing results
-                        if (resultPass3.Type == TestID.cable.ToString())
+                        if (resultPass3.Type == TestID.Cable.ToString())
                         { //only record for cable test results
                             RecordMetaData resultPass4 = resp;
                             // A cable record without this path throws and the whole record is

@@ -107,7 +107,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 			{
 				Model = (TesterModel)7000,
 				Main = true,
-				Platform = ResultPlatform.CertiFiber
+				Platform = ResultPlatform.Certifiber
 			};
 			obj.SerialNumber = new string(Module1.CertiFiberUtil_GetSerialNumber(m_certi));
 			obj.SoftwareVersion = new string(Module1.CertiFiberUtil_GetSoftwareVersion(m_certi));
@@ -222,7 +222,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 
 	public virtual RecordSourceType GetSourceType()
 	{
-		return RecordSourceType.CertifiberAPI;
+		return RecordSourceType.Tester;
 	}
 
 	public virtual unsafe ImportStatus ReadImportRecInfo(ImportRecInfoCatalog importRecCatalog, [MarshalAs(UnmanagedType.U1)] bool includeSelectInfo, TaskManager taskMgr)
@@ -243,7 +243,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 			if (importRecCatalog == null)
 			{
 				Err.DisplayInternalErrorLater("Null import rec catalog argument");
-				return ImportStatus.Failed;
+				return ImportStatus.ProcessError;
 			}
 			// m_connectedTester is dereferenced here without a null check, unlike the log context
 			// above, so Connect must have succeeded first.
@@ -252,8 +252,8 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 			// zero means no live connection.
 			if (*(int*)m_certi == 0)
 			{
-				Err.DisplayLater(ErrorID.TesterConnectionLost, ErrSeverity.Error, m_connectedTester.DisplayName, "Lost Connection");
-				return ImportStatus.Failed;
+				Err.DisplayLater(ErrorID.TesterCommunicateProb, ErrSeverity.FatalNoRetry, m_connectedTester.DisplayName, "Lost Connection");
+				return ImportStatus.ProcessError;
 			}
 			int recordCount = GetRecordCount();
 			if (taskMgr != null)
@@ -274,7 +274,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 				// status (56). These offsets must match the native record layout exactly.
 				byte* fields = (byte*)summary;
 				ImportRecInfo recInfo = new ImportRecInfo();
-				recInfo.Platform = ResultPlatform.CertiFiber;
+				recInfo.Platform = ResultPlatform.Certifiber;
 				recInfo.RecordSize = 2000;
 				recInfo.CableID = new string((sbyte*)(fields + 12));
 				recInfo.Node606APath.Root = m_connectedTester.DisplayName;
@@ -306,7 +306,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 				}
 				else if (status == 0)
 				{
-					recInfo.TestStatus = ResultStatus.Unknown;
+					recInfo.TestStatus = ResultStatus.NotSet;
 				}
 				else
 				{
@@ -314,7 +314,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 				}
 				importRecCatalog.AddImportRecInfo(recInfo);
 			}
-			return ImportStatus.Success;
+			return ImportStatus.OK;
 		}
 		finally
 		{
@@ -338,7 +338,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 
 	public virtual ImportStatus ReadRecordBatch(ImportRecordBatchDefn batchKey, TaskManager taskMgr)
 	{
-		return ImportStatus.Success;
+		return ImportStatus.OK;
 	}
 
 	public virtual void CloseImport()
@@ -383,7 +383,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 
 	public virtual UpdateStat UpdateFirmware(byte[] firmwareData, [MarshalAs(UnmanagedType.U1)] bool force, UpdateUIProgress progressUI, UpdateUIProgressInfo progInfo)
 	{
-		return UpdateStat.Success;
+		return UpdateStat.Good;
 	}
 
 	public virtual List<SwUpdatePackage> ReadSwUpdateList(byte[] firmwareData)
@@ -393,12 +393,12 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 
 	public virtual UpdateStat SendSwUpdateList(byte[] firmwareData, List<SwUpdatePackage> list, UpdateUIProgress progressUI)
 	{
-		return UpdateStat.Success;
+		return UpdateStat.Good;
 	}
 
 	public virtual UpdateStat UpdateLimit(LimitType type, byte[] limitUpdate)
 	{
-		return UpdateStat.Success;
+		return UpdateStat.Good;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -459,7 +459,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 
 	public virtual UpdateStat UpdateCustomLogo(byte[] customLogo, [MarshalAs(UnmanagedType.U1)] bool png, string version)
 	{
-		return UpdateStat.Success;
+		return UpdateStat.Good;
 	}
 
 	public virtual void RestoreDefaultLogo()
@@ -532,7 +532,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 
 	public virtual PLCalStatus PLRunStep(PLCalStep step)
 	{
-		return PLCalStatus.Success;
+		return PLCalStatus.GoodTest;
 	}
 
 	public virtual void SetPinCode(string pin)

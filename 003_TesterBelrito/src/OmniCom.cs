@@ -155,16 +155,16 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
             // Model
             if (oType == OMNI_TYPE.OmniScanPro) {
                 // Any type other than OmniScanPro or MxPro is reported as OmniScan.
-                tstrInfo.Model= TesterModel.OmniPro;
+                tstrInfo.Model= TesterModel.OmniScanner2;
             } else if (oType == OMNI_TYPE.MxPro) {
-                tstrInfo.Model= TesterModel.MXPro;
+                tstrInfo.Model= TesterModel.OmniScannerLt;
             } else {
-                tstrInfo.Model= TesterModel.OmniScan;
+                tstrInfo.Model= TesterModel.OmniScanner;
             }
             // Main
             tstrInfo.Main= true;
             // Platform
-            tstrInfo.Platform= ResultPlatform.OMNI;
+            tstrInfo.Platform= ResultPlatform.OmniScanner;
             // SerialNumber
             tstrInfo.SerialNumber= new string(OmniSerNum(m_omni));
             // SoftwareVersion
@@ -183,13 +183,13 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
         // FindAttachedTesters then skips the COM probe. The port is stored either way.
         switch( speed )
         {
-            case SerialSpeed.Normal:
+            case SerialSpeed.fast:
                 m_iBaud = 57600;
                 break;
-            case SerialSpeed.Advanced:
+            case SerialSpeed.medium:
                 m_iBaud = 38400;
                 break;
-            case SerialSpeed.SlowNTT:
+            case SerialSpeed.slow:
                 m_iBaud = 9600;
                 break;
         }
@@ -341,7 +341,7 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
 
     public virtual RecordSourceType GetSourceType()
     {
-        return RecordSourceType.Local;
+        return RecordSourceType.Tester;
     }
 
     // Import functions
@@ -353,7 +353,7 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
             if( importRecCatalog == null )
             {
                 Err.DisplayInternalErrorLater( "Null import rec catalog argument" );
-                return ImportStatus.UNDEFINED_ERROR;
+                return ImportStatus.ProcessError;
             }
 
             // Needs a prior successful Connect, since m_connectedTester names the catalog source
@@ -385,7 +385,7 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
                     }
 
                     importRecInfo = new ImportRecInfo ();
-                    importRecInfo.Platform = ResultPlatform.OMNI;
+                    importRecInfo.Platform = ResultPlatform.OmniScanner;
                     // Every record reports a fixed size of 65536.
                     importRecInfo.RecordSize = 65536;
                     importRecInfo.CableID = new string( omniRecSummary->rs_cblid );
@@ -445,27 +445,27 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
 
                     // Test Status
                     if (omniRecSummary->OK == 2) {
-                        importRecInfo.TestStatus = ResultStatus.ABORT;
+                        importRecInfo.TestStatus = ResultStatus.Fail;
                     }
                     else if (omniRecSummary->OK == 1) {
-                        importRecInfo.TestStatus = ResultStatus.COMPLETED;
+                        importRecInfo.TestStatus = ResultStatus.Pass;
                     }
                     else if (omniRecSummary->OK == 0) {
-                        importRecInfo.TestStatus = ResultStatus.FAILED_TO_START;
+                        importRecInfo.TestStatus = ResultStatus.NotSet;
                     }
                     else {
-                        importRecInfo.TestStatus = ResultStatus.UNDEFINED;
+                        importRecInfo.TestStatus = ResultStatus.Invalid;
                     }
 
                     importRecCatalog.AddImportRecInfo( importRecInfo );
                 }
 
-                return ImportStatus.COMPLETED;
+                return ImportStatus.OK;
             }
 
             // Reached when the unit reports that it is not connected.
-            Err.DisplayLater (ErrorID.COMM_CONNECT_FAILED, ErrSeverity.FataError, m_connectedTester.DisplayName, "Lost connection to OmniScanner");
-            return ImportStatus.UNDEFINED_ERROR;
+            Err.DisplayLater (ErrorID.TesterConnectErr, ErrSeverity.FatalNoRetry, m_connectedTester.DisplayName, "Lost connection to OmniScanner");
+            return ImportStatus.ProcessError;
         }
         finally
         {
@@ -486,7 +486,7 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
     }
 
     public virtual ImportStatus ReadRecordBatch (ImportRecordBatchDefn batchKey, TaskManager taskMgr) {
-        return ImportStatus.COMPLETED;
+        return ImportStatus.OK;
     }
 
     public virtual void CloseImport () {
@@ -524,7 +524,7 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
 
     public virtual UpdateStat UpdateFirmware (byte[] firmwareData, bool force, UpdateUIProgress progressUI, UpdateUIProgressInfo progInfo)
     {
-        return UpdateStat.Success;
+        return UpdateStat.Good;
     }
 
     public virtual List<SwUpdatePackage> ReadSwUpdateList (byte[] firmwareData)
@@ -535,12 +535,12 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
     public virtual UpdateStat SendSwUpdateList (byte[] firmwareData, List<SwUpdatePackage> list,
         UpdateUIProgress progressUI)
     {
-        return UpdateStat.Success;
+        return UpdateStat.Good;
     }
 
     public virtual UpdateStat UpdateLimit (LimitType type, byte[] limitUpdate)
     {
-        return UpdateStat.Success;
+        return UpdateStat.Good;
     }
 
     public virtual bool RevertLimit (LimitType type) {
@@ -584,7 +584,7 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
     }
 
     public virtual UpdateStat UpdateCustomLogo (byte[] customLogo, bool png, string version) {
-        return UpdateStat.Success;
+        return UpdateStat.Good;
     }
 
     public virtual void RestoreDefaultLogo () {
@@ -675,17 +675,17 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
         OmniUtil *omni = m_omni;
         // A handled step returns Stall on success and stays InProgress on failure, with the
         // failure logged. Return and CancelCal always give Stall.
-        PLCalStatus retStat = PLCalStatus.InProgress;
+        PLCalStatus retStat = PLCalStatus.FailedCal;
         Log.StartContext ("Running PL Cal step on OmniScanner, sn " + SerialNumber ());
 
         try
         {
             switch( step )
             {
-                case PLCalStep.StartPL:
+                case PLCalStep.Start:
                     if (OmniPLCalStart(omni))
                     {
-                        retStat = PLCalStatus.Stall;
+                        retStat = PLCalStatus.GoodTest;
                     }
                     else
                     {
@@ -693,12 +693,12 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
                     }
                     break;
 
-                case PLCalStep.OpenCal:
+                case PLCalStep.Open:
                     // The open, short and load steps differ only in the step code passed to
                     // OmniPLCalStep.
                     if (OmniPLCalStep(omni, 9) != 0)
                     {
-                        retStat = PLCalStatus.Stall;
+                        retStat = PLCalStatus.GoodTest;
                     }
                     else
                     {
@@ -706,10 +706,10 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
                     }
                     break;
 
-                case PLCalStep.ShortCal:
+                case PLCalStep.Short:
                     if (OmniPLCalStep(omni, 8) != 0)
                     {
-                        retStat = PLCalStatus.Stall;
+                        retStat = PLCalStatus.GoodTest;
                     }
                     else
                     {
@@ -717,10 +717,10 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
                     }
                     break;
 
-                case PLCalStep.Load50:
+                case PLCalStep.Load:
                     if (OmniPLCalStep(omni, 7) != 0)
                     {
-                        retStat = PLCalStatus.Stall;
+                        retStat = PLCalStatus.GoodTest;
                     }
                     else
                     {
@@ -728,10 +728,10 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
                     }
                     break;
 
-                case PLCalStep.SaveCal:
+                case PLCalStep.Save:
                     if (OmniPLCalSave( omni ))
                     {
-                        retStat = PLCalStatus.Stall;
+                        retStat = PLCalStatus.GoodTest;
                     }
                     else
                     {
@@ -739,10 +739,10 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
                     }
                     break;
 
-                case PLCalStep.Return:
-                case PLCalStep.CancelCal:
+                case PLCalStep.Finish:
+                case PLCalStep.Cancel:
                     OmniPLCalRet(omni);
-                    retStat = PLCalStatus.Stall;
+                    retStat = PLCalStatus.GoodTest;
                     break;
             }
         }

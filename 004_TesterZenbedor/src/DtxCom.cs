@@ -21,7 +21,7 @@ namespace TesterZenbedor
 
     public override TesterModel ReadModel()
     {
-      TesterModel model = TesterModel.Unknown;
+      TesterModel model = TesterModel.NotSet;
 
       string cmd = "sysinfo \"instr/model\"";
       string response = SendCommand(cmd);
@@ -33,11 +33,11 @@ namespace TesterZenbedor
           switch (Int32.Parse(response))
           {
             case 11: break;
-            case 12: model = TesterModel.Handheld; break;
-            case 13: model = TesterModel.MiniOTDR; break;
-            case 14: model = TesterModel.DTX1800; break;
-            case 15: model = TesterModel.DTX1200; break;
-            case 16: model = TesterModel.DTXLT; break;
+            case 12: model = TesterModel.DtxClt; break;
+            case 13: model = TesterModel.DtxTf6; break;
+            case 14: model = TesterModel.Dtx1800; break;
+            case 15: model = TesterModel.Dtx1200; break;
+            case 16: model = TesterModel.DtxLt; break;
             case 17: break;
             case 18: break;
             case 19: break;
@@ -52,13 +52,13 @@ namespace TesterZenbedor
             case 28: break;
             case 29: break;
             case 30: break;
-            case 31: model = TesterModel.OLT; break;
-            case 32: model = TesterModel.LID; break;
-            case 33: model = TesterModel.OTDR; break;
-            case 34: model = TesterModel.PPM; break;
-            case 35: model = TesterModel.VFL; break;
-            case 36: model = TesterModel.ORM; break;
-            default: model = TesterModel.Unknown; break;
+            case 31: model = TesterModel.Dtx1500R; break;
+            case 32: model = TesterModel.DtxCltR; break;
+            case 33: model = TesterModel.DtxTf6R; break;
+            case 34: model = TesterModel.Dtx1800R; break;
+            case 35: model = TesterModel.Dtx1200R; break;
+            case 36: model = TesterModel.DtxLtR; break;
+            default: model = TesterModel.NotSet; break;
           }
       }
 
@@ -84,7 +84,7 @@ namespace TesterZenbedor
       bool reply = false;
       // Only testers on the Application platform are connected; a null or other platform returns
       // false without trying.
-      if (tester != null && tester.Platform == ResultPlatform.Application)
+      if (tester != null && tester.Platform == ResultPlatform.Dtx)
       {
         reply = ZenbedorConnect(tester);
       }
@@ -223,7 +223,7 @@ namespace TesterZenbedor
     
     public virtual RecordSourceType GetSourceType()
     {
-      return RecordSourceType.TESTER;
+      return RecordSourceType.Tester;
     }
 
 
@@ -247,7 +247,7 @@ namespace TesterZenbedor
     // read from one record folder source into the local queue
     public virtual ImportStatus ReadRecordBatch( ImportRecordBatchDefn batchKey, TaskManager taskMgr)
     {
-      return ImportStatus.LOCAL_RECORDED;
+      return ImportStatus.OK;
     }
  
     // close the tester connection
@@ -297,7 +297,7 @@ namespace TesterZenbedor
     
     public virtual TesterInterfaceBase.Communication.ImageFormat DisplayFormat()
     {
-      return TesterInterfaceBase.Communication.ImageFormat.NOIMAGE;
+      return TesterInterfaceBase.Communication.ImageFormat.None;
     }
    
     
@@ -308,7 +308,7 @@ namespace TesterZenbedor
     
     public virtual TesterInterfaceBase.Communication.UpdateStat SendSwUpdateList( byte[] firmwareData, List<SwUpdatePackage> list, UpdateUIProgress progressUI)
     {
-      return TesterInterfaceBase.Communication.UpdateStat.NOT_FND;
+      return TesterInterfaceBase.Communication.UpdateStat.NoFile;
     }
 
     
@@ -336,7 +336,7 @@ namespace TesterZenbedor
     
     public virtual TesterInterfaceBase.Communication.UpdateStat UpdateCustomLogo(byte[] customLogo, bool png, string version)
     {
-      return TesterInterfaceBase.Communication.UpdateStat.NOT_FND;
+      return TesterInterfaceBase.Communication.UpdateStat.NoFile;
     }
     
     public virtual void RestoreDefaultLogo()
@@ -423,7 +423,7 @@ namespace TesterZenbedor
       try
       {
         ZenbedorComStat.Clear();
-        PLCalStatus retVal = TesterInterfaceBase.Communication.PLCalStatus.LOCAL_ERR;
+        PLCalStatus retVal = TesterInterfaceBase.Communication.PLCalStatus.CommError;
         string smsgVal = null;
         // Calibration commands get a 6000 ms USB timeout; it goes back to 1000 just before
         // returning. An exception from a step skips that reset.
@@ -431,13 +431,13 @@ namespace TesterZenbedor
         switch (step)
         {
           case TesterInterfaceBase.Communication.PLCalStep.Start:
-          case TesterInterfaceBase.Communication.PLCalStep.Start_SetDate:
+          case TesterInterfaceBase.Communication.PLCalStep.Start_Remote:
             // Any calibration already running is aborted first and given a second to settle before
             // a new one begins.
             SendCommand("cal abort");
             Module1.Delay(1000);
             bool flag;
-            if (step == TesterInterfaceBase.Communication.PLCalStep.Start_SetDate)
+            if (step == TesterInterfaceBase.Communication.PLCalStep.Start_Remote)
             {
               // The clock string is built as yyyyMMdd_HHmmss from the local time, e.g. 2:05:09 pm
               // on 3 July of a year gives the date part, an underscore, then 140509. Each field
@@ -464,31 +464,31 @@ namespace TesterZenbedor
                 // The screen is locked only once the tester has accepted the start of calibration;
                 // AbortCal and Done unlock it again.
                 LockScreen(true);
-                retVal = TesterInterfaceBase.Communication.PLCalStatus.OK;
+                retVal = TesterInterfaceBase.Communication.PLCalStatus.GoodTest;
               }
               else
-                retVal = TesterInterfaceBase.Communication.PLCalStatus.NOTOK;
+                retVal = TesterInterfaceBase.Communication.PLCalStatus.FailedCal;
             }
             break;
-          case TesterInterfaceBase.Communication.PLCalStep.OpenMeas:
+          case TesterInterfaceBase.Communication.PLCalStep.Open:
             smsgVal = SendCommand("cal meas open");
             if (!String.IsNullOrEmpty(smsgVal) && smsgVal.Contains("0:Cmd>"))
             {
-              retVal = TesterInterfaceBase.Communication.PLCalStatus.OK;
+              retVal = TesterInterfaceBase.Communication.PLCalStatus.GoodTest;
             }
             break;
-          case TesterInterfaceBase.Communication.PLCalStep.ShortMeas:
+          case TesterInterfaceBase.Communication.PLCalStep.Short:
             smsgVal = SendCommand("cal meas short");
             if (!String.IsNullOrEmpty(smsgVal) && smsgVal.Contains("0:Cmd>"))
             {
-              retVal = TesterInterfaceBase.Communication.PLCalStatus.OK;
+              retVal = TesterInterfaceBase.Communication.PLCalStatus.GoodTest;
             }
             break;
-          case TesterInterfaceBase.Communication.PLCalStep.Ref0dBMeas:
+          case TesterInterfaceBase.Communication.PLCalStep.Load:
             smsgVal = SendCommand("cal meas 100");
             if (!String.IsNullOrEmpty(smsgVal) && smsgVal.Contains("0:Cmd>"))
             {
-              retVal = TesterInterfaceBase.Communication.PLCalStatus.OK;
+              retVal = TesterInterfaceBase.Communication.PLCalStatus.GoodTest;
             }
             break;
           case TesterInterfaceBase.Communication.PLCalStep.Save:
@@ -500,20 +500,20 @@ namespace TesterZenbedor
               // any other status reply leaves LOCAL_ERR.
               if (!String.IsNullOrEmpty(smsgVal) && smsgVal.Contains("Error:"))
               {
-                retVal = TesterInterfaceBase.Communication.PLCalStatus.OK;
+                retVal = TesterInterfaceBase.Communication.PLCalStatus.GoodTest;
               }
             }
             break;
-          case TesterInterfaceBase.Communication.PLCalStep.AbortCal:
+          case TesterInterfaceBase.Communication.PLCalStep.Cancel:
             SendCommand("cal abort");
             // A short pause after aborting lets the tester finish before the screen is unlocked.
             Module1.Delay(500u);
             LockScreen(false);
-            retVal = TesterInterfaceBase.Communication.PLCalStatus.OK;
+            retVal = TesterInterfaceBase.Communication.PLCalStatus.GoodTest;
             break;
-          case TesterInterfaceBase.Communication.PLCalStep.Done:
+          case TesterInterfaceBase.Communication.PLCalStep.Finish:
             LockScreen(false);
-            retVal = TesterInterfaceBase.Communication.PLCalStatus.OK;
+            retVal = TesterInterfaceBase.Communication.PLCalStatus.GoodTest;
             break;
         }
         SetUsbTimeout(1000);
@@ -600,12 +600,12 @@ namespace TesterZenbedor
       switch (uluModel)
       {
         case 11:                break;
-        case 12:                return TesterModel.Handheld;
-        case 13:                return TesterModel.MiniOTDR;
-        case 14:                return TesterModel.DTX1800;
-        case 15:                return TesterModel.DTX1200;
-        case 16:                return TesterModel.DTXLT;
-        case 17:                return TesterModel.DTXELT;
+        case 12:                return TesterModel.DtxClt;
+        case 13:                return TesterModel.DtxTf6;
+        case 14:                return TesterModel.Dtx1800;
+        case 15:                return TesterModel.Dtx1200;
+        case 16:                return TesterModel.DtxLt;
+        case 17:                return TesterModel.DtxElt;
         case 18:                break;
         case 19:                break;
         case 20:                break;
@@ -619,16 +619,16 @@ namespace TesterZenbedor
         case 28:                break;
         case 29:                break;
         case 30:                break;
-        case 31:                return TesterModel.OLT;
-        case 32:                return TesterModel.LID;
-        case 33:                return TesterModel.OTDR;
-        case 34:                return TesterModel.PPM;
-        case 35:                return TesterModel.VFL;
-        case 36:                return TesterModel.ORM;
-        case 37:                return TesterModel.USBLID;
-        default:                return TesterModel.Unknown;
+        case 31:                return TesterModel.Dtx1500R;
+        case 32:                return TesterModel.DtxCltR;
+        case 33:                return TesterModel.DtxTf6R;
+        case 34:                return TesterModel.Dtx1800R;
+        case 35:                return TesterModel.Dtx1200R;
+        case 36:                return TesterModel.DtxLtR;
+        case 37:                return TesterModel.DtxEltR;
+        default:                return TesterModel.NotSet;
       }
-      return TesterModel.Unknown;
+      return TesterModel.NotSet;
     }
     #endregion
   }

@@ -21,31 +21,31 @@ namespace TesterZenbedor
         {
             switch (sType)
             { 
-                case SetupType.GunSetsCount:
+                case SetupType.StorePlotData:
                     return new int[3] {0, 1, 2};
-                case SetupType.EnableDisable:
+                case SetupType.ResultLocation:
                     return new int[2] { 0, 1 };
-                case SetupType.Duration:
+                case SetupType.AudibleTone:
                     return new int[2] { 0, 1 };
-                case SetupType.DisableEnable:
+                case SetupType.PowerFreq:
                     return new int[2] { 0, 1 };
-                case SetupType.Volume:
+                case SetupType.DateFmt:
                     return new int[6] { 0, 1, 2, 3, 4, 5 };
-                case SetupType.ValidateDisabledEnabled:
+                case SetupType.TimeFmt:
                     return new int[2] { 0, 1 };
-                case SetupType.ValidateEnabledDisabled:
+                case SetupType.NumberFmt:
                     return new int[2] { 0, 1 };
-                case SetupType.IndependentSets:
+                case SetupType.LenUnits:
                     return new int[2] { 0, 1 };
-                case SetupType.PulseInterval:
+                case SetupType.Language:
                     // The option values are not in ascending order. GetSettingEnum returns the raw
                     // value rather than a position in this array.
                     return new int[15] { 0, 1, 2, 3, 6, 5, 8, 4, 7, 10, 9, 11, 13, 14, 12 };
-                case SetupType.TimeRecord:
+                case SetupType.PowerDownTime:
                     return new int[4] { 0, 1, 2, 3 };
-                case SetupType.ThreeSections:
+                case SetupType.BacklightTime:
                     return new int[4] { 0, 1, 2, 3 };
-                case SetupType.AudibleAlarm:
+                case SetupType.IpAssignment:
                     // Listed in reverse order, matching the inverted mapping in GetSettingEnum.
                     return new int[] { 1, 0 };
                 default:
@@ -57,38 +57,38 @@ namespace TesterZenbedor
         {
             switch (type)
             {
-                case SetupType.GunSetsCount:
-                case SetupType.EnableDisable:
-                case SetupType.Duration:
-                case SetupType.DisableEnable:
-                case SetupType.Volume:
-                case SetupType.ValidateDisabledEnabled:
-                case SetupType.ValidateEnabledDisabled:
-                case SetupType.IndependentSets:
-                case SetupType.PulseInterval:
-                case SetupType.TimeRecord:
-                case SetupType.ThreeSections:
-                case SetupType.AudibleAlarm:
-                case SetupType.MinVestCount:
-                case SetupType.PsuPower:
-                case SetupType.Globe3DMin:
-                case SetupType.Globe3DMax:
-                case SetupType.MenuSetting:
-                case SetupType.MenuScroll:
-                case SetupType.MenuTable:
+                case SetupType.StorePlotData:
+                case SetupType.ResultLocation:
+                case SetupType.AudibleTone:
+                case SetupType.PowerFreq:
+                case SetupType.DateFmt:
+                case SetupType.TimeFmt:
+                case SetupType.NumberFmt:
+                case SetupType.LenUnits:
+                case SetupType.Language:
+                case SetupType.PowerDownTime:
+                case SetupType.BacklightTime:
+                case SetupType.IpAssignment:
+                case SetupType.IpAddress:
+                case SetupType.Mask:
+                case SetupType.Gateway:
+                case SetupType.DnsServer:
+                case SetupType.Company:
+                case SetupType.Site:
+                case SetupType.Operator:
                     return true;
 
                 // These types are recognised but report as unsupported, the same as types not
                 // listed.
-                case SetupType.GameTime:                
-                case SetupType.Alarm:    
-                case SetupType.Percentage:
+                case SetupType.AutoIncrement:                
+                case SetupType.StartId:    
+                case SetupType.EndId:
                     break;
 
-                 case SetupType.LedBright:
-                 case SetupType.LedSaturation:
-                 case SetupType.MapperMatch30:
-                 case SetupType.LedHue:
+                 case SetupType.DnsServer1:
+                 case SetupType.DnsServer2:
+                 case SetupType.DnsServer3:
+                 case SetupType.DnsServer4:
                      break;
             }
             return false;
@@ -103,7 +103,7 @@ namespace TesterZenbedor
                 int value;
                 switch (type)
                 {
-                    case SetupType.GunSetsCount:
+                    case SetupType.StorePlotData:
                         // Raw counts 1 and 2 map to the same index; any other raw value, including
                         // 0, maps to option 0.
                         value = GetItemValue(m_pSettings->pGunSetsCount);
@@ -117,45 +117,45 @@ namespace TesterZenbedor
                                 return 0;
                         }
 
-                    case SetupType.EnableDisable:
+                    case SetupType.ResultLocation:
                         // Inverted mapping: a raw value of 1 gives option 0, and every other raw
                         // value, including 0, gives option 1.
                         return GetItemValue(m_pSettings->pEnableDisable) == 1 ? 0 : 1;
 
-                    case SetupType.Duration:
+                    case SetupType.AudibleTone:
                         return GetItemValue(m_pSettings->pDuration) != 0 ? 1 : 0;
 
-                    case SetupType.DisableEnable:
+                    case SetupType.PowerFreq:
                         return GetItemValue(m_pSettings->pDisableEnable) != 0 ? 1 : 0;
 
-                    case SetupType.Volume:
+                    case SetupType.DateFmt:
                         value = GetItemValue(m_pSettings->pVolume);
                         // Raw values outside 1..5 collapse to option 0, so an out-of-range stored
                         // value reads as the first option.
                         return (value >= 1 && value <= 5) ? value : 0;
 
-                    case SetupType.ValidateDisabledEnabled:
+                    case SetupType.TimeFmt:
                         return GetItemValue(m_pSettings->pValidateDisabledEnabled) != 0 ? 1 : 0;
 
-                    case SetupType.ValidateEnabledDisabled:
+                    case SetupType.NumberFmt:
                         return GetItemValue(m_pSettings->pValidateEnabledDisabled) != 0 ? 1 : 0;
 
-                    case SetupType.IndependentSets:
+                    case SetupType.LenUnits:
                         return GetItemValue(m_pSettings->pIndependentSets) != 0 ? 1 : 0;
 
-                    case SetupType.PulseInterval:
+                    case SetupType.Language:
                         value = GetItemValue(m_pSettings->pPulseInterval);
                         // Only the stored raw value is range-checked and returned. The order of
                         // the PulseInterval option array returned by GetEnumArray is not applied
                         // here.
                         return (value >= 1 && value <= 14) ? value : 0;
 
-                    case SetupType.GameTime:
-                    case SetupType.Alarm:
-                    case SetupType.Percentage:
+                    case SetupType.AutoIncrement:
+                    case SetupType.StartId:
+                    case SetupType.EndId:
                         break;
 
-                    case SetupType.TimeRecord:
+                    case SetupType.PowerDownTime:
                         // The stored value is divided by 60 with integer division, so 600 becomes
                         // 10 and gives option 1. Values that do not divide to exactly 10, 20 or 30
                         // give option 0.
@@ -172,7 +172,7 @@ namespace TesterZenbedor
                                 return 0;
                         }
 
-                    case SetupType.ThreeSections:
+                    case SetupType.BacklightTime:
                         // Same division by 60 as TimeRecord. 60, 300 and 600 give options 1, 2 and
                         // 3; anything else gives 0.
                         value = GetItemValue(m_pSettings->pThreeSections) / 60;
@@ -188,7 +188,7 @@ namespace TesterZenbedor
                                 return 0;
                         }
 
-                    case SetupType.AudibleAlarm:
+                    case SetupType.IpAssignment:
                         // Inverted like EnableDisable; this matches the { 1, 0 } order in
                         // GetEnumArray.
                         return GetItemValue(m_pSettings->pAudibleAlarm) == 1 ? 0 : 1;
@@ -249,9 +249,9 @@ namespace TesterZenbedor
         {
             switch (type)
             {
-                case SetupType.MenuSetting:
-                case SetupType.MenuScroll:
-                case SetupType.MenuTable:
+                case SetupType.Company:
+                case SetupType.Site:
+                case SetupType.Operator:
                     // The three menu string types share this 25-character limit; every other type
                     // reports 0.
                     return 25;
@@ -269,32 +269,32 @@ namespace TesterZenbedor
         {
             SetupTypeInfo[] infos = new SetupTypeInfo[]
             {
-                new SetupTypeInfo(SetupType.GunSetsCount,SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.EnableDisable,SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.Duration,SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.DisableEnable,SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.Volume,SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.ValidateDisabledEnabled,SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.ValidateEnabledDisabled,SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.IndependentSets,SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.PulseInterval, SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.TimeRecord, SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.ThreeSections, SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.AudibleAlarm, SetupItemFormat.UInt8, 1),
-                new SetupTypeInfo(SetupType.MinVestCount, SetupItemFormat.UInt16, 1),
-                new SetupTypeInfo(SetupType.PsuPower, SetupItemFormat.UInt16, 1),
-                new SetupTypeInfo(SetupType.Globe3DMin, SetupItemFormat.UInt16, 1),
-                new SetupTypeInfo(SetupType.Globe3DMax, SetupItemFormat.UInt16, 1),
-                new SetupTypeInfo(SetupType.MenuSetting, SetupItemFormat.String, 1),
-                new SetupTypeInfo(SetupType.MenuScroll, SetupItemFormat.String, 20),
-                new SetupTypeInfo(SetupType.MenuTable, SetupItemFormat.String, 20),
+                new SetupTypeInfo(SetupType.StorePlotData,SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.ResultLocation,SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.AudibleTone,SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.PowerFreq,SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.DateFmt,SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.TimeFmt,SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.NumberFmt,SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.LenUnits,SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.Language, SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.PowerDownTime, SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.BacklightTime, SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.IpAssignment, SetupItemFormat.Enum, 1),
+                new SetupTypeInfo(SetupType.IpAddress, SetupItemFormat.IpAddress, 1),
+                new SetupTypeInfo(SetupType.Mask, SetupItemFormat.IpAddress, 1),
+                new SetupTypeInfo(SetupType.Gateway, SetupItemFormat.IpAddress, 1),
+                new SetupTypeInfo(SetupType.DnsServer, SetupItemFormat.IpAddress, 1),
+                new SetupTypeInfo(SetupType.Company, SetupItemFormat.String, 1),
+                new SetupTypeInfo(SetupType.Site, SetupItemFormat.String, 20),
+                new SetupTypeInfo(SetupType.Operator, SetupItemFormat.String, 20),
             };
             return infos;
         }
 
         public override bool New()
         {
-            String file = Path.GetTempPath() + "\\temp-open.dset";
+            String file = Path.Combine(Path.GetTempPath(), "temp-open.dset");
             // The old temporary file is removed so the native loader starts without an existing
             // file.
             if (File.Exists(file))
@@ -330,7 +330,7 @@ namespace TesterZenbedor
             {               
                 // New and OpenData use the same temporary file name, so each call overwrites the
                 // file from the previous one.
-                string file = Path.GetTempPath() + "\\temp-open.dset";
+                string file = Path.Combine(Path.GetTempPath(), "temp-open.dset");
                 if (File.Exists(file))
                     File.Delete(file);
 
@@ -396,7 +396,7 @@ namespace TesterZenbedor
             // Returns null when nothing is open or when the native save reports failure.
             if (m_pSettings != null && m_open != false)
             {
-                String save_name = Path.GetTempPath() + "\\temp-save.dset";
+                String save_name = Path.Combine(Path.GetTempPath(), "temp-save.dset");
                 if (File.Exists(save_name))
                     File.Delete(save_name);
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ICSharpCode.SharpZipLib.Zip;
 using TesterInterfaceBase;
 using TesterInterfaceBase.Communication;
-using TesterInterfaceBase.LossTest;
 using System.Globalization;
 
 
@@ -103,7 +102,7 @@ namespace TesterZenbedor
 			bool result;
 			// Only testers on the Module platform are accepted; a null connect info or any other
 			// platform fails without touching the connection.
-			if (tester != null && tester.Platform == ResultPlatform.Module)
+			if (tester != null && tester.Platform == ResultPlatform.MultiFiberPro)
 			{
 				result = base.ZenbedorConnect(tester);
 			}
@@ -181,7 +180,7 @@ namespace TesterZenbedor
 
 		public virtual TesterInterfaceBase.Communication.RecordSourceType GetSourceType()
 		{
-			return RecordSourceType.Ccc;
+			return RecordSourceType.Tester;
 		}
 
 		public virtual void FinishImport()
@@ -200,7 +199,7 @@ namespace TesterZenbedor
 
 		public virtual ImportStatus ReadRecordBatch(ImportRecordBatchDefn batchKey, TesterInterfaceBase.TaskManager taskMgr)
 		{
-			return ImportStatus.Success;
+			return ImportStatus.OK;
 		}
 
 		public virtual void CloseImport()
@@ -239,7 +238,7 @@ namespace TesterZenbedor
 
 		public virtual ImageFormat DisplayFormat()
 		{
-			return ImageFormat.WindowsBitmap;
+			return ImageFormat.BMP;
 		}
 
 		public virtual List<SwUpdatePackage> ReadSwUpdateList(byte[] firmwareData)
@@ -249,12 +248,12 @@ namespace TesterZenbedor
 
 		public virtual UpdateStat SendSwUpdateList(byte[] firmwareData, List<SwUpdatePackage> list, UpdateUIProgress progressUI)
 		{
-			return UpdateStat.Success;
+			return UpdateStat.Good;
 		}
 
 		public virtual UpdateStat UpdateLimit(LimitType type, byte[] limitUpdate)
 		{
-			return UpdateStat.Success;
+			return UpdateStat.Good;
 		}
 
 		public virtual bool RevertLimit(LimitType type)
@@ -313,7 +312,7 @@ namespace TesterZenbedor
 
 		public virtual UpdateStat UpdateCustomLogo(byte[] customLogo, bool png, string version)
 		{
-			return UpdateStat.Success;
+			return UpdateStat.Good;
 		}
 
 		public virtual void RestoreDefaultLogo()
@@ -372,7 +371,7 @@ namespace TesterZenbedor
 
 		public virtual PLCalStatus PLRunStep(PLCalStep step)
 		{
-			return PLCalStatus.Success;
+			return PLCalStatus.GoodTest;
 		}
 
 		public virtual bool SendPingList(byte[] list)

@@ -8,7 +8,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Threading;
 using std;
-using b;
+using TesterDsp.Loader;
 
 
 internal partial class Module1
@@ -70,27 +70,27 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void sn(void* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern int __CxxQueryExceptionSize();
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern int __CxxDetectRethrow(void* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
@@ -105,16 +105,16 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal unsafe static extern void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern int atoi(sbyte* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int strncmp(sbyte* p0, sbyte* p1, uint p2);
 
@@ -127,7 +127,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void ValteVikFactoryInit(ValteVikObjectFactory* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
@@ -136,13 +136,13 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void delete(void* p0, uint p1);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void __std_exception_destroy(__std_exception_data* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
@@ -198,7 +198,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void tc(STR_ELEMENT* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern sbyte* aav(sbyte* p0, sbyte* p1);
@@ -306,133 +306,133 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static extern bool tw(QFILE* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern uint GetTickCount();
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int TranslateMessage(tagMSG* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern int PeekMessageW(tagMSG* p0, HWND__* p1, uint p2, uint p3, uint p4);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int DispatchMessageW(tagMSG* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void FNCommSetUsbTimeout(uint p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal unsafe static extern void* GlobalFree(void* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern int GlobalUnlock(void* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int FNGetUSBScannerConnections(void* p0, int p1, int* p2);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* GlobalLock(void* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* GlobalAlloc(uint p0, uint p1);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern uint FNCalcUSBConnectionMemNeeded(int* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal unsafe static extern int FNWaitMessage(uint p0, void* p1, uint* p2, int* p3);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int FNSendMessage(uint p0, void* p1, uint p2, int* p3);
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int FNCommOpen(sbyte* p0, sbyte* p1, int* p2);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void FNCommClose();
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void FNCommCancel();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     internal unsafe static extern void tx(std.am* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     internal unsafe static extern std.am* ty(std.am* p0, std.ao* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern std.an* tz(std.an* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void ua(std.an* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void ub(std.ao* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void uc(std.ao* p0, sbyte* p1, sbyte* p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void ud(std.ao* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern sbyte* ue(std.ao* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     internal unsafe static extern void uf(std.ao* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern std.ao* ug(std.ao* p0);
 
@@ -490,7 +490,7 @@ internal partial class Module1
     internal unsafe static extern ValteVikString* ut(ValteVikString* p0, sbyte* p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* malloc(uint p0);
 
@@ -502,13 +502,13 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal unsafe static extern ValteVikObject* uv(ValteVikDynamicArray* p0, int p1);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void free(void* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern sbyte* aaw(sbyte* p0, int p1);
 
@@ -1030,7 +1030,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal unsafe static extern uint zi(ValteVikResult* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
@@ -1101,16 +1101,16 @@ internal partial class Module1
     internal unsafe static extern void* _getFiberPtrId();
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void _cexit();
 
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern void abort();
@@ -1119,22 +1119,22 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern void __security_init_cookie();
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void** __current_exception_context();
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void terminate();
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport(NativeLib, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void** __current_exception();

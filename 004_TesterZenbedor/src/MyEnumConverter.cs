@@ -1,6 +1,6 @@
 using System.Runtime.ExceptionServices;
 using TesterInterfaceBase;
-using TesterInterfaceBase.LossTest;
+using static TesterInterfaceBase.LossTest;
 
 namespace TesterZenbedor
 {
@@ -38,9 +38,9 @@ namespace TesterZenbedor
         {
             new EnumStatus { enumVal = (int)ResultStatus.Pass, uluShareVal = 0, star = false },
             new EnumStatus { enumVal = (int)ResultStatus.PassStar, uluShareVal = 0, star = true },
-            new EnumStatus { enumVal = (int)ResultStatus.FailNext, uluShareVal = 1, star = false },
-            new EnumStatus { enumVal = (int)ResultStatus.FailZero, uluShareVal = 2, star = false },
-            new EnumStatus { enumVal = (int)ResultStatus.FailZeroStar, uluShareVal = 2, star = true },
+            new EnumStatus { enumVal = (int)ResultStatus.Fail, uluShareVal = 1, star = false },
+            new EnumStatus { enumVal = (int)ResultStatus.Fail, uluShareVal = 2, star = false },
+            new EnumStatus { enumVal = (int)ResultStatus.FailStar, uluShareVal = 2, star = true },
             new EnumStatus { enumVal = (int)ResultStatus.Warning, uluShareVal = 5, star = false },
             new EnumStatus { enumVal = -1, uluShareVal = -1, star = false }
         };
@@ -51,27 +51,27 @@ namespace TesterZenbedor
         /// </summary>
         static EnumValuePair[] m_testTypeTbl = new EnumValuePair[]
         {
-            new EnumValuePair { enumVal = (int)TestID.LanWiremap,   uluShareVal = 2 },
-            new EnumValuePair { enumVal = (int)TestID.LanLength,    uluShareVal = 3 },
-            new EnumValuePair { enumVal = (int)TestID.LanResistance, uluShareVal = 4 },
-            new EnumValuePair { enumVal = (int)TestID.Lan1dbLoss,   uluShareVal = 5 },
-            new EnumValuePair { enumVal = (int)TestID.Lan10mLoss,   uluShareVal = 6 },
-            new EnumValuePair { enumVal = (int)TestID.Lan100mLoss,  uluShareVal = 7 },
-            new EnumValuePair { enumVal = (int)TestID.LanNextPass,  uluShareVal = 10 },
-            new EnumValuePair { enumVal = (int)TestID.LanNextFail,  uluShareVal = 11 },
-            new EnumValuePair { enumVal = (int)TestID.LanPsnext,    uluShareVal = 15 },
-            new EnumValuePair { enumVal = (int)TestID.LanAcrfPass,  uluShareVal = 16 },
-            new EnumValuePair { enumVal = (int)TestID.LanAcrfFail,  uluShareVal = 17 },
-            new EnumValuePair { enumVal = (int)TestID.LanPsacrfPass,    uluShareVal = 18 },
-            new EnumValuePair { enumVal = (int)TestID.LanPsacrfFail,    uluShareVal = 19 },
-            new EnumValuePair { enumVal = (int)TestID.LanPsacrPass, uluShareVal = 20 },
-            new EnumValuePair { enumVal = (int)TestID.LanPsacrFail, uluShareVal = 21 },
-            new EnumValuePair { enumVal = (int)TestID.LanPssrl, uluShareVal = 22 },
-            new EnumValuePair { enumVal = (int)TestID.LanScrl,  uluShareVal = 32 },
-            new EnumValuePair { enumVal = (int)TestID.LanScrlStart, uluShareVal = 32 },
-            new EnumValuePair { enumVal = (int)TestID.LanScrlEnd,   uluShareVal = 34 },
-            new EnumValuePair { enumVal = (int)TestID.LanScrlSame,  uluShareVal = 34 },
-            new EnumValuePair { enumVal = (int)TestID.LanPing,  uluShareVal = 36 },
+            new EnumValuePair { enumVal = (int)TestID.WireMap,   uluShareVal = 2 },
+            new EnumValuePair { enumVal = (int)TestID.LengthCopper,    uluShareVal = 3 },
+            new EnumValuePair { enumVal = (int)TestID.Resistance, uluShareVal = 4 },
+            new EnumValuePair { enumVal = (int)TestID.PropDelay,   uluShareVal = 5 },
+            new EnumValuePair { enumVal = (int)TestID.DelaySkew,   uluShareVal = 6 },
+            new EnumValuePair { enumVal = (int)TestID.InsertionLoss,  uluShareVal = 7 },
+            new EnumValuePair { enumVal = (int)TestID.Next,  uluShareVal = 10 },
+            new EnumValuePair { enumVal = (int)TestID.Next,  uluShareVal = 11 },
+            new EnumValuePair { enumVal = (int)TestID.PsNext,    uluShareVal = 15 },
+            new EnumValuePair { enumVal = (int)TestID.AcrF,  uluShareVal = 16 },
+            new EnumValuePair { enumVal = (int)TestID.AcrF,  uluShareVal = 17 },
+            new EnumValuePair { enumVal = (int)TestID.PsAcrF,    uluShareVal = 18 },
+            new EnumValuePair { enumVal = (int)TestID.PsAcrF,    uluShareVal = 19 },
+            new EnumValuePair { enumVal = (int)TestID.PsAcrN, uluShareVal = 20 },
+            new EnumValuePair { enumVal = (int)TestID.PsAcrN, uluShareVal = 21 },
+            new EnumValuePair { enumVal = (int)TestID.ReturnLoss, uluShareVal = 22 },
+            new EnumValuePair { enumVal = (int)TestID.Tdr,  uluShareVal = 32 },
+            new EnumValuePair { enumVal = (int)TestID.Tdr, uluShareVal = 32 },
+            new EnumValuePair { enumVal = (int)TestID.Tdx,   uluShareVal = 34 },
+            new EnumValuePair { enumVal = (int)TestID.Tdx,  uluShareVal = 34 },
+            new EnumValuePair { enumVal = (int)TestID.Network,  uluShareVal = 36 },
             new EnumValuePair { enumVal = -1, uluShareVal = -1 }
         };
 
@@ -82,35 +82,35 @@ namespace TesterZenbedor
 
         static EnumValuePair[] m_modelTbl = new EnumValuePair[]
         {
-            new EnumValuePair { enumVal = (int)TesterModel.MFPro,   uluShareVal = 12 },
-            new EnumValuePair { enumVal = (int)TesterModel.MFPro2K,   uluShareVal = 32 },
-            new EnumValuePair { enumVal = (int)TesterModel.MFProSe,       uluShareVal = 11 },
-            new EnumValuePair { enumVal = (int)TesterModel.MFProLt, uluShareVal = 31 },
-            new EnumValuePair { enumVal = (int)TesterModel.MFProLt2K,   uluShareVal = 13 },
-            new EnumValuePair { enumVal = (int)TesterModel.LrPro,           uluShareVal = 33 },
-            new EnumValuePair { enumVal = (int)TesterModel.LrSmart,           uluShareVal = 14 },
-            new EnumValuePair { enumVal = (int)TesterModel.LrGat,             uluShareVal = 34 },
-            new EnumValuePair { enumVal = (int)TesterModel.Scala,           uluShareVal = 15 },
-            new EnumValuePair { enumVal = (int)TesterModel.FiberMax,       uluShareVal = 35 },
-            new EnumValuePair { enumVal = (int)TesterModel.FiberProMulti,            uluShareVal = 16 },
-            new EnumValuePair { enumVal = (int)TesterModel.FiberProSingle,     uluShareVal = 36 },
-            new EnumValuePair { enumVal = (int)TesterModel.OtdrSqt,         uluShareVal = 90 },
-            new EnumValuePair { enumVal = (int)TesterModel.OtdrPro,         uluShareVal = 17 },
-            new EnumValuePair { enumVal = (int)TesterModel.TtModPro,        uluShareVal = 37 },
+            new EnumValuePair { enumVal = (int)TesterModel.DtxClt,   uluShareVal = 12 },
+            new EnumValuePair { enumVal = (int)TesterModel.DtxCltR,   uluShareVal = 32 },
+            new EnumValuePair { enumVal = (int)TesterModel.Dtx1500,       uluShareVal = 11 },
+            new EnumValuePair { enumVal = (int)TesterModel.Dtx1500R, uluShareVal = 31 },
+            new EnumValuePair { enumVal = (int)TesterModel.DtxTf6,   uluShareVal = 13 },
+            new EnumValuePair { enumVal = (int)TesterModel.DtxTf6R,           uluShareVal = 33 },
+            new EnumValuePair { enumVal = (int)TesterModel.Dtx1800,           uluShareVal = 14 },
+            new EnumValuePair { enumVal = (int)TesterModel.Dtx1800R,             uluShareVal = 34 },
+            new EnumValuePair { enumVal = (int)TesterModel.Dtx1200,           uluShareVal = 15 },
+            new EnumValuePair { enumVal = (int)TesterModel.Dtx1200R,       uluShareVal = 35 },
+            new EnumValuePair { enumVal = (int)TesterModel.DtxLt,            uluShareVal = 16 },
+            new EnumValuePair { enumVal = (int)TesterModel.DtxLtR,     uluShareVal = 36 },
+            new EnumValuePair { enumVal = (int)TesterModel.OptiFiber,         uluShareVal = 90 },
+            new EnumValuePair { enumVal = (int)TesterModel.DtxElt,         uluShareVal = 17 },
+            new EnumValuePair { enumVal = (int)TesterModel.DtxEltR,        uluShareVal = 37 },
 			new EnumValuePair { enumVal = -1, uluShareVal = -1 }
         };
 
         static EnumValuePair[] m_endCopperTbl = new EnumValuePair[]
         {
-            new EnumValuePair { enumVal = (int)CopperEnd.Injector,   uluShareVal = 1 },
+            new EnumValuePair { enumVal = (int)CopperEnd.Main,   uluShareVal = 1 },
             new EnumValuePair { enumVal = (int)CopperEnd.Remote,     uluShareVal = 2 },
             new EnumValuePair { enumVal = -1, uluShareVal = -1 }
         };
 
         static EnumValuePair[] m_endFiberTbl = new EnumValuePair[]
         {
-            new EnumValuePair { enumVal = (int)FiberEnd.Injector,   uluShareVal = 1 },
-            new EnumValuePair { enumVal = (int)FiberEnd.Remote,     uluShareVal = 2 },
+            new EnumValuePair { enumVal = (int)FiberEnd.End1,   uluShareVal = 1 },
+            new EnumValuePair { enumVal = (int)FiberEnd.End2,     uluShareVal = 2 },
             new EnumValuePair { enumVal = -1, uluShareVal = -1 }
         };
 
@@ -120,44 +120,44 @@ namespace TesterZenbedor
         /// </summary>
         static EnumValuePair[] m_mediaTbl = new EnumValuePair[]
         {
-            new EnumValuePair { enumVal = (int)MediaType.Copper,    uluShareVal = 1 },
-            new EnumValuePair { enumVal = (int)MediaType.Hybrid,     uluShareVal = 3 },
+            new EnumValuePair { enumVal = (int)MediaType.TwistedPair,    uluShareVal = 1 },
+            new EnumValuePair { enumVal = (int)MediaType.Coax,     uluShareVal = 3 },
             new EnumValuePair { enumVal = (int)MediaType.Fiber,   uluShareVal = 2 },
-            new EnumValuePair { enumVal = (int)MediaType.Hybrid,      uluShareVal = 4 },
+            new EnumValuePair { enumVal = (int)MediaType.Coax,      uluShareVal = 4 },
             new EnumValuePair { enumVal = -1, uluShareVal = -1 }
         };
 
         static EnumValuePair[] m_fiberModeTbl = new EnumValuePair[]
         {
-            new EnumValuePair { enumVal = (int)Mode.SingleFiber1300,    uluShareVal = 1 },
-            new EnumValuePair { enumVal = (int)Mode.SingleFiber1400,    uluShareVal = 2 },
-            new EnumValuePair { enumVal = (int)Mode.SingleFiberDual,    uluShareVal = 3 },
+            new EnumValuePair { enumVal = (int)Mode.SmartRemote,    uluShareVal = 1 },
+            new EnumValuePair { enumVal = (int)Mode.LoopBack,    uluShareVal = 2 },
+            new EnumValuePair { enumVal = (int)Mode.FarEndSource,    uluShareVal = 3 },
             new EnumValuePair { enumVal = (int)Mode.None,           uluShareVal = 0 },
             new EnumValuePair { enumVal = -1, uluShareVal = -1 }
         };
 
         static EnumValuePair[] m_fiberMethodTbl = new EnumValuePair[]
         {
-            new EnumValuePair { enumVal = (int)Method.OlpPowerOnly,         uluShareVal = 1 },
-            new EnumValuePair { enumVal = (int)Method.OlpLight2LightRef,    uluShareVal = 2 },
-            new EnumValuePair { enumVal = (int)Method.OlpTwoFiberCombined, uluShareVal = 3 },
-            new EnumValuePair { enumVal = (int)Method.OlpTwoFiberDual,      uluShareVal = 4 },
-            new EnumValuePair { enumVal = (int)Method.OlpOlsRef,            uluShareVal = 5 },
-            new EnumValuePair { enumVal = (int)Method.OlpBcs,               uluShareVal = 6 },
-            new EnumValuePair { enumVal = (int)Method.PlAdvBcs,             uluShareVal = 7 },
-            new EnumValuePair { enumVal = (int)Method.PlAdvLightSource,     uluShareVal = 8 },
-            new EnumValuePair { enumVal = (int)Method.PlSingleBiDirection,  uluShareVal = 9 },
-            new EnumValuePair { enumVal = (int)Method.PlDualBiDirection,    uluShareVal = 10 },
-            new EnumValuePair { enumVal = (int)Method.PlOlp,                uluShareVal = 0 },
+            new EnumValuePair { enumVal = (int)Method.A,         uluShareVal = 1 },
+            new EnumValuePair { enumVal = (int)Method.B,    uluShareVal = 2 },
+            new EnumValuePair { enumVal = (int)Method.C, uluShareVal = 3 },
+            new EnumValuePair { enumVal = (int)Method.A1,      uluShareVal = 4 },
+            new EnumValuePair { enumVal = (int)Method.A2,            uluShareVal = 5 },
+            new EnumValuePair { enumVal = (int)Method.A3,               uluShareVal = 6 },
+            new EnumValuePair { enumVal = (int)Method.Jumper1,             uluShareVal = 7 },
+            new EnumValuePair { enumVal = (int)Method.Jumper2,     uluShareVal = 8 },
+            new EnumValuePair { enumVal = (int)Method.Jumper3,  uluShareVal = 9 },
+            new EnumValuePair { enumVal = (int)Method.Jump1Modified,    uluShareVal = 10 },
+            new EnumValuePair { enumVal = (int)Method.None,                uluShareVal = 0 },
             new EnumValuePair { enumVal = -1, uluShareVal = -1 }
         };
 
         static EnumValuePair[] m_fiberLightSrcTbl = new EnumValuePair[]
         {
-            new EnumValuePair { enumVal = (int)LightSrcType.Msm,        uluShareVal = 1 },
-            new EnumValuePair { enumVal = (int)LightSrcType.Ssm,        uluShareVal = 2 },
-            new EnumValuePair { enumVal = (int)LightSrcType.Lssm,       uluShareVal = 3 },
-            new EnumValuePair { enumVal = (int)LightSrcType.Live,       uluShareVal = 4 },
+            new EnumValuePair { enumVal = (int)LightSrcType.Led,        uluShareVal = 1 },
+            new EnumValuePair { enumVal = (int)LightSrcType.Laser,        uluShareVal = 2 },
+            new EnumValuePair { enumVal = (int)LightSrcType.VcSel,       uluShareVal = 3 },
+            new EnumValuePair { enumVal = (int)LightSrcType.Fp,       uluShareVal = 4 },
             new EnumValuePair { enumVal = (int)LightSrcType.None,       uluShareVal = 0 },
             new EnumValuePair { enumVal = -1, uluShareVal = -1 }
         };
@@ -168,11 +168,11 @@ namespace TesterZenbedor
         /// </summary>
         static EnumValuePair[] m_fiberCoreSizeTbl = new EnumValuePair[]
         {
-            new EnumValuePair { enumVal = (int)AttFiberCoreSize.CS_None,    uluShareVal = 0 },
-            new EnumValuePair { enumVal = (int)AttFiberCoreSize.CS_62_5,    uluShareVal = 10 },
-            new EnumValuePair { enumVal = (int)AttFiberCoreSize.CS_50,      uluShareVal = 11 },
-            new EnumValuePair { enumVal = (int)AttFiberCoreSize.CS_9,       uluShareVal = 100 },
-            new EnumValuePair { enumVal = (int)AttFiberCoreSize.CS_None,    uluShareVal = 250 },
+            new EnumValuePair { enumVal = (int)FiberCoreType.NotSet,    uluShareVal = 0 },
+            new EnumValuePair { enumVal = (int)FiberCoreType.Multimode_62_5,    uluShareVal = 10 },
+            new EnumValuePair { enumVal = (int)FiberCoreType.Multimode_50,      uluShareVal = 11 },
+            new EnumValuePair { enumVal = (int)FiberCoreType.Singlemode,       uluShareVal = 100 },
+            new EnumValuePair { enumVal = (int)FiberCoreType.NotSet,    uluShareVal = 250 },
             new EnumValuePair { enumVal = -1, uluShareVal = -1 }
         };
 
@@ -262,7 +262,7 @@ namespace TesterZenbedor
             
             if (result == -1)
             {
-                return TestID.Invalid;
+                return TestID.NotSet;
             }
             else
             {
@@ -270,13 +270,13 @@ namespace TesterZenbedor
                 // LanScrlStart and LanScrlSame. For example, 32 at end 2 gives LanScrlStart.
                 if (ulushareEnd == 2)       //END_REMOTE?
                 {
-                    if ((int)TestID.LanScrl == result)
+                    if ((int)TestID.Tdr == result)
                     {
-                        result = (int)TestID.LanScrlStart;
+                        result = (int)TestID.Tdr;
                     }
-                    else if ((int)TestID.LanScrlEnd == result)
+                    else if ((int)TestID.Tdx == result)
                     {
-                        result = (int)TestID.LanScrlSame;
+                        result = (int)TestID.Tdx;
                     }
                 }
                 
@@ -298,13 +298,13 @@ namespace TesterZenbedor
             switch ((int)uluShareSerStat)
             {
             case 0: //SERIALIZING_STARTED
-                return SerializeStatus.Started;
+                return SerializeStatus.NotSet;
             case 1: //SERIALIZATION_OK
-                return SerializeStatus.Ok;
+                return SerializeStatus.OK;
             case 2: //SERIALIZATION_FAILED
-                return SerializeStatus.Failed;
+                return SerializeStatus.BadResult;
             default:
-                return SerializeStatus.Unknown;
+                return SerializeStatus.UnrecognizedVersion;
             }
         }
 
@@ -324,22 +324,22 @@ namespace TesterZenbedor
                 switch ((int)uluSharePairSrc)
                 {
                 case 0: //UNDETERMINED_PAIR
-                    return PairID.Unknown;
+                    return PairID.NotSet;
 
                 case 1: //PAIR_12
-                    return PairID.Pair_1;
+                    return PairID.Pair12;
 
                 case 2: //PAIR_36
-                    return PairID.Pair_2;
+                    return PairID.Pair36;
 
                 case 3: //PAIR_45
-                    return PairID.Pair_3;
+                    return PairID.Pair45;
 
                 case 4: //PAIR_78
-                    return PairID.Pair_4;
+                    return PairID.Pair78;
 
                 default:
-                    return PairID.Invalid;
+                    return PairID.NotSet;
                 }
             }
 
@@ -348,13 +348,13 @@ namespace TesterZenbedor
                 switch ((int)ulusharPairRcv)
                 {
                 case 2: //PAIR_36
-                    return(PairID.Pair_1_2);
+                    return(PairID.Pair12_36);
 
                 case 3: //PAIR_45
-                    return(PairID.Pair_1_3);
+                    return(PairID.Pair12_45);
 
                 case 4: //PAIR_78
-                    return(PairID.Pair_1_4);
+                    return(PairID.Pair12_78);
                 }
             }
 
@@ -363,13 +363,13 @@ namespace TesterZenbedor
                 switch ((int)ulusharPairRcv)
                 {
                 case 1: //PAIR_12
-                    return(PairID.Pair_2_1);
+                    return(PairID.Pair36_12);
 
                 case 3: //PAIR_45
-                    return(PairID.Pair_2_3);
+                    return(PairID.Pair36_45);
 
                 case 4: //PAIR_78
-                    return(PairID.Pair_2_4);
+                    return(PairID.Pair36_78);
                 }
             }
 
@@ -378,13 +378,13 @@ namespace TesterZenbedor
                 switch ((int)ulusharPairRcv)
                 {
                 case 1: //PAIR_12
-                    return(PairID.Pair_3_1);
+                    return(PairID.Pair45_12);
 
                 case 2: //PAIR_36
-                    return(PairID.Pair_3_2);
+                    return(PairID.Pair45_36);
 
                 case 4: //PAIR_78
-                    return(PairID.Pair_3_4);
+                    return(PairID.Pair45_78);
                 }
             }
 
@@ -393,19 +393,19 @@ namespace TesterZenbedor
                 switch ((int)ulusharPairRcv)
                 {
                 case 1: //PAIR_12
-                    return(PairID.Pair_4_1);
+                    return(PairID.Pair78_12);
 
                 case 2: //PAIR_36
-                    return(PairID.Pair_4_2);
+                    return(PairID.Pair78_36);
 
                 case 3: //PAIR_45
-                    return(PairID.Pair_4_3);
+                    return(PairID.Pair78_45);
                 }
             }
 
             // Reached for unequal codes when the source is not 1 to 4 or the receive code is out
             // of range.
-            return PairID.Invalid;
+            return PairID.NotSet;
         }
 
         // Returns a ULUSHARE result status
@@ -466,31 +466,31 @@ namespace TesterZenbedor
             // give 0.
             switch ((int)pairID)
             {
-            case (int)PairID.Pair_1:
-            case (int)PairID.Pair_1_2:
-            case (int)PairID.Pair_1_3:
-            case (int)PairID.Pair_1_4:
+            case (int)PairID.Pair12:
+            case (int)PairID.Pair12_36:
+            case (int)PairID.Pair12_45:
+            case (int)PairID.Pair12_78:
                 return 1;
 
-            case (int)PairID.Pair_2:
-            case (int)PairID.Pair_2_1:
-            case (int)PairID.Pair_2_3:
-            case (int)PairID.Pair_2_4:
+            case (int)PairID.Pair36:
+            case (int)PairID.Pair36_12:
+            case (int)PairID.Pair36_45:
+            case (int)PairID.Pair36_78:
                 return 2;
 
-            case (int)PairID.Pair_3:
-            case (int)PairID.Pair_3_1:
-            case (int)PairID.Pair_3_2:
-            case (int)PairID.Pair_3_4:
+            case (int)PairID.Pair45:
+            case (int)PairID.Pair45_12:
+            case (int)PairID.Pair45_36:
+            case (int)PairID.Pair45_78:
                 return 3;
 
-            case (int)PairID.Pair_4:
-            case (int)PairID.Pair_4_1:
-            case (int)PairID.Pair_4_2:
-            case (int)PairID.Pair_4_3:
+            case (int)PairID.Pair78:
+            case (int)PairID.Pair78_12:
+            case (int)PairID.Pair78_36:
+            case (int)PairID.Pair78_45:
                 return 4;
 
-            case (int)PairID.Unknown:
+            case (int)PairID.NotSet:
             default:
                 return 0;
             }
@@ -503,31 +503,31 @@ namespace TesterZenbedor
             // same.
             switch ((int)pairID)
             {
-            case (int)PairID.Pair_1:
-            case (int)PairID.Pair_2_1:
-            case (int)PairID.Pair_3_1:
-            case (int)PairID.Pair_4_1:
+            case (int)PairID.Pair12:
+            case (int)PairID.Pair36_12:
+            case (int)PairID.Pair45_12:
+            case (int)PairID.Pair78_12:
                 return 1;
 
-            case (int)PairID.Pair_2:
-            case (int)PairID.Pair_1_2:
-            case (int)PairID.Pair_3_2:
-            case (int)PairID.Pair_4_2:
+            case (int)PairID.Pair36:
+            case (int)PairID.Pair12_36:
+            case (int)PairID.Pair45_36:
+            case (int)PairID.Pair78_36:
                 return 2;
 
-            case (int)PairID.Pair_3:
-            case (int)PairID.Pair_1_3:
-            case (int)PairID.Pair_2_3:
-            case (int)PairID.Pair_4_3:
+            case (int)PairID.Pair45:
+            case (int)PairID.Pair12_45:
+            case (int)PairID.Pair36_45:
+            case (int)PairID.Pair78_45:
                 return 3;
 
-            case (int)PairID.Pair_4:
-            case (int)PairID.Pair_1_4:
-            case (int)PairID.Pair_2_4:
-            case (int)PairID.Pair_3_4:
+            case (int)PairID.Pair78:
+            case (int)PairID.Pair12_78:
+            case (int)PairID.Pair36_78:
+            case (int)PairID.Pair45_78:
                 return 4;
 
-            case (int)PairID.Unknown:
+            case (int)PairID.NotSet:
             default:
                 return 0;
             }

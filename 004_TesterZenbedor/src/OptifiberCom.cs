@@ -19,7 +19,7 @@ namespace TesterZenbedor
             // 38400 is used for every speed except Auto, which selects 115200.
             string baud = "38400";
 
-            if (speed == SerialSpeed.Auto)
+            if (speed == SerialSpeed.fast)
             {
                 baud = "115200";
             }  
@@ -47,7 +47,7 @@ namespace TesterZenbedor
         {
             // Connecting is refused for null info or for any platform other than OPTIFIBER, and in
             // that case ZenbedorConnect is never called.
-            if ((tester == null) || tester.Platform != ResultPlatform.OPTIFIBER)
+            if ((tester == null) || tester.Platform != ResultPlatform.OptiFiber)
                 return false;
 
             return this.ZenbedorConnect(tester);
@@ -61,7 +61,7 @@ namespace TesterZenbedor
 
         public override TesterModel ReadModel()
         {
-            return TesterModel.OPTIFIBER;
+            return TesterModel.OptiFiber;
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace TesterZenbedor
         /// <returns>tester internal</returns>
         public virtual RecordSourceType GetSourceType()
         {
-            return RecordSourceType.INTERNAL;
+            return RecordSourceType.Tester;
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace TesterZenbedor
                 if (importRecCatalog == null)
                 {
                     Err.DisplayInternalErrorLater("Null import rec catalog argument");
-                    return ImportStatus.FAIL;
+                    return ImportStatus.ProcessError;
 
                 }
                 // This relies on m_connectedTester having been set by an earlier connect.
@@ -366,7 +366,7 @@ namespace TesterZenbedor
             UpdateUIProgress progressUI,
             UpdateUIProgressInfo progInfo)
         {
-            return UpdateStat.SUCCESS;
+            return UpdateStat.Good;
         }
 
                
@@ -378,7 +378,7 @@ namespace TesterZenbedor
         /// <returns></returns>
         public virtual UpdateStat UpdateLimit(LimitType type, byte[] limitUpdate)
         {
-            return UpdateStat.SUCCESS;
+            return UpdateStat.Good;
         }
 
         /// <summary>
@@ -551,7 +551,7 @@ namespace TesterZenbedor
         /// <returns></returns>
         public virtual PLCalStatus PLRunStep(PLCalStep step)
         {
-            return PLCalStatus.CAL_SUCCESS;
+            return PLCalStatus.GoodTest;
         }
 
         /// <summary>

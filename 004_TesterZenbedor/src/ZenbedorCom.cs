@@ -105,7 +105,7 @@ namespace TesterZenbedor
 
         public virtual TesterModel ReadModel()
         {
-            return TesterModel.Undefined;
+            return TesterModel.NotSet;
         }
 
         public string GetSerialNumber()

@@ -133,9 +133,9 @@ namespace TesterZenbedor
                 logMsg = m_lastLogMsg;
 
             if (IsConnectErr)
-                CreateErr(ErrSeverity.ERROR_FATAL, logMsg);
+                CreateErr(ErrSeverity.FatalNoRetry, logMsg);
             else
-                CreateErr(ErrSeverity.ERROR_SERIOUS, logMsg);
+                CreateErr(ErrSeverity.NonFatal, logMsg);
         }
 
         public static void CreateErr(ErrSeverity severity, string logMsg)
@@ -149,23 +149,23 @@ namespace TesterZenbedor
             {
                 case Stat.CommandErr:
                     if (m_connectedTester != null)
-                        Err.DisplayLater(ErrorID.ZENBEDOR_CMD_ERR, severity, m_connectedTester.DisplayName, logMsg);
+                        Err.DisplayLater(ErrorID.TesterCommandErr, severity, m_connectedTester.DisplayName, logMsg);
                     else
-                        Err.DisplayLater(ErrorID.ZENBEDOR_CMD_ERR, severity, logMsg);
+                        Err.DisplayLater(ErrorID.TesterCommandErr, severity, logMsg);
                     break;
 
                 case Stat.ReadErr:
                     if (m_connectedTester != null)
-                        Err.DisplayLater(ErrorID.ZENBEDOR_READ_ERR, severity, m_connectedTester.DisplayName, logMsg);
+                        Err.DisplayLater(ErrorID.TesterReadErr, severity, m_connectedTester.DisplayName, logMsg);
                     else
-                        Err.DisplayLater(ErrorID.ZENBEDOR_READ_ERR, severity, logMsg);
+                        Err.DisplayLater(ErrorID.TesterReadErr, severity, logMsg);
                     break;
 
                 case Stat.WriteErr:
                     if (m_connectedTester != null)
-                        Err.DisplayLater(ErrorID.ZENBEDOR_WRITE_ERR, severity, m_connectedTester.DisplayName, logMsg);
+                        Err.DisplayLater(ErrorID.TesterWriteErr, severity, m_connectedTester.DisplayName, logMsg);
                     else
-                        Err.DisplayLater(ErrorID.ZENBEDOR_WRITE_ERR, severity, logMsg);
+                        Err.DisplayLater(ErrorID.TesterWriteErr, severity, logMsg);
                     break;
 
                 case Stat.OpenErr:
@@ -173,9 +173,9 @@ namespace TesterZenbedor
                 case Stat.WaitCmdErr:
                 case Stat.ConnectErr:
                     if (m_connectedTester != null)
-                        Err.DisplayLater(ErrorID.ZENBEDOR_TESTER_CONNECT_ERR, severity, m_connectedTester.DisplayName, logMsg);
+                        Err.DisplayLater(ErrorID.TesterConnectErr, severity, m_connectedTester.DisplayName, logMsg);
                     else
-                        Err.DisplayLater(ErrorID.ZENBEDOR_TESTER_CONNECT_ERR, severity, logMsg);
+                        Err.DisplayLater(ErrorID.TesterConnectErr, severity, logMsg);
                     break;
 
                 case Stat.InternalErr:

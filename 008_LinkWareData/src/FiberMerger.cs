@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Linq;
 using SQLiteSpace;
 using TesterInterfaceBase;
+using Communication = TesterInterfaceBase.Communication;
 
 
 namespace LinkWareData
@@ -153,7 +154,7 @@ namespace LinkWareData
 
                 // Progress covers every table row, including rows skipped because they are DWDM,
                 // OTDR or UNIPHY_METER.
-                taskMgr.StartingTask( m_sortedRecTbl.RowCount );
+                taskMgr.StartingTask( m_sortedRecTbl.RowCount, 1 );
 
                 int startCount = 1;
                 MergeData mergeInfo = new MergeData( m_db );
@@ -319,7 +320,7 @@ namespace LinkWareData
                     taskMgr = new TaskManager();
                 }
 
-                taskMgr.StartingTask( selectCount );
+                taskMgr.StartingTask( selectCount, 1 );
 
                 // Taken once so every record merged in this run carries the same test date.
                 DateTime mergeTime =  DateTime.Now;
@@ -630,7 +631,7 @@ namespace LinkWareData
                             Node606A? node = fiberIdRoot.AddNode( path );
                             if ( node != null )
                             { 
-                                node.AddRecordID( i );
+                                node.AddRecordID( i, true );
                             }
                         }
                     }
@@ -834,12 +835,12 @@ namespace LinkWareData
         { 
             if ( node == null  ||   node.RecordList == null  ||  node.RecordList.Count  == 0 )
             { 
-                return Node606A.SelectState.Unselected;
+                return Node606A.SelectState.NoneSelected;
             }
 
             if ( m_mergeData == null )
             {
-                return Node606A.SelectState.Unselected;
+                return Node606A.SelectState.NoneSelected;
             }
 
             //  Check first record
@@ -863,7 +864,7 @@ namespace LinkWareData
                         { 
                             if ( md.Selected != selectState )
                             { 
-                                return Node606A.SelectState.Mixed;
+                                return Node606A.SelectState.SomeSelected;
                             }
                         }
                     }
@@ -871,7 +872,7 @@ namespace LinkWareData
             }
 
             //  Otherwise return the corresponding selectState.
-            return ( selectState == false ? Node606A.SelectState.Unselected : Node606A.SelectState.Selected );
+            return ( selectState == false ? Node606A.SelectState.NoneSelected : Node606A.SelectState.AllSelected );
         } // END OF  IRecordSelector.GetNodeSelectState()
 
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using TesterInterfaceBase;
+using Communication = TesterInterfaceBase.Communication;
 using TesterInterfaceBase.Communication;
 using TesterDsp;
 using TesterCicada;

@@ -169,7 +169,7 @@ namespace LinkWareData
 					{
 						error.Severity = ErrSeverity.eFatal;
 					}
-					var response = Err.Display( error );
+					var response = Err.Display( error, "" );
 					if ( response == ErrResponse.eCancel )
 						return retVal;
 				}
@@ -223,7 +223,7 @@ namespace LinkWareData
 					if ( error == null )
 					{
 						error = Error.InternalError( );
-						Err.DisplayLater( error );
+						Err.DisplayLater( error, "" );
 					}
 					if ( error.IsFatal( ) )
 					{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TesterInterfaceBase;
+using Communication = TesterInterfaceBase.Communication;
 
 namespace LinkWareData
 {
@@ -135,7 +136,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 		using (Log.StartContext("Searching for OTDR bidirectional records to average"))
 		{
 			string errorText = "";
-			if (m_state != State.Created)
+			if (m_state != State.OK)
 				errorText = "Otdr Bidir Avg Generator is in the wrong state";
 			else if (m_dbMgr == null || m_dbMgr.Rec == null)
 				errorText = "missing database";
@@ -146,15 +147,13 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 				return;
 			}
 
-			// The state is moved off Created here, yet ProcessSelectedRecords requires Created, so
-			// the caller must reset the state between the two steps.
 			m_state = State.OK;
 
 			if (taskMgr == null)
 				taskMgr = new TaskManager();
 
 			// Progress counts every row of the fiber table, not only the candidates.
-			taskMgr.StartingTask(m_dbMgr.Rec.RowCount, increment: 1);
+			taskMgr.StartingTask(m_dbMgr.Rec.RowCount, step: 1);
 
 			var tempBidirAvgInfo = new List<OtdrBidirAvgInfo>(); // list that only contains non-base bidirs 
 			BaseRecordFinder baseRecFinder = new BaseRecordFinder();
@@ -294,7 +293,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 		using(Log.StartContext("Averaging selected OTDR bidir records"))
 		{
 			string errorText = "";
-			if (m_state != RecordProcessor.State.Created)
+			if (m_state != RecordProcessor.State.OK)
 				errorText = "Otdr Bidir Avg Generator is in the wrong state";
 			else if (m_dbMgr == null || m_dbMgr.Rec == null)
 				errorText = "missing database";
@@ -315,7 +314,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 			if (taskMgr == null)
 				taskMgr = new TaskManager();
 
-			taskMgr.StartingTask(numSelected, increment: 1);
+			taskMgr.StartingTask(numSelected, step: 1);
 
 			// One timestamp is taken for the whole batch, so every averaged record from this run
 			// carries the same test date.
@@ -482,7 +481,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 						Node606A foundNode = rootNode606A.AddNode(nodePath);
 						// Nodes store indexes into the candidate list, not table rows. Those
 						// indexes stay valid only while the list is unchanged.
-						foundNode?.AddRecordID(i); // add record having this path
+						foundNode?.AddRecordID(i, true); // add record having this path
 					}
 				}
 			}
@@ -606,7 +605,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 	Node606A.SelectState IRecordSelector.GetNodeSelectState(Node606A node)
 	{
 		if (node == null || node.RecordList == null || node.RecordList.Count == 0 || m_bidirAvgInfo == null)
-			return Node606A.SelectState.NotSelected;
+			return Node606A.SelectState.NoneSelected;
 
 		// the first valid record determines the state, subsequent records are compared against it
 		bool isSelected = false;
@@ -625,14 +624,14 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 				else
 				{
 					if (m_bidirAvgInfo[infoIdx].Selected != isSelected) // a record has a different state from the first one
-						return Node606A.SelectState.Partial;
+						return Node606A.SelectState.SomeSelected;
 				}
 			}
 		}
 
 		if (!isSelected)
-			return Node606A.SelectState.NotSelected;
-		return Node606A.SelectState.Selected;
+			return Node606A.SelectState.NoneSelected;
+		return Node606A.SelectState.AllSelected;
 	}
 
 	int CompareRecords(int recIdx1, int recIdx2)

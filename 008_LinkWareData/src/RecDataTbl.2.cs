@@ -7,6 +7,7 @@ using System.Text;
 
 using SQLiteSpace;
 using TesterInterfaceBase;
+using Communication = TesterInterfaceBase.Communication;
 
 namespace LinkWareData
 {       

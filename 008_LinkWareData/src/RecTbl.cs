@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using System.Data.SQLite;
 using System.Data;
 using TesterInterfaceBase;
+using Communication = TesterInterfaceBase.Communication;
 
 namespace LinkWareData
 {

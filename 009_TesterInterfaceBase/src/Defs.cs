@@ -334,7 +334,7 @@ namespace TesterInterfaceBase
 
         bool HasOtdrBidirAvgTable();
         bool HasOtdrBidirAvgTest();
-        OtdrBidirAvgTableTest GetOtdrBidirAvgTable();
+        OtdrBidirAvgTest GetOtdrBidirAvgTable();
         OtdrBidirAvgGenStatus GenerateOtdrBidirAvgFromResult();
         OtdrBidirAvgGenStatus GenerateOtdrBidirAvgFromResult(TestRecord trecOtdrEnd2);
 

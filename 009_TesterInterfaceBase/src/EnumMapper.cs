@@ -366,7 +366,7 @@ namespace TesterInterfaceBase
         }
 
         /// <summary>
-        /// Gainers, losses, splitters, connector losses and fusion splices are the events treated
+        /// Gainers, losses, splitters, APC connectors and splices are the events treated
         /// as non-reflective.
         /// </summary>
         public static bool IsOtdrNonReflectiveEvent(OtdrEvent.EventType eventType)
@@ -376,8 +376,8 @@ namespace TesterInterfaceBase
                 case OtdrEvent.EventType.Gainer:
                 case OtdrEvent.EventType.Loss:
                 case OtdrEvent.EventType.Splitter:
-                case OtdrEvent.EventType.ConnectorLoss:
-                case OtdrEvent.EventType.FusionSplice:
+                case OtdrEvent.EventType.ApcConnector:
+                case OtdrEvent.EventType.Splice:
                     return true;
 
                 default:

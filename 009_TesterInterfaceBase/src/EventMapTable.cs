@@ -157,7 +157,7 @@ namespace TesterInterfaceBase
         byte endValue = reader.ReadByte();
         // A byte that is not a defined FiberEnd value is read as NotSet instead of being cast
         // through.
-        end = Enum.IsDefined(typeof(FiberEnd), (int)endValue) ? (FiberEnd)endValue : FiberEnd.NotSet;
+        end = Enum.IsDefined(typeof(FiberEnd), (int)endValue) ? (FiberEnd)endValue : FiberEnd.None;
       }
     }
 
@@ -722,7 +722,7 @@ namespace TesterInterfaceBase
       // location.
       if (m_portEnd == FiberEnd.End1)
         return 0;
-      else if (m_portEnd == FiberEnd.NotSet)
+      else if (m_portEnd == FiberEnd.None)
         return Double.NaN;
 
       int endEventIdx = m_tailEventIdx != -1 ? m_tailEventIdx : (EventCount - 1);

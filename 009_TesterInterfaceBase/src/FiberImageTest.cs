@@ -14,7 +14,7 @@ namespace TesterInterfaceBase
         /// Any end other than End2 is recorded as an End1 inspection.
         /// </summary>
         public FiberImageTest(FiberEnd end)
-            : base(end == FiberEnd.End2 ? TestID.InspectRealTimeEnd2 : TestID.InspectRealTimeEnd1)
+            : base(end == FiberEnd.End2 ? TestID.ImageEnd2 : TestID.ImageEnd1)
         {
             m_image = null;
             this.ImagePixelsWidth = this.ImagePixelsHeight = 0;

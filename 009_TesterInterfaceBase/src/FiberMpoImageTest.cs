@@ -227,7 +227,7 @@ namespace TesterInterfaceBase
 
             for (int i = 0; i < m_overlays.OutlineBoxes.Count; i++)
             {
-                FiberMpoOutlineBox boundingBox = m_overlays.OutlineBoxes[i];
+                FiberImageOutline boundingBox = m_overlays.OutlineBoxes[i];
                 if (boundingBox.HitTest(unscaledPt))
                 {
                     return i;

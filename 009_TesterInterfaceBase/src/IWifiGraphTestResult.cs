@@ -1,4 +1,3 @@
-using TesterInterfaceBase.PB;
 
 namespace TesterInterfaceBase
 {

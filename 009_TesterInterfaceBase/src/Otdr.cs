@@ -419,7 +419,11 @@ namespace TesterInterfaceBase
             Bend,
             Splitter,
             ApcConnector,
-            Splice
+            Splice,
+            NoBackscatter,
+            NoLaunch,
+            NoReceive,
+            NoTail
         }
 
         /// <summary>

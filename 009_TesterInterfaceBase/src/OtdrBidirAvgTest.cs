@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using LogUtils;
 
 namespace TesterInterfaceBase
 {
     #region
 
     // Class used to package up all the data from a bidirectional averaged OTDR test etup
-    public class OtdrBidirAvgTest : ResultTest
+    public class OtdrBidirAvgTest : ResultTest, ISerializableResultTest
     {
         #region Constructor
 
@@ -586,7 +585,7 @@ namespace TesterInterfaceBase
         // Method to pack our data into a buffer
         public byte[] Pack()
         {
-            using (LogContext ctx = Log.StartContext("Packing Bidirectional Averaged OTDR Test"))
+            using (var ctx = Log.StartContext("Packing Bidirectional Averaged OTDR Test"))
             {
                 // Open a memory stream and binary writer
                 System.IO.MemoryStream byteStrm = new System.IO.MemoryStream();
@@ -668,7 +667,7 @@ namespace TesterInterfaceBase
         // Method to unpack our data from a buffer which contains our serialized data
         public bool UnPack(byte[] data)
         {
-            using (LogContext ctx = Log.StartContext("Unpacking Bidirectional Averaged OTDR Test"))
+            using (var ctx = Log.StartContext("Unpacking Bidirectional Averaged OTDR Test"))
             {
                 // Validate the data
                 if (data == null)

@@ -1,4 +1,3 @@
-using TextLib.SimpleMath.MathLibrary;
 
 namespace TesterInterfaceBase
 {

@@ -32,7 +32,7 @@ namespace TesterInterfaceBase
             m_attnCoeff = double.NaN;
             // et is dereferenced here without a null check, so a null event table throws before
             // the later null tests are reached.
-            m_lengthUnits = et.IsInMeters ? MeasUnits.Meters : MeasUnits.DistanceUnits;
+            m_lengthUnits = et.IsInMeters ? MeasUnits.Meters : MeasUnits.Feet;
             m_overallResults = new OtdrOverallResults();
 
             // ignore the marker locations if they are not on the trace.
@@ -312,7 +312,7 @@ namespace TesterInterfaceBase
             }
 
             double backscatter = nextEvent.Backscatter.Value + ((nextEvent.AttenCoeff.Measured.Value * dx) * 0.001f);
-            MeasParam.ValueQualify qualify = nextEvent.BackscatterIsQuestionable ? MeasParam.ValueQualify.NotAvailable : MeasParam.ValueQualify.Normal;
+            MeasParam.ValueQualify qualify = nextEvent.BackscatterIsQuestionable ? MeasParam.ValueQualify.Questionable : MeasParam.ValueQualify.Good;
             return new MeasParam(0, backscatter, MeasUnits.Db, qualify, 2);
         }
         #endregion Loss

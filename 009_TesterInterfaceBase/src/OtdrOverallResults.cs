@@ -1,5 +1,4 @@
 using System.IO;
-using TextLib.SimpleMath.MathLibrary;
 
 namespace TesterInterfaceBase
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using TextLib.SimpleMath.MathLibrary;
 
 namespace TesterInterfaceBase
 {
@@ -183,8 +182,8 @@ namespace TesterInterfaceBase
             else if (reader != null)
             {
                 int b = (int)reader.ReadByte();
-                // An unknown byte becomes OtherError rather than an undefined enum value.
-                status = Enum.IsDefined(typeof(ResultStatus), b) ? (ResultStatus)b : ResultStatus.OtherError;
+                // An unknown byte becomes Invalid rather than an undefined enum value.
+                status = Enum.IsDefined(typeof(ResultStatus), b) ? (ResultStatus)b : ResultStatus.Invalid;
             }
         }
 
@@ -197,8 +196,8 @@ namespace TesterInterfaceBase
             else if (reader != null)
             {
                 int b = (int)reader.ReadByte();
-                // An unknown byte falls back to FiberEnd.One.
-                end = Enum.IsDefined(typeof(FiberEnd), b) ? (FiberEnd)b : FiberEnd.One;
+                // An unknown byte falls back to FiberEnd.End1.
+                end = Enum.IsDefined(typeof(FiberEnd), b) ? (FiberEnd)b : FiberEnd.End1;
             }
         }
 

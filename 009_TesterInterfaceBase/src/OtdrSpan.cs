@@ -453,9 +453,9 @@ namespace TesterInterfaceBase
         }
         private OtdrSpanForEnd GetSpanForOtherEnd(FiberEnd end, bool create = false)
         {
-            // Any end other than End1 or End2 maps to Both, which resolves to null. The create
+            // Any end other than End1 or End2 maps to BidirAvg, which resolves to null. The create
             // flag is not forwarded, so the other end is never created here.
-            FiberEnd otherEnd = (end == FiberEnd.End1 ? FiberEnd.End2 : (end == FiberEnd.End2 ? FiberEnd.End1 : FiberEnd.Both));
+            FiberEnd otherEnd = (end == FiberEnd.End1 ? FiberEnd.End2 : (end == FiberEnd.End2 ? FiberEnd.End1 : FiberEnd.BidirAvg));
             return GetSpanForEnd(otherEnd);
         }
     }

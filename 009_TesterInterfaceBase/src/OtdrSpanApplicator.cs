@@ -201,7 +201,7 @@ namespace TesterInterfaceBase
 
         public void GenerateSpanMeasurements(OtdrPlotData plotData, OtdrTest otdrTest, FiberEnd end)
         {
-            if (!Valid || plotData == null || otdrTest == null || end == FiberEnd.Both) return; // Only applicable if there is a valid span
+            if (!Valid || plotData == null || otdrTest == null || end == FiberEnd.BidirAvg) return; // Only applicable if there is a valid span
 
             // Generate only if span is valid
             if (m_span.IsValidLocationForEnd(end) || m_span.IsDeletedTesterSpan)

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using TestResultsDBInterface;
 
 namespace TesterInterfaceBase
 {
@@ -952,7 +951,7 @@ namespace TesterInterfaceBase
             FiberEnd end = EnumMapper.FiberTestTypeToEnd((TestIDFiber)m_testType);
             if (end == FiberEnd.End1)
                 return 0.0;
-            else if (end == FiberEnd.NotSet)
+            else if (end == FiberEnd.None)
                 return double.NaN;
             else
             {

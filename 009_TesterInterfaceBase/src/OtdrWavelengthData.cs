@@ -236,7 +236,7 @@ namespace TesterInterfaceBase
             if (measuredVal != null)
             {
                 // Forces the parameter id to the value slot, modifying the caller's MeasParam.
-                measuredVal.Id = (int)SingleMeasurement.ParamID.Value;
+                measuredVal.Id = (int)SingleMeasurement.ParamID.MeasValue;
                 if (sm == null)
                 {
                     if (measuredVal != null)
@@ -344,7 +344,7 @@ namespace TesterInterfaceBase
             SingleMeasurement lossSummary = OverallLoss;
             // Only the loss check is used here; overall loss with no value or limit status differs
             // from its general Status.
-            lossStatus = lossSummary != null ? lossSummary.GetValLimStatus() : ResultStatus.NotPerformed;
+            lossStatus = lossSummary != null ? lossSummary.GetValLimStatus() : ResultStatus.NotSet;
             // Starts at Invalid so any lower status from length, attenuation or ORL replaces it.
             nonLossStatus = ResultStatus.Invalid;
             SingleMeasurement lengthSummary = OverallLength;
@@ -371,7 +371,7 @@ namespace TesterInterfaceBase
                 {
                     if (evt != null)
                     {
-                        ResultStatus evtLossStatus = evt.Loss != null ? evt.Loss.GetValLimStatus() : ResultStatus.NotPerformed;
+                        ResultStatus evtLossStatus = evt.Loss != null ? evt.Loss.GetValLimStatus() : ResultStatus.NotSet;
                         if (evtLossStatus < lossStatus)
                         {
                             lossStatus = evtLossStatus;

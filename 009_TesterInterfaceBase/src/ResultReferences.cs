@@ -905,7 +905,7 @@ namespace TesterInterfaceBase
                 int id = (int)reader.ReadInt16();
                 if (Enum.IsDefined(typeof(ResultStatus), id))
                 {
-                    m_otdrBidirAvgTest = new OtdrBidirAvgTableTest();
+                    m_otdrBidirAvgTest = new OtdrBidirAvgTest();
                 }
                 else if (id == 1776)
                 {

@@ -504,14 +504,14 @@ namespace TesterInterfaceBase
 		{
 			// An ID value stored that is not defined in CopperEnd reads back as NotSet, because of
 			// the Enum.IsDefined check.
-			get { return (CopperEnd)GetParam(ParamID.End, typeof(CopperEnd), (int)CopperEnd.NotSet); }
+			get { return (CopperEnd)GetParam(ParamID.End, typeof(CopperEnd), (int)CopperEnd.None); }
 			// CopperEnd and FiberEnd share ParamID.End, so setting one overwrites the other.
 			set { AddParam(ParamID.End, (int)value); }
 		}
 
 		public FiberEnd FiberEnd
 		{
-			get { return (FiberEnd)GetParam(ParamID.End, typeof(FiberEnd), (int)FiberEnd.NotSet); }
+			get { return (FiberEnd)GetParam(ParamID.End, typeof(FiberEnd), (int)FiberEnd.None); }
 			set { AddParam(ParamID.End, (int)value); }
 		}
 
@@ -548,7 +548,7 @@ namespace TesterInterfaceBase
 
 		public LightSrcType LightSource
 		{
-			get { return (LightSrcType)GetParam(ParamID.LightSourceType, typeof(LightSrcType), (int)LightSrcType.Invalid); }
+			get { return (LightSrcType)GetParam(ParamID.LightSourceType, typeof(LightSrcType), (int)LightSrcType.None); }
 			set { AddParam(ParamID.LightSourceType, (int)value); }
 		}
 
@@ -682,9 +682,9 @@ namespace TesterInterfaceBase
 			else if (this.Status > compareMeas.Status)
 				return false;
 
-			// At or above FailInsaneLo a margin is not used, and the comparison goes straight to
+			// At or above Invalid a margin is not used, and the comparison goes straight to
 			// the measured values.
-			if (this.Status < ResultStatus.FailInsaneLo)
+			if (this.Status < ResultStatus.Invalid)
 			{
 				// Even if margin info cannot be determined, we always
 				// have measured values and we still apply those.

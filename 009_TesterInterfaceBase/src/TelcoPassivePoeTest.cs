@@ -1,4 +1,3 @@
-using Communications;
 using System;
 using System.Collections.Generic;
 using System.Linq;

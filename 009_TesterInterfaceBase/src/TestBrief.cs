@@ -1,4 +1,3 @@
-using FiberTestUtils2;
 using System;
 using System.Linq;
 
@@ -461,13 +460,13 @@ namespace TesterInterfaceBase
             foreach (SingleMeasurement sm in m_worstMsmts)
             {
                 // PassAcceptable is not ranked but only noted. The lowest other status wins; when
-                // that is still at or above PassPass, the result becomes PassAcceptable.
+                // that is still at or above Pass, the result becomes PassAcceptable.
                 if (sm.Status == ResultStatus.PassAcceptable)
                     hasGoodStatus = true;
                 else if (sm.Status < overall)
                     overall = sm.Status;
             }
-            if (hasGoodStatus && overall >= ResultStatus.PassPass)
+            if (hasGoodStatus && overall >= ResultStatus.Pass)
                 overall = ResultStatus.PassAcceptable;
 
             if (overall != ResultStatus.NotSet)

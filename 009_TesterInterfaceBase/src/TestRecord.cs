@@ -464,7 +464,7 @@ namespace TesterInterfaceBase
             IOtdrResult otdr = GetOtdrInterface();
             if (otdr != null)
             {
-                OtdrBidirAvgTableTest bidirAvgTable = otdr.GetOtdrBidirAvgTable();
+                OtdrBidirAvgTest bidirAvgTable = otdr.GetOtdrBidirAvgTable();
                 if (bidirAvgTable != null)
                 {
                     resBrief.AddTestBrief(GenerateFiberBrief(bidirAvgTable, GetTestMetaData(TestID.OtdrBidirAvgTable), bidirAvgTable.GetWavelength));
@@ -544,7 +544,7 @@ namespace TesterInterfaceBase
             // Fiber ISM Images
             for (FiberEnd end = FiberEnd.End1; end <= FiberEnd.End2; ++end)
             {
-                testMeta = (TestID)((end == FiberEnd.End1) ? TestID.FiberImageEnd1 : TestID.FiberImageEnd2);
+                testMeta = (TestID)((end == FiberEnd.End1) ? TestID.ImageEnd1 : TestID.ImageEnd2);
                 FiberImageTest fibImage = (ismImageResults != null) ? ismImageResults.GetImageTest(end) : null;
                 // Image briefs are added even when no image exists for an end, so null may reach
                 // AddTestBrief.
@@ -555,7 +555,7 @@ namespace TesterInterfaceBase
             IMpoImageResult mpoImageResults = GetMpoImageInterface();
             for (FiberEnd end = FiberEnd.End1; end <= FiberEnd.End2; ++end)
             {
-                testMeta = (TestID)((end == FiberEnd.End1) ? TestID.MpoEnd1 : TestID.MpoEnd2);
+                testMeta = (TestID)((end == FiberEnd.End1) ? TestID.ImageMpoEnd1 : TestID.ImageMpoEnd2);
                 FiberMpoImageTest mpoImage = (mpoImageResults != null) ? mpoImageResults.GetMpoImageTest(end) : null;
                 resBrief.AddTestBrief(GenerateFiberBrief(mpoImage, GetTestMetaData(testMeta), null));
             }
@@ -597,7 +597,7 @@ namespace TesterInterfaceBase
             // Live OTDR:
             for (FiberEnd end = FiberEnd.End1; end <= FiberEnd.End2; ++end)
             {
-                testMeta = (TestID)((end == FiberEnd.End1) ? TestID.LiveOtdrEnd1 : TestID.LiveOtdrEnd2);
+                testMeta = (TestID)((end == FiberEnd.End1) ? TestID.RealTimeTraceEnd1 : TestID.RealTimeTraceEnd2);
                 OtdrTest liveOtdrTest = (otdr != null) ? otdr.GetRealTimeOtdrTest(end) : null;
                 if (liveOtdrTest != null)
                 {

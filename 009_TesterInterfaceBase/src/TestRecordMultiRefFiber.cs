@@ -48,7 +48,7 @@ namespace TesterInterfaceBase
             // for null. True is returned only when the stored averaged test is the table form.
             return result_ref != null
                 && result_ref.OtdrBidirAvgTest != null
-                && result_ref.OtdrBidirAvgTest as OtdrBidirAvgTableTest != null;
+                && result_ref.OtdrBidirAvgTest as OtdrBidirAvgTest != null;
         }
 
         public bool HasOtdrBidirAvgTest()
@@ -63,11 +63,11 @@ namespace TesterInterfaceBase
                 : HasOtdrTest(FiberEnd.BidirAvg);
         }
 
-        public OtdrBidirAvgTableTest GetOtdrBidirAvgTable()
+        public OtdrBidirAvgTest GetOtdrBidirAvgTable()
         {
             var result_ref = GetResultMultiTestReferences();
             return result_ref != null
-                ? result_ref.OtdrBidirAvgTest as OtdrBidirAvgTableTest
+                ? result_ref.OtdrBidirAvgTest as OtdrBidirAvgTest
                 : null;
         }
 
@@ -191,7 +191,7 @@ namespace TesterInterfaceBase
         /// Replaces the OtdrBidirAvg test object (if it exists) otherwise add new.
         /// </summary>
         /// <param name="bidirAvgOtdr">New OTDR bidir averaged test</param>
-        public void SetOtdrBidirAvgTest(OtdrBidirAvgTableTest bidirAvgOtdr)
+        public void SetOtdrBidirAvgTest(OtdrBidirAvgTest bidirAvgOtdr)
         {
             var resultRef = GetResultMultiTestReferences();
             if (resultRef != null)
@@ -411,7 +411,7 @@ namespace TesterInterfaceBase
                         if (newLossBrief1.MetaData != null)
                         {
                             Cable cable = newLossBrief1.MetaData.CableInfo;
-                            if (cable != null && cable.CoreType == CoreSizeType.Unknown)
+                            if (cable != null && cable.CoreType == FiberCoreType.NotSet)
                                 cable.CoreType = lossTest1.CoreSize;
                         }
                     }
@@ -431,7 +431,7 @@ namespace TesterInterfaceBase
                         if (newLossBrief2.MetaData != null)
                         {
                             Cable cable = newLossBrief2.MetaData.CableInfo;
-                            if (cable != null && cable.CoreType == CoreSizeType.Unknown)
+                            if (cable != null && cable.CoreType == FiberCoreType.NotSet)
                                 cable.CoreType = lossTest2.CoreSize;
                         }
                     }
@@ -515,7 +515,7 @@ namespace TesterInterfaceBase
                 tmp_result_status = otdrEnd2Test.GetNonLossStatus();
                 if (tmp_result_status < min_result_status)
                     min_result_status = tmp_result_status;
-                foreach (var briefTest in briefs)
+                foreach (TestBrief briefTest in briefs)
                 {
                     TestID testID = briefTest.TestType;
                     // The individual OTDR end briefs and the averaged table brief are skipped here

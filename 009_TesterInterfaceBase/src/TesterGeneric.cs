@@ -1,4 +1,3 @@
-using FiberTestUtils2;
 using System;
 using System.Linq;
 

@@ -312,8 +312,8 @@ namespace TesterInterfaceBase
         //***************************************************************************
         public ErrResponse Display(ErrorID id, ErrSeverity severity, string displayDetail, string logDetail)
         {
-            // ErrorID.NONE is neither logged nor shown.
-            if (id == ErrorID.NONE)
+            // ErrorID.NotSet is neither logged nor shown.
+            if (id == ErrorID.NotSet)
             {
                 return ErrResponse.NoResponse;
             }

@@ -6,8 +6,6 @@ using System.Linq;
 using DevComponents.DotNetBar;
 using TesterInterfaceBase;
 using TextLib;
-using Graph = LinkWare.Graph;
-using MySettings = LinkWare.Settings;
 
 namespace LinkWare.DetailDialogs
 {

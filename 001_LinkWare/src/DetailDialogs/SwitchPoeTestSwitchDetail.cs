@@ -5,7 +5,6 @@ namespace LinkWare.DetailDialogs
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using LinkWare.Reporting.Base;
     using TesterInterfaceBase;
     using TextLib;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
-namespace FenmeTo
+namespace LinkWare
 {
     // Organizes text data into rows and columns; each row/column may contain multiple
     // Groups (i.e., strings of text) that correspond to a GroupNumber. The purpose

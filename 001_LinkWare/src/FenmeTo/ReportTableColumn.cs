@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
-namespace FenmeTo
+namespace LinkWare
 {
     // Table column member declarations
     // Horizontal alignment and line border state is kept via HorizontalAlignment and AddLineBorder properties.

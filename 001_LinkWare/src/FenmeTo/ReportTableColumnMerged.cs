@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace FenmeTo
+namespace LinkWare
 {
     public class ReportTableColumnMerged: ReportTableColumn
     {

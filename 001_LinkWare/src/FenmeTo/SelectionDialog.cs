@@ -1,4 +1,4 @@
-namespace FenmeTo {
+namespace LinkWare {
     using System;
     using System.Windows.Forms;
     using DevComponents.DotNetBar;

@@ -19,6 +19,10 @@ namespace RalriTix
         protected bool              m_connected;
         protected string            m_name;
         protected string            m_password;
+        protected string            m_privateKey;   // key text; when given it is used instead of the password
+        protected string            m_passPhrase;
+        protected bool              m_debugMode;
+        public List<string>         m_ipAddresses;  // addresses that answered the last scan and were not kept
         protected string            m_ip;           // A fix IP could be taken as a command line argument
         protected Scp[]             m_scp;          // Array of scp channels: 0->primary, 1+ secondary channels
         protected Ssh               m_ssh;
@@ -224,7 +228,7 @@ namespace RalriTix
 
                     ssh.Encoding = Encoding.UTF8;
                     ssh.Connect(testerIp);
-                    ssh.Login(m_name, m_password);
+                    Login(ssh);
                     SshConnectionState sshState = ssh.GetConnectionState();
 
                     if (sshState != null && sshState.Connected)
@@ -249,9 +253,9 @@ namespace RalriTix
                             testerList[nTesters].Port = testerIp;
                             testerList[nTesters].Parameter = "";
                             testerList[nTesters].SerialNumber = systemInfo.serialNumber;
-                            testerList[nTesters].Platform = ResultPlatform.Arroyo_DTEL_LiQ;
+                            testerList[nTesters].Platform = ResultPlatform.LinkIQ;
                             testerList[nTesters].Context = "v1";
-                            testerList[nTesters].Model = TesterModel.LiQ_v1;
+                            testerList[nTesters].Model = TesterModel.LinkIQ;
                             testerList[nTesters].Main = true;
                             testerList[nTesters].SoftwareVersion = systemInfo.swVersion;
                             ++nTesters;
@@ -289,6 +293,13 @@ namespace RalriTix
                 }
             }
 
+            if (m_ipAddresses == null)
+            {
+                m_ipAddresses = new List<string>(testerIps);
+                if (m_connected)
+                    m_ipAddresses.Remove(m_connectedTester.Port);
+            }
+
             if(nTesters > 0) {
                 // reduce the initial capacity we alloc to the actual number of testers found
                 if(nTesters < nPings)
@@ -324,6 +335,8 @@ namespace RalriTix
                         // Gives the tester 100 ms to produce output before it is read.
                         System.Threading.Thread.Sleep(100);
                         result = m_shell.ReadAll();
+                        if (m_debugMode)
+                            Log.InfoMsg("ArroyoCom: " + command + " -> " + result);
 
                         // Only JSON-shaped output or the lock-denied text is kept. Anything else,
                         // including empty output, becomes null, and the loop then tries once more.
@@ -428,9 +441,72 @@ namespace RalriTix
             m_password = password;
         }
 
+        /// <summary>
+        /// The four '^'-separated credential fields: user, password, private key text, its pass phrase.
+        /// </summary>
+        public void SetUserCred(string username, string password, string privateKey, string passPhrase)
+        {
+            SetUserCred(username, password);
+            m_privateKey = privateKey;
+            m_passPhrase = passPhrase;
+        }
+
+        public void SetDebugMode(bool debugMode)
+        {
+            m_debugMode = debugMode;
+        }
+
+        private void Login(Ssh ssh)
+        {
+            if (string.IsNullOrEmpty(m_privateKey))
+                ssh.Login(m_name, m_password);
+            else
+                ssh.Login(m_name, new SshPrivateKey(Encoding.UTF8.GetBytes(m_privateKey), m_passPhrase));
+        }
+
+        /// <summary>
+        /// Fetches one stored result's JSON from the tester by its uuid ("resultGet"); null when it
+        /// gives none.
+        /// </summary>
+        public string TakeCachedRecord(string uuid)
+        {
+            return ExecuteCommand("resultGet " + QuoteShellArg(uuid));
+        }
+
+        /// <summary>
+        /// Opens the scp channels on the current session when there are none: one per file that
+        /// ReadFileGroup may read at once, each reporting progress to OnTransferProgress.
+        /// </summary>
+        protected void CheckScp()
+        {
+            if (m_scp == null && m_ssh != null)
+            {
+                Scp[] scp = new Scp[m_fileReadBlockSize];
+                for (int i = 0; i < scp.Length; ++i)
+                {
+                    scp[i] = new Scp();
+                    scp[i].Timeout = m_ssh.Timeout;
+                    scp[i].TransferProgress += OnTransferProgress;
+                    scp[i].Bind(m_ssh);
+                }
+                m_scp = scp;
+            }
+        }
+
+        /// <summary>
+        /// Reads a date of the sysinfo reply; text that is no date gives DateTime.MinValue.
+        /// </summary>
+        protected static DateTime ConvertDate(string date)
+        {
+            DateTime result;
+            if (DateTime.TryParse(date, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out result))
+                return result;
+            return DateTime.MinValue;
+        }
+
         public virtual  UpdateStat UpdateFirmware(byte[] firmwareData, bool force, UpdateUIProgress progressUI, UpdateUIProgressInfo progInfo)
         {
-            UpdateStat status = UpdateStat.Fail;
+            UpdateStat status = UpdateStat.GeneralFailure;
             // firmwareData must not be null, because the MemoryStream constructor throws on null.
             // An empty array returns Fail without locking the screen.
             MemoryStream fileData = new MemoryStream(firmwareData);
@@ -460,7 +536,7 @@ namespace RalriTix
                     string upresult = ExecuteCommandQuick(cmd);
                     SetTimeout(0);
                     if(string.IsNullOrEmpty(upresult))
-                        return UpdateStat.Fail;
+                        return UpdateStat.GeneralFailure;
 
                     // Surrounding whitespace and line endings are removed before the reply is
                     // parsed as JSON.
@@ -474,27 +550,27 @@ namespace RalriTix
                     }
                     catch (System.Exception)
                     {
-                        return UpdateStat.Fail;
+                        return UpdateStat.GeneralFailure;
                     }
 
                     // Maps the tester's numeric status, 0 to 8, onto UpdateStat. Any other value
                     // counts as Fail.
                     switch (status_info.status)
                     {
-                        case 0:     status = UpdateStat.Reboot;  break;
-                        case 1:     status = UpdateStat.Success;  break;
-                        case 2:     status = UpdateStat.AlreadyLatest;  break;
-                        case 3:     status = UpdateStat.AlreadyApplied;  break;
-                        case 4:     status = UpdateStat.Duplicate;  break;
-                        case 5:     status = UpdateStat.Rollback;  break;
-                        case 6:     status = UpdateStat.Fail;  break;
-                        case 7:     status = UpdateStat.Invalid;  break;
-                        case 8:     status = UpdateStat.Skipped;  break;
-                        default:    status = UpdateStat.Fail;    break;
+                        case 0:     status = UpdateStat.Good;  break;
+                        case 1:     status = UpdateStat.Good;  break;
+                        case 2:     status = UpdateStat.NotNeeded;  break;
+                        case 3:     status = UpdateStat.NotNeeded;  break;
+                        case 4:     status = UpdateStat.NotNeeded;  break;
+                        case 5:     status = UpdateStat.GeneralFailure;  break;
+                        case 6:     status = UpdateStat.GeneralFailure;  break;
+                        case 7:     status = UpdateStat.BadFile;  break;
+                        case 8:     status = UpdateStat.NotNeeded;  break;
+                        default:    status = UpdateStat.GeneralFailure;    break;
                     }
 
                     // On Reboot no unlock is sent, because the session is closed instead.
-                    if(status == UpdateStat.Reboot)
+                    if(status_info.status == 0)
                     {
                         //  The tester restarts to apply the update, so drop the session.
                         Disconnect();
@@ -508,7 +584,7 @@ namespace RalriTix
                 {
                     // A failed transfer reports FileWrite, which tells it apart from a failed
                     // update.
-                    status = UpdateStat.FileWrite;
+                    status = UpdateStat.FailedWritting;
                     LockScreen(false);
                 }
             }
@@ -531,7 +607,7 @@ namespace RalriTix
                 if (CheckConnect(true) == false)
                 {
                     Log.ErrMsg("Failed CheckConnect in ReadRegInfo");
-                    readStatus = RegistrationState.DeviceInfoReadStatus.ERROR_COMMUNICATION;
+                    readStatus = RegistrationState.DeviceInfoReadStatus.TesterNotConnected;
                     return null;
                 }
 
@@ -560,13 +636,13 @@ namespace RalriTix
                     conversion = ConvertDate(systemInfo.mfgDate);
                     deviceInfos[0].Product_RegistrationDate = conversion;
                 }
-                readStatus = RegistrationState.DeviceInfoReadStatus.OK;
+                readStatus = RegistrationState.DeviceInfoReadStatus.Success;
                 return deviceInfos;
 
             }
             catch (System.Exception ex)
             {
-                readStatus = RegistrationState.DeviceInfoReadStatus.ERROR_TESTER;
+                readStatus = RegistrationState.DeviceInfoReadStatus.ReadError;
                 Log.ExceptionMsg(ex, "ArroyoCom::ReadRegInfo");
                 return null;
             }
@@ -1154,7 +1230,7 @@ namespace RalriTix
                             m_ssh = newSSH;
                             m_ssh.Encoding = Encoding.UTF8;
                             m_ssh.Connect(ip);
-                            m_ssh.Login(m_name, m_password);
+                            Login(m_ssh);
                             SshConnectionState sshState = m_ssh.GetConnectionState();
                             success = (sshState != null && sshState.Connected)? (byte)1 : (byte)0;
                             m_connected = (success != 0)? true : false;

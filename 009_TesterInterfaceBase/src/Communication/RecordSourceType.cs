@@ -1,6 +1,5 @@
 using System.Dynamic;
 using System.IO;
-using TesterInterfaceBase.PB;
 
 namespace TesterInterfaceBase.Communication
 {
