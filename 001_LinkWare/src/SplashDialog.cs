@@ -8,6 +8,7 @@ using System.Media;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
 using TesterInterfaceBase;
+using UsageLogMode = LinkWare.UsageTracker.LoggingMode;
 
 
 namespace LinkWare
@@ -219,7 +220,7 @@ namespace LinkWare
 		{
 			ToolStripMenuItem itemProdUsageLogging = new ToolStripMenuItem("Production Usage Logging", null, new EventHandler(OnProdUsageLogging));
 			itemProdUsageLogging.CheckOnClick = true;
-			itemProdUsageLogging.Checked = (MySettings.UsageLoggingMode == (int)UsageLogMode.Production);
+			itemProdUsageLogging.Checked = (MySettings.UsageLoggingMode == (int)UsageLogMode.Prod);
 
 			ToolStripMenuItem itemDevUsageLogging = new ToolStripMenuItem("Dev Usage Logging", null, new EventHandler(OnDevUsageLogging));
 			itemDevUsageLogging.CheckOnClick = true;
@@ -242,9 +243,9 @@ namespace LinkWare
 		{
 			// Writes and notifies only on a real change, so choosing the current mode does
 			// nothing.
-			if (MySettings.UsageLoggingMode != (int)UsageLogMode.Production)
+			if (MySettings.UsageLoggingMode != (int)UsageLogMode.Prod)
 			{
-				MySettings.UsageLoggingMode = (int)UsageLogMode.Production;
+				MySettings.UsageLoggingMode = (int)UsageLogMode.Prod;
 				UsageTracker.OnLogModeSettingChanged();
 			}
 		}

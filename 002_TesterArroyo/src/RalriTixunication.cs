@@ -121,12 +121,13 @@ namespace TesterArroyo
 
         private ResultStatus status(int status)
         {
-            // -1 and any code outside 1 to 3 both give Unknown.
+            // -1 and any code outside 1 to 3 both give NotSet. The codes are those GetRecordCount
+            // gives: 1 fail, 2 pass, 3 info.
             if (status == -1) return ResultStatus.NotSet;
             switch (status)
             {
-                case 1: return ResultStatus.Pass;
-                case 2: return ResultStatus.Fail;
+                case 1: return ResultStatus.Fail;
+                case 2: return ResultStatus.Pass;
                 case 3: return ResultStatus.Info;
                 default:
                      return ResultStatus.NotSet;
@@ -188,7 +189,7 @@ namespace TesterArroyo
                 {
                     ImportRecInfo irInfo = new ImportRecInfo();
                     // GetPlatform reads resultGet, so every row here gets the platform of the last
-                    // record read, or Unknown if none has been read yet.
+                    // record read, or NotSet if none has been read yet.
                     irInfo.Platform = GetPlatform();
                     irInfo.RecordSize = (int)m_cSummaries[i].fileSize;
                     irInfo.CableID = m_cSummaries[i].id;
@@ -332,7 +333,7 @@ namespace TesterArroyo
             if (!string.IsNullOrEmpty(resultGet))
             {
                 // The platform comes from the record last fetched by ReadTestRecord. Before any
-                // record is read, resultGet is empty and the result is Unknown. Any model other
+                // record is read, resultGet is empty and the result is NotSet. Any model other
                 // than "LinkIQ" is reported as LinkIQDuo.
                 dynamic metaDat = JsonConvert.DeserializeObject(resultGet);
 

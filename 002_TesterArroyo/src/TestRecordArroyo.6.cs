@@ -114,7 +114,7 @@ namespace TesterArroyo
         }
 
         /// <summary>
-        /// Reads the model from the last fetched JSON result. Returns Unknown when there is no
+        /// Reads the model from the last fetched JSON result. Returns NotSet when there is no
         /// result text or it parses to null.
         /// </summary>
         public ResultPlatform getModelName()

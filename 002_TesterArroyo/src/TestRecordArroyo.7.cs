@@ -54,7 +54,7 @@ namespace TesterArroyo
                     }
 
                     // Media was just set to NotSet, so this branch is always taken here.
-                    if (resultPass3.Media != MediaType.AutotTesting)
+                    if (resultPass3.Media != MediaType.AutoTesting)
                     {
                         //skip cable length reporting for app testing results
                         if (resultPass3.Type == TestID.Cable.ToString())

@@ -326,6 +326,33 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 	{
 	}
 
+	/// <summary>
+	/// Reads the record at the key's position on the tester into a new TestRecordCertiFiber.
+	/// </summary>
+	public virtual unsafe ImportStatus ReadTestRecord(ref TestRecord testRec, RecordAccessKey recordKey, int recordSize, TaskManager taskMgr)
+	{
+		if (*(int*)m_certi == 0)
+		{
+			Err.DisplayLater(ErrorID.TesterCommunicateProb, ErrSeverity.FatalNoRetry, m_connectedTester.DisplayName, "Lost Connection");
+			return ImportStatus.ProcessError;
+		}
+		byte[] rec = new byte[recordSize];
+		int size;
+		fixed (byte* buf = rec)
+		{
+			size = Module1.CertiFiberUtil_GetRecord(m_certi, recordKey.RecordIndex, buf, recordSize);
+		}
+		GC.KeepAlive(this);
+		if (size <= 0)
+		{
+			return ImportStatus.DataError;
+		}
+		Array.Resize(ref rec, size);
+		testRec = new TestRecordCertiFiber();
+		testRec.SerializedResult = rec;
+		return ImportStatus.OK;
+	}
+
 	public virtual int QueueMemSize()
 	{
 		return 0;

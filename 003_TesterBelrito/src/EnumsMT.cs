@@ -105,25 +105,25 @@ namespace TesterBelrito
 
         /// <summary>
         /// Both the code and the star flag must match. For example, (0, false) gives 0 and (0,
-        /// true) gives 1. A pair missing from the table, such as (1, true), gives UnKnown.
+        /// true) gives 1. A pair missing from the table, such as (1, true), gives NotSet.
         /// </summary>
         public static ResultStatus Status(int MTStatus, [MarshalAs(UnmanagedType.U1)] bool starWarn)
         {
             if (EnumsMT.m_statusTbl[0].enumVal != -1)
             {
                 int num = 0;
-                // The -1 row is never compared; reaching it returns UnKnown.
+                // The -1 row is never compared; reaching it returns NotSet.
                 while (!(EnumsMT.m_statusTbl[num].MTEnumVal == MTStatus && EnumsMT.m_statusTbl[num].star == starWarn))
                 {
                     num++;
                     if (EnumsMT.m_statusTbl[num].enumVal == -1)
                     {
-                        return ResultStatus.UnKnown;
+                        return ResultStatus.NotSet;
                     }
                 }
                 return (ResultStatus)EnumsMT.m_statusTbl[num].enumVal;
             }
-            return ResultStatus.UnKnown;
+            return ResultStatus.NotSet;
         }
 
         /// <summary>

@@ -4,8 +4,6 @@
 // (DllNotFoundException) and goes where the caller's own error handling takes it. The structs hold
 // only the members the managed code reads; their native layout is not known.
 using System.Runtime.InteropServices;
-using TesterInterfaceBase;
-using TesterInterfaceBase.Communication;
 
 namespace TesterBelrito
 {
@@ -20,10 +18,9 @@ namespace TesterBelrito
         public int connected;
     }
 
-    // Link object of a CertiFiber tester; its first int is the "open" flag.
+    // Link object of a CertiFiber tester; CertiFiberCom reads its first int as the "open" flag.
     public struct CertiFiberUtil
     {
-        public int open;
     }
 
     // One record summary as the OMNI tester lists it.
@@ -121,9 +118,13 @@ namespace TesterBelrito
     }
 
     // Record functions on the native CertiFiberRec / OmniRec objects, passed as IntPtr.
-    internal static class NativeLib
+    // CertiFiberRecNew, OmniRecNew, OmniRecLoad and OmniRecGetType are named from their callers
+    // (the record loaders and TestRecordOmni.MediaTypeFromFile), which the missing half held.
+    internal static unsafe class NativeLib
     {
-        [DllImport(NativeHalf.Lib, EntryPoint = "new")] internal static extern System.IntPtr @new(uint size);
+        [DllImport(NativeHalf.Lib)] internal static extern System.IntPtr CertiFiberRecNew();
+        [DllImport(NativeHalf.Lib)] internal static extern System.IntPtr OmniRecNew();
+        [DllImport(NativeHalf.Lib)] internal static extern int OmniRecGetType(byte* rec, int size);
         [DllImport(NativeHalf.Lib)] internal static extern void delete(System.IntPtr p);
         [DllImport(NativeHalf.Lib)] internal static extern void ReleaseBuffer(System.IntPtr buf);
         [DllImport(NativeHalf.Lib)] [return: MarshalAs(UnmanagedType.U1)] internal static extern bool CertiFiberRecLoad(System.IntPtr rec, System.IntPtr buf, int size);

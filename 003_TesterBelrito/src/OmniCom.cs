@@ -477,6 +477,35 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
 
     }
 
+    /// <summary>
+    /// Reads the record the key names into a new TestRecordOmni. The key's RecType holds the index
+    /// the tester listed the record under (see ReadImportRecInfo).
+    /// </summary>
+    public virtual unsafe ImportStatus ReadTestRecord (ref TestRecord testRec, RecordAccessKey recordKey, int recordSize, TaskManager taskMgr) {
+        OmniUtil *omni = m_omni;
+        if (omni->connected == 0) {
+            LogConnectError ("Reading record from OmniScanner, sn " + SerialNumber ());
+            return ImportStatus.ProcessError;
+        }
+
+        byte[] rec = new byte[recordSize];
+        int size;
+        fixed (byte* buf = rec) {
+            size = OmniReadRecord( omni, ((RecordAccessOMNI)recordKey).RecType, buf, recordSize );
+        }
+        GC.KeepAlive( this );
+        if (size <= 0) {
+            return ImportStatus.DataError;
+        }
+
+        Array.Resize (ref rec, size);
+        TestRecordOmni omniRec = new TestRecordOmni ();
+        omniRec.SetOmniRecTypeFromMediaType (TestRecordOmni.MediaTypeFromFile (rec));
+        omniRec.SerializedResult = rec;
+        testRec = omniRec;
+        return ImportStatus.OK;
+    }
+
     public virtual int QueueMemSize () {
         return 0;
     }

@@ -64,6 +64,31 @@ namespace TesterBelrito
         }
         #endregion  // Destructors
 
+        /// <summary>
+        /// Loads the record once: the stored result goes into a native buffer and a native record
+        /// reads it (LoadCertiFiberRec).
+        /// </summary>
+        private IntPtr GetCFRec()
+        {
+            if (m_pRec == (IntPtr)0)
+            {
+                m_pRecBuf = ResultCanister.Load(GetSerializedResult(), out m_tGen, out m_recSize);
+                if (m_pRecBuf != (IntPtr)0)
+                {
+                    m_pRec = NativeLib.CertiFiberRecNew();
+                    LoadCertiFiberRec();
+                }
+            }
+            return m_pRec;
+        }
+
+        protected override RecordMetaData ExtractMetaDataFromResult()
+        {
+            if (GetCFRec() == (IntPtr)0 || m_tGen == null)
+                return null;
+            return ResultCanister.MetaData(m_tGen, ResultPlatform.Certifiber, MediaType.Fiber);
+        }
+
         public override ICopperResult GetCopperInterface()
         {
             if (IsCopper())
@@ -102,6 +127,19 @@ namespace TesterBelrito
             }
             GC.KeepAlive(this);
             return false;
+        }
+
+        // A single-ended loss test, reported as End1.
+        [return: MarshalAs(UnmanagedType.U1)]
+        virtual public bool HasLossTest(FiberEnd end)
+        {
+            return end == FiberEnd.End1 && HasLossTest();
+        }
+
+        // The loss readings are decoded by the missing native half only.
+        virtual public LossTest GetLossTest(FiberEnd end)
+        {
+            return null;
         }
 
         // IFiberResult
@@ -201,7 +239,7 @@ namespace TesterBelrito
                 deleteRec();
         }
 
-        sealed public override void Dispose()
+        public void Dispose()
         {
             Dispose(true);
             // The native memory is already freed here, so the finalizer must not run again.

@@ -32,6 +32,31 @@ namespace TesterBelrito
             this.Dispose(false);
         }
 
+        /// <summary>
+        /// The record is the stored result itself, copied once into the native buffer m_pRecBuf.
+        /// </summary>
+        private unsafe POGO_REC* GetFM150Rec()
+        {
+            if (this.m_pRec == null)
+            {
+                int size;
+                this.m_pRecBuf = (sbyte*)ResultCanister.Load(base.GetSerializedResult(), out this.m_tGen, out size);
+                this.m_pRec = (POGO_REC*)this.m_pRecBuf;
+            }
+            return this.m_pRec;
+        }
+
+        // The loss and power readings are decoded by the missing native half only.
+        public virtual LossTest GetLossTest(FiberEnd end)
+        {
+            return null;
+        }
+
+        public virtual PowerTest GetPowerTest(FiberEnd end)
+        {
+            return null;
+        }
+
         private void DisposeManaged()
         {
             this.ReleaseRecordBuffer();
@@ -51,7 +76,7 @@ namespace TesterBelrito
             GC.KeepAlive(this);
         }
 
-        public override unsafe RecordMetaData ExtractMetaDataFromResult()
+        protected override unsafe RecordMetaData ExtractMetaDataFromResult()
         {
             POGO_REC* fM150Rec = this.GetFM150Rec();
             RecordMetaData result;
@@ -59,7 +84,7 @@ namespace TesterBelrito
             {
                 byte* recBytes = (byte*)fM150Rec;
                 RecordMetaData recordMetaData = new RecordMetaData();
-                recordMetaData.Platform = ResultPlatform.FieldMaster150;
+                recordMetaData.Platform = ResultPlatform.Fm150;
                 recordMetaData.Media = MediaType.Fiber;
                 // Cable ID is a null-terminated string at offset 90.
                 recordMetaData.CableID = new string((sbyte*)fM150Rec + 90);
@@ -158,7 +183,7 @@ namespace TesterBelrito
             this.m_testMetaData.OperatorFromResult = this.m_tGen.Operator;
             this.m_testMetaData.Tester1 = new Tester
             {
-                ModelID = TesterModel.FieldMaster150,
+                ModelID = TesterModel.Fm150,
                 IsMain = true,
                 TesterSerialNumber = this.m_tGen.SerNum,
                 ModuleCalDate = LwDataDate.Default1970
@@ -172,7 +197,7 @@ namespace TesterBelrito
         }
 
         /// <summary>
-        /// Only FiberEnd1 can have a loss test. A type code of 1 in either slot, at offset 206 or
+        /// Only End1 can have a loss test. A type code of 1 in either slot, at offset 206 or
         /// 210, counts.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
@@ -182,7 +207,7 @@ namespace TesterBelrito
             POGO_REC* fM150Rec = this.GetFM150Rec();
             if (fM150Rec != null)
             {
-                if (end == FiberEnd.FiberEnd1 && (Module1.GetTestType((sbyte*)fM150Rec + 206) == 1 || Module1.GetTestType((sbyte*)fM150Rec + 210) == 1))
+                if (end == FiberEnd.End1 && (Module1.GetTestType((sbyte*)fM150Rec + 206) == 1 || Module1.GetTestType((sbyte*)fM150Rec + 210) == 1))
                 {
                     result = true;
                 }
@@ -210,7 +235,7 @@ namespace TesterBelrito
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual unsafe bool HasPowerTest(FiberEnd end)
         {
-            return this.GetFM150Rec() != null && end == FiberEnd.FiberEnd1 && this.HasPowerTest();
+            return this.GetFM150Rec() != null && end == FiberEnd.End1 && this.HasPowerTest();
         }
 
         /// <summary>
@@ -271,7 +296,7 @@ namespace TesterBelrito
             }
         }
 
-        public sealed override void Dispose()
+        public void Dispose()
         {
             this.Dispose(true);
             // The buffer is already freed, so the finalizer is not needed.

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using TesterInterfaceBase;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
@@ -30,7 +31,7 @@ namespace TesterBelrito
             while (jj < 4);
             // The default record type is 3, the FIBER mapping, until metadata supplies a media
             // type.
-            SetOmniRecTypeFromMediaType(MediaType.FIBER);
+            SetOmniRecTypeFromMediaType(MediaType.Fiber);
         }
 
         #region Setup
@@ -40,20 +41,20 @@ namespace TesterBelrito
         }
 
         /// <summary>
-        /// CAT5 maps to 1, COAX to 2 and FIBER to 3. Any other media gives 0, which Activate and
+        /// Twisted pair (CAT5) maps to 1, coax to 2 and fiber to 3. Any other media gives 0, which Activate and
         /// GetOmniRec treat as unresolved and retry from the stored metadata.
         /// </summary>
         public void SetOmniRecTypeFromMediaType(MediaType media)
         {
             switch (media)
             {
-                case MediaType.CAT5:
+                case MediaType.TwistedPair:
                     m_recType = 1;
                     break;
-                case MediaType.FIBER:
+                case MediaType.Fiber:
                     m_recType = 3;
                     break;
-                case MediaType.COAX:
+                case MediaType.Coax:
                     m_recType = 2;
                     break;
                 default:
@@ -146,7 +147,7 @@ namespace TesterBelrito
             int testNum;
             IntPtr/*OmniRec**/ pOR;     // OmniRec*
 
-            testNum = EnumsMT.MTTestType(testType);
+            testNum = EnumsMT.MTTestType((TestID)testType);
             pOR = GetOmniRec();
             // The null check runs first, so OmniRecHasTest never receives a zero pointer.
             if (pOR != (IntPtr)0 && NativeLib.OmniRecHasTest(pOR, testNum))
@@ -167,7 +168,7 @@ namespace TesterBelrito
             int testNum;
             IntPtr/*OmniRec**/ pOR;     // OmniRec*
 
-            testNum = EnumsMT.MTTestType(testType);
+            testNum = EnumsMT.MTTestType((TestID)testType);
             pOR = GetOmniRec();
             if (pOR != (IntPtr)0 && NativeLib.OmniRecHasTest(pOR, testNum))
                 t = 1;
@@ -180,13 +181,13 @@ namespace TesterBelrito
         [return: MarshalAs(UnmanagedType.U1)]
         virtual public unsafe bool HasPlotData(TestID testType, CopperEnd end)  // ICopperResult
         {
-            // Plot data is reported only for type 1, and Shd_Len and Shd_Llen never have plots.
+            // Plot data is reported only for type 1, and fiber length and loss never have plots.
             if (m_recType != 1)
                 return false;
             switch (testType)
             {
-                case TestID.Shd_Len:
-                case TestID.Shd_Llen:
+                case TestID.LengthOnlyFiber:
+                case TestID.LossEnd1:
                     return false;
                 default:
                     break;
@@ -300,9 +301,121 @@ namespace TesterBelrito
             return null;
         }
         #endregion  // Multifiber results
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        virtual public bool HasWireMapTest()
+        {
+            IntPtr pOR = GetOmniRec();
+            bool t = pOR != (IntPtr)0 && NativeLib.OmniRecHasTest(pOR, EnumsMT.MTTestType(TestID.WireMap));
+            GC.KeepAlive(this);
+            return t;
+        }
+
+        // A single-ended loss test, reported as End1.
+        [return: MarshalAs(UnmanagedType.U1)]
+        virtual public bool HasLossTest(FiberEnd end)
+        {
+            return end == FiberEnd.End1 && HasLossTest();
+        }
+
+        // The measurements themselves are decoded by the missing native half only.
+        virtual public ScalarTest GetScalarTest(TestIDScalar testType) { return null; }
+        virtual public FrequencyTest GetFrequencyTest(TestIDFrequency testType) { return null; }
+        virtual public PlotDataTp GetPlotDataTp(TestID testType, CopperEnd end) { return null; }
+        virtual public WireMapTest GetWireMapTest() { return null; }
+        virtual public System.Collections.Generic.List<string> GetWireMapText() { return null; }
+        virtual public LossTest GetLossTest(FiberEnd end) { return null; }
         #endregion  // Implemented ICopperResult / IFiberResult
 
         #region Our Methods
+        protected override RecordMetaData ExtractMetaDataFromResult()
+        {
+            if (GetOmniRec() == (IntPtr)0 || m_tGen == null)
+                return null;
+            return ResultCanister.MetaData(m_tGen, ResultPlatform.OmniScanner, MediaFromRecType(m_recType));
+        }
+
+        /// <summary>
+        /// Loads the record once: the stored result goes into a native buffer and a native record of
+        /// type m_recType reads it. On failure both are released, as in the CertiFiber record.
+        /// </summary>
+        private void LoadOmniRec()
+        {
+            if (m_pORec != (IntPtr)0)
+                return;
+            int size;
+            m_pORecBuf = ResultCanister.Load(GetSerializedResult(), out m_tGen, out size);
+            if (m_pORecBuf == (IntPtr)0)
+                return;
+            m_pORec = NativeLib.OmniRecNew();
+            if (!NativeLib.OmniRecLoad(m_pORec, m_pORecBuf, size, m_recType))
+                deleteRec();
+        }
+
+        /// <summary>
+        /// The reverse of SetOmniRecTypeFromMediaType; 0 and unknown types give NotSet.
+        /// </summary>
+        private static MediaType MediaFromRecType(int recType)
+        {
+            switch (recType)
+            {
+                case 1: return MediaType.TwistedPair;
+                case 2: return MediaType.Coax;
+                case 3: return MediaType.Fiber;
+            }
+            return MediaType.NotSet;
+        }
+
+        /// <summary>
+        /// The media of a stored OMNI result, from the record type its native record reports.
+        /// </summary>
+        public static unsafe MediaType MediaTypeFromFile(byte[] result)
+        {
+            TesterGeneric tGen;
+            byte[] rec = ResultCanister.RecordData(result, out tGen);
+            if (rec == null || rec.Length == 0)
+                return MediaType.NotSet;
+            int recType;
+            fixed (byte* p = rec)
+            {
+                recType = NativeLib.OmniRecGetType(p, rec.Length);
+            }
+            return MediaFromRecType(recType);
+        }
+
+        /// <summary>
+        /// Reads a whole OMNI result file; null when it cannot be read.
+        /// </summary>
+        public static byte[] LoadResultFromFile(string path)
+        {
+            try
+            {
+                return File.ReadAllBytes(path);
+            }
+            catch (Exception e)
+            {
+                Log.ErrMsg("Unable to read OMNI result " + path + ": " + e.Message);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Fills the summary from the whole result file; data (its first bytes) gives the media.
+        /// False when no metadata comes out of the record.
+        /// </summary>
+        public static bool LoadSummary(RecordSummary summary, byte[] data, FileInfo fi)
+        {
+            TestRecordOmni rec = new TestRecordOmni();
+            rec.SetOmniRecTypeFromMediaType(MediaTypeFromFile(data));
+            rec.SerializedResult = LoadResultFromFile(fi.FullName);
+            RecordMetaData meta = rec.GetMetaData();
+            rec.Dispose();
+            if (meta == null)
+                return false;
+            summary.CopyFrom(meta);
+            return true;
+        }
+
         /// <summary>
         /// Returns the held record if there is one. Otherwise it tries one load and returns
         /// whatever pointer is then stored, which may still be zero, so callers check for zero. The
@@ -344,7 +457,7 @@ namespace TesterBelrito
                 deleteRec();
         }
 
-        sealed public override void Dispose()
+        public void Dispose()
         {
             Dispose(true);
             // Native memory is already freed, so finalization is skipped.

@@ -32,6 +32,31 @@ namespace TesterBelrito
             this.Dispose(false);
         }
 
+        /// <summary>
+        /// The record is the stored result itself, copied once into the native buffer m_pRecBuf.
+        /// </summary>
+        private unsafe SSimpliFiberRecSummary* GetSFRec()
+        {
+            if (this.m_pRec == null)
+            {
+                int size;
+                this.m_pRecBuf = (sbyte*)ResultCanister.Load(base.GetSerializedResult(), out this.m_tGen, out size);
+                this.m_pRec = (SSimpliFiberRecSummary*)this.m_pRecBuf;
+            }
+            return this.m_pRec;
+        }
+
+        // The loss and power readings are decoded by the missing native half only.
+        public virtual LossTest GetLossTest(FiberEnd end)
+        {
+            return null;
+        }
+
+        public virtual PowerTest GetPowerTest(FiberEnd end)
+        {
+            return null;
+        }
+
         private void DisposeManaged()
         {
             this.ReleaseRecordBuffer();
@@ -51,7 +76,7 @@ namespace TesterBelrito
             GC.KeepAlive(this);
         }
 
-        public override unsafe RecordMetaData ExtractMetaDataFromResult()
+        protected override unsafe RecordMetaData ExtractMetaDataFromResult()
         {
             SSimpliFiberRecSummary* sFRec = this.GetSFRec();
             RecordMetaData result;
@@ -59,7 +84,7 @@ namespace TesterBelrito
             {
                 byte* recBytes = (byte*)sFRec;
                 RecordMetaData recordMetaData = new RecordMetaData();
-                recordMetaData.Platform = ResultPlatform.SimpliFier;
+                recordMetaData.Platform = ResultPlatform.Simplifiber;
                 recordMetaData.Media = MediaType.Fiber;
                 // Cable ID is a null-terminated string at the start of the summary.
                 recordMetaData.CableID = new string((sbyte*)sFRec);
@@ -128,7 +153,7 @@ namespace TesterBelrito
             // Unlike the FM150 record, this also carries the software version.
             this.m_testMetaData.Tester1 = new Tester
             {
-                ModelID = TesterModel.cbcomplete,
+                ModelID = TesterModel.SimpliFiber,
                 IsMain = true,
                 TesterSerialNumber = this.m_tGen.SerNum,
                 TesterSoftwareVersion = this.m_tGen.SwVer,
@@ -153,8 +178,8 @@ namespace TesterBelrito
             SSimpliFiberRecSummary* sFRec = this.GetSFRec();
             if (sFRec != null)
             {
-                // Only FiberEnd1 can report a test.
-                if (end == FiberEnd.FiberEnd1 && *(int*)((byte*)sFRec + 68) == 0)
+                // Only End1 can report a test.
+                if (end == FiberEnd.End1 && *(int*)((byte*)sFRec + 68) == 0)
                 {
                     result = true;
                 }
@@ -181,7 +206,7 @@ namespace TesterBelrito
             SSimpliFiberRecSummary* sFRec = this.GetSFRec();
             if (sFRec != null)
             {
-                if (end == FiberEnd.FiberEnd1 && *(int*)((byte*)sFRec + 68) == 1)
+                if (end == FiberEnd.End1 && *(int*)((byte*)sFRec + 68) == 1)
                 {
                     result = true;
                 }
@@ -238,7 +263,7 @@ namespace TesterBelrito
             }
         }
 
-        public sealed override void Dispose()
+        public void Dispose()
         {
             this.Dispose(true);
             // The buffer is already freed, so the finalizer is not needed.

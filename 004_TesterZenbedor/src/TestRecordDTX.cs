@@ -1045,7 +1045,7 @@ namespace TesterZenbedor
 			return false;
 		}
 
-		public virtual OtdrBidirAvgTableTest GetOtdrBidirAvgTable()
+		public virtual OtdrBidirAvgTest GetOtdrBidirAvgTable()
 		{
 			return null;
 		}
@@ -1682,7 +1682,7 @@ namespace TesterZenbedor
 		/// <summary>
 		/// SuppressFinalize stops the finalizer from making the aac call a second time.
 		/// </summary>
-		public sealed override void Dispose()
+		public void Dispose()
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);

@@ -61,7 +61,7 @@ namespace TesterZenbedor
         /// The summary record is used when present, otherwise the bundle. Returns null only when
         /// neither exists. Status is always Pass here, whatever the stored measurements say.
         /// </summary>
-        public override RecordMetaData ExtractMetaDataFromResult()
+        protected override RecordMetaData ExtractMetaDataFromResult()
         {
             uint testTime;
             sbyte * cableId;
@@ -699,7 +699,7 @@ namespace TesterZenbedor
             }
         }
 
-        public sealed override void Dispose()
+        public void Dispose()
         {
             Dispose(true);
             // The buffer is already freed at this point, so finalization is suppressed.

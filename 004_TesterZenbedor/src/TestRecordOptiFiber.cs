@@ -59,7 +59,7 @@ namespace TesterZenbedor {
             }
         }
 
-        public sealed override void Dispose() {
+        public void Dispose() {
             Dispose(true);
             GC.SuppressFinalize(this);
         }
@@ -471,7 +471,7 @@ namespace TesterZenbedor {
             return false;
         }
 
-        public virtual OtdrBidirAvgTableTest GetOtdrBidirAvgTable() {
+        public virtual OtdrBidirAvgTest GetOtdrBidirAvgTable() {
             return null;
         }
 

@@ -54,7 +54,7 @@ namespace TesterZenbedor
             System.GC.KeepAlive(this);
         }
 
-        public override RecordMetaData ExtractMetaDataFromResult()
+        protected override RecordMetaData ExtractMetaDataFromResult()
         {
             unsafe
             {
@@ -232,7 +232,7 @@ namespace TesterZenbedor
             return null;
         }
 
-        public sealed override void Dispose()
+        public void Dispose()
         {
             Dispose(true);
             // The buffer is already freed, so finalization is skipped.

@@ -366,18 +366,18 @@ namespace TesterDsp
         public override SetupTypeInfo[] GetSetupInfo() 
         {
             SetupTypeInfo[] info = new SetupTypeInfo[12];
-            info[0] = new SetupTypeInfo(SetupType.STYPE_TYPE_OF_LINE, SetupItemFormat.SF_ENUM, 1); 
-            info[1] = new SetupTypeInfo(SetupType.STYPE_START, SetupItemFormat.SF_ENUM, 1);
-            info[2] = new SetupTypeInfo(SetupType.STYPE_OPEN_LINE_CHECK, SetupItemFormat.SF_ENUM, 1);
-            info[3] = new SetupTypeInfo(SetupType.STYPE_REMOTES, SetupItemFormat.SF_ENUM, 1);
-            info[4] = new SetupTypeInfo(SetupType.STYPE_LAST_QUESTION, SetupItemFormat.SF_ENUM, 1);
-            info[5] = new SetupTypeInfo(SetupType.STYPE_SLOT_FILL, SetupItemFormat.SF_ENUM, 1);
-            info[6] = new SetupTypeInfo(SetupType.STYPE_IDLIST_SEPARATOR, SetupItemFormat.SF_ENUM, 1);
-            info[7] = new SetupTypeInfo(SetupType.MLT_ANNOUNCEMENT_LIST, SetupItemFormat.SF_STRING, 1);
-            info[8] = new SetupTypeInfo(SetupType.MLT_ANNOUNCEMENT_DETAILS, SetupItemFormat.SF_STRING, 1);
-            info[9] = new SetupTypeInfo(SetupType.GLOBALACCESS_LINE_NUMBER, SetupItemFormat.SF_STRING, 1);
-            info[10] = new SetupTypeInfo(SetupType.GLOBALACCESS_LINE_NUMBER_SELECT, SetupItemFormat.SF_STRING, 20);
-            info[11] = new SetupTypeInfo(SetupType.GLOBALACCESS_LINE_ARRAY, SetupItemFormat.SF_STRING, 20);
+            info[0] = new SetupTypeInfo(SetupType.STYPE_TYPE_OF_LINE, SetupItemFormat.Enum, 1); 
+            info[1] = new SetupTypeInfo(SetupType.STYPE_START, SetupItemFormat.Enum, 1);
+            info[2] = new SetupTypeInfo(SetupType.STYPE_OPEN_LINE_CHECK, SetupItemFormat.Enum, 1);
+            info[3] = new SetupTypeInfo(SetupType.STYPE_REMOTES, SetupItemFormat.Enum, 1);
+            info[4] = new SetupTypeInfo(SetupType.STYPE_LAST_QUESTION, SetupItemFormat.Enum, 1);
+            info[5] = new SetupTypeInfo(SetupType.STYPE_SLOT_FILL, SetupItemFormat.Enum, 1);
+            info[6] = new SetupTypeInfo(SetupType.STYPE_IDLIST_SEPARATOR, SetupItemFormat.Enum, 1);
+            info[7] = new SetupTypeInfo(SetupType.MLT_ANNOUNCEMENT_LIST, SetupItemFormat.String, 1);
+            info[8] = new SetupTypeInfo(SetupType.MLT_ANNOUNCEMENT_DETAILS, SetupItemFormat.String, 1);
+            info[9] = new SetupTypeInfo(SetupType.GLOBALACCESS_LINE_NUMBER, SetupItemFormat.String, 1);
+            info[10] = new SetupTypeInfo(SetupType.GLOBALACCESS_LINE_NUMBER_SELECT, SetupItemFormat.String, 20);
+            info[11] = new SetupTypeInfo(SetupType.GLOBALACCESS_LINE_ARRAY, SetupItemFormat.String, 20);
 
             return info;
         }

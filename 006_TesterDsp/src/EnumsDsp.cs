@@ -174,7 +174,7 @@ namespace TesterDsp
         }
 
         /// <summary>
-        /// Returns SYSTEM_ERR when no entry matches both the code and the star flag. For example,
+        /// Returns Invalid when no entry matches both the code and the star flag. For example,
         /// code 1 with the star flag set matches nothing.
         /// </summary>
         static public ResultStatus
@@ -194,7 +194,7 @@ namespace TesterDsp
                 }
                 i++;
             }
-            return (ResultStatus.SYSTEM_ERR); 
+            return (ResultStatus.Invalid); 
         }
 
         /// <summary>
@@ -263,29 +263,29 @@ namespace TesterDsp
         
 
         /// <summary>
-        /// Maps a pair to its processor slot. The elfext flag shifts TB, TD, RB and RE to other
-        /// slots. An unlisted pair returns 0, the same slot as SA.
+        /// Maps a pair to its processor slot. The elfext flag shifts Pair78, Pair36_78, Pair36_45 and
+        /// Pair45_78 to other slots. An unlisted pair returns 0, the same slot as Pair12.
         /// </summary>
         static public int DspPairIndex(PairID pairID, bool elfext) 
         {
             switch (pairID)
             {
-                case PairID.PAIR_SA: return 0;
-                case PairID.PAIR_SB: return 1;
-                case PairID.PAIR_TA: return 2;
-                case PairID.PAIR_TB: return elfext?4:3;
-                case PairID.PAIR_RA: return 3;
-                case PairID.PAIR_SC: return 0;
-                case PairID.PAIR_SD: return 1;
-                case PairID.PAIR_TC: return 2;
-                case PairID.PAIR_TD: return elfext?5:4;
-                case PairID.PAIR_RB: return elfext?4:3;
-                case PairID.PAIR_SE: return 6;
-                case PairID.PAIR_SF: return 7;
-                case PairID.PAIR_RE: return elfext?8:5;
-                case PairID.PAIR_RF: return 9;
-                case PairID.PAIR_RG: return 10;
-                case PairID.PAIR_RH: return 11;
+                case PairID.Pair12: return 0;
+                case PairID.Pair36: return 1;
+                case PairID.Pair45: return 2;
+                case PairID.Pair78: return elfext?4:3;
+                case PairID.Pair36_12: return 3;
+                case PairID.Pair12_36: return 0;
+                case PairID.Pair12_45: return 1;
+                case PairID.Pair12_78: return 2;
+                case PairID.Pair36_78: return elfext?5:4;
+                case PairID.Pair36_45: return elfext?4:3;
+                case PairID.Pair45_12: return 6;
+                case PairID.Pair45_36: return 7;
+                case PairID.Pair45_78: return elfext?8:5;
+                case PairID.Pair78_12: return 9;
+                case PairID.Pair78_36: return 10;
+                case PairID.Pair78_45: return 11;
             }
             return 0;
         }

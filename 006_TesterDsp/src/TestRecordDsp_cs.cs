@@ -63,7 +63,7 @@ namespace TesterDsp
 			}
 		}
 
-		public sealed override void Dispose()
+		public void Dispose()
 		{
 			this.Dispose(true);
 			GC.SuppressFinalize(this);
@@ -176,7 +176,7 @@ namespace TesterDsp
 				// example, 0x8007 adds "007" and 1234 adds "1234".
 				tester.ModuleName = tester.ModuleName + string.Format("{0:000}", (ushort)(*(ushort*)((byte*)this.m_pGRec + 48) & 32767));
 				tester.ModuleCalDate = LwDataDate.Default1970;
-				tester.End = End.Tester1;
+				tester.End = End.End1;
 				this.m_testMetaData.Tester1 = tester;
 				Tester tester2 = null;
 				// A nonzero serial at offset 44 means a second tester is present. Its serial is
@@ -194,7 +194,7 @@ namespace TesterDsp
 					tester2.ModuleName = new string(Module1.fu(this.m_pGRec, isAltModule));
 					tester2.ModuleName = tester2.ModuleName + string.Format("{0:000}", (ushort)(*(ushort*)((byte*)this.m_pGRec + 50) & 32767));
 					tester2.ModuleCalDate = LwDataDate.Default1970;
-					tester2.End = End.Tester2;
+					tester2.End = End.End2;
 					this.m_testMetaData.Tester2 = tester2;
 				}
 				Cable cable = new Cable();
@@ -210,7 +210,7 @@ namespace TesterDsp
 					}
 					else
 					{
-						cable.Media = MediaType.TP;
+						cable.Media = MediaType.TwistedPair;
 						cable.NVP = (float)(*(ushort*)((byte*)ptr + 42) / 10.0);
 					}
 				}
@@ -219,7 +219,7 @@ namespace TesterDsp
 					cable.Media = MediaType.Fiber;
 					if (tester.ModuleName == "FTA440")
 					{
-						cable.CoreType = FiberCoreType.G62_5;
+						cable.CoreType = FiberCoreType.Multimode_62_5;
 					}
 					SHADOW_ITEM* ptr2 = (SHADOW_ITEM*)((byte*)ptr + Module1.gi(29, (uint)(*(int*)((byte*)ptr + 2)), 1));
 					if (ptr2 != null && (*(int*)((byte*)ptr + 2) & 536870912) != 0)
@@ -244,7 +244,7 @@ namespace TesterDsp
 					else
 					{
 						// Without the shadow item no end is assigned.
-						tester.End = End.NA;
+						tester.End = End.None;
 					}
 				}
 				cable.CableTypeFromResult = testerGeneric.Cable;
@@ -281,12 +281,12 @@ namespace TesterDsp
 				tester.ModuleName = "";
 				tester.ModuleSerialNumber = "";
 				tester.ModuleSoftwareVersion = "";
-				tester.End = End.Tester1;
+				tester.End = End.End1;
 				this.m_testMetaData.Tester1 = tester;
 				Cable cable = new Cable();
 				if (Module1.fw(dynaRec) != 0)
 				{
-					tester.End = End.NA;
+					tester.End = End.None;
 					cable.Media = MediaType.Fiber;
 				}
 				else if ((*((byte*)this.m_pSpec + 40) & 4) != 0)
@@ -296,7 +296,7 @@ namespace TesterDsp
 				}
 				else
 				{
-					cable.Media = MediaType.TP;
+					cable.Media = MediaType.TwistedPair;
 					cable.NVP = (float)(*(ushort*)((byte*)dynaRec + 42) / 10.0);
 				}
 				cable.CableTypeFromResult = this.m_tGen.Cable;
@@ -354,9 +354,9 @@ namespace TesterDsp
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual unsafe bool HasScalarTest(TestIDScalar testType)
 		{
-			int num = EnumsDsp.DspTestVec(testType, false);
+			int num = EnumsDsp.DspTestVec((TestID)testType, false);
 			bool flag = this.HasTest(num);
-			if (flag && (testType == TestIDScalar.Impedance || testType == TestIDScalar.ImpedanceAnomaly))
+			if (flag && (testType == TestIDScalar.Impedance || testType == TestIDScalar.ImpedanceAnomalyM))
 			{
 				SPECDB_LIMIT_INFO* ptr = this.m_pSpec;
 				if (ptr != null)
@@ -375,8 +375,8 @@ namespace TesterDsp
 
 		public virtual unsafe ScalarTest GetScalarTest(TestIDScalar testType)
 		{
-			EnumsDsp.DspTestType(testType, false);
-			EnumsDsp.DspTestVec(testType, false);
+			EnumsDsp.DspTestType((TestID)testType, false);
+			EnumsDsp.DspTestVec((TestID)testType, false);
 			SPECDB_LIMIT_INFO* ptr = this.m_pSpec;
 			bool isCoax = ptr != null && (*((byte*)ptr + 40) & 4) != 0;
 			if (!this.HasScalarTest(testType))
@@ -395,13 +395,13 @@ namespace TesterDsp
 			MeasUnits measUnits;
 			switch (testType)
 			{
-			case TestIDScalar.Length:
-			case TestIDScalar.ImpedanceAnomaly:
+			case TestIDScalar.LengthCopper:
+			case TestIDScalar.ImpedanceAnomalyM:
 				measUnits = MeasUnits.Meters;
 				break;
 			case TestIDScalar.PropDelay:
 			case TestIDScalar.DelaySkew:
-				measUnits = MeasUnits.Nanoseconds;
+				measUnits = MeasUnits.Ns;
 				break;
 			default:
 				measUnits = MeasUnits.Ohms;
@@ -453,12 +453,12 @@ namespace TesterDsp
 				bool flag = false;
 				bool flag2 = false;
 				MeasParam.ValueQualify valueQualify = default(MeasParam.ValueQualify);
-				if (pairID == PairID.Coax)
+				if (pairID == PairID.COAX)
 				{
-					// Coax reads slot 0, and Pair4_5 is never reported.
+					// Coax reads slot 0, and the average pair (which has no slot) is never reported.
 					num4 = 0;
 				}
-				else if (pairID == PairID.Pair4_5)
+				else if (pairID == PairID.PairAvg)
 				{
 					continue;
 				}
@@ -468,7 +468,7 @@ namespace TesterDsp
 				int dPrec;
 				switch (testType)
 				{
-				case TestIDScalar.Length:
+				case TestIDScalar.LengthCopper:
 				{
 					byte b = (byte)num4;
 					// Each 16-bit TDR word packs a two-bit status in bits 14-15 and a 14-bit value
@@ -481,7 +481,7 @@ namespace TesterDsp
 					// too small.
 					if ((*(short*)((byte*)ptr2 + b * 2 + 16) << 18 >> 18 & 16383) == 16383)
 					{
-						valueQualify = MeasParam.ValueQualify.Toosmall;
+						valueQualify = MeasParam.ValueQualify.UnderRange;
 					}
 					// Bit 5 of spec byte 40 enables the length limit. Limits are stored in tenths,
 					// so a raw 1000 gives 100.0 m. The second value is kept only when it differs
@@ -515,7 +515,7 @@ namespace TesterDsp
 					dPrec = 0;
 					if ((ushort)(num9 & 16383) == 16383)
 					{
-						valueQualify = MeasParam.ValueQualify.Toosmall;
+						valueQualify = MeasParam.ValueQualify.UnderRange;
 					}
 					if ((*((byte*)ptr + 40) & 16) != 0)
 					{
@@ -539,7 +539,7 @@ namespace TesterDsp
 					dPrec = 0;
 					if ((*skew << 18 >> 18 & 16383) == 16383)
 					{
-						valueQualify = MeasParam.ValueQualify.Toosmall;
+						valueQualify = MeasParam.ValueQualify.UnderRange;
 					}
 					if ((*((byte*)ptr + 40) & 8) != 0)
 					{
@@ -558,7 +558,7 @@ namespace TesterDsp
 					dPrec = 1;
 					if ((ushort)((short)num10 << 18 >> 18 & 16383) == 9999)
 					{
-						valueQualify = MeasParam.ValueQualify.Neg;
+						valueQualify = MeasParam.ValueQualify.UnderRange;
 					}
 					if ((*((byte*)ptr + 40) & 128) != 0)
 					{
@@ -596,7 +596,7 @@ namespace TesterDsp
 					}
 					break;
 				}
-				case TestIDScalar.ImpedanceAnomaly:
+				case TestIDScalar.ImpedanceAnomalyM:
 				{
 					// An all-ones 14-bit time means no anomaly on this pair. The pair is then left
 					// out entirely rather than shown as NA.
@@ -620,10 +620,10 @@ namespace TesterDsp
 				{
 					continue;
 				}
-				SingleMeasurement singleMeasurement = new SingleMeasurement(testType);
-				// On coax specs every measurement is reported as PairID.Coax, whichever pair is
+				SingleMeasurement singleMeasurement = new SingleMeasurement((TestID)testType);
+				// On coax specs every measurement is reported as PairID.COAX, whichever pair is
 				// being iterated.
-				PairID pair = ((*((byte*)this.m_pSpec + 40) & 4) == 0) ? pairID : PairID.Coax;
+				PairID pair = ((*((byte*)this.m_pSpec + 40) & 4) == 0) ? pairID : PairID.COAX;
 				singleMeasurement.Pair = pair;
 				singleMeasurement.Status = EnumsDsp.Status(num5, flag);
 				if (num5 < worstStatus)
@@ -672,8 +672,8 @@ namespace TesterDsp
 				else
 				{
 					// Without a limit there is nothing to judge against, so the pair status
-					// becomes NA.
-					singleMeasurement.Status = ResultStatus.NA;
+					// becomes Info.
+					singleMeasurement.Status = ResultStatus.Info;
 				}
 				scalarTest.AddMeasurement(singleMeasurement);
 			}
@@ -681,7 +681,7 @@ namespace TesterDsp
 			ResultBrief resultBriefRaw = base.GetResultBriefRaw();
 			if (resultBriefRaw != null)
 			{
-				scalarTest.Brief = resultBriefRaw[testType];
+				scalarTest.Brief = resultBriefRaw[(TestID)testType];
 			}
 			GC.KeepAlive(this);
 			return scalarTest;
@@ -690,7 +690,7 @@ namespace TesterDsp
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool HasFrequencyTest(TestIDFrequency testType)
 		{
-			int num = EnumsDsp.DspTestVec(testType, false);
+			int num = EnumsDsp.DspTestVec((TestID)testType, false);
 			return this.HasTest(num);
 		}
 
@@ -753,7 +753,7 @@ namespace TesterDsp
 			}
 			else if (mapStatus == 32)
 			{
-				wireMapTest.Status = ResultStatus.Warn;
+				wireMapTest.Status = ResultStatus.Warning;
 			}
 			// Bit 6 flags a bad near-end patch and bit 7 a bad far-end patch.
 			wireMapTest.BadPatchNear = ((*((byte*)ptr + 9) & 64) >> 6) != 0;
@@ -781,7 +781,7 @@ namespace TesterDsp
 				wireMapTest.SplitPair = PairID.Pair45_78;
 				break;
 			default:
-				wireMapTest.SplitPair = PairID.NA;
+				wireMapTest.SplitPair = PairID.NotSet;
 				break;
 			}
 			ResultBrief resultBriefRaw = base.GetResultBriefRaw();
@@ -1129,6 +1129,181 @@ namespace TesterDsp
 		public virtual MultiFiberTest GetMultiTest(FiberEnd end)
 		{
 			return null;
+		}
+
+		/// <summary>
+		/// A stored result is either the raw record, or the canister LinkWareData's DbConvert writes:
+		/// "RecordData" (the raw record), "TesterGeneric" and "DspSpec" (the limits of the record's
+		/// standard). Each part is copied once into native memory and then read by byte offset.
+		/// </summary>
+		private unsafe DYNA_REC* GetDynaRec()
+		{
+			if (this.m_pDRec == null)
+			{
+				this.m_pDRec = (DYNA_REC*)this.LoadRecord(null);
+			}
+			return this.m_pDRec;
+		}
+
+		/// <summary>
+		/// recData, when given, is loaded instead of the stored result.
+		/// </summary>
+		private unsafe GRANITE_REC* GetGraniteRec(byte[] recData)
+		{
+			if (this.m_pGRec == null)
+			{
+				this.m_pGRec = (GRANITE_REC*)this.LoadRecord(recData);
+			}
+			return this.m_pGRec;
+		}
+
+		private unsafe void* LoadRecord(byte[] recData)
+		{
+			byte[] result = recData ?? base.GetSerializedResult();
+			DataCanister dc = new DataCanister();
+			if (!dc.UnPack(result))
+			{
+				return TestRecordDsp.NativeCopy(result);
+			}
+			this.m_tGen = new TesterGeneric();
+			if (!this.m_tGen.UnPack(dc.FindCanisterData("TesterGeneric")))
+			{
+				this.m_tGen = null;
+			}
+			this.m_pSpec = (SPECDB_LIMIT_INFO*)TestRecordDsp.NativeCopy(dc.FindCanisterData("DspSpec"));
+			return TestRecordDsp.NativeCopy(dc.FindCanisterData("RecordData"));
+		}
+
+		private static unsafe void* NativeCopy(byte[] data)
+		{
+			if (data == null || data.Length == 0)
+			{
+				return null;
+			}
+			void* p = Module1.@new((uint)data.Length);
+			Marshal.Copy(data, 0, (IntPtr)p, data.Length);
+			return p;
+		}
+
+		/// <summary>
+		/// Built from GetTestMetaData and the tester's generic data; null without them.
+		/// </summary>
+		protected override RecordMetaData ExtractMetaDataFromResult()
+		{
+			TestMetaData testMeta = this.GetTestMetaData(TestID.NotSet);
+			if (testMeta == null)
+			{
+				return null;
+			}
+			RecordMetaData meta = new RecordMetaData();
+			meta.Platform = this.m_GraniteRec ? ResultPlatform.DspGranite : ResultPlatform.DspDyna;
+			meta.Media = testMeta.CableInfo.Media;
+			meta.CableID = this.m_tGen.CableID;
+			meta.TestDate = testMeta.TestTime;
+			meta.Site = this.m_tGen.Site;
+			meta.Operator = this.m_tGen.Operator;
+			meta.CableType = this.m_tGen.Cable;
+			meta.LimitDbVersion = this.m_tGen.StdVer;
+			return meta;
+		}
+
+		/// <summary>
+		/// Fills the summary from the bytes of a record file (memory card).
+		/// </summary>
+		public static bool LoadSummary(RecordSummary summary, byte[] data)
+		{
+			TestRecordDsp rec = new TestRecordDsp(true);
+			rec.SerializedResult = data;
+			RecordMetaData meta = rec.GetMetaData();
+			rec.Dispose();
+			if (meta == null)
+			{
+				return false;
+			}
+			summary.CopyFrom(meta);
+			return true;
+		}
+
+		// Plots, frequency tests, wire map text and fiber readings are decoded by the missing native
+		// half only.
+		[return: MarshalAs(UnmanagedType.U1)]
+		public virtual bool HasPlotData()
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public virtual bool HasPlotData(TestID testType, CopperEnd end)
+		{
+			return false;
+		}
+
+		public virtual PlotDataTp GetPlotDataTp(TestID testType, CopperEnd end)
+		{
+			return null;
+		}
+
+		public virtual FrequencyTest GetFrequencyTest(TestIDFrequency testType)
+		{
+			return null;
+		}
+
+		public virtual System.Collections.Generic.List<string> GetWireMapText()
+		{
+			return null;
+		}
+
+		public virtual LossTest GetLossTest(FiberEnd end)
+		{
+			return null;
+		}
+
+		public virtual PowerTest GetPowerTest(FiberEnd end)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Opens the spec database once for all DSP records; the flag is static (see CloseSpecDb).
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public virtual unsafe bool InitSpecDb(string path, string dbVersion)
+		{
+			if (!TestRecordDsp.m_specDbLoaded)
+			{
+				IntPtr pPath = Marshal.StringToHGlobalAnsi(path);
+				IntPtr pVer = Marshal.StringToHGlobalAnsi(dbVersion);
+				this.m_ReCert = Module1.ReCertOpen((sbyte*)pPath, (sbyte*)pVer);
+				Marshal.FreeHGlobal(pPath);
+				Marshal.FreeHGlobal(pVer);
+				TestRecordDsp.m_specDbLoaded = this.m_ReCert != null;
+			}
+			GC.KeepAlive(this);
+			return TestRecordDsp.m_specDbLoaded;
+		}
+
+		/// <summary>
+		/// Re-certifies a copy of recData against stdName with the new NVP; the copy is newData.
+		/// </summary>
+		public virtual unsafe ReCertResult Recertify(byte[] recData, string stdName, float newNVP)
+		{
+			ReCert* reCert = this.m_ReCert;
+			if (reCert == null)
+			{
+				return new ReCertResult(ReCertStatus.SpecEngineError);
+			}
+			byte[] newData = (byte[])recData.Clone();
+			IntPtr pStd = Marshal.StringToHGlobalAnsi(stdName);
+			int status;
+			fixed (byte* pRec = newData)
+			{
+				status = Module1.ReCertRecord(reCert, pRec, newData.Length, (sbyte*)pStd, newNVP);
+			}
+			Marshal.FreeHGlobal(pStd);
+			GC.KeepAlive(this);
+			ReCertResult result = new ReCertResult((ReCertStatus)status);
+			result.newData = newData;
+			return result;
 		}
 
 		public virtual unsafe void CloseSpecDb()

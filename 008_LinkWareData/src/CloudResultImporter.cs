@@ -375,9 +375,9 @@ namespace LinkWareData
 			{
 				m_cloudSummaries = DownloadSummaries(ref rc, ref logMessage);
 
-				if (rc != ReturnCode.success)
+				if (rc != ReturnCode.Success)
 				{
-					Err.DisplayLater(RtnCode2ErrorID(rc), ErrSeverity.write_log_error, logMessage);
+					Err.DisplayLater(RtnCode2ErrorID(rc), ErrSeverity.NonFatal, logMessage);
 				}
 			}
 
@@ -396,7 +396,7 @@ namespace LinkWareData
 		/// <returns></returns>
 		public RecordSourceType GetSourceType()
 		{
-			return RecordSourceType.lw_cloud;
+			return RecordSourceType.Cloud;
 		}
 
 		/// <summary>
@@ -458,20 +458,20 @@ namespace LinkWareData
 				testRec = null;
 				if (m_downloadResult == null)
 				{
-					Err.DisplayInternalErrorLater(ErrSeverity.write_log_error, "Null download result delegate");
-					return ImportStatus.failure;
+					Err.DisplayInternalErrorLater(ErrSeverity.NonFatal, "Null download result delegate");
+					return ImportStatus.DataError;
 				}
 
 				if (recordKey == null || !(recordKey is CloudResultKey))
 				{
-					Err.DisplayInternalErrorLater(ErrSeverity.ignore, "Invalid record key");
-					return ImportStatus.df_file_load_err;
+					Err.DisplayInternalErrorLater(ErrSeverity.Warning, "Invalid record key");
+					return ImportStatus.DataError;
 				}
 
 				if (m_recInfoCatalog == null)
 				{
-					Err.DisplayInternalErrorLater(ErrSeverity.write_log_error, "Trying to download a result before importing summaries");
-					return ImportStatus.failure;
+					Err.DisplayInternalErrorLater(ErrSeverity.NonFatal, "Trying to download a result before importing summaries");
+					return ImportStatus.DataError;
 				}
 
 				// Closes the timing of the caller's work since the previous record. On the first
@@ -498,7 +498,7 @@ namespace LinkWareData
 					// fail if there's no records
 					if (recordCount == 0)
 					{
-						return ImportStatus.record_cnt_exceeded;
+						return ImportStatus.Done;
 					}
 
 					int totalThreads = 10;
@@ -512,19 +512,19 @@ namespace LinkWareData
 					{
 						if (!FindNextCatalogIndex(ref m_nextCatalogIdxToImport))
 						{
-							return ImportStatus.record_cnt_exceeded;
+							return ImportStatus.Done;
 
 						}
 						key = m_recInfoCatalog[m_nextCatalogIdxToImport].RecAccessKey as CloudResultKey;
 						if (key == null)
 						{
-							return ImportStatus.df_file_load_err;
+							return ImportStatus.DataError;
 						}
 
 						if (i == 0 && !key.IsSameAs(recordKey as CloudResultKey))
 						{
 							Err.DisplayInternalErrorLater("First record not the one that was expected");
-							return ImportStatus.failure;
+							return ImportStatus.DataError;
 						}
 
 						StartNewDownload(key, i);
@@ -552,7 +552,7 @@ namespace LinkWareData
 					if (workerThreadIndex == -1)
 					{
 						Err.DisplayInternalErrorLater("Unable to find download info on requested result");
-						return ImportStatus.df_file_load_err;
+						return ImportStatus.DataError;
 					}
 				}
 
@@ -585,10 +585,10 @@ namespace LinkWareData
 				testRec = recInfo.TestRec;
 				// A non-failure error, such as df_file_load_err, is still displayed. The slot is
 				// then refilled, so the pipeline keeps moving past the bad record.
-				if (recInfo.Status != ImportStatus.success)
+				if (recInfo.Status != ImportStatus.OK)
 				{
 					Err.DisplayLater(recInfo.ErrorToDisplay, recInfo.LogMessage);
-					if (recInfo.Status == ImportStatus.failure)
+					if (recInfo.Status == ImportStatus.DataError)
 					{
 						// A failure returns before any new download is started. This slot is left
 						// idle, and later records that would have used it are not prefetched.
@@ -610,7 +610,7 @@ namespace LinkWareData
 					key = m_recInfoCatalog[m_nextCatalogIdxToImport].RecAccessKey as CloudResultKey;
 					if (key == null)
 					{
-						return ImportStatus.df_file_load_err;
+						return ImportStatus.DataError;
 					}
 
 					// The slot just consumed is reused for the next selected record, so the number
@@ -671,7 +671,7 @@ namespace LinkWareData
 
 				// got it, or don't retry it
 				if (resBytes != null ||
-					rc == ReturnCode.success ||
+					rc == ReturnCode.Success ||
 					rc == ReturnCode.w_not_modified)
 				{
 					break;
@@ -679,11 +679,11 @@ namespace LinkWareData
 
 				// problems seeing cloud service?  retry.  Anything
 				// else fails.  Leave for loop after retries are done
-				if (rc != ReturnCode.a_connect_error)
+				if (rc != ReturnCode.NoInternetConnection)
 				{
-					recordInfo.ErrorToDisplay = new Error(RtnCode2ErrorID(rc), ErrSeverity.write_log_error, "");
+					recordInfo.ErrorToDisplay = new Error(RtnCode2ErrorID(rc), ErrSeverity.NonFatal, "");
 					recordInfo.LogMessage = logMessage;
-					recordInfo.Status = ImportStatus.failure;
+					recordInfo.Status = ImportStatus.DataError;
 					return;
 				}
 			}
@@ -693,9 +693,9 @@ namespace LinkWareData
 			recordInfo.TestRec = TestRecordFactory.CreateObject(GetPlatform(key.ResultIndex));
 			if (recordInfo.TestRec == null)
 			{
-				recordInfo.ErrorToDisplay = new Error(ErrorID.db_create_err);
+				recordInfo.ErrorToDisplay = new Error(ErrorID.ResultUnrecognizedFormat);
 				recordInfo.LogMessage = "Unable to create test record from downloaded result";
-				recordInfo.Status = ImportStatus.df_file_load_err;
+				recordInfo.Status = ImportStatus.DataError;
 				return;
 			}
 
@@ -714,7 +714,7 @@ namespace LinkWareData
 
 
 			// if we get here, yay we got the result
-			recordInfo.Status = ImportStatus.success;
+			recordInfo.Status = ImportStatus.OK;
 			recordInfo.Stop();
 		}
 
@@ -728,7 +728,7 @@ namespace LinkWareData
 		/// <returns>failure/success</returns>
 		public ImportStatus ReadImportRecInfo(ImportRecInfoCatalog importRecCatelog, bool includeSelectInfo, TaskManager taskMgr)
 		{
-			TesterInterfaceBase.Communication.WebService.ReturnCode rc = ReturnCode.success;
+			TesterInterfaceBase.Communication.WebService.ReturnCode rc = ReturnCode.Success;
 			string logMessage = "";
 
 			if (m_cloudSummaries == null)
@@ -741,10 +741,10 @@ namespace LinkWareData
 
            // A failure while m_cloudSummaries still holds an earlier array does not count as an
            // error here.
-           if (rc != ReturnCode.success && m_cloudSummaries == null)
+           if (rc != ReturnCode.Success && m_cloudSummaries == null)
             {
-				Err.DisplayLater(RtnCode2ErrorID(rc), ErrSeverity.write_log_error, logMessage);
-               	return ImportStatus.failure;
+				Err.DisplayLater(RtnCode2ErrorID(rc), ErrSeverity.NonFatal, logMessage);
+               	return ImportStatus.DataError;
             }
 
             if (importRecCatelog != null && m_cloudSummaries != null)
@@ -786,7 +786,7 @@ namespace LinkWareData
                 }
             }
 
-			return ImportStatus.success;
+			return ImportStatus.OK;
 		}
 
 		/// <summary>
@@ -847,7 +847,7 @@ namespace LinkWareData
 				return m_cloudSummaries[i].PlatformID;
 			}
 
-			return ResultPlatform.tst_generic;
+			return ResultPlatform.NotSet;
 		}
 
 		/// <summary>
@@ -865,7 +865,7 @@ namespace LinkWareData
 				return m_cloudSummaries[i].Status;
 			}
 
-			return ResultStatus.unknown;
+			return ResultStatus.NotSet;
 		}
 
 		/// <summary>
@@ -899,7 +899,7 @@ namespace LinkWareData
 																ref rc, 
 																ref logMessage);
 
-				if (rc != ReturnCode.success)
+				if (rc != ReturnCode.Success)
 				{
 					if (m_displayDownloading != null)
 					{
@@ -1066,21 +1066,21 @@ namespace LinkWareData
 		{
 			switch (rc)
 			{
-				case ReturnCode.a_ws_io_error:
-				case ReturnCode.a_error:
-					return ErrorID.cloud_error;
-				case ReturnCode.a_gateway_error:
-					return ErrorID.cloud_gateway_error;
-				case ReturnCode.a_connect_error:
-					return ErrorID.cloud_connect_error;
-				case ReturnCode.w_redirected:
-					return ErrorID.cloud_redirected;
-				case ReturnCode.a_key_fail:
-					return ErrorID.cloud_key_fail;
+				case ReturnCode.TimedOut:
+				case ReturnCode.ProblemWithService:
+					return ErrorID.RemoteServiceProblem;
+				case ReturnCode.ServiceNotAvailable:
+					return ErrorID.RemSvcNotAvail;
+				case ReturnCode.NoInternetConnection:
+					return ErrorID.RemSvcNoInternet;
+				case ReturnCode.ServiceNotFound:
+					return ErrorID.RemSvcNotFound;
+				case ReturnCode.UnauthorizedAcct:
+					return ErrorID.RemSvcUnauthorized;
 				case ReturnCode.a_xml_error:
 					return ErrorID.cloud_parse_error;
 				default:
-					return ErrorID.unknown;
+					return ErrorID.RemoteServiceProblem;
 			}
 		}
 

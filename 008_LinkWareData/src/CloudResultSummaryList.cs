@@ -70,25 +70,25 @@ namespace LinkWareData
                     switch (status.ToLower())
                     {
                         case "5":
-                            return ResultStatus.aborted;
+                            return ResultStatus.Invalid;
 
                         case "1":
                         case "2":
-                            return ResultStatus.passed;
+                            return ResultStatus.Pass;
 
                         case "3":
-                            return ResultStatus.autofail;
+                            return ResultStatus.Fail;
 
                         case "4":
-                            return ResultStatus.failed;
+                            return ResultStatus.Fail;
 
                         default:
-                            return ResultStatus.error;
+                            return ResultStatus.Invalid;
                     }
                 }
                 else
                 {
-                    return ResultStatus.unknown;
+                    return ResultStatus.NotSet;
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace LinkWareData
         /// </summary>
         public ResultPlatform PlatformID
         {
-            get { return ResultPlatform.cloud; }
+            get { return ResultPlatform.LinkIQ; }
         }
 	}
 }

@@ -149,14 +149,14 @@ namespace LinkWareData
                 
                 // Validate platform based on test configuration Model
                 // The Platform field may be incorrect - use Model as source of truth
-                if (recordMetaData.Brief != null && recordMetaData.Brief.ModelMain != TesterModel.T_Undefined)
+                if (recordMetaData.Brief != null && recordMetaData.Brief.ModelMain != TesterModel.NotSet)
                 {
                     Log.ErrMsg(string.Format("DEBUG: Loading record with Platform={0}, Model={1}", 
                         recordMetaData.Platform, recordMetaData.Brief.ModelMain));
                     ResultPlatform correctPlatform = GetPlatformFromModel(recordMetaData.Brief.ModelMain);
                     Log.ErrMsg(string.Format("DEBUG: Model {0} maps to platform: {1}", 
                         recordMetaData.Brief.ModelMain, correctPlatform));
-                    if (correctPlatform != ResultPlatform.PL_Undefined && 
+                    if (correctPlatform != ResultPlatform.NotSet && 
                         correctPlatform != recordMetaData.Platform)
                     {
                         // Platform mismatch detected - correct it based on Model
@@ -170,15 +170,15 @@ namespace LinkWareData
                 // type, whatever the stored platform is.
                 if (recordMetaData.IsFiber() && (recordMetaData.Merged || recordMetaData.Bidir || recordMetaData.Recert))
                 {
-                    tr = TestRecordFactory.CreateObject(ResultPlatform.PL_OFDRMulti);
+                    tr = TestRecordFactory.CreateObject(ResultPlatform.MultiRefFiber);
                 }
                 else
                 {
                     // A record with no Model that is stored as the multi-fiber platform, without
                     // being merged, bidirectional or recert fiber, is loaded as PL_RECERT06.
-                    if (recordMetaData.Brief.ModelMain == TesterModel.T_Undefined && recordMetaData.Platform == ResultPlatform.PL_OFDRMulti)
+                    if (recordMetaData.Brief.ModelMain == TesterModel.NotSet && recordMetaData.Platform == ResultPlatform.MultiRefFiber)
                     {
-                        tr = TestRecordFactory.CreateObject(ResultPlatform.PL_RECERT06);
+                        tr = TestRecordFactory.CreateObject(ResultPlatform.MultiRefFiber);
                     }
                     else
                     {
@@ -200,8 +200,8 @@ namespace LinkWareData
         // Uses the EnumMapper as single source of truth
         private ResultPlatform GetPlatformFromModel(TesterInterfaceBase.TesterModel model)
         {
-            if (model == TesterInterfaceBase.TesterModel.T_Undefined)
-                return ResultPlatform.PL_Undefined;
+            if (model == TesterInterfaceBase.TesterModel.NotSet)
+                return ResultPlatform.NotSet;
 
             return EnumMapper.ModelToPlatform(model);
         }
@@ -219,7 +219,7 @@ namespace LinkWareData
             RecDataTbl recDataTbl = GetRecDataTbl(hashID);
             if (recDataTbl != null && Enum.IsDefined(typeof(ResultPlatform), recDataTbl.platformType))
                 return (ResultPlatform)recDataTbl.platformType;
-            return ResultPlatform.PL_Undefined;
+            return ResultPlatform.NotSet;
         }
 
         public string GetCableId(long hashID)
@@ -282,8 +282,8 @@ namespace LinkWareData
             {
                 if (trec == null)
                 {
-                    Err.DisplayInternalErrorLater(ErrSeverity.SEV_MODERATE, "null TestRecord");
-                    return ImportStatus.IMPSTAT_FAILED;
+                    Err.DisplayInternalErrorLater(ErrSeverity.NonFatal, "null TestRecord");
+                    return ImportStatus.DataError;
                 }
 
                 // if the option to specify the test record's exact location
@@ -303,7 +303,7 @@ namespace LinkWareData
 
                 // add test record to database
                 ret = m_rec.AddRecord(trec);
-                if (ret != ImportStatus.IMPSTAT_SUCCESS)
+                if (ret != ImportStatus.OK)
                     return ret;
 
                 // Single results get their own new result-data row. Multi-fiber results only
@@ -313,13 +313,13 @@ namespace LinkWareData
                     RecDataTbl recData = AddNewRecDataRecord();
                     if (recData == null)
                     {
-                        Err.DisplayLater(ErrorID.LinkWareERR_InternalError, ErrSeverity.SEV_SEVERE,
+                        Err.DisplayLater(ErrorID.InternalErr, ErrSeverity.FatalNoRetry,
                             "RecDataTblManager unable to add new record to RectDataTbl");
-                        return ImportStatus.IMPSTAT_ADDTORECDATAFAILED;
+                        return ImportStatus.ProcessError;
                     }
 
                     ret = recData.AddRecord(trec, m_rec.hash);
-                    if (ret != ImportStatus.IMPSTAT_SUCCESS)
+                    if (ret != ImportStatus.OK)
                         return ret;
                 }
                 else
@@ -363,7 +363,7 @@ namespace LinkWareData
                 {
                     m_606.AddNode(recordMetaData.Node606APath);
                 }
-                ret = ImportStatus.IMPSTAT_SUCCESS;    // Successful completion
+                ret = ImportStatus.OK;    // Successful completion
             }
             return ret;
         }

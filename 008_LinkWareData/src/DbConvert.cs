@@ -21,13 +21,13 @@ namespace LinkWareData
             switch (oldMediaType)
             {
                 case 0: //AttenuationDlg.COPPER_MEDIA:
-                    return MediaType.Copper;
+                    return MediaType.TwistedPair;
                 case 100: //AttenuationDlg.MULTI_FIBER_MEDIA:
-                    return MediaType.MultiFiber;
+                    return MediaType.Fiber;
                 case 200: //AttenuationDlg.SINGLE_FIBER_MEDIA:
-                    return MediaType.SingleFiber;
+                    return MediaType.Fiber;
             }
-            return MediaType.Unknown;
+            return MediaType.NotSet;
         }
 
         /// <summary>
@@ -59,11 +59,11 @@ namespace LinkWareData
             public bool IsDsp4100or4300()
             {
                 // Model numbers 400 through 500 inclusive, on the DSP platform only.
-                if ((Platform == ResultPlatform.Dsp) && (TGen != null) && (TGen.Model >= 400) && (TGen.Model <= 500)) return true;
+                if ((Platform == ResultPlatform.DspGranite) && (TGen != null) && (TGen.Model >= 400) && (TGen.Model <= 500)) return true;
                 return false;
             }
 
-            public bool IsDsp() { return (Platform == ResultPlatform.Dsp) || (Platform == ResultPlatform.Dsp5000); }
+            public bool IsDsp() { return (Platform == ResultPlatform.DspGranite) || (Platform == ResultPlatform.DspDyna); }
         }
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace LinkWareData
                                             var newTestRec = AddBidirOtdrAvg(testRec);
                                             if (newTestRec != null)
                                             {
-                                                rec.platformType = (int)ResultPlatform.MixedMerge; // promote non-merged OTDR record to merged
+                                                rec.platformType = (int)ResultPlatform.MultiRefFiber; // promote non-merged OTDR record to merged
                                                 testRec = newTestRec;
                                             }
                                             else
@@ -457,7 +457,7 @@ namespace LinkWareData
                                     // For DSP tests, the limits version in the brief is
                                     // overwritten with the standards version read from the old
                                     // row, when one exists.
-                                    if (testMetaData.Platform == ResultPlatform.Dsp || testMetaData.Platform == ResultPlatform.Dsp5000)
+                                    if (testMetaData.Platform == ResultPlatform.DspGranite || testMetaData.Platform == ResultPlatform.DspDyna)
                                     {
                                         if (convertParams.TGen != null && !string.IsNullOrEmpty(convertParams.TGen.StdVer))
                                         {
@@ -485,7 +485,7 @@ namespace LinkWareData
                 byte[] binData = null;
                 switch (metaData.Platform)
                 {
-                    case ResultPlatform.Dsp:
+                    case ResultPlatform.DspGranite:
                         if (convertParams.IsDsp4100or4300())
                         {
                             // Only databases at 4.0 or later carry usable extra data for these
@@ -509,9 +509,7 @@ namespace LinkWareData
                         }
                         break;
 
-                    case ResultPlatform.Verify:
-                    case ResultPlatform.Merged:
-                    case ResultPlatform.Qwikway:
+                    case ResultPlatform.MultiRefFiber:
                         binData = convertParams.BinRec;
                         break;
 
@@ -621,8 +619,8 @@ namespace LinkWareData
         {
             DbConvertParams convertParams = new DbConvertParams();
             convertParams.TGen = new TesterGeneric();
-            convertParams.TGen.Model = (int)TesterModel.Default;
-            convertParams.Platform = ResultPlatform.Unknown;
+            convertParams.TGen.Model = (int)TesterModel.NotSet;
+            convertParams.Platform = ResultPlatform.NotSet;
 
             int theOrdinal = 0;
 
@@ -933,19 +931,19 @@ namespace LinkWareData
             // unpacking in LoadRecDataTbl.
             if (mergedId > 0)
             {
-                rec.platformType = (int)ResultPlatform.Merged;
+                rec.platformType = (int)ResultPlatform.MultiRefFiber;
                 rec.Merged = true;
 
                 if ((MergeFileFormat)mergedId == MergeFileFormat.MixedFormat)
                 {
-                    rec.platformType = (int)ResultPlatform.MixedMerge;
-                    convertParams.TGen.Model = (int)TesterModel.OldMixedMerge;
+                    rec.platformType = (int)ResultPlatform.MultiRefFiber;
+                    convertParams.TGen.Model = (int)TesterModel.NotSet;
                 }
                 else
                 {
                     convertParams.OldMergedFormat = true;
-                    convertParams.TGen.Model = (int)TesterModel.OldMerge;
-                    convertParams.Platform = ResultPlatform.Merged;
+                    convertParams.TGen.Model = (int)TesterModel.NotSet;
+                    convertParams.Platform = ResultPlatform.MultiRefFiber;
                 }
             }
 
@@ -983,11 +981,11 @@ namespace LinkWareData
             ordinal = theOrdinals[theOrdinal++];
             if (!DR.IsDBNull(ordinal)) convertParams.BinCbl = (byte[])DR[ordinal];
 
-            // A four-byte cable blob starting with 0x01 on a single-fiber merged or Qwikway record
+            // A four-byte cable blob starting with 0x01 on a single-fiber merged record
             // also marks it bidirectional.
-            if (convertParams.BinCbl != null && convertParams.BinCbl.Length == 4 && rec.mediaType == (int)MediaType.SingleFiber && convertParams.BinCbl[0] == 0x01)
+            if (convertParams.BinCbl != null && convertParams.BinCbl.Length == 4 && rec.mediaType == (int)MediaType.Fiber && convertParams.BinCbl[0] == 0x01)
             {
-                if (rec.platformType == (int)ResultPlatform.Merged || rec.platformType == (int)ResultPlatform.Qwikway)
+                if (rec.platformType == (int)ResultPlatform.MultiRefFiber)
                 {
                     rec.Bidir = true;
                 }

@@ -44,7 +44,7 @@ namespace LinkWareData
             {
                 if (dbMgr == null || dbMgr.Rec == null  ||  dbMgr.RecDataMgr == null )
                 {  
-                    Err.Display( Error.InternalError( ErrSeverity.Abort ), "Caller passed in a null reference to DatabaseManager");
+                    Err.Display( Error.InternalError( ErrSeverity.FatalNoRetry ), "Caller passed in a null reference to DatabaseManager");
                     // m_mergeData and m_sortedRecTbl stay unassigned on this path, so every later
                     // call must first check m_state.
                     m_state = State.Error;
@@ -152,8 +152,7 @@ namespace LinkWareData
                     taskMgr = new TaskManager();
                 }
 
-                // Progress covers every table row, including rows skipped because they are DWDM,
-                // OTDR or UNIPHY_METER.
+                // Progress covers every table row, including rows skipped because they are OTDR.
                 taskMgr.StartingTask( m_sortedRecTbl.RowCount, 1 );
 
                 int startCount = 1;
@@ -174,9 +173,7 @@ namespace LinkWareData
 
                         //No Otdr records or 
                         //It may be an error if it is 'Deleted'
-                        if ( (metaData.Platform != ResultPlatform.DWDM) &&
-                              metaData.OtdrSpan == null  &&
-                             metaData.Platform != ResultPlatform.UNIPHY_METER )
+                        if ( metaData.OtdrSpan == null )
                         {
                             // IsMergable compares the record against the group built so far. A
                             // record that does not fit closes the current group and starts a new
@@ -311,7 +308,7 @@ namespace LinkWareData
                 if ( m_db == null )
                 {
                     m_state = State.Error;
-                    Err.DisplayInternalErrorLater( ErrSeverity.Abort, "missing database manager" );
+                    Err.DisplayInternalErrorLater( ErrSeverity.FatalNoRetry, "missing database manager" );
                     return; 
                 }
 
@@ -369,12 +366,12 @@ namespace LinkWareData
                                 m_mergeData[i].SetError( err.ID );
                                 m_mergeData[i].UpdateState( MergeData.State.NoTestsMerged );
 
-                                if ( importResult == Communication.ImportStatus.FatalError )
+                                if ( importResult == Communication.ImportStatus.ProcessError )
                                 {
                                     m_state = State.Error;
                                     return;
                                 }
-                                if ( importResult == Communication.ImportStatus.InternalError  &&  
+                                if ( importResult == Communication.ImportStatus.DataError  &&  
                                      m_handleErrors != null  &&  m_handleErrors( m_mergeData[i] ) )
                                 {
                                     m_state = State.Canceled;

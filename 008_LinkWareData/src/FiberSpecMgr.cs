@@ -59,7 +59,7 @@ namespace LinkWareData
                 FiberSpecTbl specTbl = new FiberSpecTbl();
                 try
                 {
-                    if (specTbl.Open(dbFile) != SQLiteTbl.DbStat.OK)
+                    if (specTbl.Open(dbFile) != SQLiteTbl.DbStat.DbGood)
                     {
                         TesterInterfaceBase.Log.ErrMsg("Unable to open fiber cable database");
                         CableDbReadStatus = ReadStatus.Fail;
@@ -123,8 +123,8 @@ namespace LinkWareData
                 FiberSpecGroupTbl specGroupTbl = new FiberSpecGroupTbl();
                 try
                 {
-                    if ((specTbl.Open(dbFile) != SQLiteTbl.DbStat.OK) ||
-                        (specGroupTbl.Open(dbFile) != SQLiteTbl.DbStat.OK))
+                    if ((specTbl.Open(dbFile) != SQLiteTbl.DbStat.DbGood) ||
+                        (specGroupTbl.Open(dbFile) != SQLiteTbl.DbStat.DbGood))
                     {
                         TesterInterfaceBase.Log.ErrMsg("Unable to open fiber spec database");
                         LimitDbReadStatus = ReadStatus.Fail;
@@ -357,13 +357,13 @@ namespace LinkWareData
 
             if (hasMmLimt == true)
             {
-                FiberCategory[] fibCats = { FiberCategory.CertinetmII,
-                                            FiberCategory.MultimedII,
-                                            FiberCategory.CertinetmIII,
-                                            FiberCategory.MultimedIII,
-                                            FiberCategory.CertinetmIV,
-                                            FiberCategory.CertinetmX,
-                                            FiberCategory.MultimedIV, };
+                FiberCategory[] fibCats = { FiberCategory.OM1,
+                                            FiberCategory.OM2,
+                                            FiberCategory.OM3,
+                                            FiberCategory.OM4,
+                                            FiberCategory.OM5,
+                                            FiberCategory.OM1_160,
+                                            FiberCategory.OM2_400, };
                 for(int catIdx = 0; catIdx < fibCats.Length; catIdx++)
                 {
                     FiberCategory fibCat = fibCats[catIdx];
@@ -381,8 +381,8 @@ namespace LinkWareData
 
             if (hasSmLimit == true)
             {
-                FiberCategory[] fibCats = { FiberCategory.SingleMode,
-                                            FiberCategory.SingleModePC, };
+                FiberCategory[] fibCats = { FiberCategory.OS1,
+                                            FiberCategory.OS2, };
                 for (int catIdx = 0; catIdx < fibCats.Length; catIdx++)
                 {
                     FiberCategory fibCat = fibCats[catIdx];
@@ -415,18 +415,18 @@ namespace LinkWareData
                 FiberCategory fibCat = fiber.CategoryFiber;
                 // Lookup order: the cable's own category, then a match of its cable-type name
                 // against CableList, then the category derived by the Cable itself.
-                if (fibCat == FiberCategory.None)
+                if (fibCat == FiberCategory.NotSpecified)
                 {
                     fibCat = GetFiberCategory(fiber.CableType);
 
-                    if (fibCat == FiberCategory.None)
+                    if (fibCat == FiberCategory.NotSpecified)
                     {
                         fibCat = fiber.GetFiberCategoryDerived();
                     }
                 }
                 return fibCat;
             }
-            return FiberCategory.None;
+            return FiberCategory.NotSpecified;
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace LinkWareData
                         return cable.Category;
                 }
             }
-            return FiberCategory.None;
+            return FiberCategory.NotSpecified;
         }
     } //end of class FiberSpecMgr
 
@@ -546,14 +546,14 @@ namespace LinkWareData
         //the most notable case of this is Custom
         public void EvaluateForCategoryIndependence()
         {
-            FiberCategory[] mmMode = { FiberCategory.CertinetmII, FiberCategory.MultimedII };
-            FiberCategory[] mmCore = { FiberCategory.CertinetmIII, FiberCategory.MultimedIII,
-                                       FiberCategory.CertinetmIV, FiberCategory.CertinetmX, FiberCategory.MultimedIV, };
-            FiberCategory[] smCore = { FiberCategory.SingleMode, FiberCategory.SingleModePC, };
+            FiberCategory[] mmMode = { FiberCategory.OM1, FiberCategory.OM2 };
+            FiberCategory[] mmCore = { FiberCategory.OM3, FiberCategory.OM4,
+                                       FiberCategory.OM5, FiberCategory.OM1_160, FiberCategory.OM2_400, };
+            FiberCategory[] smCore = { FiberCategory.OS1, FiberCategory.OS2, };
 
-            FiberCategory[] allMode = { FiberCategory.CertinetmII, FiberCategory.MultimedII,
-                                        FiberCategory.CertinetmIII, FiberCategory.MultimedIII,
-                                        FiberCategory.CertinetmIV, FiberCategory.CertinetmX, FiberCategory.MultimedIV, };
+            FiberCategory[] allMode = { FiberCategory.OM1, FiberCategory.OM2,
+                                        FiberCategory.OM3, FiberCategory.OM4,
+                                        FiberCategory.OM5, FiberCategory.OM1_160, FiberCategory.OM2_400, };
 
             // The variable called mmCoreSame actually tests the single-mode categories. Both flags
             // below need single-mode agreement.
@@ -612,7 +612,7 @@ namespace LinkWareData
             if ((fiber != null) && (FibSpecValues != null) && (FibSpecValues.Count > 0))
             {
                 //check if we have the fiber category - we will not when the Cable is in to pieces
-                if (fiber.CategoryFiber != FiberCategory.None)
+                if (fiber.CategoryFiber != FiberCategory.NotSpecified)
                 {
                     return GetSpecForCategory(fiber.CategoryFiber);
                 }
@@ -623,22 +623,22 @@ namespace LinkWareData
                     FiberCoreType coreType = fiber.FiberMode;
                     switch (coreType)
                     {
-                        case FiberCoreType.SM_Single_Mode:
-                            return GetSpecForCategory(FiberCategory.SingleMode);
-                        case FiberCoreType.MM_Multimode:
-                            return GetSpecForCategory(FiberCategory.CertinetmII);
+                        case FiberCoreType.Singlemode:
+                            return GetSpecForCategory(FiberCategory.OS1);
+                        case FiberCoreType.Multimode:
+                            return GetSpecForCategory(FiberCategory.OM1);
                     }
                 }
                 else if (m_categoryIndependentCore == true)
                 {
                     switch (fiber.CoreType)
                     {
-                        case FiberCoreType.MM_Premises:
-                            return GetSpecForCategory(FiberCategory.CertinetmII);
-                        case FiberCoreType.MM_OM3:
-                            return GetSpecForCategory(FiberCategory.CertinetmIII);
-                        case FiberCoreType.SM_Single_Mode:
-                            return GetSpecForCategory(FiberCategory.SingleMode);
+                        case FiberCoreType.Multimode_62_5:
+                            return GetSpecForCategory(FiberCategory.OM1);
+                        case FiberCoreType.Multimode_50:
+                            return GetSpecForCategory(FiberCategory.OM3);
+                        case FiberCoreType.Singlemode:
+                            return GetSpecForCategory(FiberCategory.OS1);
                     }
                 }
             }
@@ -651,28 +651,28 @@ namespace LinkWareData
             // BUT sometimes we just want to pass a core type
             switch (core)
             {
-                case FiberCoreType.MM_Premises:
+                case FiberCoreType.Multimode_62_5:
                     if (m_categoryIndependentCore == true)
                     {
-                        return GetSpecForCategory(FiberCategory.CertinetmII);
+                        return GetSpecForCategory(FiberCategory.OM1);
                     }
                     break;
-                case FiberCoreType.MM_OM3:
+                case FiberCoreType.Multimode_50:
                     if (m_categoryIndependentCore == true)
                     {
-                        return GetSpecForCategory(FiberCategory.CertinetmIII);
+                        return GetSpecForCategory(FiberCategory.OM3);
                     }
                     break;
-                case FiberCoreType.SM_Single_Mode:
+                case FiberCoreType.Singlemode:
                     if (m_categoryIndependentCore == true)
                     {
-                        return GetSpecForCategory(FiberCategory.SingleMode);
+                        return GetSpecForCategory(FiberCategory.OS1);
                     }
                     break;
-                case FiberCoreType.MM_Multimode:
+                case FiberCoreType.Multimode:
                     if (m_categoryIndependentMode == true)
                     {
-                        return GetSpecForCategory(FiberCategory.CertinetmII);
+                        return GetSpecForCategory(FiberCategory.OM1);
                     }
                     break;
             }
@@ -715,8 +715,8 @@ namespace LinkWareData
             float wavelength = 0;
             switch (FiberCat)
             {
-                case FiberCategory.SingleMode:
-                case FiberCategory.SingleModePC:
+                case FiberCategory.OS1:
+                case FiberCategory.OS2:
                     wavelength = (wlIdx == 0) ? 1310 : 1550;
                     break;
                 default:
@@ -782,7 +782,7 @@ namespace LinkWareData
             float connLossComponent = 0;
             if (TestConnectionLoss > 0)
             {
-                if (referenceMethod == LossTest.Method.ATS)
+                if (referenceMethod == LossTest.Method.B)
                 {
                     // With ATS the two end connections are charged through connLossComponent
                     // instead, so two adapters are taken off the count, never going below zero.
@@ -791,7 +791,7 @@ namespace LinkWareData
                         adapters = 0;
                     connLossComponent = 2.0f * TestConnectionLoss;
                 }
-                else if (referenceMethod == LossTest.Method.ref2)
+                else if (referenceMethod == LossTest.Method.A)
                 {
                     // With ref2 only the gap between test and reference connector loss is charged,
                     // for both ends. This can be negative when the reference loss is the larger

@@ -71,7 +71,7 @@ namespace LinkWareData
 
         public RecordSourceType GetSourceType()
         {
-            return RecordSourceType.FlwdataFile;
+            return RecordSourceType.File;
         }
 
         public ImportStatus ReadImportRecInfo(ImportRecInfoCatalog importRecCatelog, bool includeSelectInfo, TaskManager taskMgr)
@@ -113,7 +113,7 @@ namespace LinkWareData
                         taskMgr.ProcessEvents();
 
                         if (taskMgr.Canceled == true)
-                            return ImportStatus.UserAbort;
+                            return ImportStatus.Canceled;
                     }
 
                     // Stays false if Move fails, or if no record or metadata could be produced for
@@ -136,23 +136,23 @@ namespace LinkWareData
                         // as failed.
                         switch (recAccessKey.Platform)
                         {
-                            case ResultPlatform.FM155:
-                            case ResultPlatform.FM165:
+                            case ResultPlatform.Mantis:
+                            case ResultPlatform.Mantis2:
                                 if (includeSelectInfo) //mantis
                                     testRecord = new TestRecordMantis();
                                 break;
-                            case ResultPlatform.DTX:
+                            case ResultPlatform.Dtx:
                                 if (includeSelectInfo) //DTX
                                     testRecord = new TestRecordDtx();
                                 break;
-                            case ResultPlatform.Matrix:
-                            case ResultPlatform.DTX1800:
+                            case ResultPlatform.DspDyna:
+                            case ResultPlatform.DspGranite:
                                 if (includeSelectInfo)
                                 {
                                     TestRecordDsp dspRec = new TestRecordDsp(); 
                                     // DTX1800 shares the DSP record class with Matrix. Only
                                     // DTX1800 is switched to the Granite layout.
-                                    if (recAccessKey.Platform == ResultPlatform.DTX1800)
+                                    if (recAccessKey.Platform == ResultPlatform.DspGranite)
                                         dspRec.SetGraniteRec();
                                     testRecord = dspRec;
                                 }
@@ -161,11 +161,11 @@ namespace LinkWareData
                                 if (includeSelectInfo) //OptiFiber
                                     testRecord = new TestRecordOptiFiber();
                                 break;
-                            case ResultPlatform.FlexR2:
+                            case ResultPlatform.Certifiber:
                                 if (includeSelectInfo)//certifib
                                     testRecord = new TestRecordCertiFiber();
                                 break;
-                            case ResultPlatform.OMNI:
+                            case ResultPlatform.OmniScanner:
                                 if (includeSelectInfo)
                                 {
                                     TestRecordOmni omniRec = new TestRecordOmni(); //Omni
@@ -178,23 +178,23 @@ namespace LinkWareData
                                     testRecord = omniRec;
                                 }
                                 break;
-                            case ResultPlatform.Penta:
+                            case ResultPlatform.PentaScanner:
                                 if (includeSelectInfo)//Penta
                                     testRecord = new TestRecordPenta();
                                 break;
-                            case ResultPlatform.FIP400:
+                            case ResultPlatform.Simplifiber:
                                 if (includeSelectInfo)//simpli
                                     testRecord = new TestRecordSimpliFiber();
                                 break;
-                            case ResultPlatform.SFPro:
+                            case ResultPlatform.SimplifiberPro:
                                 if (includeSelectInfo)//SFPro
                                     testRecord = new TestRecordSFPro();
                                 break;
-                            case ResultPlatform.FM150:
+                            case ResultPlatform.Fm150:
                                 if (includeSelectInfo)//FM150
                                     testRecord = new TestRecordFM150();
                                 break;
-                            case ResultPlatform.MFPro:
+                            case ResultPlatform.MultiFiberPro:
                                 if (includeSelectInfo)//MFPro
                                     testRecord = new TestRecordMFPro();
                                 break;
@@ -238,7 +238,7 @@ namespace LinkWareData
                     {
                         badInfo = true;
                         string errorStr = string.Format("Unable to load summary for platform {0} for record {1}", recAccessKey.Platform.ToString(), cableId);
-                        Err.DisplayLater(ErrorID.RP_NoSummary, ErrSeverity.Error, cableId, errorStr);
+                        Err.DisplayLater(ErrorID.ResultSummaryReadErr, ErrSeverity.NonFatal, cableId, errorStr);
                     }
                 }
 
@@ -250,12 +250,12 @@ namespace LinkWareData
                 {
                     if(goodInfo)
                     {
-                        Err.DisplayLater(ErrorID.RP_MissingSummary, ErrSeverity.Error, "");
-                        retVal = ImportStatus.DataOk;
+                        Err.DisplayLater(ErrorID.ResultSummaryBad, ErrSeverity.NonFatal, "");
+                        retVal = ImportStatus.OK;
                     }
                     else
                     {
-                        Err.DisplayLater(ErrorID.RP_UnableToGetAny, ErrSeverity.Warning, "");
+                        Err.DisplayLater(ErrorID.ResultSummaryReadAllErr, ErrSeverity.Warning, "");
                         retVal = ImportStatus.DataError;
                     }
                 }
@@ -269,8 +269,8 @@ namespace LinkWareData
             {
                 if (null == recordKey)
                 {
-                    Err.DisplayInternalErrorLater(ErrSeverity.Error, "Null record key argument");
-                    return TesterInterfaceBase.Communication.ImportStatus.DataOk;
+                    Err.DisplayInternalErrorLater(ErrSeverity.NonFatal, "Null record key argument");
+                    return TesterInterfaceBase.Communication.ImportStatus.OK;
                 }
 
                 // Cleared first, so a failed Move or an unrecognized platform leaves testRec null.
@@ -284,65 +284,65 @@ namespace LinkWareData
                     ResultPlatform platform = (ResultPlatform)m_recData.platformType;
                     switch (platform)
                     {
-                        case ResultPlatform.FM155:
-                        case ResultPlatform.FM165:
+                        case ResultPlatform.Mantis:
+                        case ResultPlatform.Mantis2:
                             testRec = new TestRecordMantis();
                             break;
-                        case ResultPlatform.DTX:
+                        case ResultPlatform.Dtx:
                             testRec = new TestRecordDtx();
                             break;
-                        case ResultPlatform.Matrix:
-                        case ResultPlatform.DTX1800:
+                        case ResultPlatform.DspDyna:
+                        case ResultPlatform.DspGranite:
                             TestRecordDsp dspRec = new TestRecordDsp();
-                            if (platform == ResultPlatform.DTX1800)
+                            if (platform == ResultPlatform.DspGranite)
                                 dspRec.SetGraniteRec();
                             testRec = dspRec;
                             break;
                         case ResultPlatform.OptiFiber:
                             testRec = new TestRecordOptiFiber();
                             break;
-                        case ResultPlatform.FlexR2:
+                        case ResultPlatform.Certifiber:
                             testRec = new TestRecordCertiFiber();
                             break;
-                        case ResultPlatform.OMNI:
+                        case ResultPlatform.OmniScanner:
                             TestRecordOmni omniRec = new TestRecordOmni(); //Omni
 
                             MediaType mediaType = TestRecordOmni.MediaTypeFromFile(m_recData.binRec1);
                             omniRec.SetOmniRecTypeFromMediaType(mediaType);
                             testRec = omniRec;
                             break;
-                        case ResultPlatform.Penta:
+                        case ResultPlatform.PentaScanner:
                             testRec = new TestRecordPenta();
                             break;
-                        case ResultPlatform.FIP400:
+                        case ResultPlatform.Simplifiber:
                             testRec = new TestRecordSimpliFiber();
                             break;
-                        case ResultPlatform.SFPro:
+                        case ResultPlatform.SimplifiberPro:
                             testRec = new TestRecordSFPro();
                             break;
-                        case ResultPlatform.FM150:
+                        case ResultPlatform.Fm150:
                             testRec = new TestRecordFM150();
                             break;
-                        case ResultPlatform.MFPro:
+                        case ResultPlatform.MultiFiberPro:
                             testRec = new TestRecordMFPro();
                             break;
                         default:
-                            Err.DisplayLater(ErrorID.RP_UnableToGetRecord, ErrSeverity.Error, m_recData.cableId, "Unrecognzied platform for file");
+                            Err.DisplayLater(ErrorID.ResultUnrecognizedFormat, ErrSeverity.NonFatal, m_recData.cableId, "Unrecognzied platform for file");
                             break;
                     }
                 }
                 if (null == testRec)
                 {
-                    Err.DisplayLater(ErrorID.RP_UnableToGetRecord, ErrSeverity.Error, "Failed to get result");
-                    return TesterInterfaceBase.Communication.ImportStatus.DataOk;
+                    Err.DisplayLater(ErrorID.ResultUnrecognizedFormat, ErrSeverity.NonFatal, "Failed to get result");
+                    return TesterInterfaceBase.Communication.ImportStatus.OK;
                 }
 
                 testRec.SerializedResult = m_recData.binRec1;
                 RecordMetaData rmd = testRec.GetMetaData();
                 if (null == rmd)
                 {
-                    Err.DisplayLater(ErrorID.RP_UnableToGetMetaData, ErrSeverity.Error, "Unable to extract meta data from result file");
-                    return TesterInterfaceBase.Communication.ImportStatus.DataOk;
+                    Err.DisplayLater(ErrorID.ResultMetaDataBad, ErrSeverity.NonFatal, "Unable to extract meta data from result file");
+                    return TesterInterfaceBase.Communication.ImportStatus.OK;
                 }
 
                 //set the default site and project

@@ -37,7 +37,7 @@ namespace LinkWareData
 			m_recordStore = recStore;
 			m_customLoc = null;
 			m_recInfoCatalog = new ImportRecInfoCatalog( );
-			m_mode = ImportingMode.eImportSelected;
+			m_mode = ImportingMode.SelectedRecs;
 			m_recordsImported = 0;
 			m_recordImportErrors = 0;
 			m_duplicatesSkipped = 0;
@@ -69,7 +69,7 @@ namespace LinkWareData
 			get
 			{
 				if ( m_importer == null )
-					return RecordSourceType.eNil;
+					return RecordSourceType.NotSet;
 				return m_importer.GetSourceType();
 			}
 		}
@@ -155,22 +155,22 @@ namespace LinkWareData
 				if ( m_importer == null )
 				{
 					Err.Display( Error.InternalError( ), "Importer is not set" );
-					return ImportStatus.eAborted;
+					return ImportStatus.Abort;
 				}
-				m_mode = ImportingMode.eImportAll;
+				m_mode = ImportingMode.AllRecs;
 				m_recInfoCatalog.Clear();
 				ImportStatus retVal = m_importer.ReadImportRecInfo( m_recInfoCatalog, false, GetTaskManager( ) );
 				// Read failures are shown, but unless the user picks Cancel the import goes on
 				// with whatever entries were read.
-				if ( retVal == ImportStatus.eAborted || retVal == ImportStatus.eError )
+				if ( retVal == ImportStatus.Abort || retVal == ImportStatus.DataError )
 				{
 					Error error = Err.GetLastError( );
 					if ( error != null && error.IsFatal( ) )
 					{
-						error.Severity = ErrSeverity.eFatal;
+						error.Severity = ErrSeverity.FatalNoRetry;
 					}
 					var response = Err.Display( error, "" );
-					if ( response == ErrResponse.eCancel )
+					if ( response == ErrResponse.Abort )
 						return retVal;
 				}
 				if ( newCableIDs != null && AllowUpdateCableIDs( ) )
@@ -190,7 +190,7 @@ namespace LinkWareData
 
 		public ImportStatus ImportSelected()
 		{
-			m_mode = ImportingMode.eImportSelected;
+			m_mode = ImportingMode.SelectedRecs;
 			// The loop runs over the entries the user marked; the catalog must have been filled by
 			// SetupToSelect first.
 			return ImportLoop( m_recInfoCatalog.SelectedRecordCount );
@@ -203,7 +203,7 @@ namespace LinkWareData
 				if ( m_importer == null )
 				{
 					Log.ErrMsg( "Null importer" );
-					return ImportStatus.eAborted;
+					return ImportStatus.Abort;
 				}
 				m_currentTaskMgr = GetTaskManager( );
 				m_recInfoCatalog.Clear( );
@@ -213,9 +213,9 @@ namespace LinkWareData
 				// reach it.
 				ImportStatus retVal = m_importer.ReadImportRecInfo( m_recInfoCatalog, true, m_currentTaskMgr );
 				m_currentTaskMgr = null;
-				if ( retVal == ImportStatus.eCanceled )
+				if ( retVal == ImportStatus.Canceled )
 					return retVal;
-				if ( retVal == ImportStatus.eAborted || retVal == ImportStatus.eError )
+				if ( retVal == ImportStatus.Abort || retVal == ImportStatus.DataError )
 				{
 					Error error = Err.GetLastError( );
 					// When no error was saved, a generic internal error is queued so
@@ -227,11 +227,11 @@ namespace LinkWareData
 					}
 					if ( error.IsFatal( ) )
 					{
-						error.Severity = ErrSeverity.eFatal;
+						error.Severity = ErrSeverity.FatalNoRetry;
 					}
 					var response = Err.DisplayLastError( );
-					if ( response == ErrResponse.eCancel )
-						return ImportStatus.eAborted;
+					if ( response == ErrResponse.Abort )
+						return ImportStatus.Abort;
 				}
 				// Duplicates are marked before the user selects records, so the selection UI can
 				// flag them.
@@ -240,13 +240,13 @@ namespace LinkWareData
 					if ( m_recordStore.IsDuplicate( record ) )
 						record.Duplicate = true;
 				}
-				return ImportStatus.eSuccess;
+				return ImportStatus.OK;
 			}
 		}
 
 		private ImportStatus ImportLoop( int recCount )
 		{
-			ImportStatus retVal = ImportStatus.eSuccess;
+			ImportStatus retVal = ImportStatus.OK;
 			int recNum = 0;
 			bool importing = true;
 			while ( importing )
@@ -254,7 +254,7 @@ namespace LinkWareData
 				// Inner loop keeps pulling records while each result is success, a skipped
 				// duplicate or a per-record error the user chose to continue past; any other
 				// status falls through to the switch below.
-				while ( retVal == ImportStatus.eSuccess || retVal == ImportStatus.eDupSkipped || retVal == ImportStatus.eError )
+				while ( retVal == ImportStatus.OK || retVal == ImportStatus.DuplicateSkipped || retVal == ImportStatus.DataError )
 				{
 					if ( m_uiInterface != null )
 					{
@@ -265,11 +265,11 @@ namespace LinkWareData
 					recNum++;
 					// On an error the user can stop the whole import: Cancel maps to eDone so the
 					// outer switch ends the loop instead of treating it as an abort.
-					if ( retVal == ImportStatus.eError ) // Error
+					if ( retVal == ImportStatus.DataError ) // Error
 					{
 						var response = Err.DisplayLastError( );
-						if ( response == ErrResponse.eCancel )
-							retVal = ImportStatus.eDone;
+						if ( response == ErrResponse.Abort )
+							retVal = ImportStatus.Done;
 					}
 					else // Success or duplicate
 					{
@@ -278,29 +278,29 @@ namespace LinkWareData
 						// Cancel only sets a flag, so it takes effect here between records, after
 						// UI events have been pumped and the click has been seen.
 						if ( m_canceled )
-							retVal = ImportStatus.eCanceled;
+							retVal = ImportStatus.Canceled;
 					}
 				}
 				switch ( retVal )
 				{
-					case ImportStatus.eDone:
-					case ImportStatus.eCanceled:
+					case ImportStatus.Done:
+					case ImportStatus.Canceled:
 						importing = false;
 						break;
 					// AddRecordToStore parked the duplicate in m_duplicateTestRec. The mode chosen
 					// here decides its fate when ImportNext replays it: eSkipDup counts it as
 					// skipped, while eSkipDupWhileAborting falls through to AddRecord.
-					case ImportStatus.eDuplicate:
+					case ImportStatus.DuplicateFound:
 						if ( m_uiInterface != null && m_uiInterface.SkipDuplicates( ) )
-							m_mode = ImportingMode.eSkipDup;
+							m_mode = ImportingMode.AllRecsSkip;
 						else
-							m_mode = ImportingMode.eSkipDupWhileAborting;
+							m_mode = ImportingMode.AllRecsReimport;
 						// This result re-enters the inner loop, so the replayed record's status
 						// decides whether importing goes on.
 						retVal = ImportNext( );
 						break;
-					case ImportStatus.eNilRecord:
-					case ImportStatus.eAborted:
+					case ImportStatus.QueueEmpty:
+					case ImportStatus.Abort:
 						Err.DisplayLastError( );
 						importing = false;
 						break;
@@ -347,24 +347,24 @@ namespace LinkWareData
 			{
 				ImportRecInfo recInfo = m_recInfoCatalog.GetNextRecImpInfo( m_mode );
 				if ( recInfo == null )
-					return ImportStatus.eDone;
+					return ImportStatus.Done;
 				TaskManager subtaskMgr = GetSubtaskManager( );
 
 				ImportStatus retVal = m_importer.ReadTestRecord( ref testRec, recInfo.RecAccessKey, recInfo.RecordSize, subtaskMgr );
 				// Now check if this record is in the nex queue batch...
-				if ( retVal == ImportStatus.eNilRecord ) // No record found in queue batch.  Read another batch.
+				if ( retVal == ImportStatus.QueueEmpty ) // No record found in queue batch.  Read another batch.
 				{
 					ImportRecordBatchDefn batchDefn = m_recInfoCatalog.GetNextBatch( m_importer.QueueMemSize( ), m_importer.QueueRecSize( ), m_mode );
 					if ( batchDefn == null )
-						return ImportStatus.eDone;
+						return ImportStatus.Done;
 
 					retVal = m_importer.ReadRecordBatch( batchDefn, subtaskMgr );
-					if ( retVal == ImportStatus.eSuccess )
+					if ( retVal == ImportStatus.OK )
 						retVal = m_importer.ReadTestRecord( ref testRec, recInfo.RecAccessKey, recInfo.RecordSize, subtaskMgr );
 				}
-				if ( retVal != ImportStatus.eSuccess )
+				if ( retVal != ImportStatus.OK )
 				{
-					if ( retVal == ImportStatus.eError )
+					if ( retVal == ImportStatus.DataError )
 					{
 						m_recordImportErrors++;
 					}
@@ -381,22 +381,22 @@ namespace LinkWareData
 		}
 		private ImportStatus AddRecordToStore( TestRecord testRec )
 		{
-			ImportStatus retVal = ImportStatus.eNilState;
+			ImportStatus retVal = ImportStatus.NotSet;
 			ImportRecInfo importInfo = m_recInfoCatalog.GetCurrentImportRecInfo( );
 			if ( testRec == null || importInfo == null )
 			{
 				Log.ErrMsg( "Null recImportInfo" );
 				m_recordImportErrors++;
-				return ImportStatus.eError;
+				return ImportStatus.DataError;
 			}
 			// Only fill in the platform if the catalog didn't already have one, taking it from the
 			// record's own summary.
-			if ( importInfo.Platform == Platform.ePlatformNil )
+			if ( importInfo.Platform == ResultPlatform.NotSet )
 				importInfo.Platform = ( (RecordSummary)testRec.GetMetaData() ).Platform;
 
 			// eSkipDupWhileAborting is left out, so in that mode a duplicate is added to the store
 			// without a duplicate check.
-			if ( m_mode == ImportingMode.eImportAll || m_mode == ImportingMode.eSkipDup || m_mode == ImportingMode.eImportSelected )
+			if ( m_mode == ImportingMode.AllRecs || m_mode == ImportingMode.AllRecsSkip || m_mode == ImportingMode.SelectedRecs )
 			{
 				// SetupToSelect may already have flagged this entry, so the store lookup runs only
 				// for entries not yet marked.
@@ -410,15 +410,15 @@ namespace LinkWareData
 				{
 					// Returning eDuplicate without counting anything makes ImportLoop ask the
 					// user; the record is kept for the replay.
-					if ( m_mode == ImportingMode.eImportAll || m_mode == ImportingMode.eImportSelected ) // Pause to let user decide what to do.
+					if ( m_mode == ImportingMode.AllRecs || m_mode == ImportingMode.SelectedRecs ) // Pause to let user decide what to do.
 					{
 						m_duplicateTestRec = testRec;
-						return ImportStatus.eDuplicate;
+						return ImportStatus.DuplicateFound;
 					}
 					else // eSkipDup
 					{
 						m_duplicatesSkipped++;
-						retVal = ImportStatus.eDupSkipped;
+						retVal = ImportStatus.DuplicateSkipped;
 						importInfo.Status = retVal;
 						return retVal;
 					}
@@ -430,16 +430,16 @@ namespace LinkWareData
 			{
 				// An abort records the store's error but doesn't count as a per-record error, and
 				// the entry's status is left unchanged.
-				case ImportStatus.eAborted:
+				case ImportStatus.Abort:
 					importInfo.Error = m_recordStore.GetImportError( );
 					break;
-				case ImportStatus.eError:
+				case ImportStatus.DataError:
 					m_recordImportErrors++;
 					// A record too new for this reader gets its own error code instead of the
 					// store's generic one.
 					if (testRec.LastRecTooNew)
 					{
-						importInfo.Error = ImportError.eFileIsTooNew;
+						importInfo.Error = ImportError.VersionTooNew;
 					}
 					else
 					{
@@ -447,12 +447,12 @@ namespace LinkWareData
 					}
 					importInfo.Status = retVal;
 					break;
-				case ImportStatus.eCanceled:
+				case ImportStatus.Canceled:
 					break;
 				// Any status not listed here counts as imported.
 				default:
 					m_recordsImported++;
-					importInfo.Status = ImportStatus.eSuccess;
+					importInfo.Status = ImportStatus.OK;
 					break;
 			}
 			return retVal;

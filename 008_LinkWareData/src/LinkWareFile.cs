@@ -232,9 +232,9 @@ namespace LinkWareData
 				{
 					// Short-circuit order matters: 606 and admin tables attach to the already open
 					// record table, so they are only opened once it succeeded.
-					passed = (m_db.Rec.Open(tmpPath) == SQLiteTbl.DbStat.ok &&
-							  m_606.Open(m_db.Rec) == SQLiteTbl.DbStat.ok &&
-							  m_admin.Open(m_db.Rec) == SQLiteTbl.DbStat.ok);
+					passed = (m_db.Rec.Open(tmpPath) == SQLiteTbl.DbStat.DbGood &&
+							  m_606.Open(m_db.Rec) == SQLiteTbl.DbStat.DbGood &&
+							  m_admin.Open(m_db.Rec) == SQLiteTbl.DbStat.DbGood);
 		           if(passed)
 		           {
 		                if(newFile)
@@ -844,7 +844,7 @@ namespace LinkWareData
 
         public ImportError GetImportError()
         {
-            return ImportError.None;
+            return ImportError.NotSet;
         }
 
         public void LockScreen(bool locked)
@@ -875,7 +875,7 @@ namespace LinkWareData
 
         public RecordSourceType GetSourceType()
         {
-            return RecordSourceType.LW;
+            return RecordSourceType.File;
         }
 
         public ImportStatus ReadImportRecInfo(ImportRecInfoCatalog importRecCatelog, 
@@ -887,7 +887,7 @@ namespace LinkWareData
                 if(importRecCatelog == null)
                 {
                     Err.DisplayInternalErrorLater("Null rec catalog argument");
-                    return ImportStatus.FatalError;
+                    return ImportStatus.Abort;
                 }
                 bool recReadError = false;
                 bool recsReadable = false;
@@ -952,7 +952,7 @@ namespace LinkWareData
                     importRecCatelog.AddImportRecInfo(fileImportInfo);
                 }
                 m_db.Rec.Move(saveRow);
-                ImportStatus status = ImportStatus.Completed;
+                ImportStatus status = ImportStatus.OK;
 
                 // Some readable rows gives a partial import; no readable rows gives a fatal
                 // status, showing a generic message only if no error was already recorded.
@@ -960,17 +960,17 @@ namespace LinkWareData
                 {
                     if(recsReadable)
                     {
-                        Err.DisplayLater(ErrorID.ImportCorruptRecord, ErrSeverity.Normal, "");
-                        status = ImportStatus.PartiallyComplete;
+                        Err.DisplayLater(ErrorID.ResultBad, ErrSeverity.NonFatal, "");
+                        status = ImportStatus.DataError;
                     }
                     else
                     {
                         Error err = Err.GetLastError();
                         if(err == null)
                         {
-                            Err.DisplayLater(ErrorID.ImportNoRecsReadable, ErrSeverity.Fatal, "");
+                            Err.DisplayLater(ErrorID.ResultSummaryReadAllErr, ErrSeverity.FatalNoRetry, "");
                         }
-                        status = ImportStatus.FatalError;
+                        status = ImportStatus.Abort;
                     }
                 }
 
@@ -991,8 +991,8 @@ namespace LinkWareData
             {
                 if(recordKey == null)
                 {
-                    Err.DisplayInternalErrorLater(ErrSeverity.Normal, "Null record key argument");
-                    return ImportStatus.PartiallyComplete;
+                    Err.DisplayInternalErrorLater(ErrSeverity.NonFatal, "Null record key argument");
+                    return ImportStatus.DataError;
                 }
                 Log.AddContextDetail(recordKey.ToString(), "Record key");
 
@@ -1006,13 +1006,13 @@ namespace LinkWareData
                     Error err = Err.GetLastError();
                     if(err == null)
                     {
-                        Err.DisplayInternalErrorLater(ErrSeverity.Normal, "Unable to record " + recordIndex.ToString()); 
+                        Err.DisplayInternalErrorLater(ErrSeverity.NonFatal, "Unable to record " + recordIndex.ToString()); 
                     }
                     // A missing record is fatal only when the last recorded error says so;
                     // otherwise the import carries on as partial.
-                    return (err != null && err.IsFatal()) ? ImportStatus.FatalError : ImportStatus.PartiallyComplete;
+                    return (err != null && err.IsFatal()) ? ImportStatus.Abort : ImportStatus.DataError;
                 }
-                return ImportStatus.Completed;
+                return ImportStatus.OK;
             }
         }
 
@@ -1031,7 +1031,7 @@ namespace LinkWareData
         public ImportStatus ReadRecordBatch(ImportRecordBatchDefn batchKey, TaskManager taskMgr)
         {
             // not applicable here
-            return ImportStatus.Completed;
+            return ImportStatus.OK;
         }
 
         public void CloseImport()

@@ -59,7 +59,7 @@ namespace LinkWareData
             {
                 if (String.IsNullOrEmpty(path))
                 {
-                    Err.DisplayLater(ErrorID.FolderPathNotSpecified, ErrSeverity.Error, "Specified path is null");
+                    Err.DisplayLater(ErrorID.PathInvalid, ErrSeverity.NonFatal, "Specified path is null");
                     return false;
                 }
 
@@ -69,7 +69,7 @@ namespace LinkWareData
                     if (!m_dir.Exists)
                     {
                         m_dir = null;
-                        Err.DisplayLater(ErrorID.FolderOrFileNotFound, ErrSeverity.Error, path, "Folder does not exist");
+                        Err.DisplayLater(ErrorID.DirNotFound, ErrSeverity.NonFatal, path, "Folder does not exist");
                         return false;
                     }
 
@@ -84,7 +84,7 @@ namespace LinkWareData
                 catch (Exception e)
                 {
                     m_dir = null;
-                    Err.DisplayLater(ErrorID.FolderPathNotSpecified, ErrSeverity.Error, e.Message, "Exception: " + e.Message);
+                    Err.DisplayLater(ErrorID.PathInvalid, ErrSeverity.NonFatal, e.Message, "Exception: " + e.Message);
                     return false;
                 }
 
@@ -123,9 +123,9 @@ namespace LinkWareData
         public RecordSourceType GetSourceType()
         {
             if (!m_usb)
-                return RecordSourceType.MemCard;
+                return RecordSourceType.Folder;
 
-            return RecordSourceType.USBFlashDrive;
+            return RecordSourceType.Usb;
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace LinkWareData
                 if (!IsValidPath())
                 {
                     Err.DisplayInternalErrorLater("Path not set");
-                    return ImportStatus.InvalidSourcePath;
+                    return ImportStatus.Abort;
                 }
 
                 int recordCount = GetRecordCount();
@@ -165,7 +165,7 @@ namespace LinkWareData
                         // Cancelling returns at once, and the catalog keeps only the records added
                         // before that point.
                         if (taskMgr.Canceled)
-                            return ImportStatus.UserAborted;
+                            return ImportStatus.Canceled;
                     }
 
                     FileInfo fi = m_files[recIndex - 1];
@@ -173,12 +173,12 @@ namespace LinkWareData
                     // true. Any recognised platform is then accepted as valid.
                     bool recExtract = true;
                     bool recValid = false;
-                    ResultPlatform platform = ResultPlatform.Unidentified;
+                    ResultPlatform platform = ResultPlatform.NotSet;
 
                     if (fi == null || !fi.Exists)
                     {
                         if (fi != null)
-                            Err.DisplayLater(ErrorID.FileNotFound, ErrSeverity.Info, fi.FullName, "File does not exist");
+                            Err.DisplayLater(ErrorID.FileNotFound, ErrSeverity.Warning, fi.FullName, "File does not exist");
                     }
                     else
                     {
@@ -196,7 +196,7 @@ namespace LinkWareData
                                 // that IndentifyPlatform checks.
                                 if (fi.Extension == ".json")
                                 {
-                                    platform = ResultPlatform.FiberChekPlus;
+                                    platform = ResultPlatform.LinkIQ;
                                 }
                                 else
                                 {
@@ -207,7 +207,7 @@ namespace LinkWareData
                                 RecordSummary summary = importRecInfo.GetSummaryInfo();
                                 switch (platform)
                                 {
-                                    case ResultPlatform.MantisOLTS:
+                                    case ResultPlatform.Mantis:
                                         if (includeSelectInfo)
                                             recExtract = TestRecordMantis.LoadSummary(summary, data);
                                         recValid = recExtract;
@@ -215,33 +215,33 @@ namespace LinkWareData
                                         // levels up, and it is stored percent-encoded.
                                         string encodedProj = ExtractDirName(fi, 2);
                                         summary.Project = DecodeMantisProj(encodedProj);
-                                        recAccessKey.Platform = ResultPlatform.MantisOLTS;
+                                        recAccessKey.Platform = ResultPlatform.Mantis;
 
                                         break;
-                                    case ResultPlatform.DTX: 
+                                    case ResultPlatform.Dtx: 
                                         if (includeSelectInfo)
                                             recExtract = TestRecordDtx.LoadSummary(summary, data);
                                         recValid = recExtract;
                                         summary.Project = ExtractDirName(fi, 2);
-                                        recAccessKey.Platform = ResultPlatform.DTX; 
+                                        recAccessKey.Platform = ResultPlatform.Dtx; 
                                         break;
-                                    case ResultPlatform.Ginger:
+                                    case ResultPlatform.OptiFiber:
                                         if (includeSelectInfo)
                                             recExtract = TestRecordOptiFiber.LoadSummary(summary, data);
                                         recValid = recExtract;
                                         summary.Project = ExtractDirName(fi, 1);
-                                        recAccessKey.Platform = ResultPlatform.Ginger;
+                                        recAccessKey.Platform = ResultPlatform.OptiFiber;
                                         break;
-                                    case ResultPlatform.DspOLTS:
+                                    case ResultPlatform.DspDyna:
                                         if (includeSelectInfo)
                                             recExtract = TestRecordDsp.LoadSummary(summary, data);
                                         recValid = recExtract;
-                                        recAccessKey.Platform = ResultPlatform.DspOLTS; 
+                                        recAccessKey.Platform = ResultPlatform.DspDyna; 
                                         break;
                                     // This summary is always loaded, whatever includeSelectInfo
                                     // says, because the media type it yields is kept in the key.
                                     // ReadTestRecord needs that media type to set the record type.
-                                    case ResultPlatform.DaVinciOmni:
+                                    case ResultPlatform.OmniScanner:
                                         recExtract = TestRecordOmni.LoadSummary(summary, data, fi);
                                         recValid = recExtract;
                                         summary.Project = ExtractDirName(fi, 1);
@@ -249,17 +249,17 @@ namespace LinkWareData
                                         // folder name. Folder "Site1._MT" becomes project "Site1".
                                         summary.Project = summary.Project.Replace("._mt", "");
                                         summary.Project = summary.Project.Replace("._MT", "");
-                                        recAccessKey.Platform = ResultPlatform.DaVinciOmni;
+                                        recAccessKey.Platform = ResultPlatform.OmniScanner;
                                         recAccessKey.Media = summary.Media;
                                         break;
-                                    case ResultPlatform.FiberChekPlus:
+                                    case ResultPlatform.LinkIQ:
                                         if (includeSelectInfo)
                                             recExtract = TestRecordMantis.LoadSummary(summary, data);
                                         recValid = recExtract;
-                                        recAccessKey.Platform = ResultPlatform.FiberChekPlus;
+                                        recAccessKey.Platform = ResultPlatform.LinkIQ;
                                         break;
                                     default:
-                                        Err.DisplayLater(ErrorID.UnrecognizedResultPlatform, ErrSeverity.Info, 
+                                        Err.DisplayLater(ErrorID.ResultUnrecognizedFormat, ErrSeverity.Warning, 
                                                          fi.FullName, "Unrecognzied platform for file");
                                         break;
                                 }
@@ -267,7 +267,7 @@ namespace LinkWareData
                         }
                         catch (Exception e)
                         {
-                            Err.DisplayLater(ErrorID.FileAccessError, ErrSeverity.Info, fi.FullName, "Unable to acces file");
+                            Err.DisplayLater(ErrorID.FileReadErr, ErrSeverity.Warning, fi.FullName, "Unable to acces file");
                             Log.ExceptionMsg(e, "");
                         }
                     }
@@ -291,7 +291,7 @@ namespace LinkWareData
                         if (includeSelectInfo && !recExtract)
                         {
                             string platformSpecificDetails = string.Format("Platform={0}  File={1}", platform.ToString(), fi.FullName);
-                            Err.DisplayLater(ErrorID.RecordLoadErrorDeselecting, ErrSeverity.Info,
+                            Err.DisplayLater(ErrorID.ResultSummaryReadErr, ErrSeverity.Warning,
                                              fi.FullName, platformSpecificDetails);
                         }
                     }
@@ -306,13 +306,13 @@ namespace LinkWareData
                 {
                     if (foundOne)
                     {
-                        Err.DisplayLater(ErrorID.AtLeastOneResultAlreadyDeslected, ErrSeverity.Info, "");
-                        status = ImportStatus.UserAbortedWithRecordCategoriesNotChosen;  // Records Deselected
+                        Err.DisplayLater(ErrorID.ResultSummaryReadErr, ErrSeverity.Warning, "");
+                        status = ImportStatus.DataError;  // Records Deselected
                     }
                     else
                     {
-                        Err.DisplayLater(ErrorID.NoRecsFoundinFolder, ErrSeverity.Error, "");
-                        status = ImportStatus.InvalidSourcePath;  // Records Deselected
+                        Err.DisplayLater(ErrorID.ResultSummaryReadAllErr, ErrSeverity.NonFatal, "");
+                        status = ImportStatus.Abort;  // Records Deselected
                     }
                 }
                 
@@ -377,16 +377,16 @@ namespace LinkWareData
             {
                 if (!IsValidPath())
                 {
-                    Err.DisplayLater(ErrorID.FolderPathNotSpecified, ErrSeverity.Error, "Folder path is not set");
-                    return ImportStatus.InvalidSourcePath;
+                    Err.DisplayLater(ErrorID.PathInvalid, ErrSeverity.NonFatal, "Folder path is not set");
+                    return ImportStatus.Abort;
                 }
 
                 RecordAccessMemoryCard mcFileKey = recordKey as RecordAccessMemoryCard;
 
                 if (mcFileKey == null)
                 {
-                    Err.DisplayInternalErrorLater(ErrSeverity.Info, "Invalid Record key: Not memory card record access type");
-                    return ImportStatus.UserAbortedWithRecordCategoriesNotChosen;
+                    Err.DisplayInternalErrorLater(ErrSeverity.Warning, "Invalid Record key: Not memory card record access type");
+                    return ImportStatus.DataError;
                 }
 
                 int recordIndex = mcFileKey.RecordIndex;
@@ -395,8 +395,8 @@ namespace LinkWareData
                 // ReadImportRecInfo.
                 if (recordIndex <= 0 || recordIndex > m_files.Length)
                 {
-                    Err.DisplayInternalErrorLater(ErrSeverity.Info, string.Format("Invalid record index specified in record key: {0}.  Must be between 0 and {1}", recordIndex, m_files.Length - 1));
-                    return ImportStatus.UserAbortedWithRecordCategoriesNotChosen;
+                    Err.DisplayInternalErrorLater(ErrSeverity.Warning, string.Format("Invalid record index specified in record key: {0}.  Must be between 0 and {1}", recordIndex, m_files.Length - 1));
+                    return ImportStatus.DataError;
                 }
 
                 FileInfo fi = m_files[recordIndex - 1];
@@ -409,36 +409,36 @@ namespace LinkWareData
                 // Need to create empty test record to call load
                 switch (mcFileKey.Platform)
                 {
-                        case ResultPlatform.MantisOLTS:
+                        case ResultPlatform.Mantis:
                             testRec = new TestRecordMantis();
                             serializedResult = LoadResultFromFile(fi);
                             string encodedProj = ExtractDirName(fi, 2);
                             projName = DecodeMantisProj(encodedProj);
                             break;
-                        case ResultPlatform.FiberChekPlus:
+                        case ResultPlatform.LinkIQ:
                             testRec = new TestRecordArroyo();
                             serializedResult = LoadResultFromFile(fi);
                             // FCP results have a default project, no need to extract.
                             projName = string.Empty;
                             break;
-                        case ResultPlatform.DTX:
+                        case ResultPlatform.Dtx:
                             testRec = new TestRecordDtx();
                             serializedResult = LoadResultFromFile(fi);
                             projName = ExtractDirName(fi, 2);
                             break;
-                        case ResultPlatform.Ginger:
+                        case ResultPlatform.OptiFiber:
                             testRec = new TestRecordOptiFiber();
                             serializedResult = LoadResultFromFile(fi);
                             projName = ExtractDirName(fi, 1);
                             break;
-                        case ResultPlatform.DspOLTS:
+                        case ResultPlatform.DspDyna:
                             // DspOLTS sets no project, so projName stays empty and the metadata
                             // project below is set to empty.
                             bool fromMemCard = true;
                             testRec = new TestRecordDsp(fromMemCard);
                             serializedResult = LoadResultFromFile(fi);
                             break;
-                        case ResultPlatform.DaVinciOmni:
+                        case ResultPlatform.OmniScanner:
                             testRec = new TestRecordOmni();
                             // Omni files are read by their own loader rather than
                             // LoadResultFromFile.
@@ -455,7 +455,7 @@ namespace LinkWareData
                 if (testRec == null)
                 {
                     string errMsg = "";
-                    if (mcFileKey.Platform == ResultPlatform.Unidentified)
+                    if (mcFileKey.Platform == ResultPlatform.NotSet)
                     {
                         errMsg = "Platform for this result not set (unknown)";
                     }
@@ -464,17 +464,17 @@ namespace LinkWareData
                         errMsg = "Specified record format does not support result files: " + mcFileKey.Platform.ToString();
                     }
 
-                    Err.DisplayLater(ErrorID.UnrecognizedResultPlatform, ErrSeverity.Info,
+                    Err.DisplayLater(ErrorID.ResultUnrecognizedFormat, ErrSeverity.Warning,
                             fi == null ? errMsg : fi.FullName);
-                    return ImportStatus.UserAbortedWithRecordCategoriesNotChosen;
+                    return ImportStatus.DataError;
                 }
                 else if (serializedResult == null)
                 {
-                    Err.DisplayLater(ErrorID.FileNotFound, ErrSeverity.Info,
+                    Err.DisplayLater(ErrorID.FileNotFound, ErrSeverity.Warning,
                                      fi == null ? "Unknown file" : fi.FullName,
                                      "No serialized result read in from file");
 
-                    return ImportStatus.UserAbortedWithRecordCategoriesNotChosen;
+                    return ImportStatus.DataError;
                 }
                 else
                 {
@@ -490,15 +490,15 @@ namespace LinkWareData
                     {
                         if (testRec.LastRecTooNew)
                         {
-                            Err.DisplayLater(ErrorID.RecordTooNew, ErrSeverity.Info,
+                            Err.DisplayLater(ErrorID.ResultTooNew, ErrSeverity.Warning,
                                 fi.FullName, "No Meta.  Record too new for current LW.");
                         }
                         else
                         {
-                            Err.DisplayLater(ErrorID.MetaDataExtractionFailed, ErrSeverity.Info,
+                            Err.DisplayLater(ErrorID.ResultMetaDataBad, ErrSeverity.Warning,
                                 fi.FullName, "Unable to extract meta data from result file");
                         }
-                        return ImportStatus.UserAbortedWithRecordCategoriesNotChosen;
+                        return ImportStatus.DataError;
                     }
                     // Any non-null project name, including empty, replaces the project taken from
                     // the record itself.
@@ -564,32 +564,32 @@ namespace LinkWareData
         public static ResultPlatform IndentifyPlatform(byte[] serializedResult)
         {
             if (serializedResult == null || serializedResult.Length < 4)
-                return ResultPlatform.Unidentified;
+                return ResultPlatform.NotSet;
 
             if (serializedResult[0] == (byte)'f' && serializedResult[1] == (byte)'n' && serializedResult[2] == 0)
             {
                 // After the "fn\0" prefix the fourth byte selects the variant: 1 gives DspOLTS and
                 // 2 gives Ginger. Any other value falls through to Unidentified.
                 if (serializedResult[3] == 1)
-                    return ResultPlatform.DspOLTS;
+                    return ResultPlatform.DspDyna;
                 else if (serializedResult[3] == 2)
-                    return ResultPlatform.Ginger;
+                    return ResultPlatform.OptiFiber;
             }
             else if (serializedResult[0] == (byte)'O' && serializedResult[1] == (byte)'M' &&
                      serializedResult[2] == (byte)'N' && serializedResult[3] == (byte)'I')
             {
-                return ResultPlatform.DaVinciOmni;
+                return ResultPlatform.OmniScanner;
             }
             else if (serializedResult[0] == 0xfe && serializedResult[1] == 0xba)
             {
-                return ResultPlatform.DTX;
+                return ResultPlatform.Dtx;
             }
             else if (serializedResult[0] == (byte)'F' && serializedResult[1] == (byte)'P')
             {
-                return ResultPlatform.MantisOLTS;
+                return ResultPlatform.Mantis;
             }
 
-            return ResultPlatform.Unidentified;
+            return ResultPlatform.NotSet;
         }
 
 
@@ -619,7 +619,7 @@ namespace LinkWareData
             {
                 if (!IsValidPath())
                 {
-                    Err.DisplayLater(ErrorID.FolderPathNotSpecified, ErrSeverity.Error, "path set to null");
+                    Err.DisplayLater(ErrorID.PathInvalid, ErrSeverity.NonFatal, "path set to null");
                     return false;
                 }
 
@@ -655,20 +655,20 @@ namespace LinkWareData
                 catch (SecurityException e)
                 {
                     m_files = null;
-                    Err.DisplayLater(ErrorID.FolderAccessDenied, ErrSeverity.Error, m_dir.FullName, "Security Exception: " + e.Message);
+                    Err.DisplayLater(ErrorID.DirAccessErr, ErrSeverity.NonFatal, m_dir.FullName, "Security Exception: " + e.Message);
                     return false;
                 }
 
                 catch (DirectoryNotFoundException)
                 {
                     m_files = null;
-                    Err.DisplayLater(ErrorID.FolderOrFileNotFound, ErrSeverity.Error, m_dir.FullName, "");
+                    Err.DisplayLater(ErrorID.DirNotFound, ErrSeverity.NonFatal, m_dir.FullName, "");
                     return false;
                 }
                 catch (Exception e)
                 {
                     m_files = null;
-                    Err.DisplayLater(ErrorID.FolderPathNotSpecified, ErrSeverity.Error, m_dir.FullName, "Exception: " + e.Message);
+                    Err.DisplayLater(ErrorID.PathInvalid, ErrSeverity.NonFatal, m_dir.FullName, "Exception: " + e.Message);
                     return false;
                 }
 

@@ -17,7 +17,7 @@ public class OtdrBidirAvgInfo : ProcessedRecordData
 		m_recTblRow = row; 
 		m_metaData = metaData; 
 		m_newStatus = metaData.Status; 
-		m_errorEnd = FiberEnd.NULL; 
+		m_errorEnd = FiberEnd.None; 
 	} 
 
 	private int m_recTblRow; 
@@ -103,7 +103,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 		{
 			if (lwFile == null || lwFile.DbMgr == null || lwFile.DbMgr.Rec == null || lwFile.DbMgr.RecDataMgr == null)
 			{
-				Err.DisplayInternalErrorLater(ErrSeverity.Fatal, "missing database");
+				Err.DisplayInternalErrorLater(ErrSeverity.FatalNoRetry, "missing database");
 				m_state = State.Error;
 				return;
 			}
@@ -170,12 +170,12 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 
 				ResultBrief resultBrief = metaData.Brief;
 
-				if (resultBrief != null && resultBrief[TestID.OTDR_RTU] != null && resultBrief[TestID.OTDR_RTU_REF] != null) // test result contains the fields required to do averaging
+				if (resultBrief != null && resultBrief[TestID.OtdrEnd1] != null && resultBrief[TestID.OtdrEnd2] != null) // test result contains the fields required to do averaging
 				{
-					// Results carrying a first reference ID (other than FI platform) are skipped,
+					// Results carrying a first reference ID are skipped,
 					// since their references point to the reverse-direction record, which has the
 					// cable ID reversed and so never lands in the same cable group.
-					if (resultBrief[TestID.OTDR_RTU_REF_1] != null && metaData.Platform != ResultPlatform.FI)
+					if (resultBrief[TestID.OtdrBidirAvg] != null)
 					{
 						// don't add this fiber to the list of those that can be averaged because if it is not a base
 						// record it is the A -> B avg recored with references to the original B->A record, which if found
@@ -329,7 +329,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 					if (testRec == null)
 					{
 						Log.ErrMsg(String.Format("Null TestRecord (unrecongized platform) for CableID {0}, RecTbl index {1}", cableID, info.RecTblRow));
-						info.Error = new ProcessedRecErr(ErrorID.NotAnError);
+						info.Error = new ProcessedRecErr(ErrorID.NotSet);
 					}
 					else
 					{
@@ -348,10 +348,10 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 						{
 							Log.ErrMsg(String.Format("CableID {0}, RecTbl index {1}: Failed to average", cableID, info.RecTblRow));
 							if (projStatus.SpecificErrorIsSet)
-								info.BidirAvgGenError = new ProcessedRecErr(projStatus.Error, ErrorID.OtdrBidirAvgGeneratorBadData);
+								info.BidirAvgGenError = new ProcessedRecErr(projStatus.Error, ErrorID.OtdrBidirAvgFailed);
 							else
 								info.BidirAvgGenError = new ProcessedRecErr(projStatus.Error);
-							if (projStatus.End != FiberEnd.NULL)
+							if (projStatus.End != FiberEnd.None)
 								info.ErrorEnd = projStatus.End;
 						}
 						else
@@ -359,7 +359,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 							// The averaged record is added only when the average succeeded. A
 							// per-record import problem is logged and the loop goes on.
 							var importStatus = m_dbMgr.AddRecord(avgRec);
-							if (importStatus == Communication.ImportStatus.Added)
+							if (importStatus == Communication.ImportStatus.OK)
 							{
 								m_modified = true;
 							}
@@ -369,7 +369,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 								info.Error = new ProcessedRecErr(lastError.ID);
 								// A database failure stops the whole batch, because later inserts
 								// would fail the same way.
-								if (importStatus == Communication.ImportStatus.Failed)
+								if (importStatus == Communication.ImportStatus.ProcessError)
 								{
 									Log.ErrMsg("Database failed");
 									m_state = State.Error;
@@ -463,7 +463,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 
 	Node606A IRecordSelector.GetRootNode()
 	{
-		var rootNode = new Node606A(new Node606AID(Node606ALevel.Cable, RecordSelectAllFiberIDText));
+		var rootNode = new Node606A(new Node606AID(Node606ALevel.Root, RecordSelectAllFiberIDText));
 
 		IRootNode606A rootNode606A = rootNode; // just using it as a pattern for creating the nodes
 		if (m_bidirAvgInfo != null)

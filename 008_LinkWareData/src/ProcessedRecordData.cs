@@ -9,13 +9,13 @@ namespace LinkWareData
 
         public ProcessedRecErr()
         {
-            Primary   = ErrorID.None;
-            Secondary = ErrorID.None;
+            Primary   = ErrorID.NotSet;
+            Secondary = ErrorID.NotSet;
         }
         public ProcessedRecErr(ErrorID errID)
         {
             Primary   = errID;
-            Secondary = ErrorID.None;
+            Secondary = ErrorID.NotSet;
         }
         public ProcessedRecErr(ErrorID primary, ErrorID secondary)
         {
@@ -31,7 +31,7 @@ namespace LinkWareData
         {
             get
             {
-                return ((Secondary == ErrorID.None)? Primary : Secondary);
+                return ((Secondary == ErrorID.NotSet)? Primary : Secondary);
             }
         }
     }
@@ -83,7 +83,7 @@ namespace LinkWareData
         public bool ErrorIsSet {
             // This is stricter than Failed. It is true only when an error object exists and its
             // Primary is something other than None.
-            get { return m_error == null ? false : ( (ErrorID)m_error.Primary == ErrorID.None ? false : true) ; }
+            get { return m_error == null ? false : ( (ErrorID)m_error.Primary == ErrorID.NotSet ? false : true) ; }
         }
 
         public bool Failed

@@ -196,19 +196,19 @@ namespace LinkWareData
 			bool rc;
 			switch (core)
 			{
-			case FiberCoreType.MM50:
+			case FiberCoreType.Multimode_50:
 				rc = (CableType == MM || CableType == MM50);
 				break;
 
-			case FiberCoreType.MM62_5:
+			case FiberCoreType.Multimode_62_5:
 				rc = (CableType == MM || CableType == MM62_5);
 				break;
 
-			case FiberCoreType.MM_UNDEF:
+			case FiberCoreType.Multimode:
 				rc = (CableType == MM);
 				break;
 
-			case FiberCoreType.SM:
+			case FiberCoreType.Singlemode:
 				rc = (CableType == SM || CableType == SM9);
 				break;
 

@@ -165,7 +165,7 @@ namespace LinkWareData
           if (cable == null)
           {
             cable = loss_test.CableInfo;
-            if (cable.CategoryFiber == CableCategory.Unknown)
+            if (cable.CategoryFiber == FiberCategory.NotSpecified)
             {
               // Fix the old GUI issue of wrongly saving category label info
               cable.CategoryFiber = FiberSpecMgr.GetFiberCategory(cable);
@@ -309,8 +309,8 @@ namespace LinkWareData
         // Skip to avoid CRP-926
         bool bPass = true;
         ResultBrief brief = testRec.GetBrief();
-        TestBrief briefLoss = brief?[TestID.LOSS];
-        TestBrief briefPower = brief?[TestID.POWER];
+        TestBrief briefLoss = brief?[TestID.LossEnd1];
+        TestBrief briefPower = brief?[TestID.PowerEnd1];
 
         // bPass stays true, and the record is skipped, when neither brief exists or either of them
         // passed. A list is built only when every existing brief failed.
@@ -339,14 +339,14 @@ namespace LinkWareData
         // The wavelength recorded is the one from the end with the larger loss.
         for (int i = 0; i < 2; ++i)
         {
-          FiberEnd end = (i == 0 ? FiberEnd.A : FiberEnd.B);
+          FiberEnd end = (i == 0 ? FiberEnd.End1 : FiberEnd.End2);
           LossTest loss_test = fiber.GetLossTest(end);
           if (loss_test != null)
           {
             if (cable == null)
             {
               cable = loss_test.CableInfo;
-              if (cable.CategoryFiber == CableCategory.Unknown)
+              if (cable.CategoryFiber == FiberCategory.NotSpecified)
               {
                 // Fix the old GUI issue of wrongly saving category label info
                 cable.CategoryFiber = FiberSpecMgr.GetFiberCategory(cable);
@@ -577,34 +577,34 @@ namespace LinkWareData
       // meta can be null for a null record. The platform then becomes None and the code takes the
       // PlatformCard path.
       RecordMetaData meta = testRec?.GetMetaData();
-      ResultPlatform platform = meta != null ? meta.Platform : ResultPlatform.None;
+      ResultPlatform platform = meta != null ? meta.Platform : ResultPlatform.NotSet;
       ReCertResult reCert = new ReCertResult();
 
       if (reCert != null)
       {
         string mantisDb = "";
-        if (platform == ResultPlatform.X3MantisCopper)
+        if (platform == ResultPlatform.Mantis)
         {
           reCert = ReCertMantis(testRec.GetSerializedResult(), stdName, newNVP);
           mantisDb = MantisSpecVersion();
         }
-        else if (platform == ResultPlatform.DTXCopper)
+        else if (platform == ResultPlatform.Dtx)
         {
           reCert = ReCertDtx(testRec.GetSerializedResult(), stdName, newNVP);
           mantisDb = DtxSpecVersion();
         }
-        else if (platform == ResultPlatform.DSX)
+        else if (platform == ResultPlatform.DspGranite)
         {
           reCert = ReCertDsp(testRec.GetSerializedResult(), stdName, newNVP);
           mantisDb = DspSpecVersion();
         }
         else
         {
-          reCert.rcStatus = ReCertStatus.PlatformCard;
+          reCert.rcStatus = ReCertStatus.TesterNotSupported;
         }
 
         // if re-cert did not happen, keep record as is
-        if (reCert == null || reCert.rcStatus != ReCertStatus.OK)
+        if (reCert == null || reCert.rcStatus != ReCertStatus.Good)
           return reCert;
 
         // override result in testRec w/ re-certified result
@@ -618,7 +618,7 @@ namespace LinkWareData
         if (float.IsNaN(newNVP) == false)
         {
           ICopperResult cu_res = testRec.GetCopperInterface();
-          ScalarTest length_test = cu_res?.GetScalarTest(TestIDScalar.LTROB);
+          ScalarTest length_test = cu_res?.GetScalarTest(TestIDScalar.LengthCopper);
           SingleMeasurement length_msmt = length_test?.GetShortestLength();
           if (length_msmt != null && length_msmt.Measured != null)
           {
@@ -667,7 +667,7 @@ namespace LinkWareData
         if (string.IsNullOrEmpty(stdName) == false)
           return m_mantisRec.Recertify(data, stdName, newNVP);
         else
-           return new ReCertResult { rcStatus = ReCertStatus.LimitDbMantis };          
+           return new ReCertResult { rcStatus = ReCertStatus.SpecEngineError };          
       }
       return null;
     }
@@ -680,7 +680,7 @@ namespace LinkWareData
         if (string.IsNullOrEmpty(stdName) == false)
           return m_dtxRec.Recertify(data, stdName, newNVP);
         else
-          return new ReCertResult { rcStatus = ReCertStatus.LimitDbMantis };
+          return new ReCertResult { rcStatus = ReCertStatus.SpecEngineError };
       }
       return null;
     }
@@ -693,7 +693,7 @@ namespace LinkWareData
         if (string.IsNullOrEmpty(stdName) == false)
           return m_dspRec.Recertify(data, stdName, newNVP);
         else
-          return new ReCertResult { rcStatus = ReCertStatus.LimitDbMantis };
+          return new ReCertResult { rcStatus = ReCertStatus.SpecEngineError };
       }
       return null;
     }
@@ -701,25 +701,25 @@ namespace LinkWareData
     public static ReCertResult RecertifyFiber(TestRecord testRec, FiberSpec fiberStd, DatabaseManager dbMgr, float newIR)
     {
       ReCertResult reCert = new ReCertResult();
-      reCert.rcStatus = ReCertStatus.OK;
-      reCert.testStatus = ResultStatus.NoTest;
+      reCert.rcStatus = ReCertStatus.Good;
+      reCert.testStatus = ResultStatus.NotSet;
 
       IFiberResult fiber = testRec?.GetFiberLossPowerInterface();
       ResultBrief brief = testRec?.GetBrief();
-      TestBrief test_brief0 = brief?[TestID.LOSS];
+      TestBrief test_brief0 = brief?[TestID.LossEnd1];
       // Fall back to the power brief when there is no loss brief. Without either, the record is
       // reported as busy.
       if (test_brief0 == null && brief != null)
-        test_brief0 = brief[TestID.POWER];
+        test_brief0 = brief[TestID.PowerEnd1];
       if (test_brief0 == null)
       {
-        reCert.rcStatus = ReCertStatus.InProgressBusy;
+        reCert.rcStatus = ReCertStatus.MissingLoss;
         return reCert;
       }
 
       Cable cable_info = test_brief0?.MetaData?.CableInfo;
       Tester tester_info = test_brief0?.MetaData?.Tester1;
-      ResultPlatform platform = (tester_info != null ? EnumMapper.ModelToPlatform(tester_info.ModelID) : ResultPlatform.None);
+      ResultPlatform platform = (tester_info != null ? EnumMapper.ModelToPlatform(tester_info.ModelID) : ResultPlatform.NotSet);
       RecordMetaData meta_data = testRec?.GetMetaData();
       // Copy the cable type from the record metadata onto the brief's cable, so spec lookup uses
       // the type stored with the result.
@@ -737,23 +737,23 @@ namespace LinkWareData
       // Only the first failing check sets the status. This order decides which error the caller
       // sees.
       if (testRec == null)
-        reCert.rcStatus = ReCertStatus.InvalidTestRecord;
+        reCert.rcStatus = ReCertStatus.RecordError;
       else if (EnumMapper.SupportsFiberRecertify(platform) == false)
-        reCert.rcStatus = ReCertStatus.PlatformFiber;
+        reCert.rcStatus = ReCertStatus.TesterNotSupported;
       else if (fiber == null || cable_info == null)   // non-fiber test record
-        reCert.rcStatus = ReCertStatus.InProgressBusy;
+        reCert.rcStatus = ReCertStatus.MissingLoss;
       else if (fiberStd == null)                      // fiber standard missing
-        reCert.rcStatus = ReCertStatus.LimitDbFiber;
-      if (reCert.rcStatus != ReCertStatus.OK)
+        reCert.rcStatus = ReCertStatus.SpecEngineError;
+      if (reCert.rcStatus != ReCertStatus.Good)
         return reCert;
 
       // impacted tests
       LossTest[] loss_tests = new LossTest[2];
-      loss_tests[0] = fiber?.GetLossTest(FiberEnd.A);
-      loss_tests[1] = fiber?.GetLossTest(FiberEnd.B);
+      loss_tests[0] = fiber?.GetLossTest(FiberEnd.End1);
+      loss_tests[1] = fiber?.GetLossTest(FiberEnd.End2);
       if (loss_tests[0] == null && loss_tests[1] == null)
       {
-        reCert.rcStatus = ReCertStatus.InProgressBusy;
+        reCert.rcStatus = ReCertStatus.MissingLoss;
         return reCert;
       }
 
@@ -771,7 +771,7 @@ namespace LinkWareData
       // get spec values
       FiberSpecValues spec_val;
       // Assigning the category here changes the brief's cable object, not a copy.
-      if (cable_info.CategoryFiber == CableCategory.Unknown)
+      if (cable_info.CategoryFiber == FiberCategory.NotSpecified)
       {
         // Fix the old GUI issue of wrongly saving category label info
         cable_info.CategoryFiber = FiberSpecMgr.GetFiberCategory(cable_info);
@@ -780,7 +780,7 @@ namespace LinkWareData
 
       if (spec_val == null)
       {
-        reCert.rcStatus = ReCertStatus.MissingSpecValues;
+        reCert.rcStatus = ReCertStatus.FiberNotSupported;
         return reCert;
       }
 
@@ -790,11 +790,11 @@ namespace LinkWareData
       MeasParam[] new_length = new MeasParam[2];
       for (int i = 0; i < 2; ++i)
       {
-        FiberEnd end = (i == 0) ? FiberEnd.A : FiberEnd.B;
+        FiberEnd end = (i == 0) ? FiberEnd.End1 : FiberEnd.End2;
         FiberEndRecertResult end_data = new_data.GetEndData(end);
         if (end_data != null && spec_val.Length > 0)
         {
-          end_data.LimitLength = new MeasParam(MeasParam.Type.LIMIT, spec_val.Length, MeasUnits.LENGTH_M);
+          end_data.LimitLength = new MeasParam(MeasParam.Type.LIMIT, spec_val.Length, MeasUnits.Meters);
         }
 
         if (end_data != null && loss_tests[i] != null)
@@ -802,10 +802,10 @@ namespace LinkWareData
           end_data.LimitName = std;
 
           SingleMeasurement measLength = loss_tests[i].LengthMeasurement;
-          ResultStatus lengthStatus = ResultStatus.NoTest;
+          ResultStatus lengthStatus = ResultStatus.NotSet;
 
           new_length[i] = measLength?.Measured;
-          if (float.IsNaN(newIR) == false && new_length[i] != null && new_length[i].Qualify == MeasParam.ValueQualify.VALID)
+          if (float.IsNaN(newIR) == false && new_length[i] != null && new_length[i].Qualify == MeasParam.ValueQualify.Good)
           {
             SingleMeasurement measIrDelay = loss_tests[i].PropDelay;
             MeasParam delayNs = measIrDelay?.Measured;
@@ -843,7 +843,7 @@ namespace LinkWareData
 
           if (end_data.LimitLength != null)
           {
-            if (new_length[i] != null && new_length[i].Qualify == MeasParam.ValueQualify.VALID)
+            if (new_length[i] != null && new_length[i].Qualify == MeasParam.ValueQualify.Good)
             {
               // IsGreaterThan on a limit parameter is taken as meaning "within limit", so true
               // maps to Pass.
@@ -858,13 +858,13 @@ namespace LinkWareData
             {
               // A length limit with no valid length aborts the whole recertification instead of
               // marking only this end.
-              reCert.rcStatus = ReCertStatus.LengthInvalid;
+              reCert.rcStatus = ReCertStatus.MissingLength;
               return reCert;
             }
           }
           else if (new_length[i] != null)
           {
-            lengthStatus = ResultStatus.IfType1;
+            lengthStatus = ResultStatus.Info;
           }
           end_data.SetLengthStatus(lengthStatus);
           // testRec.testStatus only moves toward lower enum values. The overall result is the
@@ -882,14 +882,14 @@ namespace LinkWareData
       // IfType1.
       if (valueWl1 == 0 && valueWl2 == 0)
       {
-        reCert.rcStatus = ReCertStatus.MissingSpecValues;
+        reCert.rcStatus = ReCertStatus.FiberNotSupported;
         return reCert;
       }
 
       // set wavelength and loss values
       for (int i = 0; i < 2; ++i)
       {
-        FiberEnd end = (i == 0) ? FiberEnd.A : FiberEnd.B;
+        FiberEnd end = (i == 0) ? FiberEnd.End1 : FiberEnd.End2;
         FiberEndRecertResult end_data = new_data.GetEndData(end);
         if (end_data != null && loss_tests[i] != null)
         {
@@ -906,7 +906,7 @@ namespace LinkWareData
           SingleMeasurement msmtWl1 = loss_tests[i].GetLossMsmtShortWavelength();
           int actualWl1 = (msmtWl1 != null ? (int)msmtWl1.Wavelength : 0);
           MeasParam lossWl1 = msmtWl1?.Measured;
-          ResultStatus lossWl1Status = ResultStatus.NoTest;
+          ResultStatus lossWl1Status = ResultStatus.NotSet;
           if (valueWl1 != 0)
           {
             // The recorded short wavelength must match the standard exactly, or recertification
@@ -920,11 +920,11 @@ namespace LinkWareData
               // method. The method is returned so the caller can report it.
               if (Single.IsNaN(wl1_limit))
               {
-                reCert.rcStatus = ReCertStatus.InvalidSpecFormula;
+                reCert.rcStatus = ReCertStatus.SpecEngineError;
                 reCert.refMethod = method;
                 return reCert;
               }
-              end_data.LimitWL1 = new MeasParam(MeasParam.Type.LIMIT, wl1_limit, MeasUnits.LOSS_DB, (int)MeasParam.Precision.P0_01_LOSSDB);
+              end_data.LimitWL1 = new MeasParam(MeasParam.Type.LIMIT, wl1_limit, MeasUnits.Db, (int)MeasParam.Precision.P0_01_LOSSDB);
               lossWl1Status = (lossWl1.IsGreaterThan(end_data.LimitWL1) ? ResultStatus.Pass : ResultStatus.Fail);
               // Losses below -0.09 dB count as a pass regardless of the limit. A small negative
               // loss after referencing must not turn into a failure.
@@ -937,24 +937,24 @@ namespace LinkWareData
             }
             else
             {
-              if (valueWl1 == (int)LambdaNm.WL850NM)
+              if (valueWl1 == (int)Wavelength.WL850)
               {
-                reCert.rcStatus = ReCertStatus.WavelengthInvalid850;
+                reCert.rcStatus = ReCertStatus.MissingLoss850;
               }
-              else if (valueWl1 == (int)LambdaNm.WL1310NM)
+              else if (valueWl1 == (int)Wavelength.WL1310)
               {
-                reCert.rcStatus = ReCertStatus.WavelengthInvalid1310;
+                reCert.rcStatus = ReCertStatus.MissingLoss1310;
               }
               else
               {
-                reCert.rcStatus = ReCertStatus.MissingSpecValues;
+                reCert.rcStatus = ReCertStatus.FiberNotSupported;
               }
               return reCert;
             }
           }
           else if (lossWl1 != null)
           {
-            lossWl1Status = ResultStatus.IfType1;
+            lossWl1Status = ResultStatus.Info;
           }
           end_data.SetLossStatus(0, lossWl1Status);
           if (lossWl1Status < reCert.testStatus)
@@ -964,11 +964,11 @@ namespace LinkWareData
           SingleMeasurement msmtWl2 = loss_tests[i].GetLossMsmtLongWavelength();
           int actualWl2 = (msmtWl2 != null ? (int)msmtWl2.Wavelength : 0);
           MeasParam lossWl2 = msmtWl2?.Measured;
-          ResultStatus lossWl2Status = ResultStatus.NoTest;
+          ResultStatus lossWl2Status = ResultStatus.NotSet;
           if (valueWl2 != 0)
           {
             // CRP-682, multimode 1300nm reference requirements have been changed from 1300nm to 1310nm
-            bool is1300nm_multimode_1310 = ((valueWl2 == (int)LambdaNm.WL1300NM && actualWl2 == (int)LambdaNm.WL1310NM) ||
+            bool is1300nm_multimode_1310 = ((valueWl2 == (int)Wavelength.WL1300 && actualWl2 == (int)Wavelength.WL1310) ||
                                             loss_tests[i].IsMultimode1310);
 
             if ((actualWl2 == valueWl2 || is1300nm_multimode_1310) && lossWl2 != null && lossWl2.IsGood)
@@ -978,11 +978,11 @@ namespace LinkWareData
               float wl2_limit = spec_val.GetLossLimit(valueWl2, nAdapters, nSplices, fConn, method, ref limit_wl2_detail);
               if (Single.IsNaN(wl2_limit))
               {
-                reCert.rcStatus = ReCertStatus.InvalidSpecFormula;
+                reCert.rcStatus = ReCertStatus.SpecEngineError;
                 reCert.refMethod = method;
                 return reCert;
               }
-              end_data.LimitWL2 = new MeasParam(MeasParam.Type.LIMIT, wl2_limit, MeasUnits.LOSS_DB, (int)MeasParam.Precision.P0_01_LOSSDB);
+              end_data.LimitWL2 = new MeasParam(MeasParam.Type.LIMIT, wl2_limit, MeasUnits.Db, (int)MeasParam.Precision.P0_01_LOSSDB);
               lossWl2Status = (lossWl2.IsGreaterThan(end_data.LimitWL2) ? ResultStatus.Pass : ResultStatus.Fail);
               // Same -0.09 dB pass rule as the short wavelength, so both wavelengths are judged
               // alike.
@@ -995,24 +995,24 @@ namespace LinkWareData
             }
             else
             {
-              if (valueWl2 == (int)LambdaNm.WL1300NM)
+              if (valueWl2 == (int)Wavelength.WL1300)
               {
-                reCert.rcStatus = ReCertStatus.WavelengthInvalid1300;
+                reCert.rcStatus = ReCertStatus.MissingLoss1300;
               }
-              else if (valueWl2 == (int)LambdaNm.WL1550NM)
+              else if (valueWl2 == (int)Wavelength.WL1550)
               {
-                reCert.rcStatus = ReCertStatus.WavelengthInvalid1550;
+                reCert.rcStatus = ReCertStatus.MissingLoss1550;
               }
               else
               {
-                reCert.rcStatus = ReCertStatus.MissingSpecValues;
+                reCert.rcStatus = ReCertStatus.FiberNotSupported;
               }
               return reCert;
             }
           }
           else if (lossWl2 != null)
           {
-            lossWl2Status = ResultStatus.IfType1;
+            lossWl2Status = ResultStatus.Info;
           }
           end_data.SetLossStatus(1, lossWl2Status);
           if (lossWl2Status < reCert.testStatus)
@@ -1030,7 +1030,7 @@ namespace LinkWareData
         for (int i = 0; i < 2; ++i)
         {
           // Index 0 updates the loss brief and index 1 the power brief. Either may be missing.
-          TestBrief brief0 = newRecBrief[i == 0 ? TestID.LOSS : TestID.POWER];
+          TestBrief brief0 = newRecBrief[i == 0 ? TestID.LossEnd1 : TestID.PowerEnd1];
           if (brief0 != null && brief0.MetaData != null)
           {
             // set limit version
@@ -1043,7 +1043,7 @@ namespace LinkWareData
                 new_cable.IndexOfRefraction1 = newIR;
                 new_cable.IndexOfRefraction2 = newIR;
               }
-              SingleMeasurement length_msmt = brief0.GetWorstValueMeasurement(TestResultType.LENGTH_LONGEST);
+              SingleMeasurement length_msmt = brief0.GetWorstValueMeasurement((int)LossTest.MsmtType.Length);
               if (length_msmt != null)
               {
                 // If the length was not recalculated, for instance because an IR test exists, this

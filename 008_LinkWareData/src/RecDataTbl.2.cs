@@ -143,18 +143,13 @@ namespace LinkWareData
                 }
                 else if ( serialResultBytes == null )
                 {                           
-                    // Some test records (DWDM_TRACE for example) do not have any test results.
-                    if ( rmd.Platform != ResultPlatform.UNIPHY_METER  &&   // can only measure one glass at a time so no results, only spectra
-                         rmd.Platform != ResultPlatform.LABMASTER_METER )  // can only measure one glass at a time so no results, only spectra
-                    {
-                        errorReason = "serialized result is missing";
-                    }
+                    errorReason = "serialized result is missing";
                 }
 
                 if ( errorReason != "" )
                 {
-                    Err.DisplayLater( ErrorID.InvalidRecord, ErrSeverity.InternalError, errorReason );
-                    return  Communication.ImportStatus.InternalError;
+                    Err.DisplayLater( ErrorID.ResultBad, ErrSeverity.FatalNoRetry, errorReason );
+                    return  Communication.ImportStatus.DataError;
                 }
 
                 // Every value is set before Update, and refCount starts at 1 for the record doing
@@ -167,8 +162,8 @@ namespace LinkWareData
 
                 if ( ! Update() )
                 {
-                    Err.DisplayLater( ErrorID.DatabaseUpdateFailed, ErrSeverity.InternalError, rmd.GetCableID(), "Unable to update RecDataTbl with new record" );
-                    return  Communication.ImportStatus.InternalError;
+                    Err.DisplayLater( ErrorID.DatabaseUpdateErr, ErrSeverity.FatalNoRetry, rmd.GetCableID(), "Unable to update RecDataTbl with new record" );
+                    return  Communication.ImportStatus.DataError;
                 }
                 return  Communication.ImportStatus.OK;
             }
@@ -204,16 +199,16 @@ namespace LinkWareData
 
                 if ( errorReason != "" )
                 {
-                    Err.DisplayLater( ErrorID.InvalidRecord, ErrSeverity.InternalError, errorReason );
-                    return  Communication.ImportStatus.InternalError;
+                    Err.DisplayLater( ErrorID.ResultBad, ErrSeverity.FatalNoRetry, errorReason );
+                    return  Communication.ImportStatus.DataError;
                 }
 
                 // A failed Edit is reported as fatal so the caller aborts; a failed Update
                 // afterwards is only an internal error.
                 if ( ! Edit() )
                 { 
-                    Err.DisplayLater( ErrorID.DatabaseEditFailed, ErrSeverity.Abort, "Unable to enter edit mode to change RecDataTbl record" ); // edit caller abort. 
-                    return  Communication.ImportStatus.FatalError;
+                    Err.DisplayLater( ErrorID.DatabaseUpdateErr, ErrSeverity.FatalNoRetry, "Unable to enter edit mode to change RecDataTbl record" ); // edit caller abort. 
+                    return  Communication.ImportStatus.ProcessError;
                 }
 
                 cableId = rmd.RawCableID;
@@ -223,8 +218,8 @@ namespace LinkWareData
                 binRec1 = serialResultBytes;
                 if ( ! Update() )
                 { 
-                    Err.DisplayLater( ErrorID.DatabaseUpdateFailed, ErrSeverity.InternalError, rmd.GetCableID(), "Unable to update RecDataTbl with edited record" );
-                    return  Communication.ImportStatus.InternalError;
+                    Err.DisplayLater( ErrorID.DatabaseUpdateErr, ErrSeverity.FatalNoRetry, rmd.GetCableID(), "Unable to update RecDataTbl with edited record" );
+                    return  Communication.ImportStatus.DataError;
                 }
                 return  Communication.ImportStatus.OK;
             }
@@ -240,8 +235,8 @@ namespace LinkWareData
 
         public bool ReferencesOtherResults()
         {
-            return (ResultPlatform) platformType == ResultPlatform.MULTI_REF_FIBER ||
-                    platformType == (int)ResultPlatform.MULTI_REF_FIBER;
+            return (ResultPlatform) platformType == ResultPlatform.MultiRefFiber ||
+                    platformType == (int)ResultPlatform.MultiRefFiber;
         }
 
 

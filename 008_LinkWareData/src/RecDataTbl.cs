@@ -44,7 +44,7 @@ namespace LinkWareData
             {
                 // When the main table fails to open it is closed and set to null, so later members
                 // that use m_recData without a null check will throw.
-                if (m_recData.Open(Rec) != SQLiteTbl.DbStat.OK)
+                if (m_recData.Open(Rec) != SQLiteTbl.DbStat.DbGood)
                 {
                     m_recData.Close();
                     m_recData = null;
@@ -161,7 +161,7 @@ namespace LinkWareData
                                 // opened and the caller gets false.
                                 success = false;
                                 string appPath = m_fileName.Replace(".flw", part);
-                                Err.DisplayLater(ErrorID.DbFileMissingParts, ErrSeverity.FileSystemError, appPath, "Missing data file: " + path);
+                                Err.DisplayLater(ErrorID.FileMissingDataFileErr, ErrSeverity.NonFatal, appPath, "Missing data file: " + path);
                             }
                         }
                     }
@@ -930,7 +930,7 @@ namespace LinkWareData
 
         public void OpenDb(string path, Boolean newFile)
         {
-            if (m_recData.Open(path) == SQLiteTbl.DbStat.OK)
+            if (m_recData.Open(path) == SQLiteTbl.DbStat.DbGood)
             {
                 // The row count at open is the saved baseline, so a file opened straight from the
                 // archive starts out saved.

@@ -332,7 +332,7 @@ namespace LinkWareData
 
         public bool ReferencesOtherResults
         {
-            get { return platformType == (int)ResultPlatform.Statistics; }
+            get { return platformType == (int)ResultPlatform.MultiRefFiber; }
         }
 
         /// <summary>
@@ -380,7 +380,7 @@ namespace LinkWareData
 
         public bool IsCopper()
         {
-            return mediaType == (int)MediaType.Copper;
+            return mediaType == (int)MediaType.TwistedPair;
         }
 
         public bool IsCoax()
@@ -975,7 +975,7 @@ namespace LinkWareData
             {
                 if (metaData == null)
                 {
-                    Err.DisplayLater(ErrorID.BadResult, ErrSeverity.Warn, "Missing meta-data");
+                    Err.DisplayLater(ErrorID.ResultBad, ErrSeverity.Warning, "Missing meta-data");
                     return false;
                 }
 
@@ -1067,7 +1067,7 @@ namespace LinkWareData
                     byte[] briefData = canister.FindCanisterData(BRIEF_CANISTER_NAME);
                     byte[] spanData = canister.FindCanisterData(OTDR_SPAN_CANISTER_NAME);
                     byte[] eventModsData = canister.FindCanisterData(OTDR_EVENT_MODS_CANISTER_NAME);
-                    SerializeStatus serializeStatus = SerializeStatus.Success;
+                    SerializeStatus serializeStatus = SerializeStatus.OK;
 
 
                     // Unpack the Brief
@@ -1284,7 +1284,7 @@ namespace LinkWareData
             using (Log.StartContext("Adding new RecTbl record"))
             {
                 if (trec == null)
-                    return Communication.ImportStatus.Error;
+                    return Communication.ImportStatus.ProcessError;
 
                 // trec is known to be non-null here, so the null check never fires.
                 RecordMetaData metaData = trec != null ? trec.GetMetaData() : null;               
@@ -1292,23 +1292,23 @@ namespace LinkWareData
                 if (metaData == null)
                 {
                     if (trec.LastRecTooNew)
-                        Err.DisplayLater(ErrorID.BadResultRevision, ErrSeverity.Warn, "Record too new.");
+                        Err.DisplayLater(ErrorID.ResultTooNew, ErrSeverity.Warning, "Record too new.");
                     else
-                        Err.DisplayLater(ErrorID.BadResult, ErrSeverity.Warn, "Missing meta-data");                    
-                    return Communication.ImportStatus.ToNew_MetaData;
+                        Err.DisplayLater(ErrorID.ResultBad, ErrSeverity.Warning, "Missing meta-data");                    
+                    return Communication.ImportStatus.DataError;
                 }
 
                 int pos = RowPos;
                 if (!AddNew())
                 {
-                    Err.DisplayLater(ErrorID.DB_CantUpdate, ErrSeverity.Err, "Unable to initialize new RecTbl record");
-                    return Communication.ImportStatus.Error;
+                    Err.DisplayLater(ErrorID.DatabaseUpdateErr, ErrSeverity.NonFatal, "Unable to initialize new RecTbl record");
+                    return Communication.ImportStatus.ProcessError;
                 }
 
                 // If loading fails, ClearAddNew drops the pending row and returns to the position
                 // held before AddNew.
                 Communication.ImportStatus status = LoadRecTblFromMetaData(metaData, trec);
-                if (status != Communication.ImportStatus.Ok)
+                if (status != Communication.ImportStatus.OK)
                 {
                     ClearAddNew(pos);
                     return status;
@@ -1320,11 +1320,11 @@ namespace LinkWareData
 
                 if (!Update())
                 {
-                    Err.DisplayLater(ErrorID.DB_CantUpdate, ErrSeverity.Warn, "Unable to update RecTbl with new record");
-                    return Communication.ImportStatus.ToNew_MetaData;                        
+                    Err.DisplayLater(ErrorID.DatabaseUpdateErr, ErrSeverity.Warning, "Unable to update RecTbl with new record");
+                    return Communication.ImportStatus.DataError;                        
                 }
                 
-                return Communication.ImportStatus.Ok;
+                return Communication.ImportStatus.OK;
             }
         }
 
@@ -1336,29 +1336,29 @@ namespace LinkWareData
                 // recTblIndex is a row position for Move, not the hash.
                 if (!Move(recTblIndex))
                 {
-                    Err.DisplayLater(ErrorID.BadResultModify, ErrSeverity.Err, "Unable to move to RecTbl record to edit");
-                    return Communication.ImportStatus.Error;
+                    Err.DisplayLater(ErrorID.DatabaseUpdateErr, ErrSeverity.NonFatal, "Unable to move to RecTbl record to edit");
+                    return Communication.ImportStatus.ProcessError;
                 }
 
                 if (!Edit())
                 {
-                    Err.DisplayLater(ErrorID.BadResultModifyAccess, ErrSeverity.Err, "Unable to enter edit mode to change RecTbl record");
-                    return Communication.ImportStatus.Error;
+                    Err.DisplayLater(ErrorID.DatabaseUpdateErr, ErrSeverity.NonFatal, "Unable to enter edit mode to change RecTbl record");
+                    return Communication.ImportStatus.ProcessError;
                 }
 
                 // A null record gives null metadata, which the load reports as ToNew_MetaData.
                 RecordMetaData metaData = trec != null ? trec.GetMetaData() : null;
                 Communication.ImportStatus status = LoadRecTblFromMetaData(metaData, trec);
-                if (status != Communication.ImportStatus.Ok)
+                if (status != Communication.ImportStatus.OK)
                     return status;
 
                 if (!Update())
                 {
-                    Err.DisplayLater(ErrorID.BadResultModifyAccess, ErrSeverity.Warn, "Unable to update RecTbl with new record");
-                    return Communication.ImportStatus.ToNew_MetaData;                    
+                    Err.DisplayLater(ErrorID.DatabaseUpdateErr, ErrSeverity.Warning, "Unable to update RecTbl with new record");
+                    return Communication.ImportStatus.DataError;                    
                 }
 
-                return Communication.ImportStatus.Ok;
+                return Communication.ImportStatus.OK;
             }
         }
 
@@ -1387,8 +1387,8 @@ namespace LinkWareData
             {
                 if (metaData == null)
                 {
-                    Err.DisplayLater(ErrorID.BadResult, ErrSeverity.Warn, "Missing meta-data");
-                    return Communication.ImportStatus.ToNew_MetaData;
+                    Err.DisplayLater(ErrorID.ResultBad, ErrSeverity.Warning, "Missing meta-data");
+                    return Communication.ImportStatus.DataError;
                 }
 
                 // A fresh hash is generated on every load, edits included. It must be set before
@@ -1405,16 +1405,16 @@ namespace LinkWareData
                 ResultBrief brief = metaData.Brief;
                 if (brief == null)
                 {
-                    Err.DisplayLater(ErrorID.BadResult, ErrSeverity.Warn, "Missing Brief Data");
-                    return Communication.ImportStatus.ToNew_MetaData;
+                    Err.DisplayLater(ErrorID.ResultBad, ErrSeverity.Warning, "Missing Brief Data");
+                    return Communication.ImportStatus.DataError;
                 }
 
                  byte[] resultBriefBytes = PackResultBriefAndReference(brief, resDataRef, metaData.OtdrSpan, metaData.OtdrEventModifications);
                  
                 if (resultBriefBytes == null)
                 {
-                    Err.DisplayLater(ErrorID.BadResult, ErrSeverity.Warn, "Unable to serialize result brief and result data reference info");
-                    return Communication.ImportStatus.ToNew_MetaData;
+                    Err.DisplayLater(ErrorID.ResultBad, ErrSeverity.Warning, "Unable to serialize result brief and result data reference info");
+                    return Communication.ImportStatus.DataError;
                 }
 
                 resultBriefCanister = resultBriefBytes;
@@ -1537,7 +1537,7 @@ namespace LinkWareData
 
                 // Wi-Fi survey platforms override the standard shown for the record. Switch and
                 // telco PoE results carry no length, so both lengths become NaN.
-                if (metaData.Platform == ResultPlatform.WiFiSurvey || metaData.Platform == ResultPlatform.BiDirWifiSurvey)
+                if (metaData.Platform == ResultPlatform.LinkIQ || metaData.Platform == ResultPlatform.LinkIQDuo)
                 {
                     if (metaData.Type == TestID.WiFiSurvey.ToString())
                     {
@@ -1555,7 +1555,7 @@ namespace LinkWareData
                         standard = "Wi-Fi Connect";
                     }
                 }
-                return Communication.ImportStatus.Ok;
+                return Communication.ImportStatus.OK;
             }
         }
 

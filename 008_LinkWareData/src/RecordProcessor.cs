@@ -83,7 +83,7 @@ namespace LinkWareData
             RecTbl fiberRecTbl = new RecTbl();  //  Not sorted yet, but sorted later.
             try
             {
-                if (fiberRecTbl.Open(unsortedRecTbl.Path) == SQLiteSpace.SQLiteTbl.DbStat.SQLITETBL_OK)
+                if (fiberRecTbl.Open(unsortedRecTbl.Path) == SQLiteSpace.SQLiteTbl.DbStat.DbGood)
                 {
                     // The sort runs from the folder levels down through the location hierarchy to
                     // the cable ID, so records from the same place come out grouped together.

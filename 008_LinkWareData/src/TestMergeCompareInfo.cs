@@ -43,7 +43,7 @@ namespace LinkWareData
             m_limitName = "";
             m_end1Name = "";
             m_end2Name = "";
-            m_testerModelID = TesterModel.Unknown;
+            m_testerModelID = TesterModel.NotSet;
             m_moduleName = "";
         }
         public TestMergeCompareInfo(TestMergeInfo info) : this() { AddTestMergeInfo(info); }
@@ -71,7 +71,7 @@ namespace LinkWareData
         /// </summary>
         public void AddTestMergeInfo(TestMergeInfo info)
         {
-            if ((info == null) || (info.TestType == TestIDFiber.None))
+            if ((info == null) || (info.TestType == TestIDFiber.NotSet))
                 return;
 
             int precedent = TestPrecedent(info.TestType);
@@ -85,7 +85,7 @@ namespace LinkWareData
                 m_length = info.Length;
             if ((takePrecedent && (info.CoreSize != 0)) || (m_coreSize == 0))
                 m_coreSize = info.CoreSize;
-            if ((takePrecedent && (info.FiberMode != FiberCoreType.Unknown)) || (m_mode == FiberCoreType.Unknown))
+            if ((takePrecedent && (info.FiberMode != FiberCoreType.NotSet)) || (m_mode == FiberCoreType.NotSet))
                 m_mode = info.FiberMode;
             if ((takePrecedent && (info.FiberType != "")) || (m_fiberTypeName == ""))
                 m_fiberTypeName = info.FiberType;
@@ -109,28 +109,27 @@ namespace LinkWareData
                 m_end1Name = info.End1Name;
             if ((takePrecedent && (info.End2Name != "")) || (m_end2Name == ""))
                 m_end2Name = info.End2Name;
-            if ((takePrecedent && (info.Tester != TesterModel.Unknown)) || (m_testerModelID == TesterModel.Unknown))
+            if ((takePrecedent && (info.Tester != TesterModel.NotSet)) || (m_testerModelID == TesterModel.NotSet))
                 m_testerModelID = info.Tester;
             if ((takePrecedent && (info.Module != "")) || (m_moduleName == ""))
                 m_moduleName = info.Module;
         }
 
         /// <summary>
-        /// Higher numbers win: MPO loss 7 down to the 2 dB loss tests at 2; any other type is 1,
+        /// Higher numbers win: MPO loss 7 down to the length-only loss test at 3; any other type is 1,
         /// and None is 0 so it never takes precedence.
         /// </summary>
         int TestPrecedent(TestIDFiber testType)
         {
             switch (testType)
             {
-            case TestIDFiber.None: return 0;
-            case TestIDFiber.MpoLoss: return 7;
+            case TestIDFiber.NotSet: return 0;
+            case TestIDFiber.MpoLossEnd1:
+            case TestIDFiber.MpoLossEnd2: return 7;
             case TestIDFiber.OtdrBidirAvg: return 6;
-            case TestIDFiber.Cert: return 5;
-            case TestIDFiber.CertEnd2: return 4;
-            case TestIDFiber.Loss8AutoLosslessLevel: return 3;
-            case TestIDFiber.Loss2dB:
-            case TestIDFiber.Loss2dB_Bidir: return 2;
+            case TestIDFiber.LossEnd1: return 5;
+            case TestIDFiber.LossEnd2: return 4;
+            case TestIDFiber.LengthOnlyFiber: return 3;
             }
             return 1;
         }

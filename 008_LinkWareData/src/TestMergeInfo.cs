@@ -48,7 +48,7 @@ namespace LinkWareData
         {
             m_recInfo = recMergeData;
             m_fiberTestType = testType;
-            if ((m_recInfo != null) && (m_recInfo.MetaData != null) && (m_fiberTestType != TestIDFiber.None))
+            if ((m_recInfo != null) && (m_recInfo.MetaData != null) && (m_fiberTestType != TestIDFiber.NotSet))
             {
                 IResultTestReferences results = m_recInfo.MetaData.ResultTestReferences;
                 m_resultHashID = (results != null) ? results.GetHashID(m_fiberTestType) : 0;
@@ -106,10 +106,10 @@ namespace LinkWareData
                 if ((m_recInfo != null) && (m_recInfo.RecertData != null))
                 {
                     // Cert maps to end 1 and CertEnd2 to end 2; any other test type gets null.
-                    if (m_fiberTestType == TestIDFiber.Cert)
+                    if (m_fiberTestType == TestIDFiber.LossEnd1)
                         return m_recInfo.RecertData.End1;
                     else
-                        if (m_fiberTestType == TestIDFiber.CertEnd2)
+                        if (m_fiberTestType == TestIDFiber.LossEnd2)
                             return m_recInfo.RecertData.End2;
                 }
                 return null;
@@ -121,10 +121,10 @@ namespace LinkWareData
             {
                 if ((m_recInfo != null) && (m_recInfo.RecertData != null))
                 {
-                    if (m_fiberTestType == TestIDFiber.CertMpoEnd1)
+                    if (m_fiberTestType == TestIDFiber.MpoLossEnd1)
                         return m_recInfo.RecertData.End1;
                     else
-                        if (m_fiberTestType == TestIDFiber.CertMpoEnd2)
+                        if (m_fiberTestType == TestIDFiber.MpoLossEnd2)
                             return m_recInfo.RecertData.End2;
                 }
                 return null;
@@ -173,37 +173,37 @@ namespace LinkWareData
 
         /// <summary>
         /// Issues without a mapping, including NotSet, Count and InconsistentLimit's neighbours not
-        /// listed, return ErrorID.Unknown.
+        /// listed, return ErrorID.NotSet.
         /// </summary>
         public static ErrorID IssueToErrorID(Issue issue)
         {
             switch (issue)
             {
-            case Issue.ExcludedByNewer: return ErrorID.TestExcludedByNewerTest;
-            case Issue.DuplicateTest: return ErrorID.DuplicateTest;
-            case Issue.InconsistentFiberMode: return ErrorID.InconsistentFiberMode;
-            case Issue.InconsistentCoreSize: return ErrorID.InconsistentCoreSize;
-            case Issue.InconsistentEndName: return ErrorID.InconsistentEndName;
-            case Issue.InconsistentFiberType: return ErrorID.InconsistentFiberType;
-            case Issue.InconsistentIR: return ErrorID.InconsistentIR;
-            case Issue.InconsistentLength: return ErrorID.InconsistentLength;
-            case Issue.InconsistentLimit: return ErrorID.InconsistentLimit;
-            case Issue.InconsistentModalBW: return ErrorID.InconsistentModalBW;
-            case Issue.InconsistentModel: return ErrorID.InconsistentModel;
-            case Issue.InconsistentModule: return ErrorID.InconsistentModule;
-            case Issue.AlreadyMerged: return ErrorID.MergeAlreadyMerged;
-            case Issue.CantGenerateBidirAvg: return ErrorID.CantCreateOtdrBidirAvg;
+            case Issue.ExcludedByNewer: return ErrorID.MergedOlderTestsExcluded;
+            case Issue.DuplicateTest: return ErrorID.MergedNotDuplicateTestType;
+            case Issue.InconsistentFiberMode: return ErrorID.MergedInconsistentFiberMode;
+            case Issue.InconsistentCoreSize: return ErrorID.MergedInconsistentCore;
+            case Issue.InconsistentEndName: return ErrorID.MergedInconsistentEndName;
+            case Issue.InconsistentFiberType: return ErrorID.MergedInconsistentFiberType;
+            case Issue.InconsistentIR: return ErrorID.MergedInconsistentIR;
+            case Issue.InconsistentLength: return ErrorID.MergedInconsistentLength;
+            case Issue.InconsistentLimit: return ErrorID.MergedInconsistentLimit;
+            case Issue.InconsistentModalBW: return ErrorID.MergedInconsistentMBW;
+            case Issue.InconsistentModel: return ErrorID.MergedInconsistentModel;
+            case Issue.InconsistentModule: return ErrorID.MergedInconsistentModule;
+            case Issue.AlreadyMerged: return ErrorID.MergedRecordAlready;
+            case Issue.CantGenerateBidirAvg: return ErrorID.OtdrBidirAvgFailed;
             case Issue.InconsistentEndface: return ErrorID.InconsistentEndface;
-            default: return ErrorID.Unknown;
+            default: return ErrorID.NotSet;
             }
         }
 
         public bool SelectedForMerge() { return (m_error == Issue.NotSet); }
 
         public DateTime GetTestTime() { return (m_brief == null) ? LwDataDate.DateTimeNotSet : m_brief.TestTime; }
-        public ResultStatus Status { get { return (m_brief == null) ? ResultStatus.NA : m_brief.GetTestStatus(); } }
+        public ResultStatus Status { get { return (m_brief == null) ? ResultStatus.NotSet : m_brief.GetTestStatus(); } }
 
-        public FiberCoreType CoreType { get { Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null; return (cableData == null) ? FiberCoreType.Unknown : cableData.CoreType; } }
+        public FiberCoreType CoreType { get { Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null; return (cableData == null) ? FiberCoreType.NotSet : cableData.CoreType; } }
         /// <summary>
         /// Test types with no cable data report 0 so they never cause a core size mismatch.
         /// </summary>
@@ -213,12 +213,11 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.OpticalPowerMeter:
-                case TestIDFiber.OpticalPowerMeterRef:
-                case TestIDFiber.ConnectorInsp:
-                case TestIDFiber.ConnectorBullsEyeRt:
-                case TestIDFiber.FaultFindRpt:
-                case TestIDFiber.FaultFindRptRef:
+                case TestIDFiber.PowerEnd1:
+                case TestIDFiber.PowerEnd2:
+                case TestIDFiber.ImageEnd1:
+                case TestIDFiber.ImageEnd2:
+                case TestIDFiber.FaultMap:
                     return 0;
                 }
 
@@ -233,18 +232,12 @@ namespace LinkWareData
                 Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null;
                 if (cableData != null)
                 {
-                    FiberCoreType mode = cableData.CoreType;
-                    // Both single mode jacket variants collapse to SingleMode so they compare as
-                    // the same mode.
-                    if ((mode == FiberCoreType.SM3mm) || (mode == FiberCoreType.SM900um))
-                        return FiberCoreType.SingleMode;
-                    else
-                        return cableData.CoreType;
+                    return cableData.CoreType;
                 }
-                return FiberCoreType.Unknown;
+                return FiberCoreType.NotSet;
             }
         }
-        public TesterModel Tester { get { Tester testerData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.Tester1 : null; return (testerData == null) ? TesterModel.Unknown : testerData.ModelID; } }
+        public TesterModel Tester { get { Tester testerData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.Tester1 : null; return (testerData == null) ? TesterModel.NotSet : testerData.ModelID; } }
         public string Module { get { Tester testerData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.Tester1 : null; return (testerData == null) ? "" : testerData.ModuleName; } }
         /// <summary>
         /// Only loss, certification and bidirectional OTDR tests carry a limit; all others report
@@ -256,14 +249,13 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.Loss8AutoLosslessLevel:
-                case TestIDFiber.Cert:
-                case TestIDFiber.CertEnd2:
-                case TestIDFiber.MpoLoss:
+                case TestIDFiber.LengthOnlyFiber:
+                case TestIDFiber.LossEnd1:
+                case TestIDFiber.LossEnd2:
                 case TestIDFiber.OtdrBidirAvg:
-                case TestIDFiber.None:
-                case TestIDFiber.CertMpoEnd1:
-                case TestIDFiber.CertMpoEnd2: return ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.LimitName : "";
+                case TestIDFiber.NotSet:
+                case TestIDFiber.MpoLossEnd1:
+                case TestIDFiber.MpoLossEnd2: return ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.LimitName : "";
                 }
                 return "";
             }
@@ -274,12 +266,11 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.OpticalPowerMeter:
-                case TestIDFiber.OpticalPowerMeterRef:
-                case TestIDFiber.ConnectorInsp:
-                case TestIDFiber.ConnectorBullsEyeRt:
-                case TestIDFiber.FaultFindRpt:
-                case TestIDFiber.FaultFindRptRef:
+                case TestIDFiber.PowerEnd1:
+                case TestIDFiber.PowerEnd2:
+                case TestIDFiber.ImageEnd1:
+                case TestIDFiber.ImageEnd2:
+                case TestIDFiber.FaultMap:
                     return "";
                 }
                 Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null;
@@ -297,13 +288,13 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.OtdrRt:
-                case TestIDFiber.OpticalPowerMeter:
-                case TestIDFiber.OpticalPowerMeterRef:
-                case TestIDFiber.ConnectorInsp:
-                case TestIDFiber.ConnectorBullsEyeRt:
-                case TestIDFiber.FaultFindRpt:
-                case TestIDFiber.FaultFindRptRef: return 0;
+                case TestIDFiber.RealTimeTraceEnd1:
+                case TestIDFiber.PowerEnd1:
+                case TestIDFiber.PowerEnd2:
+                case TestIDFiber.ImageEnd1:
+                case TestIDFiber.ImageEnd2:
+                case TestIDFiber.FaultMap:
+                return 0;
                 }
                 Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null;
                 return (cableData == null) ? 0 : cableData.IndexOfRefraction1;
@@ -315,13 +306,13 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.OtdrRt:
-                case TestIDFiber.OpticalPowerMeter:
-                case TestIDFiber.OpticalPowerMeterRef:
-                case TestIDFiber.ConnectorInsp:
-                case TestIDFiber.ConnectorBullsEyeRt:
-                case TestIDFiber.FaultFindRpt:
-                case TestIDFiber.FaultFindRptRef: return 0;
+                case TestIDFiber.RealTimeTraceEnd1:
+                case TestIDFiber.PowerEnd1:
+                case TestIDFiber.PowerEnd2:
+                case TestIDFiber.ImageEnd1:
+                case TestIDFiber.ImageEnd2:
+                case TestIDFiber.FaultMap:
+                return 0;
                 }
                 Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null;
                 return (cableData == null) ? 0 : cableData.IndexOfRefraction2;
@@ -333,13 +324,13 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.OtdrRt:
-                case TestIDFiber.OpticalPowerMeter:
-                case TestIDFiber.OpticalPowerMeterRef:
-                case TestIDFiber.ConnectorInsp:
-                case TestIDFiber.ConnectorBullsEyeRt:
-                case TestIDFiber.FaultFindRpt:
-                case TestIDFiber.FaultFindRptRef: return 0;
+                case TestIDFiber.RealTimeTraceEnd1:
+                case TestIDFiber.PowerEnd1:
+                case TestIDFiber.PowerEnd2:
+                case TestIDFiber.ImageEnd1:
+                case TestIDFiber.ImageEnd2:
+                case TestIDFiber.FaultMap:
+                return 0;
                 }
                 Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null;
                 return (cableData == null) ? 0 : cableData.Wavelength1;
@@ -351,13 +342,13 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.OtdrRt:
-                case TestIDFiber.OpticalPowerMeter:
-                case TestIDFiber.OpticalPowerMeterRef:
-                case TestIDFiber.ConnectorInsp:
-                case TestIDFiber.ConnectorBullsEyeRt:
-                case TestIDFiber.FaultFindRpt:
-                case TestIDFiber.FaultFindRptRef: return 0;
+                case TestIDFiber.RealTimeTraceEnd1:
+                case TestIDFiber.PowerEnd1:
+                case TestIDFiber.PowerEnd2:
+                case TestIDFiber.ImageEnd1:
+                case TestIDFiber.ImageEnd2:
+                case TestIDFiber.FaultMap:
+                return 0;
                 }
                 Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null;
                 return (cableData == null) ? 0 : cableData.Wavelength2;
@@ -373,13 +364,12 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.Loss8AutoLosslessLevel:
-                case TestIDFiber.Cert:
-                case TestIDFiber.CertEnd2:
-                case TestIDFiber.MpoLoss:
+                case TestIDFiber.LengthOnlyFiber:
+                case TestIDFiber.LossEnd1:
+                case TestIDFiber.LossEnd2:
                 case TestIDFiber.OtdrBidirAvg:
-                case TestIDFiber.CertMpoEnd1:
-                case TestIDFiber.CertMpoEnd2:
+                case TestIDFiber.MpoLossEnd1:
+                case TestIDFiber.MpoLossEnd2:
                     Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null;
                     return (cableData == null) ? 0 : cableData.ModalBandwidth1;
                 }
@@ -395,9 +385,9 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.OtdrRt:
-                case TestIDFiber.OpticalPowerMeter:
-                case TestIDFiber.OpticalPowerMeterRef: return "";
+                case TestIDFiber.RealTimeTraceEnd1:
+                case TestIDFiber.PowerEnd1:
+                case TestIDFiber.PowerEnd2: return "";
                 }
                 Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null;
                 return (cableData == null) ? "" : cableData.End1Name;
@@ -409,9 +399,9 @@ namespace LinkWareData
             {
                 switch (m_fiberTestType)
                 {
-                case TestIDFiber.OtdrRt:
-                case TestIDFiber.OpticalPowerMeter:
-                case TestIDFiber.OpticalPowerMeterRef: return "";
+                case TestIDFiber.RealTimeTraceEnd1:
+                case TestIDFiber.PowerEnd1:
+                case TestIDFiber.PowerEnd2: return "";
                 }
                 Cable cableData = ((m_brief != null) && (m_brief.MetaData != null)) ? m_brief.MetaData.CableInfo : null;
                 return (cableData == null) ? "" : cableData.End2Name;

@@ -21,38 +21,38 @@ namespace LinkWareData
             switch (platform)
             {
                 // Both Mantis generations share one record layout.
-                case ResultPlatform.kPlatformMantisI:
-                case ResultPlatform.kPlatformMantisII:
+                case ResultPlatform.Mantis:
+                case ResultPlatform.Mantis2:
                     return new TestRecordMantis();
-                case ResultPlatform.kPlatformDTX:
+                case ResultPlatform.Dtx:
                     return new TestRecordDtx();
-                case ResultPlatform.kPlatformOptiFiber:
+                case ResultPlatform.OptiFiber:
                     return new TestRecordOptiFiber();
                 // The DSP100 and DSP100FI share one class; the constructor flag marks the FI
                 // variant, false here and true below.
-                case ResultPlatform.kPlatformDSP100:
+                case ResultPlatform.DspDyna:
                     return new TestRecordDsp(false);
-                case ResultPlatform.kPlatformDSP100FI:
+                case ResultPlatform.DspGranite:
                     return new TestRecordDsp(true);
-                case ResultPlatform.kPlatformOmniScanner:
+                case ResultPlatform.OmniScanner:
                     return new TestRecordOmni();
-                case ResultPlatform.kPlatformDSAM:
+                case ResultPlatform.PentaScanner:
                     return new TestRecordPenta();
-                case ResultPlatform.kPlatformCertifier:
+                case ResultPlatform.Certifiber:
                     return new TestRecordCertiFiber();
-                case ResultPlatform.kPlatformSimpliFIberPro:
+                case ResultPlatform.Simplifiber:
                     return new TestRecordSimpliFiber();
-                case ResultPlatform.kPlatformSFPro:
+                case ResultPlatform.SimplifiberPro:
                     return new TestRecordSFPro();
-                case ResultPlatform.kPlatformFM150:
+                case ResultPlatform.Fm150:
                     return new TestRecordFM150();
-                case ResultPlatform.kPlatformMultiRefFI:
+                case ResultPlatform.MultiRefFiber:
                     return new TestRecordMultiRefFiber();
-                case ResultPlatform.kPlatformMFPro:
+                case ResultPlatform.MultiFiberPro:
                     return new TestRecordMFPro();
                 // Both Arroyo variants share one record class.
-                case ResultPlatform.kPlatformArroyoCR:
-                case ResultPlatform.kPlatformArroyoMM:
+                case ResultPlatform.LinkIQ:
+                case ResultPlatform.LinkIQDuo:
                     return new TestRecordArroyo();
             }
             // Any platform not listed, including future enum values, yields null, so callers must

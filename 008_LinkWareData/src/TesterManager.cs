@@ -20,7 +20,7 @@ namespace LinkWareData
             m_debugMode = debugMode;
         }
 
-        public static List<TesterConnectInfo> GetTesterInfo(ResultPlatform platform, TesterType type, string ip, string arroyoCrds, string versivCrds, SerialPort port = SerialPort.None, SerialSpeed speed = SerialSpeed.Low)
+        public static List<TesterConnectInfo> GetTesterInfo(ResultPlatform platform, TesterType type, string ip, string arroyoCrds, string versivCrds, SerialPort port = SerialPort.none, SerialSpeed speed = SerialSpeed.slow)
         {
             // Clearing the cached tester here stops a connection from an earlier search from being
             // reused for this one.
@@ -33,7 +33,7 @@ namespace LinkWareData
             return testerInfoList;
         }
 
-        public static List<TesterConnectInfo> GetTesterInfoForPlatforms(ResultPlatform[] testPlatforms, TesterType type, string ip, string arroyoCrds, string versivCrds, SerialPort port = SerialPort.None, SerialSpeed speed = SerialSpeed.Low)
+        public static List<TesterConnectInfo> GetTesterInfoForPlatforms(ResultPlatform[] testPlatforms, TesterType type, string ip, string arroyoCrds, string versivCrds, SerialPort port = SerialPort.none, SerialSpeed speed = SerialSpeed.slow)
         {
             m_oneTester = null;
             List<String> NullCache = null;
@@ -48,35 +48,35 @@ namespace LinkWareData
         }
 
         // Appends to the TesterInfo List, the testers for the specified platform
-        public static void AppendTesterInfo(List<TesterConnectInfo> testerInfoList, ref List<String> ipAddressCache, ResultPlatform platform, TesterType type, string ip, string arroyoCrds, string versivCrds, SerialPort port = SerialPort.None, SerialSpeed speed = SerialSpeed.Low)
+        public static void AppendTesterInfo(List<TesterConnectInfo> testerInfoList, ref List<String> ipAddressCache, ResultPlatform platform, TesterType type, string ip, string arroyoCrds, string versivCrds, SerialPort port = SerialPort.none, SerialSpeed speed = SerialSpeed.slow)
         {
             switch (platform)
             {
-            case ResultPlatform.OptiFiber:
+            case ResultPlatform.Dtx:
             {                
                 using (TesterZenbedor.DtxCom zenbedorCom = new TesterZenbedor.DtxCom())
                 {
-                    if (port != SerialPort.None) { zenbedorCom.SetSerial(port, speed); }
+                    if (port != SerialPort.none) { zenbedorCom.SetSerial(port, speed); }
                     var TesterInfoArray = zenbedorCom.FindAttachedTesters();
                     AddMainRemoteTestInfo(testerInfoList, platform, type, TesterInfoArray);
                 }
                 break;
             }
-            case ResultPlatform.OptiFiberPro:
+            case ResultPlatform.OptiFiber:
             {
                 using (TesterZenbedor.OptifiberCom zenbedorCom = new TesterZenbedor.OptifiberCom())
                 {
-                    if (port != SerialPort.None) { zenbedorCom.SetSerial(port, speed); }
+                    if (port != SerialPort.none) { zenbedorCom.SetSerial(port, speed); }
                     var TesterInfoArray = zenbedorCom.FindAttachedTesters();
                     AddTestInfo(testerInfoList, platform, type, TesterInfoArray);
                 }
                 break;
             }
-            case ResultPlatform.FiberChief:
+            case ResultPlatform.DspGranite:
             {
                 // FiberChief, CertiFiber and Tesla are searched only when a serial port is given.
                 // Without one they add nothing.
-                if (port == SerialPort.None) break;
+                if (port == SerialPort.none) break;
                 using (TesterDsp.DspCom dspCom = new TesterDsp.DspCom())
                 {
                     dspCom.SetSerial(port, speed);
@@ -85,19 +85,19 @@ namespace LinkWareData
                 }
                 break;
             }
-            case ResultPlatform.FiberComplete:
+            case ResultPlatform.OmniScanner:
             {
                 using (TesterBelrito.OmniCom microCom = new TesterBelrito.OmniCom())
                 {
-                    if (port != SerialPort.None) { microCom.SetSerial(port, speed); }
+                    if (port != SerialPort.none) { microCom.SetSerial(port, speed); }
                     var TesterInfoArray = microCom.FindAttachedTesters();
                     AddMainRemoteTestInfo(testerInfoList, platform, type, TesterInfoArray);
                 }
                 break;
             }
-            case ResultPlatform.CertiFiber:
+            case ResultPlatform.Certifiber:
             {
-                if (port == SerialPort.None) break;
+                if (port == SerialPort.none) break;
                 using (TesterBelrito.CertiFiberCom microCom = new TesterBelrito.CertiFiberCom())
                 {
                     microCom.SetSerial(port, speed);
@@ -106,7 +106,7 @@ namespace LinkWareData
                 }
                 break;
             }
-            case ResultPlatform.SimpleTester:
+            case ResultPlatform.SimplifiberPro:
             {
                 using (TesterZenbedor.SFProCom sfProCom = new TesterZenbedor.SFProCom())
                 {
@@ -167,7 +167,7 @@ namespace LinkWareData
             }
             case ResultPlatform.Tesla:
             {
-                if (port == SerialPort.None) break;
+                if (port == SerialPort.none) break;
                 using (CameraTesla.TeslaCom teslaCom = new CameraTesla.TeslaCom())
                 {
                     var TesterInfoArray = teslaCom.FindAttachedTesters();
@@ -175,8 +175,8 @@ namespace LinkWareData
                 }
                 break;
             }
-            case ResultPlatform.ArroyoUntx:
-            case ResultPlatform.ArroyoSun1000:
+            case ResultPlatform.LinkIQ:
+            case ResultPlatform.LinkIQDuo:
             {
                 // This follows the same rule as the Mantis case: a connection already kept from an
                 // earlier search stops a new one here.
@@ -228,7 +228,7 @@ namespace LinkWareData
                 // searches run here, because the port is always None.
                 foreach (ResultPlatform tryPlatform in platforms)
                 {
-                    List<TesterConnectInfo> testerInfo = TesterManager.GetTesterInfo(tryPlatform, type, ip, arroyoCrds, versivCrds, SerialPort.None, SerialSpeed.Low);
+                    List<TesterConnectInfo> testerInfo = TesterManager.GetTesterInfo(tryPlatform, type, ip, arroyoCrds, versivCrds, SerialPort.none, SerialSpeed.slow);
                     if (    testerInfo != null
                           && testerInfo.Count > 0)
                        return tryPlatform;
@@ -236,12 +236,12 @@ namespace LinkWareData
             }
 
             // If  not found, return none
-            return ResultPlatform.None;
+            return ResultPlatform.NotSet;
         }
 
 
         /// <summary>
-        /// With TesterType.Any every matching tester is added once. Otherwise only mains go in for
+        /// With TesterType.Both every matching tester is added once. Otherwise only mains go in for
         /// MainTest and only remotes for RemoteTest. Testers from a different platform are skipped.
         /// </summary>
         private static void AddMainRemoteTestInfo(List<TesterConnectInfo> testerInfoList, ResultPlatform platform, TesterType type, in TesterConnectInfo tester)
@@ -249,9 +249,9 @@ namespace LinkWareData
             if (tester == null || tester.Platform != platform)
                 return;
 
-            if (type == TesterType.Any) { testerInfoList.Add(tester); }
-            if ((tester.Main == true && type == TesterType.MainTest) ||
-                (tester.Main == false && type == TesterType.RemoteTest))
+            if (type == TesterType.Both) { testerInfoList.Add(tester); }
+            if ((tester.Main == true && type == TesterType.Main) ||
+                (tester.Main == false && type == TesterType.Remote))
             { testerInfoList.Add(tester); }
         }
 
@@ -303,28 +303,28 @@ namespace LinkWareData
             {
                 switch (testerInfo.Platform)
                 {
-                case ResultPlatform.OptiFiber:      { return new TesterZenbedor.DtxCom(); }
-                case ResultPlatform.OptiFiberPro:   { return new TesterZenbedor.OptifiberCom(); }
+                case ResultPlatform.Dtx:      { return new TesterZenbedor.DtxCom(); }
+                case ResultPlatform.OptiFiber:   { return new TesterZenbedor.OptifiberCom(); }
                 // FiberChiefRT and FiberChief use the same communicator class and differ only in
                 // the tester type set on it.
-                case ResultPlatform.FiberChiefRT:   {
+                case ResultPlatform.DspDyna:   {
                     TesterDsp.DspCom dspCom = new TesterDsp.DspCom();
-                    dspCom.SetTesterType(ResultPlatform.FiberChiefRT);
+                    dspCom.SetTesterType(ResultPlatform.DspDyna);
                     return dspCom;
                 }
-                case ResultPlatform.FiberChief:     {
+                case ResultPlatform.DspGranite:     {
                     TesterDsp.DspCom dspCom = new TesterDsp.DspCom();
-                    dspCom.SetTesterType(ResultPlatform.FiberChief);
+                    dspCom.SetTesterType(ResultPlatform.DspGranite);
                     return dspCom;
                 }
-                case ResultPlatform.FiberComplete:  { return new TesterBelrito.OmniCom(); }
-                case ResultPlatform.CertiFiber:     { return new TesterBelrito.CertiFiberCom(); }
-                case ResultPlatform.SimpleTester:   { return new TesterZenbedor.SFProCom(); }
+                case ResultPlatform.OmniScanner:  { return new TesterBelrito.OmniCom(); }
+                case ResultPlatform.Certifiber:     { return new TesterBelrito.CertiFiberCom(); }
+                case ResultPlatform.SimplifiberPro:   { return new TesterZenbedor.SFProCom(); }
                 case ResultPlatform.Mantis:         { return new TesterCicada.MantisCom(); }
                 case ResultPlatform.MultiFiberPro:  { return new TesterZenbedor.MFProCom(); }
                 case ResultPlatform.Tesla:          { return new CameraTesla.TeslaCom(); }
-                case ResultPlatform.ArroyoUntx:
-                case ResultPlatform.ArroyoSun1000:  {
+                case ResultPlatform.LinkIQ:
+                case ResultPlatform.LinkIQDuo:  {
                     TesterArroyo.RalriTixunication arroyoCom = new TesterArroyo.RalriTixunication();
                     arroyoCom.SetDebugMode(m_debugMode);
                     return arroyoCom;
@@ -340,12 +340,12 @@ namespace LinkWareData
         /// </summary>
         public static TesterSetups GetTesterSetups(ResultPlatform platform)
         {
-            if (   platform == ResultPlatform.OptiFiber)      { return new TesterZenbedor.DtxSetups(); }
-            if (   platform == ResultPlatform.OptiFiberPro)   { return new TesterZenbedor.OptifiberSetups(); }
-            if (   platform == ResultPlatform.FiberChief)     { return new TesterDsp.DspSetups(); }
+            if (   platform == ResultPlatform.Dtx)      { return new TesterZenbedor.DtxSetups(); }
+            if (   platform == ResultPlatform.OptiFiber)   { return new TesterZenbedor.OptifiberSetups(); }
+            if (   platform == ResultPlatform.DspGranite)     { return new TesterDsp.DspSetups(); }
             if (   platform == ResultPlatform.Mantis)         { return new TesterCicada.CicadaSetups(); }
-            if (   platform == ResultPlatform.ArroyoUntx
-                || platform == ResultPlatform.ArroyoSun1000)  { return null; }
+            if (   platform == ResultPlatform.LinkIQ
+                || platform == ResultPlatform.LinkIQDuo)  { return null; }
             return null;
         }
 
@@ -358,7 +358,7 @@ namespace LinkWareData
 
             switch (platform)
             {
-            case ResultPlatform.OptiFiber: {
+            case ResultPlatform.Dtx: {
                 using (TesterZenbedor.DtxCom zenbedorCom = new TesterZenbedor.DtxCom())
                 {
                     zenbedorCom.SetSerial(port, speed);
@@ -366,7 +366,7 @@ namespace LinkWareData
                 }
                 break;
             }
-            case ResultPlatform.OptiFiberPro: {
+            case ResultPlatform.OptiFiber: {
                 using (TesterZenbedor.OptifiberCom zenbedorCom = new TesterZenbedor.OptifiberCom())
                 {
                     zenbedorCom.SetSerial(port, speed);
@@ -374,7 +374,7 @@ namespace LinkWareData
                 }
                 break;
             }
-            case ResultPlatform.FiberChief: {
+            case ResultPlatform.DspGranite: {
                 using (TesterDsp.DspCom dspCom = new TesterDsp.DspCom())
                 {
                     dspCom.SetSerial(port, speed);
@@ -383,7 +383,7 @@ namespace LinkWareData
                 }
                 break;
             }
-            case ResultPlatform.FiberComplete: {
+            case ResultPlatform.OmniScanner: {
                 using (TesterBelrito.OmniCom omniCom = new TesterBelrito.OmniCom())
                 {
                     omniCom.SetSerial(port, speed);
@@ -392,7 +392,7 @@ namespace LinkWareData
                 }
                 break;
             }
-            case ResultPlatform.CertiFiber: {
+            case ResultPlatform.Certifiber: {
                 using (TesterBelrito.CertiFiberCom cfCom = new TesterBelrito.CertiFiberCom())
                 {
                     cfCom.SetSerial(port, speed);
@@ -408,7 +408,7 @@ namespace LinkWareData
         public static PreConnWarn GetPreConnWarn(ResultPlatform platform)
         {
             // Only CertiFiber needs a warning shown before connecting.
-            if (platform == ResultPlatform.CertiFiber)    return PreConnWarn.ConnectLcOn;
+            if (platform == ResultPlatform.Certifiber)    return PreConnWarn.CFUploadToPcMode;
             return PreConnWarn.None;
         }
 

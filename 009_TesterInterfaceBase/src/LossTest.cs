@@ -17,7 +17,7 @@ namespace TesterInterfaceBase
         private float m_ir = 0;
         private Mode m_mode = Mode.None;
         private Method m_method = Method.None;
-        private Polarity m_polarity = Polarity.Unspecified;
+        private Polarity m_polarity = Polarity.None;
 
         private string m_jumperType = "";
         private string m_connectorType;
@@ -392,7 +392,7 @@ namespace TesterInterfaceBase
                 ParamCollection param = new ParamCollection();
                 // The measurement is looked up by its type parameter, matched against the MsmtType
                 // value.
-                param.SetValue(ParamID.Type, (int)MsmtType.Length);
+                param.SetValue((int)SingleMeasurement.ParamID.MsmtType, (int)MsmtType.Length);
                 SingleMeasurement sm = brief.FindMeasurement(param);
                 return sm != null ? sm.Measured : null;
             }
@@ -404,7 +404,7 @@ namespace TesterInterfaceBase
             if(brief != null && (brief.TestType == TestID.LossEnd1 || brief.TestType == TestID.LossEnd2
                 || brief.TestType == TestID.LengthOnlyFiber)) {
                 ParamCollection param = new ParamCollection();
-                param.SetValue(ParamID.Type, (int)MsmtType.Length);
+                param.SetValue((int)SingleMeasurement.ParamID.MsmtType, (int)MsmtType.Length);
                 SingleMeasurement sm = brief.FindMeasurement(param);
                 return sm;
             }
@@ -417,7 +417,7 @@ namespace TesterInterfaceBase
                 || brief.TestType == TestID.LengthOnlyFiber)) 
             {
                 ParamCollection param = new ParamCollection();
-                param.SetValue( ParamID.Type, (int)MsmtType.PropDelay );
+                param.SetValue( (int)SingleMeasurement.ParamID.MsmtType, (int)MsmtType.PropDelay );
                 return brief.FindMeasurement(param);
             }
             return null;
@@ -449,10 +449,10 @@ namespace TesterInterfaceBase
         public MeasParam AttenLoss;
         public MeasParam TotalLoss;
 
-        public void SetLossPerSplice(double val, int precision = 2) { LossPerSplice = new MeasParam(ParamID.NotSet, val, MeasUnits.DbPerSplice, precision); }
-        public void SetLossPerConnector(double val, int precision = 2) { LossPerConnector = new MeasParam(ParamID.NotSet, val, MeasUnits.DbPerAdapter, precision); }
-        public void SetLossPerKm(double val, int precision = 2) { LossPerKm = new MeasParam(ParamID.NotSet, val, MeasUnits.DbPerKm, precision); }
-        public void SetTestConnectorLoss(double val, int precision = 2) { TestConnectorLoss = new MeasParam(ParamID.NotSet, val, MeasUnits.Db, precision); }
+        public void SetLossPerSplice(double val, int precision = 2) { LossPerSplice = new MeasParam((int)SingleMeasurement.ParamID.NotSet, val, MeasUnits.DbPerSplice, precision); }
+        public void SetLossPerConnector(double val, int precision = 2) { LossPerConnector = new MeasParam((int)SingleMeasurement.ParamID.NotSet, val, MeasUnits.DbPerAdapter, precision); }
+        public void SetLossPerKm(double val, int precision = 2) { LossPerKm = new MeasParam((int)SingleMeasurement.ParamID.NotSet, val, MeasUnits.DbPerKm, precision); }
+        public void SetTestConnectorLoss(double val, int precision = 2) { TestConnectorLoss = new MeasParam((int)SingleMeasurement.ParamID.NotSet, val, MeasUnits.Db, precision); }
 
         /// <summary>
         /// Total is connector + splice + attenuation, each included only when its rate is set. For
@@ -469,28 +469,28 @@ namespace TesterInterfaceBase
                     // connector count.
                     val += (double)TestConnectorLoss;
                 }
-                ConnectorLoss = new MeasParam(ParamID.NotSet, val, MeasUnits.Db, precision);
+                ConnectorLoss = new MeasParam((int)SingleMeasurement.ParamID.NotSet, val, MeasUnits.Db, precision);
                 Connectors = connectors;
                 total += val;
             } else if(TestConnectorLoss != null) {
                 double val = (double)TestConnectorLoss;
-                ConnectorLoss = new MeasParam(ParamID.NotSet, val, MeasUnits.Db, precision);
+                ConnectorLoss = new MeasParam((int)SingleMeasurement.ParamID.NotSet, val, MeasUnits.Db, precision);
                 total += val;
             }
             if(LossPerSplice != null) {
                 double val = ((double)LossPerSplice) * splices;
-                SpliceLoss = new MeasParam(ParamID.NotSet, val, MeasUnits.Db, precision);
+                SpliceLoss = new MeasParam((int)SingleMeasurement.ParamID.NotSet, val, MeasUnits.Db, precision);
                 Splices = splices;
                 total += val;
             }
             if(LossPerKm != null) {
                 double val = ((double)LossPerKm) * lengthKm;
-                AttenLoss = new MeasParam(ParamID.NotSet, val, MeasUnits.Db, precision);
+                AttenLoss = new MeasParam((int)SingleMeasurement.ParamID.NotSet, val, MeasUnits.Db, precision);
                 LengthKm = lengthKm;
                 total += val;
             }
             // TotalLoss is always set, and is 0 when no rates are present.
-            TotalLoss = new MeasParam(ParamID.NotSet, total, MeasUnits.Db, precision);
+            TotalLoss = new MeasParam((int)SingleMeasurement.ParamID.NotSet, total, MeasUnits.Db, precision);
         }
 
         /// <summary>
@@ -513,7 +513,7 @@ namespace TesterInterfaceBase
 
                 // LengthKm has no MeasParam field of its own, so it is wrapped in one with 6
                 // decimal places to share the null-flag encoding.
-                MeasParam mpLen = new MeasParam(ParamID.NotSet, this.LengthKm, MeasUnits.NotSet, 6);
+                MeasParam mpLen = new MeasParam((int)SingleMeasurement.ParamID.NotSet, this.LengthKm, MeasUnits.NotSet, 6);
                 // The order here must match the read order in Deserialize exactly.
                 List<MeasParam> mps = new List<MeasParam>() {mpLen, LossPerSplice, LossPerConnector, LossPerKm,
                     SpliceLoss, ConnectorLoss, TestConnectorLoss, AttenLoss, TotalLoss};

@@ -44,22 +44,22 @@ namespace TesterInterfaceBase
 
       public void SetLossPerSplice(double val, int precision = 2)
       {
-          LossPerSplice = new MeasParam(ResultType.Loss, val, MeasUnits.DbPerSplice, precision);
+          LossPerSplice = new MeasParam((int)MpoLossTest.MsmtType.Loss, val, MeasUnits.DbPerSplice, precision);
       }
 
       public void SetLossPerConnector(double val, int precision = 2)
       {
-          LossPerConnector = new MeasParam(ResultType.Loss, val, MeasUnits.DbPerAdapter, precision);
+          LossPerConnector = new MeasParam((int)MpoLossTest.MsmtType.Loss, val, MeasUnits.DbPerAdapter, precision);
       }
 
       public void SetLossPerKm(double val, int precision = 2)
       {
-          LossPerKm = new MeasParam(ResultType.Loss, val, MeasUnits.DbPerKm, precision);
+          LossPerKm = new MeasParam((int)MpoLossTest.MsmtType.Loss, val, MeasUnits.DbPerKm, precision);
       }
 
       public void SetTestConnectorLoss(double val, int precision = 2)
       {
-          TestConnectorLoss = new MeasParam(ResultType.Loss, val, MeasUnits.Db, precision);
+          TestConnectorLoss = new MeasParam((int)MpoLossTest.MsmtType.Loss, val, MeasUnits.Db, precision);
       }
 
       #endregion 
@@ -84,14 +84,14 @@ namespace TesterInterfaceBase
                   connLoss += (double)TestConnectorLoss;
               }
 
-              ConnectorLoss = new MeasParam(ResultType.Loss, connLoss, MeasUnits.Db, precision);
+              ConnectorLoss = new MeasParam((int)MpoLossTest.MsmtType.Loss, connLoss, MeasUnits.Db, precision);
               Connectors = connectors;
               totalLoss += connLoss;
           } 
           else if (TestConnectorLoss != null)
           {
               double val = (double)TestConnectorLoss;
-              ConnectorLoss = new MeasParam(ResultType.Loss, val, MeasUnits.Db, precision);
+              ConnectorLoss = new MeasParam((int)MpoLossTest.MsmtType.Loss, val, MeasUnits.Db, precision);
               totalLoss += val;
           }
 
@@ -99,7 +99,7 @@ namespace TesterInterfaceBase
           if (LossPerSplice != null)
           {
               double spliceLoss = (double)LossPerSplice * splices;
-              SpliceLoss = new MeasParam(ResultType.Loss, spliceLoss, MeasUnits.Db, precision);
+              SpliceLoss = new MeasParam((int)MpoLossTest.MsmtType.Loss, spliceLoss, MeasUnits.Db, precision);
               Splices = splices;
               totalLoss += spliceLoss;
           }
@@ -107,12 +107,12 @@ namespace TesterInterfaceBase
           if (LossPerKm != null)
           {
               double attenLoss = (double)LossPerKm * lengthKm;
-              AttenLoss = new MeasParam(ResultType.Loss, attenLoss, MeasUnits.Db, precision);
+              AttenLoss = new MeasParam((int)MpoLossTest.MsmtType.Loss, attenLoss, MeasUnits.Db, precision);
               LengthKm = lengthKm;
               totalLoss += attenLoss;
           }
 
-          TotalLoss = new MeasParam(ResultType.Loss, totalLoss, MeasUnits.Db, precision);
+          TotalLoss = new MeasParam((int)MpoLossTest.MsmtType.Loss, totalLoss, MeasUnits.Db, precision);
       }
       #endregion 
 
@@ -139,7 +139,7 @@ namespace TesterInterfaceBase
 
               // Length has no parameter slot of its own, so it is wrapped in a MeasParam with 6
               // digits to keep sub-metre precision in km.
-              MeasParam LengthMeasParam = new MeasParam(ResultType.Loss, LengthKm, MeasUnits.NotSet, 6);
+              MeasParam LengthMeasParam = new MeasParam((int)MpoLossTest.MsmtType.Loss, LengthKm, MeasUnits.NotSet, 6);
 
               // Each entry is written as a bool flag then, if present, its data; the order here is
               // the order Deserialize reads back.

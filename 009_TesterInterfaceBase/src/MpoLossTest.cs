@@ -315,7 +315,7 @@ namespace TesterInterfaceBase
             {
                 msmt.Wavelength = fiberBroken.Wavelength;
                 msmt.Status = ResultStatus.Fail;
-                MeasParam mpLossValue = new MeasParam(MsmtValueType.OpenOrLinear) { Qualify = MeasParam.ValueQualify.Open, Units = MeasUnits.Db, Precision = 2, };
+                MeasParam mpLossValue = new MeasParam((int)SingleMeasurement.ParamID.MeasValue) { Qualify = MeasParam.ValueQualify.Open, Units = MeasUnits.Db, Precision = 2, };
                 mpLossValue.Precision = 2;
                 msmt.UpdateMeasuredValue(mpLossValue);
                 
@@ -368,7 +368,7 @@ namespace TesterInterfaceBase
                 if (wcase != null)
                 {
                     msmt.UpdateMeasuredValue(wcase.LossValue, 2);
-                    MeasParam mpLossValue = new MeasParam(MsmtValueType.OpenOrLinear, (double)wcase.LossValue,
+                    MeasParam mpLossValue = new MeasParam((int)SingleMeasurement.ParamID.MeasValue, (double)wcase.LossValue,
                                                             MeasUnits.Db, 2);
                     msmt.AddParam(mpLossValue);
                     msmt.Status = wcase.Status;
@@ -401,7 +401,7 @@ namespace TesterInterfaceBase
             {
                 msmt.Wavelength = fiberBroken.Wavelength;
                 msmt.Status = ResultStatus.Fail;
-                MeasParam mpMargin = new MeasParam(MsmtValueType.Margin) { Qualify = MeasParam.ValueQualify.Open, Units = MeasUnits.Db, Precision = 2};
+                MeasParam mpMargin = new MeasParam((int)SingleMeasurement.ParamID.MarginHi) { Qualify = MeasParam.ValueQualify.Open, Units = MeasUnits.Db, Precision = 2};
                 msmt.AddParam(mpMargin);
             }
             else
@@ -449,7 +449,7 @@ namespace TesterInterfaceBase
                     msmt.UpdateMeasuredValue(wcase.Margin, 2);
                     msmt.Status = wcase.Status;
                     msmt.Wavelength = wcase.Wavelength;
-                    MeasParam mpMargin = new MeasParam(MsmtValueType.Margin, (double)wcase.Margin, MeasUnits.Db, 2);
+                    MeasParam mpMargin = new MeasParam((int)SingleMeasurement.ParamID.MarginHi, (double)wcase.Margin, MeasUnits.Db, 2);
                     msmt.AddParam(mpMargin);
                 }
                
@@ -1028,7 +1028,7 @@ namespace TesterInterfaceBase
         /// </summary>
         protected override TestBrief GenerateBrief()
         {
-            var brief = new TestBrief(m_testType, (int)MsmtDisplayType.FiberInfo, this);
+            var brief = new TestBrief(m_testType, 0, this);
             //add the worst msmt per loss wavelength as WorstMeasurements
             foreach (var wllist in m_lossMsmtsiPerFiberId.Values)
             {

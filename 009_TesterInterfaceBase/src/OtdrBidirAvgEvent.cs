@@ -53,8 +53,8 @@ namespace TesterInterfaceBase
                 {
                     // The end measurement is forced to the averaged link-loss type, so a caller
                     // cannot store another type here.
-                    if ( m_lossMsmtEnd1.MeasurementType != (int)MeasurementTypes.LinkLossAveraged )
-                        m_lossMsmtEnd1.MeasurementType = (int)MeasurementTypes.LinkLossAveraged;
+                    if ( m_lossMsmtEnd1.MeasurementType != (int)OtdrTest.OtdrMsmtType.LossEvent )
+                        m_lossMsmtEnd1.MeasurementType = (int)OtdrTest.OtdrMsmtType.LossEvent;
                     if (m_lossMsmtEnd1.FiberEnd != FiberEnd.End1 )
                         m_lossMsmtEnd1.FiberEnd = FiberEnd.End1;
                 }   // end if we have a valid value
@@ -69,12 +69,10 @@ namespace TesterInterfaceBase
                 m_lossMsmtEnd2 = value;
                 if (m_lossMsmtEnd2 != null)
                 {
-                    if (m_lossMsmtEnd2.MeasurementType != (int)MeasurementTypes.LinkLossAveraged)
-                        m_lossMsmtEnd2.MeasurementType = (int)MeasurementTypes.LinkLossAveraged;
-                    // This compares against and sets End1, the same end that LossMsmtEnd1 uses, so
-                    // both end measurements end up tagged End1.
-                    if (m_lossMsmtEnd2.FiberEnd != FiberEnd.End1)
-                        m_lossMsmtEnd2.FiberEnd = FiberEnd.End1;
+                    if (m_lossMsmtEnd2.MeasurementType != (int)OtdrTest.OtdrMsmtType.LossEvent)
+                        m_lossMsmtEnd2.MeasurementType = (int)OtdrTest.OtdrMsmtType.LossEvent;
+                    if (m_lossMsmtEnd2.FiberEnd != FiberEnd.End2)
+                        m_lossMsmtEnd2.FiberEnd = FiberEnd.End2;
                 }   // end if we have a valid value
             }   // end set
         }
@@ -89,8 +87,8 @@ namespace TesterInterfaceBase
                 {
                     // Unlike the end setters, the FiberEnd of the averaged measurement is left as
                     // it was given.
-                    if (m_lossMsmtAvg.MeasurementType != (int)MeasurementTypes.LinkLossAveraged)
-                        m_lossMsmtAvg.MeasurementType = (int)MeasurementTypes.LinkLossAveraged;
+                    if (m_lossMsmtAvg.MeasurementType != (int)OtdrTest.OtdrMsmtType.LossEvent)
+                        m_lossMsmtAvg.MeasurementType = (int)OtdrTest.OtdrMsmtType.LossEvent;
                 }   // end if we have a valid value
 
             }   // end set

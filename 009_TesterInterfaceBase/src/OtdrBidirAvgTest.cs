@@ -299,9 +299,9 @@ namespace TesterInterfaceBase
                 // null still clears the slot.
                 if (lossMsmt != null)
                 {
-                    if (lossMsmt.MeasurementType != MeasurementType.Loss)
+                    if (lossMsmt.MeasurementType != (int)OtdrTest.OtdrMsmtType.LossOverall)
                     {
-                        lossMsmt.MeasurementType = MeasurementType.Loss;
+                        lossMsmt.MeasurementType = (int)OtdrTest.OtdrMsmtType.LossOverall;
                     }
                     if (lossMsmt.TestType != TestID.OtdrBidirAvg)
                     {
@@ -321,9 +321,9 @@ namespace TesterInterfaceBase
             {
                 if (lossMsmt != null)
                 {
-                    if (lossMsmt.MeasurementType != MeasurementType.Loss)
+                    if (lossMsmt.MeasurementType != (int)OtdrTest.OtdrMsmtType.LossOverall)
                     {
-                        lossMsmt.MeasurementType = MeasurementType.Loss;
+                        lossMsmt.MeasurementType = (int)OtdrTest.OtdrMsmtType.LossOverall;
                     }
                     if (lossMsmt.TestType != TestID.OtdrBidirAvg)
                     {
@@ -350,9 +350,9 @@ namespace TesterInterfaceBase
                     {
                         m_status = rslt;
                     }
-                    if (lossMsmt.MeasurementType != MeasurementType.Loss)
+                    if (lossMsmt.MeasurementType != (int)OtdrTest.OtdrMsmtType.LossOverall)
                     {
-                        lossMsmt.MeasurementType = MeasurementType.Loss;
+                        lossMsmt.MeasurementType = (int)OtdrTest.OtdrMsmtType.LossOverall;
                     }
                     if (lossMsmt.TestType != TestID.OtdrBidirAvg)
                     {
@@ -382,15 +382,15 @@ namespace TesterInterfaceBase
                 // type whatever the repair did.
                 if (m_overallLossEnd1[wlIdx] != null)
                 {
-                    m_overallLossEnd1[wlIdx].MeasurementType = MeasurementType.Loss;
+                    m_overallLossEnd1[wlIdx].MeasurementType = (int)OtdrTest.OtdrMsmtType.LossOverall;
                 }
                 if (m_overallLossEnd2[wlIdx] != null)
                 {
-                    m_overallLossEnd2[wlIdx].MeasurementType = MeasurementType.Loss;
+                    m_overallLossEnd2[wlIdx].MeasurementType = (int)OtdrTest.OtdrMsmtType.LossOverall;
                 }
                 if (m_overallLossAvg[wlIdx] != null)
                 {
-                    m_overallLossAvg[wlIdx].MeasurementType = MeasurementType.Loss;
+                    m_overallLossAvg[wlIdx].MeasurementType = (int)OtdrTest.OtdrMsmtType.LossOverall;
                 }
             }
         }

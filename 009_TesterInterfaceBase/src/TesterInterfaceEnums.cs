@@ -321,7 +321,8 @@ namespace TesterInterfaceBase
         TwistedPair,
         Fiber,
         Coax,
-        Wireless
+        Wireless,
+        AutoTesting     // LinkIQ app testing results (no cable length)
     }
 
     public enum OpenProjRes
@@ -430,7 +431,14 @@ namespace TesterInterfaceBase
         MpoLossEnd2,
 
         // Overall certified result. Cat 'RECCERT' and 'SIPQ').
-        Summary
+        Summary,
+
+        // LinkIQ result types that its records name and that no member above means
+        TelcoCripple,
+        AutoSequence,
+        verifyport,
+        get_rxlevels,
+        poe_dlpc
     }
 
     /// <summary>

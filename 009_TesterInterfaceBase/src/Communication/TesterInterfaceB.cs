@@ -150,6 +150,23 @@ namespace TesterInterfaceBase.Communication
         Company,	//Company Name
         Site,       //Site Name
         Operator,   //Operator
+
+        // DSP-4100 family link setups (TesterDsp.DspSetups)
+        STYPE_TYPE_OF_LINE,
+        STYPE_LINE_NUMBER,
+        STYPE_TEST_PATH,
+        STYPE_LINE_DRIVE_LEVEL,
+        STYPE_START,
+        STYPE_OPEN_LINE_CHECK,
+        STYPE_REMOTES,
+        STYPE_LAST_QUESTION,
+        STYPE_SLOT_FILL,
+        STYPE_IDLIST_SEPARATOR,
+        MLT_ANNOUNCEMENT_LIST,
+        MLT_ANNOUNCEMENT_DETAILS,
+        GLOBALACCESS_LINE_NUMBER,
+        GLOBALACCESS_LINE_NUMBER_SELECT,
+        GLOBALACCESS_LINE_ARRAY
     }
 
     public enum SetupItemFormat

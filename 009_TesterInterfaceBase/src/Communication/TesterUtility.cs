@@ -34,7 +34,9 @@ namespace TesterInterfaceBase.Communication
     {
         None,
         BMP,
-        PPM
+        PPM,
+        RLE,        // OMNI display (TesterBelrito.OmniCom)
+        RGB565      // CertiFiber display (TesterBelrito.CertiFiberCom)
     }
 
     public enum PLCalStatus

@@ -1,0 +1,58 @@
+// Stand-in for the DevComponents DotNetBar suite, written from the program's callers (only the members they use):
+// namespace DevComponents.DotNetBar.Controls: group panel, grid, list view, text box, check box, progress.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar.Controls
+{
+    /// <summary>Group box whose Style colours apply to it; the caption is its Text.</summary>
+    public class GroupPanel : GroupBox
+    {
+        public GroupPanel() { Style = new ElementStyle(this); }
+        public ElementStyle Style { get; }
+        public ElementStyle StyleMouseDown { get; } = new ElementStyle();
+        public ElementStyle StyleMouseOver { get; } = new ElementStyle();
+        public Color CanvasColor { get; set; }
+        public eDotNetBarStyle ColorSchemeStyle { get; set; }
+        public bool IsShadowEnabled { get; set; }
+        public bool DrawTitleBox { get; set; }
+        public DialogResult DialogResult { get; set; }
+    }
+
+    public class DataGridViewX : DataGridView
+    {
+        public bool HighlightSelectedColumnHeaders { get; set; }
+        public bool SelectAllSignVisible { get; set; }
+    }
+
+    public class ListViewEx : ListView
+    {
+        public ListViewEx() { Border = new ElementStyle(this); }
+        public ElementStyle Border { get; }
+    }
+
+    public class TextBoxX : TextBox
+    {
+        public TextBoxX() { Border = new ElementStyle(this); }
+        public ElementStyle Border { get; }
+    }
+
+    public class CheckBoxX : CheckBox
+    {
+        public CheckBoxX() { BackgroundStyle = new ElementStyle(this); }
+        public ElementStyle BackgroundStyle { get; }
+        public eDotNetBarStyle Style { get; set; }
+    }
+
+    /// <summary>Progress shown by a ProgressBar; ProgressColor is its ForeColor.</summary>
+    public class CircularProgress : ProgressBar
+    {
+        public CircularProgress() { BackgroundStyle = new ElementStyle(this); }
+        public ElementStyle BackgroundStyle { get; }
+        public eCircularProgressType ProgressBarType { get; set; }
+        public Color ProgressColor { get => ForeColor; set => ForeColor = value; }
+        public bool ProgressTextVisible { get; set; }
+        public Color SpokeBorderLight { get; set; }
+        public eDotNetBarStyle Style { get; set; }
+    }
+}

@@ -1,0 +1,78 @@
+using TesterInterfaceBase;
+using Xunit;
+
+namespace LinkWare.Tests
+{
+    public class OtdrAndMultiFiberRulesTests
+    {
+        static SingleMeasurement Loss(double value)
+        {
+            SingleMeasurement sm = new SingleMeasurement(TestID.OtdrBidirAvg);
+            sm.UpdateMeasuredValue(value, 2);
+            return sm;
+        }
+
+        [Fact]
+        public void FixOverallLossAvgErrors_RecomputesAverageOfBothEnds()
+        {
+            OtdrBidirAvgTest test = new OtdrBidirAvgTest();
+            test.SetOverallLossEnd1(0, Loss(0.30));
+            test.SetOverallLossEnd2(0, Loss(0.40));
+            test.SetOverallLossAvg(0, Loss(0.50));
+
+            test.FixOverallLossAvgErrors();
+
+            Assert.Equal(0.35, test.GetOverallLossAvg(0).Measured.Value, 6);
+            Assert.Equal((int)OtdrTest.OtdrMsmtType.LossOverall, test.GetOverallLossAvg(0).MeasurementType);
+            Assert.Equal(FiberEnd.End2, test.GetOverallLossEnd2(0).FiberEnd);
+        }
+
+        [Fact]
+        public void GenStatus_WarningNamesTheReasonAfterAGeneralFailure()
+        {
+            OtdrBidirAvgGenStatus status = new OtdrBidirAvgGenStatus(ErrorID.OtdrBidirAvgFailed);
+            Assert.True(status.ErrorIsSet);
+            Assert.False(status.SpecificErrorIsSet);
+
+            status.SetError(OtdrTest.OtdrWarnings.Gainer, FiberEnd.End1);   // no reason for this warning
+            status.SetError(OtdrTest.OtdrWarnings.NoReceive, FiberEnd.End2);
+            status.SetError(OtdrTest.OtdrWarnings.NoFiber, FiberEnd.End1);  // the first reason stays
+
+            Assert.Equal(ErrorID.OtdrBidirAvgNoTail, status.Error);
+            Assert.Equal(FiberEnd.End2, status.End);
+            Assert.True(status.SpecificErrorIsSet);
+        }
+
+        static MultiFiberConfigMgr Mgr(int[] missingWl1, int[] missingWl2)
+        {
+            MultiFiberConfigMgr mgr = new MultiFiberConfigMgr(ResultPlatform.MultiFiberPro);
+            foreach (int f in missingWl1) mgr.AddMissingFiber(f, 0);
+            foreach (int f in missingWl2) mgr.AddMissingFiber(f, 1);
+            return mgr;
+        }
+
+        [Fact]
+        public void MultiFiberConfig_AllowedLayoutIsUsed()
+        {
+            MultiFiberConfigMgr mgr = Mgr(new[] { 1, 12 }, new[] { 1, 12 });
+            Assert.True(mgr.FiberNotTested(1));
+            Assert.True(mgr.FiberNotTested(12));
+            Assert.False(mgr.FiberNotTested(2));
+        }
+
+        [Fact]
+        public void MultiFiberConfig_LayoutNotAllowed_AllFibersCountAsTested()
+        {
+            MultiFiberConfigMgr mgr = Mgr(new[] { 5 }, new int[0]);
+            Assert.False(mgr.FiberNotTested(5));
+        }
+
+        [Fact]
+        public void MultiFiberConfig_TwoAllowedLayouts_TheOneWithMoreFibersWins()
+        {
+            MultiFiberConfigMgr mgr = Mgr(new[] { 5, 6, 7, 8 }, new[] { 1, 12 });
+            Assert.True(mgr.FiberNotTested(1));
+            Assert.False(mgr.FiberNotTested(5));
+        }
+    }
+}
