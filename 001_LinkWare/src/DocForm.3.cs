@@ -8,14 +8,11 @@ using LinkWareData;
 using SQLiteSpace;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar.Controls;
-using Microsoft.WindowsAPICodePack.Shell;
 using TextLib;
 using DevComponents.DotNetBar;
 using System.Linq;
 using System.Media;
 using System.Threading;
-using DevComponents.DotNetBar.Rendering;
-using DevComponents.DotNetBar.SuperGrid;
 using TesterArroyo;
 using TesterInterfaceBase;
 

@@ -19,7 +19,6 @@ namespace LinkWare
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
     using DevComponents.Editors;
-    using DevComponents.DotNetBar.Charts;
     using TesterInterfaceBase;
 
     #endregion

@@ -860,7 +860,7 @@ namespace LinkWare
         private Label labelFiberNum;
         private DataGridViewX dataGridViewXFibers;
         private Label labelEndType;
-        private TabControl tabControlFiberDetail;
+        private System.Windows.Forms.TabControl tabControlFiberDetail;
         private TabPage tabPage1;
         private PanelEx panelImage;
         private TabPage tabPage2;

@@ -12,8 +12,6 @@ using LinkWareData;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Dialogs;
 
 namespace LinkWare
 {

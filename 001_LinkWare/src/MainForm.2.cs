@@ -6,7 +6,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.Tree;
 using LinkWareData;
 using TesterInterfaceBase;
 using TextLib;

@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using LinkWareData;
 using Rebex.Net;
-using Rebex.Terminal;
 using SQLiteSpace;
 using TesterInterfaceBase;
 using TextLib;

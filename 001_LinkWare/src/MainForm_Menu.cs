@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Rendering;
 using TesterInterfaceBase;
 using TesterInterfaceBase.Communication;
 using TesterArroyo;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using Microsoft.WindowsAPICodePack.Shell;
 using LinkWare.Properties;
 
 namespace LinkWare

@@ -1,4 +1,3 @@
-using DevComponents.DotNetBar.Rendering;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Keyboard;
-using DevComponents.DotNetBar.Rendering;
 using DevComponents.DotNetBar.Controls;
 using System.Drawing.Printing;
 using System.IO;

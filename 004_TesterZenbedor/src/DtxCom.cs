@@ -590,6 +590,67 @@ namespace TesterZenbedor
     }
     #endregion
 
+    public TesterConnectInfo[] FindAttachedTesters()
+    {
+      return FindAttachedTesters(ResultPlatform.Dtx);
+    }
+
+    public virtual unsafe ImportStatus ReadImportRecInfo(ImportRecInfoCatalog importRecCatalog, bool includeSelectInfo, TaskManager taskMgr)
+    {
+      Log.StartContext(String.Format("Reading record information for importing from {0}", TesterText()));
+      try
+      {
+        if (importRecCatalog == null)
+        {
+          Err.DisplayInternalErrorLater("Null import rec catalog argument");
+          return ImportStatus.ProcessError;
+        }
+        importRecCatalog.RecordSourceName = TesterText();
+        // GetRecordCount reads the folder table the records are listed from.
+        if (GetRecordCount() == 0)
+          return ZenbedorComStat.IsOK ? ImportStatus.QueueEmpty : ImportStatus.ProcessError;
+        return ReadFolderRecords(importRecCatalog, m_pFolders, m_num_folders, ResultPlatform.Dtx, includeSelectInfo, TestRecordDtx.LoadSummary);
+      }
+      finally
+      {
+        Log.EndContext();
+      }
+    }
+
+    public virtual ImportStatus ReadTestRecord(ref TestRecord testRec, RecordAccessKey recordKey, int recordSize, TaskManager taskMgr)
+    {
+      byte[] data = ReadRecordFile(recordKey);
+      if (data == null)
+      {
+        AddLastZenbedorError();
+        return ImportStatus.DataError;
+      }
+      testRec = new TestRecordDtx();
+      testRec.SerializedResult = data;
+      return ImportStatus.OK;
+    }
+
+    // What the tester offers beyond records, commands and files is not reached through this link.
+    public virtual byte[] RetrieveDisplayImage() { return null; }
+    public virtual UpdateStat UpdateFirmware(byte[] firmwareData, bool force, UpdateUIProgress progressUI, UpdateUIProgressInfo progInfo) { return UpdateStat.NoFile; }
+    public virtual UpdateStat UpdateLimit(LimitType type, byte[] limitUpdate) { return UpdateStat.NoFile; }
+    public virtual bool RevertLimit(LimitType type) { return false; }
+    public virtual byte[] RetrieveLimit(LimitType type) { return null; }
+    public virtual bool UpdateSettings(byte[] settings) { return false; }
+    public virtual byte[] RetrieveSettings() { return null; }
+    public virtual bool UpdateCableIDList(CableIDList cblIdList) { return false; }
+    public virtual bool DoesIDListExist(CableIDList cblIdList) { return false; }
+    public virtual byte[] RetrieveLogDataZip(bool lockScreen) { return null; }
+    public virtual bool SendPingList(byte[] list) { return false; }
+    public virtual byte[] RetrievePingList() { return null; }
+    public virtual DateTime TesterCalDate() { return DateTime.MinValue; }
+    public virtual DateTime ModuleCalDate(ref string moduleName, ref string moduleSN) { return DateTime.MinValue; }
+
+    public virtual string RetrieveSwVers()
+    {
+      return (m_connectedTester != null) ? m_connectedTester.SoftwareVersion : null;
+    }
+
     #region helper methods
     /// <summary>
     /// Maps the tester's numeric model code to a TesterModel; unlisted codes and the break cases

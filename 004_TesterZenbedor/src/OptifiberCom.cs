@@ -265,6 +265,44 @@ namespace TesterZenbedor
 
 
 
+        public TesterConnectInfo[] FindAttachedTesters()
+        {
+            return FindAttachedTesters(ResultPlatform.OptiFiber);
+        }
+
+        public virtual ImportStatus ReadTestRecord(ref TestRecord testRec, RecordAccessKey recordKey, int recordSize, TaskManager taskMgr)
+        {
+            byte[] data = ReadRecordFile(recordKey);
+            if (data == null)
+            {
+                AddLastZenbedorError();
+                return ImportStatus.DataError;
+            }
+            testRec = new TestRecordOptiFiber();
+            testRec.SerializedResult = data;
+            return ImportStatus.OK;
+        }
+
+        /// <summary>
+        /// The records of every folder, each with the summary read from the record.
+        /// </summary>
+        private unsafe ImportStatus ReadSummaries(ImportRecInfoCatalog importRecCatalog, TaskManager taskMgr)
+        {
+            if (GetRecordCount() == 0)
+                return ImportStatus.QueueEmpty;
+            return ReadFolderRecords(importRecCatalog, m_pFolders, m_num_folders, ResultPlatform.OptiFiber, true, TestRecordOptiFiber.LoadSummary);
+        }
+
+        /// <summary>
+        /// The records of every folder, named by their files.
+        /// </summary>
+        private unsafe ImportStatus ReadFileInfo(ImportRecInfoCatalog importRecCatalog, TaskManager taskMgr)
+        {
+            if (GetRecordCount() == 0)
+                return ImportStatus.QueueEmpty;
+            return ReadFolderRecords(importRecCatalog, m_pFolders, m_num_folders, ResultPlatform.OptiFiber, false, null);
+        }
+
         public virtual void FinishImport()
         {
         }
@@ -356,6 +394,18 @@ namespace TesterZenbedor
         {
             return ImageFormat.BMP;
         }
+
+        // Not supported by the optifiber link: display image, logs, logos, zipped settings,
+        // software packages and cable ID list downloads.
+        public virtual byte[] RetrieveDisplayImage() { return null; }
+        public virtual byte[] RetrieveLogDataZip(bool lockScreen) { return null; }
+        public virtual UpdateStat UpdateCustomLogo(byte[] customLogo, bool png, string version) { return UpdateStat.NoFile; }
+        public virtual void RestoreDefaultLogo() { }
+        public virtual bool UpdateSettingsZip(byte[] settings) { return false; }
+        public virtual byte[] RetrieveSettingsZip() { return null; }
+        public virtual List<SwUpdatePackage> ReadSwUpdateList(byte[] firmwareData) { return null; }
+        public virtual UpdateStat SendSwUpdateList(byte[] firmwareData, List<SwUpdatePackage> list, UpdateUIProgress progressUI) { return UpdateStat.NoFile; }
+        public virtual bool UpdateCableIDList(CableIDList cblIdList) { return false; }
 
         /// <summary>
         /// Updates the firmware in the tester. Not supported by the optifiber.

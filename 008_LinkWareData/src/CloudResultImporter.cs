@@ -1,6 +1,6 @@
 using TesterInterfaceBase;
 using TesterInterfaceBase.Communication;
-using TesterInterfaceBase.Communication.WebService;
+using static TesterInterfaceBase.Communication.WebService;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -671,8 +671,7 @@ namespace LinkWareData
 
 				// got it, or don't retry it
 				if (resBytes != null ||
-					rc == ReturnCode.Success ||
-					rc == ReturnCode.w_not_modified)
+					rc == ReturnCode.Success)
 				{
 					break;
 				}
@@ -1077,8 +1076,6 @@ namespace LinkWareData
 					return ErrorID.RemSvcNotFound;
 				case ReturnCode.UnauthorizedAcct:
 					return ErrorID.RemSvcUnauthorized;
-				case ReturnCode.a_xml_error:
-					return ErrorID.cloud_parse_error;
 				default:
 					return ErrorID.RemoteServiceProblem;
 			}

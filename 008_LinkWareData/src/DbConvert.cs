@@ -247,7 +247,7 @@ namespace LinkWareData
                                         var brief = testRec.GetBrief();
                                         if (brief == null) brief = testRec.GenerateResultBriefFromResult();
                                         var references = testRec.GetResultTestReferences();
-                                        rec.resultBriefCanister = rec.PackResultBriefAndReference(brief, references);
+                                        rec.resultBriefCanister = rec.PackResultBriefAndReference(brief, references, null, null);
 
                                         var metaData = testRec.GetMetaData();
                                         if (metaData != null && metaData.Brief == null)

@@ -352,7 +352,7 @@ namespace LinkWareData
                             }
 
 
-                            Communication.ImportStatus importResult = m_db.AddRecord( trec );
+                            Communication.ImportStatus importResult = m_db.AddRecord( trec, null );
                             if ( importResult == Communication.ImportStatus.OK )
                             {
                                 // The new record's hash is kept so SetRowPositions can locate the

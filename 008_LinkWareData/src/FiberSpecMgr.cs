@@ -784,7 +784,7 @@ namespace LinkWareData
             {
                 if (referenceMethod == LossTest.Method.B)
                 {
-                    // With ATS the two end connections are charged through connLossComponent
+                    // With method B the two end connections are charged through connLossComponent
                     // instead, so two adapters are taken off the count, never going below zero.
                     adapters = adapters - 2; //remove this term - cuz they are no longer used
                     if (adapters < 0)
@@ -793,7 +793,7 @@ namespace LinkWareData
                 }
                 else if (referenceMethod == LossTest.Method.A)
                 {
-                    // With ref2 only the gap between test and reference connector loss is charged,
+                    // With method A only the gap between test and reference connector loss is charged,
                     // for both ends. This can be negative when the reference loss is the larger
                     // one.
                     connLossComponent = 2.0f * (TestConnectionLoss - ReferenceConnectionLoss);
@@ -802,7 +802,7 @@ namespace LinkWareData
                     return float.NaN;
             }
 
-            // Worked example with the ATS method: fixed 1.5, per-km 3.5 over 500 m, 4 adapters at
+            // Worked example with method B: fixed 1.5, per-km 3.5 over 500 m, 4 adapters at
             // 0.75, no splices, test connector 0.3. The limit is 1.5 + 1.75 + 2 × 0.75 + 0.6 =
             // 5.35.
             float limit = fixedLimit + lossPerKmLimit * lengthM / 1000.0f + LossPerAdapter * adapters

@@ -235,7 +235,7 @@ namespace LinkWareData
 				}
 				// Duplicates are marked before the user selects records, so the selection UI can
 				// flag them.
-				foreach ( var record in m_recInfoCatalog )
+				foreach ( ImportRecInfo record in m_recInfoCatalog )
 				{
 					if ( m_recordStore.IsDuplicate( record ) )
 						record.Duplicate = true;
@@ -505,7 +505,7 @@ namespace LinkWareData
 			// third ID goes to the fourth entry. Extra catalog entries beyond the list keep their
 			// IDs.
 			int index = 0;
-			foreach ( var recInfo in recInfoCatalog )
+			foreach ( ImportRecInfo recInfo in recInfoCatalog )
 			{
 				if ( index >= newCableIDs.Count )
 					return;

@@ -358,7 +358,7 @@ public class OtdrBidirAvgGenerator : RecordProcessor, IRecordSelector
 						{
 							// The averaged record is added only when the average succeeded. A
 							// per-record import problem is logged and the loop goes on.
-							var importStatus = m_dbMgr.AddRecord(avgRec);
+							var importStatus = m_dbMgr.AddRecord(avgRec, null);
 							if (importStatus == Communication.ImportStatus.OK)
 							{
 								m_modified = true;

@@ -268,8 +268,8 @@ namespace LinkWareData
 
             // With no measured wavelength, fPrimaryWL or fAlternateWL stays 0. A zero or negative
             // limit skips that check, so the standard is not rejected for it.
-            float fLimitPrimary = spec.GetLossLimit(fPrimaryWL);
-            float fLimitAlternate = spec.GetLossLimit(fAlternateWL);
+            float fLimitPrimary = spec.GetLossLimit(fPrimaryWL, 0, 0, 0, LossTest.Method.None);
+            float fLimitAlternate = spec.GetLossLimit(fAlternateWL, 0, 0, 0, LossTest.Method.None);
 
             if (fLimitPrimary > 0.0f)
             {
@@ -399,8 +399,8 @@ namespace LinkWareData
             bool bGoodLength = true;
             bool bGoodBlock = true;
 
-            float fLimitPrimary = spec.GetLossLimit(fPrimaryWL);
-            float fLimitAlternate = spec.GetLossLimit(fAlternateWL);
+            float fLimitPrimary = spec.GetLossLimit(fPrimaryWL, 0, 0, 0, LossTest.Method.None);
+            float fLimitAlternate = spec.GetLossLimit(fAlternateWL, 0, 0, 0, LossTest.Method.None);
 
             if (fLimitPrimary > 0.0f)
             {
@@ -757,16 +757,9 @@ namespace LinkWareData
         return reCert;
       }
 
-      // determine if an IR test exists; without one, the length is derived from the new IR
+      // no record holds an index-of-refraction test (TestID has none), so the length is always
+      // derived from the new IR
       bool deriveIrFromLength = true;
-      if (float.IsNaN(newIR) == false)
-      {
-        TestBrief test_brief = brief != null ? brief[TestID.IROB] : null;
-        if (test_brief == null && brief != null)
-          test_brief = brief[TestID.IRDELAY];
-        if (test_brief != null)
-          deriveIrFromLength = false;
-      }
 
       // get spec values
       FiberSpecValues spec_val;
@@ -794,7 +787,7 @@ namespace LinkWareData
         FiberEndRecertResult end_data = new_data.GetEndData(end);
         if (end_data != null && spec_val.Length > 0)
         {
-          end_data.LimitLength = new MeasParam(MeasParam.Type.LIMIT, spec_val.Length, MeasUnits.Meters);
+          end_data.LimitLength = new MeasParam((int)SingleMeasurement.ParamID.LimitHi, spec_val.Length, MeasUnits.Meters, 3);
         }
 
         if (end_data != null && loss_tests[i] != null)
@@ -924,7 +917,7 @@ namespace LinkWareData
                 reCert.refMethod = method;
                 return reCert;
               }
-              end_data.LimitWL1 = new MeasParam(MeasParam.Type.LIMIT, wl1_limit, MeasUnits.Db, (int)MeasParam.Precision.P0_01_LOSSDB);
+              end_data.LimitWL1 = new MeasParam((int)SingleMeasurement.ParamID.LimitHi, wl1_limit, MeasUnits.Db, 2);
               lossWl1Status = (lossWl1.IsGreaterThan(end_data.LimitWL1) ? ResultStatus.Pass : ResultStatus.Fail);
               // Losses below -0.09 dB count as a pass regardless of the limit. A small negative
               // loss after referencing must not turn into a failure.
@@ -982,7 +975,7 @@ namespace LinkWareData
                 reCert.refMethod = method;
                 return reCert;
               }
-              end_data.LimitWL2 = new MeasParam(MeasParam.Type.LIMIT, wl2_limit, MeasUnits.Db, (int)MeasParam.Precision.P0_01_LOSSDB);
+              end_data.LimitWL2 = new MeasParam((int)SingleMeasurement.ParamID.LimitHi, wl2_limit, MeasUnits.Db, 2);
               lossWl2Status = (lossWl2.IsGreaterThan(end_data.LimitWL2) ? ResultStatus.Pass : ResultStatus.Fail);
               // Same -0.09 dB pass rule as the short wavelength, so both wavelengths are judged
               // alike.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using SQLiteSpace;
-using TesterInterfaceBase.SpecUtilities;
 using TesterInterfaceBase;
 
 

@@ -182,8 +182,8 @@ namespace DevComponents.DotNetBar
         public int SelectedTabIndex { get => SelectedTabIndexCore; set => SelectedTabIndexCore = value; }
         public new eTabStripAlignment TabAlignment
         {
-            get => Alignment == TabAlignment.Right ? eTabStripAlignment.Right : eTabStripAlignment.Left;
-            set => Alignment = value == eTabStripAlignment.Right ? TabAlignment.Right : TabAlignment.Left;
+            get => Alignment == System.Windows.Forms.TabAlignment.Right ? eTabStripAlignment.Right : eTabStripAlignment.Left;
+            set => Alignment = value == eTabStripAlignment.Right ? System.Windows.Forms.TabAlignment.Right : System.Windows.Forms.TabAlignment.Left;
         }
         /// <summary>Adds a tab with its own panel at the end and returns it.</summary>
         public TabItem CreateTab(string text)

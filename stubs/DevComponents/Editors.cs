@@ -29,13 +29,13 @@ namespace DevComponents.Editors
         }
     }
 
-    /// <summary>Number input on a NumericUpDown; Increment is a double, ShowUpDown shows the arrows.</summary>
+    /// <summary>Number input on a NumericUpDown; Increment is a double.</summary>
     public class DoubleInput : NumericUpDown
     {
-        public DoubleInput() { BackgroundStyle = new ElementStyle(this); DecimalPlaces = 2; }
+        public DoubleInput() { BackgroundStyle = new ElementStyle(this); }
         public ElementStyle BackgroundStyle { get; }
         public InputButtonSettings ButtonFreeText { get; } = new InputButtonSettings();
         public new double Increment { get => (double)base.Increment; set => base.Increment = (decimal)value; }
-        public bool ShowUpDown { get => Controls.Count > 0 && Controls[0].Visible; set { if (Controls.Count > 0) Controls[0].Visible = value; } }
+        public bool ShowUpDown { get; set; }
     }
 }
