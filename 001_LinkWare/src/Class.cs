@@ -164,12 +164,12 @@ namespace LinkWare
 
       public static bool LengthOptionIsMeters()
       {
-         return MySettings.LengthFormat == (int)MySettings.LengthUnits.Metric;
+         return MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.METERS;
       }
 
       public static bool LengthOptionIsFeet()
       {
-         return MySettings.LengthFormat == (int)MySettings.LengthUnits.English;
+         return MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET;
       }
 
       public static MeasUnits LengthUnits
@@ -311,7 +311,7 @@ namespace LinkWare
          if (!string.IsNullOrEmpty(strLength)) {
 
             // European numbers use a comma decimal, so "12,5" becomes "12.5" before parsing.
-            if (MySettings.NumberFormat == (int)MySettings.Numbers.European)
+            if (MySettings.NumberFormat == (int)LinkWareApp.NumberFormat.COMMA)
                strLength = strLength.Replace(",", ".");
 
             // TryParse sets val to 0 on failure, so text that does not parse returns 0, while null

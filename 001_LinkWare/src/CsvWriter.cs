@@ -2165,7 +2165,7 @@ namespace LinkWare
       OtdrTest otdrTestEnd1 = otdrResult != null ? otdrResult.GetOtdrTest(FiberEnd.END1) : null;
       OtdrTest otdrTestEnd2 = otdrResult != null ? otdrResult.GetOtdrTest(FiberEnd.END2) : null;
       OtdrTest otdrTestBidir = otdrResult != null ? otdrResult.GetOtdrTest(FiberEnd.BIDIR) : null;
-      OtdrBidirAvgTableTest bidirAvgTable = otdrResult != null ? otdrResult.GetOtdrBidirAvgTable() : null;
+      OtdrBidirAvgTest bidirAvgTable = otdrResult != null ? otdrResult.GetOtdrBidirAvgTable() : null;
 
       // OTDR traces
       if (MySettings.CsvFibRecs == true && MySettings.CsvFibOverall == true)
@@ -2222,7 +2222,7 @@ namespace LinkWare
       OutputFiberMeasurement(otdrTest != null ? otdrTest.GetAttenuationCoefficient(2) : null);
     }
 
-    void OutputOtdrBidirAvgEvents(OtdrBidirAvgTableTest bidirAvgTest)
+    void OutputOtdrBidirAvgEvents(OtdrBidirAvgTest bidirAvgTest)
     {
       for (int i = 0; i < OTDR_EVENT_COUNT; i++)
       {

@@ -23,6 +23,11 @@ namespace LinkWare
         {
             return Text(measParam, units, false);
         }
+        // With units, e.g. "2.6 km".
+        public static string Text(MeasParam measParam)
+        {
+            return Text(measParam, true);
+        }
 
         public static string Text(MeasParam measParam, bool units, bool useAbbrevation)
         {
@@ -61,7 +66,7 @@ namespace LinkWare
 
             // The shared number style is set on every call so the conversion below follows the
             // current user setting; it changes a static used by all later formatting.
-            if (MySettings.NumberFormat == MySettings.NumberFormatSelection.UsNumberFormat)
+            if (MySettings.NumberFormat == (int)LinkWareApp.NumberFormat.DOT)
                 Param.NumberFormat = PeriodStyle.US;
             else
                 Param.NumberFormat = PeriodStyle.European;

@@ -417,7 +417,7 @@ namespace LinkWare
 		/// </summary>
 		private void AddOtdrBidirAvgSubTabs()
 		{
-			if (m_test is OtdrBidirAvgTableTest)
+			if (m_test is OtdrBidirAvgTest)
 			{
                 AddTab( Txt.DETAIL_RES, SubTabTypes.Detail );              
 			}
@@ -908,10 +908,10 @@ namespace LinkWare
 					}
 					else if (testCategory == TestIDCategory.OtdrBidir)
 					{
-						if (m_test is OtdrBidirAvgTableTest)
+						if (m_test is OtdrBidirAvgTest)
 						{
                             OtdrEventSync otdrEventSync = m_testInfo is DetailEventBasedTestInfo ? ( ( DetailEventBasedTestInfo ) m_testInfo ).EventSync : null;
-                            OtdrBidirAvgForm otdrBidirForm = new OtdrBidirAvgForm( ( OtdrBidirAvgTableTest ) m_test, otdrEventSync );
+                            OtdrBidirAvgForm otdrBidirForm = new OtdrBidirAvgForm( ( OtdrBidirAvgTest ) m_test, otdrEventSync );
 							LoadFormOntoSubTab( otdrBidirForm, tabIdx );
 							return;
 						}

@@ -683,8 +683,8 @@ namespace LinkWare
                     int wid = list.Columns[i].Width;
                     if (idx >= 0 && idx < 10 && wid > 10)
                     {
-                        MySettings.SetI(MySettings.Name.LISTWIDTH_0 + i, wid);
-                        MySettings.SetI(MySettings.Name.LISTLOC_0 + i, idx);
+                        MySettings.SetI(MySettings.Name.ColWidth0 + i, wid);
+                        MySettings.SetI(MySettings.Name.ColIndex0 + i, idx);
                     }
                 }
             }

@@ -895,12 +895,12 @@ namespace LinkWare
             for( int i = 0; i < max && i < 10; i++ )
             {
                 // Put columns back in the right order
-                int n = MySettings.GetI( MySettings.ColOrder1 + i );
+                int n = MySettings.GetI( MySettings.Name.ColIndex0 + i );
                 if( n >= 0 && n < 10 )
                     list.Columns[i].DisplayIndex = n;
 
                 // Put columns back at the right width
-                n = MySettings.GetI( MySettings.ColWidth1 + i );
+                n = MySettings.GetI( MySettings.Name.ColWidth0 + i );
                 if( n > 10 ) list.Columns[i].Width = n;
 
                 // Reset column heading names

@@ -30,6 +30,10 @@ namespace LinkWare
         private ToolStripMenuItem m_extraMenu;
         private bool m_scroll;
         private bool m_negativeY;
+        /// <summary>
+        /// The axis ranges found by the last UpdateAxis: the full scale that zooming starts from
+        /// </summary>
+        private double[] m_unzoomed;
         #endregion
 
         #region Constructors
@@ -252,14 +256,15 @@ namespace LinkWare
 
         #region Axes
         /// <summary>
-        /// Recalculates the scales after the axes or traces changed. Markers are kept out of the
-        /// range and then stretched over the new scale.
+        /// Recalculates the scales after the axes or traces changed; the result is the unzoomed
+        /// scale. Markers are kept out of the range and then stretched over the new scale.
         /// </summary>
         public void UpdateAxis()
         {
             foreach (GraphMarker gm in m_markers)
                 Pane.CurveList.Remove(gm.Line);
             Pane.AxisChange();
+            m_unzoomed = new double[] { Pane.XAxis.Scale.Min, Pane.XAxis.Scale.Max, Pane.YAxis.Scale.Min, Pane.YAxis.Scale.Max };
             for (int i = m_markers.Count - 1; i >= 0; i--)
             {
                 Pane.CurveList.Insert(0, m_markers[i].Line);
@@ -315,24 +320,26 @@ namespace LinkWare
         }
 
         /// <summary>
-        /// The axis ranges before the first zoom still on the control's zoom stack
+        /// The axis ranges of the last UpdateAxis (the current ones before any)
         /// </summary>
         public AxisRectangle GetUnzoomedAxisRectangle()
         {
-            if (Pane.ZoomStack.IsEmpty)
+            if (m_unzoomed == null)
                 return GetZoomedAxisRectangle();
-
-            GraphPane unzoomed = new GraphPane();
-            Pane.ZoomStack[0].ApplyState(unzoomed);
-            return new AxisRectangle(unzoomed.XAxis.Scale.Min, unzoomed.XAxis.Scale.Max, unzoomed.YAxis.Scale.Min, unzoomed.YAxis.Scale.Max);
+            return new AxisRectangle(m_unzoomed[0], m_unzoomed[1], m_unzoomed[2], m_unzoomed[3]);
         }
 
         /// <summary>
-        /// Forgets the zoom history, so the current view becomes the unzoomed one
+        /// Drops the zoom history and hands the ranges back to automatic scaling, so the next
+        /// UpdateAxis fits the axes to the data again.
         /// </summary>
         public void ClearAxisZoom()
         {
             Pane.ZoomStack.Clear();
+            m_xAxis.MinAuto = true;
+            m_xAxis.MaxAuto = true;
+            m_yAxis.MinAuto = true;
+            m_yAxis.MaxAuto = true;
         }
         #endregion
 

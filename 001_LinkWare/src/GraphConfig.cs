@@ -897,7 +897,7 @@ namespace LinkWare {
 
 			// ClusterHiLow draws each point from 0 to its Y. That is why negative losses hang
 			// below the X axis and why a 0 point draws nothing.
-			lossGraphPane.BarSettings.Type = BarType.ClusterHiLow;
+			lossGraphPane.BarSettings.Type = BarType.Cluster;
 			lossGraphPane.BarSettings.MinClusterGap = 0.3f;
 			lossGraphPane.BarSettings.ClusterScaleWidth = 0.4f;
 

@@ -94,7 +94,7 @@ namespace LinkWare
         /// </summary>
         public PairID Pair
         {
-            get { return m_data != null ? m_data.Pair : PairID.PAIR_A; }
+            get { return m_data != null ? m_data.Pair : PairID.Pair12; }
         }
 
         /// <summary>
@@ -191,9 +191,9 @@ namespace LinkWare
 
                 // Pair A is drawn in full red at 1.5 width, and any other pair in a lighter red at
                 // 1.0 width.
-                Color redLine =  this.Pair == PairID.PAIR_A ? System.Drawing.Color.Red : 
+                Color redLine =  this.Pair == PairID.Pair12 ? System.Drawing.Color.Red : 
                                                               System.Drawing.Color.FromArgb(244, 119, 125);
-                float thickness =  this.Pair == PairID.PAIR_A ? (float)1.5 : (float)1.0;
+                float thickness =  this.Pair == PairID.Pair12 ? (float)1.5 : (float)1.0;
                       
                 m_redLimit = new ZedGraph.LineItem(this.Name, red, redLine, ZedGraph.SymbolType.None);
                 m_redLimit.Line.Width = thickness;   // Increase line width for limit line

@@ -496,6 +496,15 @@ namespace LinkWare {
         }
 
         /// <summary>
+        /// Set the value of the progress bar, keeping the text below it.
+        /// </summary>
+        public void ProgressValue( int val ) {
+            if ( m_progress != null ) {
+                m_progress.UpdateProgress( val );
+            }
+        }
+
+        /// <summary>
         /// Changes information being displayed at top of progress display area.
         /// </summary>
         /// <param name="info2"></param>

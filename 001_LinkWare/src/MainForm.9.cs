@@ -428,7 +428,7 @@ namespace LinkWare
                     if (double.IsNaN(Rec.lengthM))
                         m_stringCache[cacheRow, (int)RecordCache.ListItems.Length] = Txt.NOT_APPLICABLE_PNT;
 
-                    else if (MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.feet)
+                    else if (MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET)
                         m_stringCache[cacheRow, (int)RecordCache.ListItems.Length] = DataString.Text(Rec.lengthF, 0);
 
                     else

@@ -19,7 +19,7 @@ namespace LinkWare
             NumberFormatInfo numInfo = System.Globalization.CultureInfo.CurrentCulture.NumberFormat;
             // The decimal separator follows the app's number setting, while the group and negative
             // signs follow the current culture.
-            string decimalSeparator = MySettings.NumberFormat == NumFormat.America ? "." : ",";
+            string decimalSeparator = MySettings.NumberFormat == (int)LinkWareApp.NumberFormat.DOT ? "." : ",";
             string groupSeparator = numInfo.NumberGroupSeparator;
             string negSign = numInfo.NegativeSign;                   // negativeSign
 

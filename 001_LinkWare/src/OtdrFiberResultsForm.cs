@@ -236,7 +236,7 @@ namespace LinkWare
 
             if (m_otdrTest.IsSpan)
             {
-                LocationMode loc = m_otdrTest.SpanLocation;
+                OtdrSpanLocation loc = m_otdrTest.SpanLocation;
                 MeasParam start = loc.Start;
                 MeasParam stop = loc.Stop;
 

@@ -884,7 +884,7 @@ namespace LinkWare
                     }
 
                     // Get the distance of the next event.
-                    LengthParam nextEvtDistance = UnitMgr.LengthParam(evt.Location);
+                    MeasParam nextEvtDistance = UnitMgr.LengthParam(evt.Location);
 
                     // See if this event point is after the test marker.
                     if (nextEvtDistance.Value > location.Value + 0.05f)

@@ -162,7 +162,7 @@ namespace LinkWare
                     return null;
             }
 
-            if (m_trackerPdfDoc != null && m_trackerPdfDoc.AddPage(m_landscape) == IWriterResult.Ok)
+            if (m_trackerPdfDoc != null && m_trackerPdfDoc.AddPage(m_landscape) == TrackerPdfDocument.PdfResult.OK)
             {
                 ++m_pdfPageCount;
                 return new ReportPage(m_graphics.PageSize, m_measureText, m_convertX, m_convertY);
@@ -229,7 +229,7 @@ namespace LinkWare
                     }
                 }
 
-                if (m_trackerPdfDoc.WriteDocument(tmpPath, false) != IWriterResult.Ok)
+                if (m_trackerPdfDoc.WriteDocument(tmpPath, false) != TrackerPdfDocument.PdfResult.OK)
                 {
                     m_errorMsg = m_trackerPdfDoc.ExceptionMsg;
                     m_writeFailure = true;

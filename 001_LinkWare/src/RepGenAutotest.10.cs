@@ -650,5 +650,24 @@ namespace LinkWare
 			HeaderTitleRowNew(tbl, metaData);
 			tbl.ConfigureHeaderTableText(htd);
 		}
+
+		// Adds text to the header items in group r; empty text adds nothing.
+		private void AddToList(ref HdrTblData htd, string text, int r)
+		{
+			htd.AddItem(text, r);
+		}
+
+		// Adds "label value" to the header items in group r when there is a value.
+		private void AddToList(ref HdrTblData htd, string label, string value, int r)
+		{
+			if (!string.IsNullOrEmpty(value))
+				htd.AddItem(string.Format("{0} {1}", label, value), r);
+		}
+
+		// Location item: ungrouped (group 0), so each may land in any column.
+		private void AddToListL(ref HdrTblData htd, string label, string value)
+		{
+			AddToList(ref htd, label, value, 0);
+		}
 	}
 }

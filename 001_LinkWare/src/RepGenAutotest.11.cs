@@ -565,23 +565,23 @@ namespace LinkWare
                         string limitName = (metaData != null && metaData.LimitName != null) ? metaData.LimitName : "";
                         // The limit name and version are printed as blank when the metadata or the
                         // field is null.
-                        DataString.setValueInCell(ref tbl, ref colIdx, rowIdx, Txt.TEST_LIMIT, limitName, paddingAfterText:0.0f, fieldDelimiter: ":");
+                        DataString.setValueInCell(ref tbl, ref colIdx, rowIdx, Txt.TEST_LIMIT, limitName, labelSeparator: ":");
                         string limitVersion = (metaData != null && metaData.LimitVersion != null) ? metaData.LimitVersion : "";
-                        DataString.setValueInCell(ref tbl, ref colIdx, rowIdx, Txt.TEST_LIMIT_VER, limitVersion, paddingAfterText: 0.0f);
+                        DataString.setValueInCell(ref tbl, ref colIdx, rowIdx, Txt.TEST_LIMIT_VER, limitVersion);
                         rowIdx++;
                         colIdx = 0; 
                     }
 
                     DateTime testTime = testBrief.TestTime;
                     string testTimeStr = (testTime == LwDataDate.DateTimeNotSet) ? "" : LWDate.DateTimeString(testTime);
-                    DataString.setValueInCell(ref tbl, ref colIdx, rowIdx, Txt.DATE_TIME_LABEL, testTimeStr, paddingAfterText: 0.0f);
+                    DataString.setValueInCell(ref tbl, ref colIdx, rowIdx, Txt.DATE_TIME_LABEL, testTimeStr);
 
                     // The operator goes on its own row. Without metadata no operator row is added.
                     if (metaData != null)
                     {
                         colIdx = 0;
                         rowIdx++;
-                        DataString.setOptionalInCell(ref tbl, ref colIdx, rowIdx, Txt.OPERATOR, metaData.OperatorName, paddingAfterText: 0.0f);
+                        DataString.setOptionalInCell(ref tbl, ref colIdx, rowIdx, Txt.OPERATOR, metaData.OperatorName);
                     }
 
                     for (int testerIndex = 1; testerIndex <= 2; ++testerIndex)
@@ -619,7 +619,7 @@ namespace LinkWare
                 result = ReportGenerator.RptGenResult.PartFailed;
                 return 1;
             }
-            TesterInterfaceBase.OtdrBidirAvgTableTest avgTable = otdrResult.GetOtdrBidirAvgTable();
+            TesterInterfaceBase.OtdrBidirAvgTest avgTable = otdrResult.GetOtdrBidirAvgTable();
             if (avgTable == null)
             {
                 Log.ErrMsg("can not retrieve OTDR bidir avg test from TestRecord"); 

@@ -277,7 +277,7 @@ namespace LinkWare
         /// fourth column, and the closing right margin and border then go on the third column.
         /// </summary>
         private void SetupScalarTestColumns(ReportTable tbl, int col1Min, int col1Max, int col2Min,
-                        int col2Max, int col3Min, int col3Max, int col4Min, int col4Max) {
+                        int col2Max, int col3Min, int col3Max, int col4Min = 0, int col4Max = 0) {
             if (tbl == null)
                 return;
 

@@ -183,7 +183,7 @@ namespace LinkWare
                 }
             }
 
-            return FinishTopHorzStrip();
+            return FinishTopHorzStrip(true);
         }
 
         /// <summary>
@@ -308,7 +308,7 @@ namespace LinkWare
 
             }
 
-            return FinishTopHorzStrip();
+            return FinishTopHorzStrip(true);
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace LinkWare
 
             }
 
-            return FinishTopHorzStrip();
+            return FinishTopHorzStrip(true);
         }
 
         /// <summary>
@@ -448,7 +448,7 @@ namespace LinkWare
 
             }
 
-            return FinishTopHorzStrip();
+            return FinishTopHorzStrip(true);
         }
 
         /// <summary>
@@ -510,7 +510,7 @@ namespace LinkWare
 
             }
 
-            return FinishTopHorzStrip();
+            return FinishTopHorzStrip(true);
         }
     }
 }

@@ -54,10 +54,10 @@ namespace LinkWare
                     // Each line is the pair label, two spaces, a bar, a space, and then the
                     // reading with its "V" removed. For example, a reading of "48V" is printed as
                     // "48".
-                    AddDataToTable(tbl, TextLib.Txt.ARROYO_1_2 + "".PadLeft(2) + spacer + "".PadLeft(1) + testBrief.telcoPassivePoeTest.GetTesterInfomation(TelcoMultipleTest.TelcoPairKeys.Pair12.ToString()).Replace("V", ""), true, 0);
-                    AddDataToTable(tbl, TextLib.Txt.ARROYO_3_6 + "".PadLeft(2) + spacer + "".PadLeft(1) + testBrief.telcoPassivePoeTest.GetTesterInfomation(TelcoMultipleTest.TelcoPairKeys.Pair36.ToString()).Replace("V", ""), true, 0);
-                    AddDataToTable(tbl, TextLib.Txt.ARROYO_4_5 + "".PadLeft(2) + spacer + "".PadLeft(1) + testBrief.telcoPassivePoeTest.GetTesterInfomation(TelcoMultipleTest.TelcoPairKeys.Pair45.ToString()).Replace("V", ""), true, 0);
-                    AddDataToTable(tbl, TextLib.Txt.ARROYO_7_8 + "".PadLeft(2) + spacer + "".PadLeft(1) + testBrief.telcoPassivePoeTest.GetTesterInfomation(TelcoMultipleTest.TelcoPairKeys.Pair78.ToString()).Replace("V", ""), true, 0);
+                    AddDataToTable(tbl, TextLib.Txt.ARROYO_1_2 + "".PadLeft(2) + spacer + "".PadLeft(1) + testBrief.telcoPassivePoeTest.GetTesterInfomation(Constant.PAIR12).Replace("V", ""), true, 0);
+                    AddDataToTable(tbl, TextLib.Txt.ARROYO_3_6 + "".PadLeft(2) + spacer + "".PadLeft(1) + testBrief.telcoPassivePoeTest.GetTesterInfomation(Constant.PAIR36).Replace("V", ""), true, 0);
+                    AddDataToTable(tbl, TextLib.Txt.ARROYO_4_5 + "".PadLeft(2) + spacer + "".PadLeft(1) + testBrief.telcoPassivePoeTest.GetTesterInfomation(Constant.PAIR45).Replace("V", ""), true, 0);
+                    AddDataToTable(tbl, TextLib.Txt.ARROYO_7_8 + "".PadLeft(2) + spacer + "".PadLeft(1) + testBrief.telcoPassivePoeTest.GetTesterInfomation(Constant.PAIR78).Replace("V", ""), true, 0);
                 }
 
 
@@ -161,7 +161,7 @@ namespace LinkWare
                     AddDataToTable(tbl, TextLib.Txt.ARROYO_PAIR_VOLTAGE, true, 0);
                     // The positive and negative readings are printed comma-separated, followed by
                     // a bar and the voltage with its "V" removed.
-                    AddDataToTable(tbl, testBrief.telcoPassivePoeTest.GetTesterInfomation(UnexpectedVoltageTest.UnexpectedVoltageKeys.positive.ToString()) + "," + testBrief.telcoPassivePoeTest.GetTesterInfomation(UnexpectedVoltageTest.UnexpectedVoltageKeys.Negative.ToString()) + " | " + testBrief.telcoPassivePoeTest.GetTesterInfomation(UnexpectedVoltageTest.UnexpectedVoltageKeys.voltage.ToString()).Replace("V", ""), true,0);
+                    AddDataToTable(tbl, testBrief.telcoPassivePoeTest.GetTesterInfomation(Constant.POSITIVE) + "," + testBrief.telcoPassivePoeTest.GetTesterInfomation(Constant.NEGATIVE) + " | " + testBrief.telcoPassivePoeTest.GetTesterInfomation(Constant.VOLTAGE).Replace("V", ""), true,0);
 
                 }
 
@@ -179,7 +179,7 @@ namespace LinkWare
         /// the field row. Non-empty text is printed red when StatusBrush returns false, and black
         /// otherwise. Empty text keeps the default brush.
         /// </summary>
-        public void AddDataToTable(ReportTable tbl, string data, bool isNewRow, int col)
+        public void AddDataToTable(ReportTable tbl, string data, bool isNewRow = true, int col = 0)
         {
             if (isNewRow)
             {

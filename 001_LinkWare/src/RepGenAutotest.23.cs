@@ -33,7 +33,8 @@ namespace LinkWare
 		{
 			Graphical = 0,
 			Mini = 1,
-			Text = 2
+			Text = 2,
+			TextAndGraph = 3
 		}
 		
 		public enum FiberFormat

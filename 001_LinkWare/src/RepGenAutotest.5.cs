@@ -63,7 +63,7 @@ namespace LinkWare
                         CopperSections section = (CopperSections)m_sections.Dequeue();
                         switch (section)
                         {
-                            case (CopperSections.ScalarTests):
+                            case (CopperSections.MediaTwistedPairTests):
                             case (CopperSections.MediaCoaxTests):
                                 {
                                     // Front end tests

@@ -123,7 +123,7 @@ namespace LinkWare
         }
         string lengthUnit;
         // Only Feet maps to "ft". Every other setting is labelled metres.
-        if (MySettings.LengthFormat == MySettings.Length_Format.Feet)
+        if (MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET)
           lengthUnit = "ft";
         else
           lengthUnit = "m";

@@ -474,7 +474,7 @@ namespace LinkWare
         /// </summary>
         private void LoadImageForPoe(ReportElementVerticalContainer horizontalContainer, TestBrief testBrief, string poeType, int padleftValue)
         {
-            ReportText text_props = horizontalContainer.NewText(false);
+            ReportText text_props = horizontalContainer.NewText(false, ReportPageStrip.Corner.TopLeft);
             text_props.Font = m_arialSmall;
             // Print output reserves the gap as a width in characters. Other outputs pad it with
             // spaces, padleftValue of them.
@@ -505,7 +505,7 @@ namespace LinkWare
 
                 if (bitmap != null)
                 {
-                    ReportImage image = horizontalContainer.NewImage(bitmap);
+                    ReportImage image = horizontalContainer.NewImage(bitmap, ReportPageStrip.Corner.TopLeft);
                     if (image != null)
                     {
                         image.SetWidth(1.5f, ReportUnits.Inches);

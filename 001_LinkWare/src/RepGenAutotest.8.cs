@@ -477,11 +477,11 @@ namespace LinkWare
                         // relies on the copper result giving back a wiremap test.
                         var adapterID = wiremapRes.Brief.Tester1.ModelID;
 
-                        bool isOmnnia = (adapterID == AdapterID.OMNNIA
-                            || adapterID == AdapterID.OMNNIA8BA
-                            || adapterID == AdapterID.OMNNIA8BC);
+                        bool isOmnnia = (adapterID == TesterModel.OmniScanner
+                            || adapterID == TesterModel.OmniScanner2
+                            || adapterID == TesterModel.OmniScannerLt);
 
-                        bool isPenta = (adapterID == AdapterID.PENTA_AZB || adapterID == AdapterID.PENTA_MRJX);
+                        bool isPenta = (adapterID == TesterModel.PentaScanner || adapterID == TesterModel.PentaScannerPlus);
 
                         if (isOmnnia || isPenta)
                         {

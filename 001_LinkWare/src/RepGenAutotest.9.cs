@@ -83,7 +83,7 @@ namespace LinkWare
 			}
 
 			// The status cell is bold, and red for anything but a pass.
-			table.Cell[testRow, 0].SetText(TesterInterfaceBase.EnumString.Text(status));
+			table.Cell[testRow, 0].SetText(EnumString.Text(status));
 			if(!String.IsNullOrEmpty(wmapTest.WireMapTypeText))
 			{
 				string mapType = " (" + wmapTest.WireMapTypeText + ")";
@@ -229,7 +229,7 @@ namespace LinkWare
 		/// Coax variant: has no pair tag, puts the value in column 1 and the status in column 2. A
 		/// length-difference limit is printed as a symmetric "+/-" bound.
 		/// </summary>
-		private void AddScalarTestCoax(ReportTable tbl, int row, TesterInterfaceBase.TestBrief brief, string desc, bool lengthUnits)
+		private void AddScalarTestCoax(ReportTable tbl, int row, TesterInterfaceBase.TestBrief brief, string desc, bool lengthUnits = false)
 		{
 			if(tbl == null)
 			{
@@ -285,7 +285,7 @@ namespace LinkWare
 							tbl.Cell[row, 2].OverrideDefaultTextBrush(m_redBrush);
 
 							// On a coax copper measurement that failed or has a warning, also draw the status text.
-							tbl.Cell[row, 2].SetText(TesterInterfaceBase.EnumString.Text(msmt.Status));
+							tbl.Cell[row, 2].SetText(EnumString.Text(msmt.Status));
 						}
 						msmStr = DataString.Text(param, false);
 					}
@@ -372,7 +372,7 @@ namespace LinkWare
 							if(showExplanation)
 							{
 								// test failed - also display the test status for this measurement
-								explanation = TesterInterfaceBase.EnumString.Text(msmt.Status, true);
+								explanation = EnumString.Text(msmt.Status, true);
 							}
 							tbl.Cell[row, 3].SetText(explanation);
 						}
@@ -417,7 +417,7 @@ namespace LinkWare
 			{
 				// Coax insertion loss was in warning or had failed
 				tbl.Cell[row,2].OverrideDefaultTextBrush(m_redBrush);
-				tbl.Cell[row,2].SetText(TesterInterfaceBase.EnumString.Text(msmt.Status));
+				tbl.Cell[row,2].SetText(EnumString.Text(msmt.Status));
 			}
 
 			row = tbl.NewRow();
@@ -486,7 +486,7 @@ namespace LinkWare
 					string explanation = isStarStatus? "*" : "";
 					if(showExplanation)
 					{
-						explanation = TesterInterfaceBase.EnumString.Text(msmt.Status, true);
+						explanation = EnumString.Text(msmt.Status, true);
 					}
 					if(!String.IsNullOrEmpty(explanation))
 					{
@@ -782,7 +782,7 @@ namespace LinkWare
 				table.Cell[row, 0].OverrideDefaultTextBrush(m_blackTextBrush);
 			}
 			table.Cell[row, 0].OverrideDefaultFont(m_arialBold);
-			table.Cell[row, 0].SetText(TesterInterfaceBase.EnumString.Text(status));
+			table.Cell[row, 0].SetText(EnumString.Text(status));
 			table.Cell[row,mainCol].SetText(TextLib.Txt.MAIN);
 			table.Cell[row,mainColRt].SetText(TextLib.Txt.MAIN);
 			if(!mainOnly)

@@ -580,7 +580,7 @@ namespace LinkWare
                 localResult = localResult.Update(resultStatus);
                 // Text and Xml output has no page footer, so the page number is written into its
                 // own bottom strip. Page zero gets no number.
-                if( TextOutputType && (0 < m_pageNumber) && StartHorzStrip(out resultStatus) )
+                if( TextOutputType && (0 < m_pageNumber) && StartHorzStrip(ref resultStatus) )
                 {
                     ReportText pageNum = m_page.NewText(false, ReportPageStrip.Corner.TopLeft, true);
                     if (pageNum != null)
@@ -677,7 +677,7 @@ namespace LinkWare
                 // true. Convert.ToBoolean throws on a non-empty string that is neither "True" nor
                 // "False".
                 if (Convert.ToBoolean(wiFiBrief.wifiConnectTest.GetTesterInfomation("pingTestEnabled")) &&
-                        StartHorzStrip(out localResult))
+                        StartHorzStrip(ref localResult))
                 {
                     this.m_page.SetOpenStripLineBorder(m_borderPen, true, true, false, true);
 

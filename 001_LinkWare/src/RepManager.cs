@@ -346,7 +346,7 @@ namespace LinkWare
                         }
                         else
                         {
-                            mf.ProgressStart("", "", numReqIdxs);
+                            mf.ProgressStart("", "", numReqIdxs, false);
                             Application.DoEvents();
                             string progDesc = Txt.SEL_LIST_ITEMS + ": ";
                             for (int i = 0; i < numReqIdxs; i++)

@@ -939,7 +939,7 @@ namespace LinkWare
                         if (recData.HasWarnings())
                         {
                             s = recData.BidirAvgGenError.Primary.Text();
-                            if (recData.ErrorEnd != OtdrCableRecord.ErrorEndingType.NONE)
+                            if (recData.ErrorEnd != FiberEnd.None)
                             {
                                 s += string.Format(" ({0})", recData.ErrorEnd.Text());
                             }

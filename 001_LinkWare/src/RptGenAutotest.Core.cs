@@ -510,6 +510,13 @@ namespace LinkWare
       tbl.ConvertFromStringList(lst, maxColumns, startRow, startColumn);
     }
 
+    // Adds "label value" to lst when there is a value.
+    private static void cm(ref List<string> lst, string label, string value)
+    {
+      if (!string.IsNullOrEmpty(value))
+        lst.Add(string.Format("{0} {1}", label, value));
+    }
+
     private void AddProjectToHeaderTable(ref ReportTable tbl, RecordMetaData metaData, ResultBrief brief)
     {
       // Writing starts at the first empty row of column 0.
@@ -554,7 +561,7 @@ namespace LinkWare
         // The margin warning line is added only when m_star is set, after all result sections.
         if (m_star) {
           if (StartHorzStrip(ref wmRptResult)) {
-            ReportText rptText = m_page.NewText(preformatted: false);
+            ReportText rptText = m_page.NewText(false, ReportPageStrip.Corner.TopLeft);
             rptText?.AddTextRow(Txt.MARGIN_WARN_PNT);
             wmRptResult = FinishTopHorzStrip(true);
           }
@@ -585,7 +592,7 @@ namespace LinkWare
 
         if (m_star) {
           if (StartHorzStrip(ref extraRptResult)) {
-            ReportText rptText = m_page.NewText(preformatted: false);
+            ReportText rptText = m_page.NewText(false, ReportPageStrip.Corner.TopLeft);
             rptText?.AddTextRow(Txt.MARGIN_WARN_PNT);
             extraRptResult = FinishTopHorzStrip(true);
           }
@@ -614,11 +621,11 @@ namespace LinkWare
         // The whole section is skipped when either the wire map test or its text is missing, and
         // the result stays OK.
         if (wmRes != null && maps != null && StartHorzStrip(ref result)) {
-          bool isQ6000 = (wmRes.Brief.Tester1.ModelID == ModelID.Q6000a ||
-            wmRes.Brief.Tester1.ModelID == ModelID.Q6000_52 ||
-            wmRes.Brief.Tester1.ModelID == ModelID.Q6000_45);
-          bool isQ7000 = ((wmRes.Brief.Tester1.ModelID == ModelID.Q7000) ||
-            (wmRes.Brief.Tester1.ModelID == ModelID.Q7000TWO));
+          bool isQ6000 = (wmRes.Brief.Tester1.ModelID == TesterModel.OmniScanner ||
+            wmRes.Brief.Tester1.ModelID == TesterModel.OmniScanner2 ||
+            wmRes.Brief.Tester1.ModelID == TesterModel.OmniScannerLt);
+          bool isQ7000 = ((wmRes.Brief.Tester1.ModelID == TesterModel.PentaScanner) ||
+            (wmRes.Brief.Tester1.ModelID == TesterModel.PentaScannerPlus));
 
           badPatch = (wmRes.BadPatchFar || wmRes.BadPatchNear);
 

@@ -71,7 +71,7 @@ namespace LinkWare
         }
 
         /// <summary>
-        /// Reads one type and one order setting per level, from SortType0 + i and SortOrder0 + i,
+        /// Reads one type and one order setting per level, from Sort1 + i and SortOrder1 + i,
         /// so those setting names must run in order. A stored value outside the enum range leaves
         /// that level unchanged.
         /// </summary>
@@ -81,12 +81,12 @@ namespace LinkWare
             {
                 for (int i = 0; i < m_sortItems.Length; ++i)
                 {
-                    int setting = MySettings.GetI(MySettings.Name.SortType0 + i);
+                    int setting = MySettings.GetI(MySettings.Name.Sort1 + i);
                     if (setting >= (int)HeaderType.None && setting <= (int)HeaderType.Limit)
                     {
                         m_sortItems[i].type = (HeaderType)setting;
                     }
-                    setting = MySettings.GetI(MySettings.Name.SortOrder0 + i);
+                    setting = MySettings.GetI(MySettings.Name.SortOrder1 + i);
                     if (setting >= (int)SortOrder.None && setting <= (int)SortOrder.Descending)
                     {
                         m_sortItems[i].order = (SortOrder)setting;
@@ -96,7 +96,7 @@ namespace LinkWare
         }
 
         /// <summary>
-        /// Writes each level back to the same SortType0 + i and SortOrder0 + i settings that
+        /// Writes each level back to the same Sort1 + i and SortOrder1 + i settings that
         /// LoadSort reads.
         /// </summary>
         public void SaveSort()
@@ -105,8 +105,8 @@ namespace LinkWare
             {
                 for (int i = 0; i < m_sortItems.Length; ++i)
                 {
-                    MySettings.SetI(MySettings.Name.SortType0 + i, (int)m_sortItems[i].type);
-                    MySettings.SetI(MySettings.Name.SortOrder0 + i, (int)m_sortItems[i].order);
+                    MySettings.SetI(MySettings.Name.Sort1 + i, (int)m_sortItems[i].type);
+                    MySettings.SetI(MySettings.Name.SortOrder1 + i, (int)m_sortItems[i].order);
                 }
             }
         }

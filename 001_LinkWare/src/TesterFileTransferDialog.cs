@@ -75,15 +75,15 @@ namespace LinkWare
 			for (int i = 0; i < 5; i++)
 			{
 				// The five path settings must be consecutive Name values, because slot i is read
-				// as FILE_PATH_PC_1 + i. Empty slots are skipped, so the list may hold fewer than
+				// as FileUtilPC1 + i. Empty slots are skipped, so the list may hold fewer than
 				// five entries.
-				string s = MySettings.GetS(MySettings.Name.FILE_PATH_PC_1 + i);
+				string s = MySettings.GetS(MySettings.Name.FileUtilPC1 + i);
 				if (!string.IsNullOrEmpty(s))
 				{
 					cbPC.Items.Add(s);
 				}
 
-				s = MySettings.GetS(MySettings.Name.FILE_PATH_TESTER_1 + i);
+				s = MySettings.GetS(MySettings.Name.FileUtilTester1 + i);
 				if (!string.IsNullOrEmpty(s))
 				{
 					cbTester.Items.Add(s);
@@ -116,7 +116,7 @@ namespace LinkWare
 					string s = (string)cbPC.Items[i];
 					if (!string.IsNullOrEmpty(s))
 					{
-						MySettings.SetS(MySettings.Name.FILE_PATH_PC_1 + i, s);
+						MySettings.SetS(MySettings.Name.FileUtilPC1 + i, s);
 					}
 				}
 				if (i < cbTester.Items.Count)
@@ -124,7 +124,7 @@ namespace LinkWare
 					string s = (string)cbTester.Items[i];
 					if (!string.IsNullOrEmpty(s))
 					{
-						MySettings.SetS(MySettings.Name.FILE_PATH_TESTER_1 + i, s);
+						MySettings.SetS(MySettings.Name.FileUtilTester1 + i, s);
 					}
 				}
 			}

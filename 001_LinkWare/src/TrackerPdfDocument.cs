@@ -4,7 +4,8 @@ namespace LinkWare
 {
   public class TrackerPdfDocument : IGraphics
   {
-    [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+    // On Mono Bitmap.GetHbitmap returns a GDI+ bitmap handle, released by GdipDisposeImage.
+    [System.Runtime.InteropServices.DllImport("gdiplus.dll", EntryPoint = "GdipDisposeImage")]
     public static extern bool DeleteObject(System.IntPtr hObject);
 
     public enum PdfResult

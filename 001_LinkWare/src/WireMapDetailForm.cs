@@ -38,7 +38,7 @@ namespace LinkWare
 					wireMapTest.LengthUnit = UnitMgr.LengthOptionIsFeet() ? Txt.FT : "m";
 					wireMapTest.Meters = UnitMgr.LengthOptionIsMeters();
 					wireMapTest.MultiError = Txt.MAP_MULTI_ERR;
-					if(wireMapTest.Status == TestResultState.FAIL)
+					if(wireMapTest.Status == ResultStatus.Fail)
 						lblStatus.ForeColor = Color.Red;
 					lblStatus.Text = EnumString.Text(wireMapTest.Status);
 					string mapType = wireMapTest.WireMapTypeText;
@@ -97,9 +97,9 @@ namespace LinkWare
 			if(text != null && text.Count > 0 && m_test != null && m_test.Brief != null && m_test.Brief.Tester1 != null)
 			{	
 				string mapText = "";
-				ProductModelID modelID = m_test.Brief.Tester1.ModelID;
-				bool isOmni = (modelID == ProductModelID.ONETOUCH_AT_5000) || (modelID == ProductModelID.ONETOUCH_AT_5001) || (modelID == ProductModelID.ONETOUCH_AT_5002);
-				bool isPenta = (modelID == ProductModelID.PENTA_AT_8000) || (modelID == ProductModelID.PENTA_AT_8001);
+				TesterModel modelID = m_test.Brief.Tester1.ModelID;
+				bool isOmni = (modelID == TesterModel.OmniScanner) || (modelID == TesterModel.OmniScanner2) || (modelID == TesterModel.OmniScannerLt);
+				bool isPenta = (modelID == TesterModel.PentaScanner) || (modelID == TesterModel.PentaScannerPlus);
 				if(isOmni || isPenta)
 				{
 					// Only exactly two lines are laid out for these models. Any other count leaves

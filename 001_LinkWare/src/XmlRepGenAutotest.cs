@@ -986,7 +986,7 @@ namespace LinkWare
                     XmlElement xmlResult = AddChildElement(xmlWireMap, "ResultType1");
                     // The warnings belong to the whole wiremap, so they are repeated in both
                     // result slots.
-                    if (wmapTest.SplitPair != TwistedPairSplitPair.NotSet)
+                    if (wmapTest.SplitPair != PairID.NotSet)
                     {
                         AddChildElement(xmlResult, "Warning", $"{Txt.SPLIT_PAIRS_LABEL_PNT}: {EnumString.Text(wmapTest.SplitPair)}");
                     }
@@ -1543,7 +1543,7 @@ namespace LinkWare
             if (otdrRec != null)
             {
                 OtdrTest otdrTest = otdrRec.GetOtdrTest(FiberEnd.Bidirectional);
-                OtdrBidirAvgTableTest otdrBidirTest = otdrRec.GetOtdrBidirAvgTable();
+                OtdrBidirAvgTest otdrBidirTest = otdrRec.GetOtdrBidirAvgTable();
                 // A bidirectional OTDR test takes precedence. The averaged bidirectional table is
                 // written only when no bidirectional test exists.
                 if (otdrTest != null)
@@ -1635,7 +1635,7 @@ namespace LinkWare
         #endregion
 
         #region Common Fiber Element Methods
-        private void AddOtdrBidirAvgTest(OtdrBidirAvgTableTest otdrBidirTest, XmlElement parentElement)
+        private void AddOtdrBidirAvgTest(OtdrBidirAvgTest otdrBidirTest, XmlElement parentElement)
         {
             // Does nothing, not even an empty element, for a null test or a null parent.
             if (otdrBidirTest == null || parentElement == null)

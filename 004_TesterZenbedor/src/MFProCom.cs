@@ -178,6 +178,101 @@ namespace TesterZenbedor
 			return this.m_cableID;
 		}
 
+		public TesterConnectInfo[] FindAttachedTesters()
+		{
+			return FindAttachedTesters(ResultPlatform.MultiFiberPro);
+		}
+
+		/// <summary>
+		/// The count of valid records; the numbers the tester marks invalid are kept to be skipped.
+		/// </summary>
+		public virtual unsafe int GetRecordCount()
+		{
+			if (!CheckConnect(false))
+			{
+				ZenbedorComStat.ConnectErr();
+				return 0;
+			}
+			ReleaseInvalidArray();
+			short* invalid = null;
+			int invalidCount = 0;
+			this.m_recordCount = SF2GetRecordCount(&invalid, &invalidCount);
+			this.m_pInvalidArray = invalid;
+			this.m_invalidCount = invalidCount;
+			return this.m_recordCount;
+		}
+
+		/// <summary>
+		/// Lists the valid record numbers, named by the cable ID prefix and filed under the project
+		/// set through the SetBD setters, as the SimpliFiberPro does.
+		/// </summary>
+		public virtual unsafe ImportStatus ReadImportRecInfo(ImportRecInfoCatalog importRecCatalog, bool includeSelectInfo, TaskManager taskMgr)
+		{
+			if (importRecCatalog == null)
+			{
+				Err.DisplayInternalErrorLater("Null import rec catalog argument");
+				return ImportStatus.ProcessError;
+			}
+			importRecCatalog.RecordSourceName = this.m_connectedTester.DisplayName;
+			if (!CheckConnect(false) || this.m_recordCount == 0)
+			{
+				Err.DisplayLater(ErrorID.TesterConnectErr, ErrSeverity.FatalNoRetry, this.m_connectedTester.DisplayName, "Lost connection to MultiFiberPro");
+				return ImportStatus.ProcessError;
+			}
+			this.m_sn = this.m_connectedTester.SerialNumber;
+			this.m_swVer = this.m_connectedTester.SoftwareVersion;
+			for (int i = 1; i <= this.m_invalidCount + this.m_recordCount; i++)
+			{
+				bool invalid = false;
+				for (int j = 0; j < this.m_invalidCount && !invalid; j++)
+					invalid = this.m_pInvalidArray[j] == i;
+				if (invalid)
+					continue;
+				ImportRecInfo info = new ImportRecInfo();
+				info.Platform = ResultPlatform.MultiFiberPro;
+				info.RecordSize = MaxRecordSize;
+				info.CableID = this.m_cableID + i.ToString();
+				info.Node606APath.Root = this.m_connectedTester.DisplayName;
+				info.Node606APath.Project = this.m_project;
+				info.RecAccessKey = new RecordAccessByProjFile(info.Node606APath.Project, info.CableID, i);
+				importRecCatalog.AddImportRecInfo(info);
+			}
+			return ImportStatus.OK;
+		}
+
+		// A bundle (twelve 36-byte fibre records, then the cable ID at 432) fits in this size.
+		private const int MaxRecordSize = 512;
+
+		/// <summary>
+		/// Reads record number RecordIndex into a result canister with the tester's generic data.
+		/// </summary>
+		public virtual unsafe ImportStatus ReadTestRecord(ref TestRecord testRec, RecordAccessKey recordKey, int recordSize, TaskManager taskMgr)
+		{
+			byte[] record = new byte[MaxRecordSize];
+			int read;
+			fixed (byte* buf = record)
+				read = SF2ReadRecord(recordKey.RecordIndex, buf, record.Length);
+			if (read <= 0)
+			{
+				AddLastZenbedorError();
+				return ImportStatus.DataError;
+			}
+			Array.Resize(ref record, read);
+			TesterGeneric tGen = new TesterGeneric();
+			tGen.Site = this.m_project;
+			tGen.Operator = this.m_operator;
+			tGen.SerNum = this.m_sn;
+			tGen.SwVer = this.m_swVer;
+			testRec = new TestRecordMFPro();
+			testRec.SerializedResult = ResultCanister.Pack(record, tGen);
+			return ImportStatus.OK;
+		}
+
+		public virtual UpdateStat UpdateFirmware(byte[] firmwareData, bool force, UpdateUIProgress progressUI, UpdateUIProgressInfo progInfo)
+		{
+			return UpdateStat.NoFile;
+		}
+
 		public virtual TesterInterfaceBase.Communication.RecordSourceType GetSourceType()
 		{
 			return RecordSourceType.Tester;

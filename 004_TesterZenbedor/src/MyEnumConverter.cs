@@ -408,6 +408,15 @@ namespace TesterZenbedor
             return PairID.NotSet;
         }
 
+        // Returns the result status of a ULUSHARE status code and its star flag.
+        // Other: Unknown values return an "invalid" status.
+        public static ResultStatus Status(int uluShareStatus, bool star)
+        {
+            int result = FindStatus(uluShareStatus, star);
+
+            return (result == -1) ? ResultStatus.Invalid : (ResultStatus)result;
+        }
+
         // Returns a ULUSHARE result status
         public static byte UluShareStatus(ResultStatus status)
         {

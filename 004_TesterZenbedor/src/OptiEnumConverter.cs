@@ -229,8 +229,13 @@ namespace TesterZenbedor
 
         #endregion
 
-
-
-
+        /// <summary>
+        /// The OTDR event type of an OptiFiber event type; NotSet for one without an entry.
+        /// </summary>
+        public static TesterInterfaceBase.OtdrEvent.EventType OtdrEventType(EventEnums optiEventType)
+        {
+            int result = FindLwItem((int)optiEventType, m_eventTypeTbl);
+            return (result == -1) ? TesterInterfaceBase.OtdrEvent.EventType.NotSet : (TesterInterfaceBase.OtdrEvent.EventType)result;
+        }
     }
 }

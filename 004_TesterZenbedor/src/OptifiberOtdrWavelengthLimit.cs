@@ -16,5 +16,34 @@ namespace TesterZenbedor
         {
             return null;
         }
+
+        public override unsafe MeasParam SpliceEventLossSpec()
+        {
+            return Spec(m_pWLLimit->spliceLoss, MeasUnits.Db);
+        }
+
+        public override unsafe MeasParam ConnectorEventLossSpec()
+        {
+            return Spec(m_pWLLimit->connectorLoss, MeasUnits.Db);
+        }
+
+        public override unsafe MeasParam EventReflectanceSpec()
+        {
+            return Spec(m_pWLLimit->reflectance, MeasUnits.Db);
+        }
+
+        public override unsafe MeasParam SegmentAttenuationCoeffSpec()
+        {
+            return Spec(m_pWLLimit->attenuationCoeff, MeasUnits.DbPerKm);
+        }
+
+        /// <summary>
+        /// A limit is the upper limit of its measurement. A limit the tester does not apply is
+        /// stored as NaN and gives no spec.
+        /// </summary>
+        private static MeasParam Spec(float limit, MeasUnits units)
+        {
+            return float.IsNaN(limit) ? null : new MeasParam((int)SingleMeasurement.ParamID.LimitHi, limit, units, 2);
+        }
     }
 }

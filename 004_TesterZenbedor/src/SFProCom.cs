@@ -238,6 +238,55 @@ namespace TesterZenbedor
             }
         }
 
+        public TesterConnectInfo[] FindAttachedTesters()
+        {
+            return FindAttachedTesters(ResultPlatform.SimplifiberPro);
+        }
+
+        /// <summary>
+        /// The count of valid records; the record numbers the tester marks invalid are kept for
+        /// ReadImportRecInfo to skip.
+        /// </summary>
+        public virtual unsafe int GetRecordCount()
+        {
+            if (!CheckConnect(false))
+            {
+                ZenbedorComStat.ConnectErr();
+                return 0;
+            }
+            FreeInvalidArray();
+            short* invalid = null;
+            int invalidCount = 0;
+            m_recordCount = SF2GetRecordCount(&invalid, &invalidCount);
+            m_pInvalidArray = invalid;
+            m_invalidCount = invalidCount;
+            return m_recordCount;
+        }
+
+        /// <summary>
+        /// Reads record number RecordIndex into a result canister with the tester's generic data.
+        /// </summary>
+        public virtual unsafe ImportStatus ReadTestRecord(ref TestRecord testRec, RecordAccessKey recordKey, int recordSize, TaskManager taskMgr)
+        {
+            byte[] record = new byte[recordSize];
+            fixed (byte* buf = record)
+            {
+                if (SF2ReadRecord(recordKey.RecordIndex, buf, recordSize) != recordSize)
+                {
+                    AddLastZenbedorError();
+                    return (ImportStatus)8;
+                }
+            }
+            TesterGeneric tGen = new TesterGeneric();
+            tGen.Site = m_project;
+            tGen.Operator = m_operator;
+            tGen.SerNum = m_sn;
+            tGen.SwVer = m_swVer;
+            testRec = new TestRecordSFPro();
+            testRec.SerializedResult = ResultCanister.Pack(record, tGen);
+            return (ImportStatus)1;
+        }
+
         public virtual ITesterProjectSetup GetProjectSetupInterface()
         {
             return null;

@@ -127,7 +127,7 @@ namespace TesterZenbedor
 			byte id;
 			URESULT* dtxResult;
 			bool result;
-			id = EnumConverter.UluShareTestType(testType);
+			id = EnumConverter.UluShareTestType((TestID)testType);
 			dtxResult = GetDtxResult();
 			if (dtxResult != null)
 			{
@@ -153,7 +153,7 @@ namespace TesterZenbedor
 
 			FrequencyTest result;
 			int num;
-			id = EnumConverter.UluShareTestType(testType);
+			id = EnumConverter.UluShareTestType((TestID)testType);
 			dtxResult = GetDtxResult();
 			if (dtxResult != null && (nint)dtxResult + 188 != 0 && Module1.wx((UREC*)((nint)dtxResult + 188), id, 0))
 			{
@@ -199,7 +199,7 @@ namespace TesterZenbedor
 						// The shield pair is looked up with source and receive both 2 instead of
 						// the converted codes. The series readers below follow the same rule, so
 						// keep them matched.
-						if (pair == PairID.STP)
+						if (pair == PairID.COAX)
 						{
 							b = 2;
 							b2 = 2;
@@ -209,12 +209,12 @@ namespace TesterZenbedor
 						{
 							if (num3 == 0)
 							{
-								copperEnd = CopperEnd.Near;
+								copperEnd = CopperEnd.Main;
 								num11 = 1;
 							}
 							else
 							{
-								copperEnd = CopperEnd.Far;
+								copperEnd = CopperEnd.Remote;
 								num11 = 2;
 							}
 							b3 = ((byte)num11);
@@ -227,12 +227,12 @@ namespace TesterZenbedor
 								num9 = ((uint)(*(int*)(void*)((nint)m_pRes + 188 + 12)));
 								if (num9 != 0)
 								{
-									U_FTEST* test2 = Module1.xe(num9, id, b3, b2, b);
+									U_FTEST* test2 = Module1.xe((UFREQ*)num9, id, b3, b2, b);
 									// Pass 0 is dropped when pk returns true for the test; pass 1
 									// is still added.
 									if (test2 != null && (!flag || !Module1.pk(test2)))
 									{
-										SingleMeasurement singleMeasurement = new SingleMeasurement(testType);
+										SingleMeasurement singleMeasurement = new SingleMeasurement((TestID)testType);
 										singleMeasurement.CopperEnd = copperEnd;
 										singleMeasurement.Pair = pair;
 										singleMeasurement.IsWorstMarginSpecified = flag;
@@ -259,7 +259,7 @@ namespace TesterZenbedor
 										// dB. The float cast rounds to single precision before
 										// widening back to double.
 										measurement3.Value = (double)((float)((double)num8 / 10.0));
-										measurement3.Units = MeasUnits.dB;
+										measurement3.Units = MeasUnits.Db;
 										measurement3.Precision = 1;
 										singleMeasurement.AddParam(measurement3);
 										// When pk returns true, only the first dB parameter and
@@ -280,14 +280,14 @@ namespace TesterZenbedor
 												num7 = *(short*)(void*)((nint)test2 + 26);
 											}
 											measurement.Value = (double)((float)((double)num7 / 10.0));
-											measurement.Units = MeasUnits.dB;
+											measurement.Units = MeasUnits.Db;
 											measurement.Precision = 1;
 											singleMeasurement.AddParam(measurement);
 											int paramType2;
 											paramType2 = ((id != 15) ? 4 : 5);
 											measurement2 = new MeasParam(paramType2);
 											measurement2.Value = (double)((float)((double)Module1.xg(test2, flag) / 10.0));
-											measurement2.Units = MeasUnits.dB;
+											measurement2.Units = MeasUnits.Db;
 											measurement2.Precision = 1;
 											singleMeasurement.AddParam(measurement2);
 										}
@@ -303,7 +303,7 @@ namespace TesterZenbedor
 										// The raw frequency is divided by 1000 and labelled kHz,
 										// so 250000 is stored as 250.0.
 										measurement4.Value = (double)((float)((float)(double)num9 / 1000.0));
-										measurement4.Units = MeasUnits.kHz;
+										measurement4.Units = MeasUnits.KHz;
 										measurement4.Precision = 1;
 										singleMeasurement.AddParam(measurement4);
 										frequencyTest.AddMeasurement(singleMeasurement);
@@ -323,7 +323,7 @@ namespace TesterZenbedor
 				resultBriefRaw = GetResultBriefRaw();
 				if (resultBriefRaw != null)
 				{
-					frequencyTest.Brief = resultBriefRaw[testType];
+					frequencyTest.Brief = resultBriefRaw[(TestID)testType];
 				}
 				GC.KeepAlive(this);
 				result = frequencyTest;
@@ -349,8 +349,8 @@ namespace TesterZenbedor
 			int num;
 			switch (testType)
 			{
-				case TestID.HDTDR:
-				case TestID.HDTDX:
+				case TestID.Tdr:
+				case TestID.Tdx:
 					num = 1;
 					break;
 				default:
@@ -375,7 +375,7 @@ namespace TesterZenbedor
 						return false;
 					}
 
-					if (end != CopperEnd.Near)
+					if (end != CopperEnd.Main)
 					{
 						num2 = 2;
 					}
@@ -425,7 +425,7 @@ namespace TesterZenbedor
 
 		/// <summary>
 		/// Frequency plots share one X series across all pairs and get a single limit curve keyed
-		/// by PairID.INVALID. Time plots read X and Y per pair and have no limit curve.
+		/// by PairID.NotSet. Time plots read X and Y per pair and have no limit curve.
 		/// </summary>
 		public unsafe virtual PlotDataTp GetPlotDataTp (TestID	testType, CopperEnd end)
 		{
@@ -472,7 +472,7 @@ namespace TesterZenbedor
 						return null;
 					}
 					array2 = GetSeriesFreqLimit(testType);
-					plotData2.AddLimitCurve(array2, seriesTimeX, PairID.INVALID);
+					plotData2.AddLimitCurve(array2, seriesTimeX, PairID.NotSet);
 				}
 				num = 0;
 				pairs = plotData2.Pairs;
@@ -501,10 +501,10 @@ namespace TesterZenbedor
 								// the plot's curve order when a pair has no data.
 								SeriesMeasurement seriesMeasurement = ((PlotData)plotData2)[num];
 								num = num + 1;
-								seriesMeasurement.XAxisUnits = MeasUnits.m;
+								seriesMeasurement.XAxisUnits = MeasUnits.Meters;
 							}
 						}
-						limitCurve = plotData2.GetLimitCurve(PairID.INVALID);
+						limitCurve = plotData2.GetLimitCurve(PairID.NotSet);
 						// Invalid-frequency marks are attached per pair, and only for frequency
 						// plots that have a limit curve.
 						if (!plotData2.TimeBased && limitCurve != null)
@@ -533,7 +533,7 @@ namespace TesterZenbedor
 			byte uluShareTestType;
 			URESULT* dtxResult;
 			bool result;
-			uluShareTestType = EnumConverter.UluShareTestType(testType);
+			uluShareTestType = EnumConverter.UluShareTestType((TestID)testType);
 			dtxResult = GetDtxResult();
 			if (dtxResult != null)
 			{
@@ -678,7 +678,7 @@ namespace TesterZenbedor
 			if (dtxResult != null)
 			{
 				num = ((uint)(*(int*)(void*)((nint)dtxResult + 188 + 12)));
-				if (num != 0 && Module1.xe(num, 10, 1, 2, 2) != null)
+				if (num != 0 && Module1.xe((UFREQ*)num, 10, 1, 2, 2) != null)
 				{
 					result = true;
 				}
@@ -706,27 +706,27 @@ namespace TesterZenbedor
 			uint num = ((uint)(*(int*)(void*)((nint)dtxResult + 188 + 12)));
 			if (num != 0)
 			{
-				U_FTEST* fTest = Module1.xe(num, 10, 1, 2, 2);
+				U_FTEST* fTest = Module1.xe((UFREQ*)num, 10, 1, 2, 2);
 				// A test whose status code (low three bits of byte 5) is 5 counts as absent.
 				if (fTest != null && (byte)((uint)(*(byte*)(void*)((nint)fTest + 5)) & 7u) != 5)
 				{
-					SingleMeasurement singleMeasurement = new SingleMeasurement(TestID.HDTDR);
+					SingleMeasurement singleMeasurement = new SingleMeasurement(TestID.Tdr);
 					short num2;
 					num2 = *(short*)(void*)((nint)fTest + 16);
-					MeasParam param1 = new MeasParam(1, (double)((float)((double)num2 / 10.0)), MeasUnits.dBm, 1);
+					MeasParam param1 = new MeasParam(1, (double)((float)((double)num2 / 10.0)), MeasUnits.Dbm, 1);
 					singleMeasurement.AddParam(param1);
 					if (!Module1.pk(fTest))
 					{
 						// Read unsigned and cast back to short, which gives the same signed
 						// tenths, so 45 becomes 4.5.
 						num2 = (short)(*(ushort*)(void*)((nint)fTest + 18));
-						MeasParam param2 = new MeasParam(3, (double)((float)((double)num2 / 10.0)), MeasUnits.dBm, 1);
+						MeasParam param2 = new MeasParam(3, (double)((float)((double)num2 / 10.0)), MeasUnits.Dbm, 1);
 						singleMeasurement.AddParam(param2);
 					}
 					byte b = (byte)((uint)(*(byte*)(void*)((nint)fTest + 5)) & 7u);
 					singleMeasurement.Status = EnumConverter.Status(b, false);
 					float num3 = Module1.pl((U_TTEST*)(void*)fTest, true);
-					MeasParam lengthParam = new MeasParam(21, (double)num3, MeasUnits.m, 2);
+					MeasParam lengthParam = new MeasParam(21, (double)num3, MeasUnits.Meters, 2);
 					singleMeasurement.AddParam(lengthParam);
 					TdrCoaxTest obj = new TdrCoaxTest();
 					obj.Measurement = singleMeasurement;
@@ -770,7 +770,7 @@ namespace TesterZenbedor
 						GC.KeepAlive(this);
 						return true;
 					}
-					if (end == FiberEnd.FiberLocal)
+					if (end == FiberEnd.End1)
 					{
 						if (Module1.wc(loss, 32) && Module1.wb(loss, 2))
 						{
@@ -926,7 +926,7 @@ namespace TesterZenbedor
 		/// </summary>
 		private unsafe OtdrTest GetOtdrTest(FiberEnd end, [MarshalAs(UnmanagedType.U1)] bool applyModifications)
 		{
-			if (end == FiberEnd.FiberBoth)
+			if (end == FiberEnd.BidirAvg)
 			{
 				return null;
 			}
@@ -945,13 +945,13 @@ namespace TesterZenbedor
 			resultBriefRaw = GetResultBriefRaw();
 			if (resultBriefRaw != null)
 			{
-				if (end == FiberEnd.FiberLocal)
+				if (end == FiberEnd.End1)
 				{
-					brief = resultBriefRaw[TestID.FTOL];
+					brief = resultBriefRaw[TestID.OtdrEnd1];
 				}
 				else
 				{
-					brief = resultBriefRaw[TestID.FTOR];
+					brief = resultBriefRaw[TestID.OtdrEnd2];
 				}
 				otdrTest.Brief = brief;
 			}
@@ -1017,7 +1017,7 @@ namespace TesterZenbedor
 				int num;
 				num = *(int*)(void*)otdr;
 				GC.KeepAlive(this);
-				return TestRecordOptiFiber.LoadBellcoreDataStatic(num, plotData, end);
+				return TestRecordOptiFiber.LoadBellcoreDataStatic((ValteVikResult*)num, plotData, end);
 			}
 			GC.KeepAlive(this);
 			return false;
@@ -1074,7 +1074,7 @@ namespace TesterZenbedor
 					return optiOtdrTrec.GenerateOtdrBidirAvgFromResult((TestRecord)otherOptiOtdrTrec);
 				}
 			}
-			return new OtdrBidirAvgGenStatus(ErrorID.WRONG_TESTER);
+			return new OtdrBidirAvgGenStatus(ErrorID.MergedInconsistentModel);
 		}
 		
 		public unsafe virtual OtdrBidirAvgGenStatus GenerateOtdrBidirAvgFromResult()
@@ -1087,7 +1087,7 @@ namespace TesterZenbedor
 			{
 				return optiOtdrTrec.GenerateOtdrBidirAvgFromResult();
 			}
-			return new OtdrBidirAvgGenStatus(ErrorID.WRONG_TESTER);
+			return new OtdrBidirAvgGenStatus(ErrorID.MergedInconsistentModel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -1301,7 +1301,7 @@ namespace TesterZenbedor
 					resultBriefRaw = GetResultBriefRaw();
 					if (resultBriefRaw != null)
 					{
-						networkTest.Brief = resultBriefRaw[TestID.RSLT_NET];
+						networkTest.Brief = resultBriefRaw[TestID.Network];
 					}
 					GC.KeepAlive(this);
 					return networkTest;
@@ -1518,7 +1518,7 @@ namespace TesterZenbedor
 			results = GetDtxResult();
 			bsource = EnumConverter.UluShareSrcPair(pair);
 			br = EnumConverter.UluShareRcvPair(pair);
-			if (pair == PairID.STP)
+			if (pair == PairID.COAX)
 			{
 				br = 2;
 				bsource = 2;
@@ -1572,7 +1572,7 @@ namespace TesterZenbedor
 			b = EnumConverter.UluShareCopperEnd(end);
 			bsource = EnumConverter.UluShareSrcPair(pair);
 			br = EnumConverter.UluShareRcvPair(pair);
-			if (pair == PairID.STP)
+			if (pair == PairID.COAX)
 			{
 				br = 2;
 				bsource = 2;
@@ -1622,7 +1622,7 @@ namespace TesterZenbedor
 			bTest = EnumConverter.UluShareTestType(testId);
 			ubsource = EnumConverter.UluShareSrcPair(pair);
 			ubr = EnumConverter.UluShareRcvPair(pair);
-			if (pair == PairID.STP)
+			if (pair == PairID.COAX)
 			{
 				ubr = 2;
 				ubsource = 2;

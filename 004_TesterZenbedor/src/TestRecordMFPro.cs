@@ -88,7 +88,7 @@ namespace TesterZenbedor
                 cableId = (sbyte *)((nint)rec + 36);
             }
             RecordMetaData recordMetaData = new RecordMetaData();
-            ((RecordSummary)recordMetaData).Platform = ResultPlatform.MFPRO;
+            ((RecordSummary)recordMetaData).Platform = ResultPlatform.MultiFiberPro;
             ((RecordSummary)recordMetaData).CableID = new string(cableId);
             ((RecordSummary)recordMetaData).Status = ResultStatus.Pass;
             ((RecordSummary)recordMetaData).TestDate = LwDataDate.Default1970.AddSeconds(testTime);
@@ -206,7 +206,7 @@ namespace TesterZenbedor
                     testMetaData.TestTime = testDate;
                     testMetaData.OperatorFromResult = m_tGen.Operator;
                     Tester tester = new Tester();
-                    tester.ModelID = TesterModel.LightMaster;
+                    tester.ModelID = TesterModel.MultiFiberPro;
                     tester.IsMain = true;
                     tester.TesterSerialNumber = m_tGen.SerNum;
                     tester.TesterSoftwareVersion = m_tGen.SwVer;
@@ -351,13 +351,13 @@ namespace TesterZenbedor
         public virtual MultiFiberTest GetMultiTest(FiberEnd end)
         {
             MultiFiberTest multiFiberTest = null;
-            TestIDFiber testIDFiber = TestIDFiber.MultiLoss;
+            TestIDFiber testIDFiber = TestIDFiber.MpoLossEnd1;
             MFPRO_BUNDLE* bundle = this.GetMFProBundle();
             if ((nint)bundle != 0 && end == FiberEnd.End1 && *(sbyte *)bundle > 0)
             {
                 if (*(sbyte *)((nint)bundle + 1) == 0)
                 {
-                    multiFiberTest = new MultiFiberTest(TestIDFiber.MultiLoss, 12, GetValidConfigs());
+                    multiFiberTest = new MultiFiberTest(TestIDFiber.MpoLossEnd1, 12, GetValidConfigs());
                     multiFiberTest.Status = ResultStatus.Pass;
                     short startWl1 = 0;
                     short startWl2 = 0;
@@ -417,7 +417,7 @@ namespace TesterZenbedor
                         {
                             do
                             {
-                                SingleMeasurement singleMeasurement = new SingleMeasurement(TestID.MultiLoss);
+                                SingleMeasurement singleMeasurement = new SingleMeasurement(TestID.MpoLossEnd1);
                                 singleMeasurement.MeasurementType = 1;
                                 sbyte statusFlag;
                                 if (msmtIdx == 0)
@@ -432,7 +432,7 @@ namespace TesterZenbedor
                                 switch ((int)statusFlag)
                                 {
                                 case 1:
-                                    singleMeasurement.Status = ResultStatus.Caution;
+                                    singleMeasurement.Status = ResultStatus.Warning;
                                     break;
                                 case 2:
                                     singleMeasurement.Status = ResultStatus.Fail;
@@ -475,11 +475,11 @@ namespace TesterZenbedor
                                 }
                                 MeasParam lossParam = new MeasParam(1);
                                 lossParam.Value = loss / 100.0;
-                                lossParam.Units = MeasUnits.dB;
+                                lossParam.Units = MeasUnits.Db;
                                 lossParam.Precision = 2;
                                 if ((int)loss == 9990)
                                 {
-                                    lossParam.Qualify = MeasParam.ValueQualify.NotMeasured;
+                                    lossParam.Qualify = MeasParam.ValueQualify.TestNotRun;
                                 }
                                 singleMeasurement.AddParam(lossParam);
                                 short limit;
@@ -497,22 +497,22 @@ namespace TesterZenbedor
                                 {
                                     MeasParam limitParam = new MeasParam(3);
                                     limitParam.Value = limit / 100.0;
-                                    limitParam.Units = MeasUnits.dB;
+                                    limitParam.Units = MeasUnits.Db;
                                     limitParam.Precision = lossParam.Precision;
                                     singleMeasurement.AddParam(limitParam);
                                     MeasParam marginParam = new MeasParam(5);
                                     marginParam.Value = limitParam.Value - lossParam.Value;
                                     if ((int)loss == 9990)
                                     {
-                                        marginParam.Qualify = MeasParam.ValueQualify.NoCalibration;
+                                        marginParam.Qualify = MeasParam.ValueQualify.CantMeasure;
                                     }
-                                    marginParam.Units = MeasUnits.dB;
+                                    marginParam.Units = MeasUnits.Db;
                                     marginParam.Precision = lossParam.Precision;
                                     singleMeasurement.AddParam(marginParam);
                                 }
                                 MeasParam powerParam = new MeasParam(13);
                                 powerParam.Value = power / 100.0;
-                                powerParam.Units = MeasUnits.dBm;
+                                powerParam.Units = MeasUnits.Dbm;
                                 powerParam.Precision = 2;
                                 singleMeasurement.AddParam(powerParam);
                                 DateTime baseDate = LwDataDate.Default1970;
@@ -526,23 +526,23 @@ namespace TesterZenbedor
                                 {
                                     if (mfproPolarity == MFProPolarity.nLnR)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.NearLossTone;
+                                        multiFiberTest.TestPolarity = Polarity.A;
                                     }
                                     else if (mfproPolarity == MFProPolarity.nLfR)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.NearLossFileName;
+                                        multiFiberTest.TestPolarity = Polarity.B;
                                     }
                                     else if (mfproPolarity == MFProPolarity.fLnR)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.FarLossTone;
+                                        multiFiberTest.TestPolarity = Polarity.C;
                                     }
                                     else if (mfproPolarity == MFProPolarity.fLfR)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.FarLossFileName;
+                                        multiFiberTest.TestPolarity = Polarity.ASameRow;
                                     }
                                     else if (mfproPolarity == MFProPolarity.tone)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.Tone;
+                                        multiFiberTest.TestPolarity = Polarity.BSameRow;
                                     }
                                 }
                                 // Only the second measurement of a fibre is passed as true.
@@ -559,8 +559,8 @@ namespace TesterZenbedor
                 }
                 else if (*(sbyte *)((nint)bundle + 1) > 0)
                 {
-                    testIDFiber = TestIDFiber.MultiPower;
-                    multiFiberTest = new MultiFiberTest(TestIDFiber.MultiPower, 12, GetValidConfigs());
+                    testIDFiber = TestIDFiber.PowerEnd1;
+                    multiFiberTest = new MultiFiberTest(TestIDFiber.PowerEnd1, 12, GetValidConfigs());
                     multiFiberTest.Status = ResultStatus.Pass;
                     int powerWl1 = 0;
                     int powerWl2 = 0;
@@ -593,7 +593,7 @@ namespace TesterZenbedor
                             MFPRO_BUNDLE* polarityPtr = (MFPRO_BUNDLE*)((nint)fiberPtr + 32);
                             do
                             {
-                                SingleMeasurement powerMeasurement = new SingleMeasurement(TestID.MultiPower);
+                                SingleMeasurement powerMeasurement = new SingleMeasurement(TestID.PowerEnd1);
                                 powerMeasurement.MeasurementType = 1;
                                 powerMeasurement.Status = ResultStatus.Pass;
                                 float powerWavelength;
@@ -622,12 +622,12 @@ namespace TesterZenbedor
                                 // index.
                                 if ((int)rawPower == -9990)
                                 {
-                                    fiberPowerParam.Qualify = MeasParam.ValueQualify.NotMeasured;
+                                    fiberPowerParam.Qualify = MeasParam.ValueQualify.TestNotRun;
                                     fiberPower = 9990;
                                     multiFiberTest.AddMissingFiber(i + 1, powerIdx);
                                 }
                                 fiberPowerParam.Value = fiberPower / 100.0;
-                                fiberPowerParam.Units = MeasUnits.dBm;
+                                fiberPowerParam.Units = MeasUnits.Dbm;
                                 fiberPowerParam.Precision = 2;
                                 powerMeasurement.AddParam(fiberPowerParam);
                                 MFProPolarity powerPolarity = (MFProPolarity)(*(sbyte *)polarityPtr);
@@ -635,23 +635,23 @@ namespace TesterZenbedor
                                 {
                                     if (powerPolarity == MFProPolarity.nLnR)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.NearLossTone;
+                                        multiFiberTest.TestPolarity = Polarity.A;
                                     }
                                     else if (powerPolarity == MFProPolarity.nLfR)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.NearLossFileName;
+                                        multiFiberTest.TestPolarity = Polarity.B;
                                     }
                                     else if (powerPolarity == MFProPolarity.fLnR)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.FarLossTone;
+                                        multiFiberTest.TestPolarity = Polarity.C;
                                     }
                                     else if (powerPolarity == MFProPolarity.fLfR)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.FarLossFileName;
+                                        multiFiberTest.TestPolarity = Polarity.ASameRow;
                                     }
                                     else if (powerPolarity == MFProPolarity.tone)
                                     {
-                                        multiFiberTest.TestPolarity = Polarity.Tone;
+                                        multiFiberTest.TestPolarity = Polarity.BSameRow;
                                     }
                                 }
                                 bool isPowerRef = powerIdx == 1;
@@ -670,7 +670,7 @@ namespace TesterZenbedor
             ResultBrief resultBriefRaw = GetResultBriefRaw();
             if ((resultBriefRaw != null) && (multiFiberTest != null))
             {
-                multiFiberTest.Brief = resultBriefRaw[testIDFiber];
+                multiFiberTest.Brief = resultBriefRaw[(TestID)testIDFiber];
             }
             return multiFiberTest;
         }
@@ -680,7 +680,7 @@ namespace TesterZenbedor
         /// </summary>
         public static MultiFiberConfigMgr GetValidConfigs()
         {
-            return new MultiFiberConfigMgr(ResultPlatform.MFPRO);
+            return new MultiFiberConfigMgr(ResultPlatform.MultiFiberPro);
         }
 
         /// <summary>

@@ -174,57 +174,57 @@ namespace TesterZenbedor {
                 return null;
             }
             switch (testType) {
-                case TestID.LOSS_END_1: {
+                case TestID.LossEnd1: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.LOSS_END_1);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.LOSS_END_2: {
+                case TestID.LossEnd2: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.LOSS_END_2);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.POWER_END_1: {
+                case TestID.PowerEnd1: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.POWER_END_1);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.POWER_END_2: {
+                case TestID.PowerEnd2: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.POWER_END_2);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.OTDR_END_1: {
+                case TestID.OtdrEnd1: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.OTDR_END_1);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.OTDR_END_2: {
+                case TestID.OtdrEnd2: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.OTDR_END_2);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.CHANNEL_MAP: {
+                case TestID.ChannelMap: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.CHANNEL_MAP);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.IMAGE_END_1: {
+                case TestID.ImageEnd1: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.IMAGE_END_1);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.IMAGE_END_2: {
+                case TestID.ImageEnd2: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.IMAGE_END_2);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.REAL_TIME_MOCVL: {
+                case TestID.RealTimeTraceEnd1: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.OTDR_REAL_TIME_END_1);
 
                         return GenerateTestMetaData(pResData, pResult);
                     }
-                case TestID.REAL_TIME_MOCVR: {
+                case TestID.RealTimeTraceEnd2: {
                         ValteVikResultData* pResData = this.GetValteVikResultData(FiberTestVector.OTDR_REAL_TIME_END_2);
 
                         return GenerateTestMetaData(pResData, pResult);
@@ -258,11 +258,11 @@ namespace TesterZenbedor {
             uint testVector = (GetValteVikResult() != null) ? this.m_pResult->testVector : 0;
 
             switch (end) {
-                case FiberEnd.END_1: {
+                case FiberEnd.End1: {
                         GC.KeepAlive(this);
                         return ((testVector >> 8) & 1) != 0;
                     }
-                case FiberEnd.END_2: {
+                case FiberEnd.End2: {
                         GC.KeepAlive(this);
                         return ((testVector >> 9) & 1) != 0;
                     }
@@ -284,11 +284,11 @@ namespace TesterZenbedor {
             uint testVector = (GetValteVikResult() != null) ? this.m_pResult->testVector : 0;
 
             switch (end) {
-                case FiberEnd.END_1: {
+                case FiberEnd.End1: {
                         GC.KeepAlive(this);
                         return ((testVector >> 6) & 1) != 0;
                     }
-                case FiberEnd.END_2: {
+                case FiberEnd.End2: {
                         GC.KeepAlive(this);
                         return ((testVector >> 7) & 1) != 0;
                     }
@@ -339,11 +339,11 @@ namespace TesterZenbedor {
             uint testVector = (GetValteVikResult() != null) ? this.m_pResult->testVector : 0;
 
             switch (end) {
-                case FiberEnd.END_1: {
+                case FiberEnd.End1: {
                         GC.KeepAlive(this);
                         return ((testVector & 1) != 0);
                     }
-                case FiberEnd.END_2: {
+                case FiberEnd.End2: {
                         GC.KeepAlive(this);
                         return (((testVector >> 1) & 1) != 0);
                     }
@@ -365,12 +365,12 @@ namespace TesterZenbedor {
         }
 
         public virtual unsafe OtdrPlotData GetOtdrPlotData(FiberEnd end, [MarshalAs(UnmanagedType.I1)] bool forceFullData) {
-            if (end == FiberEnd.END_0) {
+            if (end == FiberEnd.None) {
                 Debug.Assert(false);
                 return null;
             }
 
-            int finalVector = (end == FiberEnd.END_1) ? (int)FiberTestVector.OTDR_END_1 : (int)FiberTestVector.OTDR_END_2;
+            int finalVector = (end == FiberEnd.End1) ? (int)FiberTestVector.OTDR_END_1 : (int)FiberTestVector.OTDR_END_2;
             OtdrPlotData result = GetPlotDataForOtdrBasedTest(this.GetValteVikResult(), (FiberTestVector)finalVector, forceFullData, base.GetMetaData());
 
             if (!forceFullData) {
@@ -394,7 +394,7 @@ namespace TesterZenbedor {
         public static unsafe bool LoadBellcoreDataStatic(ValteVikResult* pRes, OtdrPlotData plotData, FiberEnd end) {
             if ((plotData != null) && (pRes != null)) {
                 // Bellcore is only  supported by OTDR tests and the master record will always have them
-                FiberTestVector fiberTest = (end == FiberEnd.END_1) ? FiberTestVector.OTDR_END_1 : FiberTestVector.OTDR_END_2;
+                FiberTestVector fiberTest = (end == FiberEnd.End1) ? FiberTestVector.OTDR_END_1 : FiberTestVector.OTDR_END_2;
                 ValteVikOTDRResultDataRecord* pOtdrValtevikData = (ValteVikOTDRResultDataRecord*)GetValteVikResultData(fiberTest, pRes);
 
                 if (pOtdrValtevikData == null) {
@@ -487,7 +487,7 @@ namespace TesterZenbedor {
             if (pRes != null) {
                 return GenerateOtdrBidirAvgFromResult(pRes);
             }
-            return new OtdrBidirAvgGenStatus(ErrorID.NO_RESULTS_AVAILABLE);
+            return new OtdrBidirAvgGenStatus(ErrorID.OtdrBidirAvgFailed);
         }
 
         #endregion
@@ -498,11 +498,11 @@ namespace TesterZenbedor {
             uint testVector = (GetValteVikResult() != null) ? this.m_pResult->testVector : 0;
 
             switch (end) {
-                case FiberEnd.END_1: {
+                case FiberEnd.End1: {
                         GC.KeepAlive(this);
                         return (((testVector >> 12) & 1) != 0);
                     }
-                case FiberEnd.END_2: {
+                case FiberEnd.End2: {
                         GC.KeepAlive(this);
                         return (((testVector >> 13) & 1) != 0);
                     }
@@ -520,12 +520,12 @@ namespace TesterZenbedor {
         }
 
         public virtual unsafe OtdrPlotData GetRealTimeOtdrPlotData(FiberEnd end) {
-            if (end == FiberEnd.END_0) {
+            if (end == FiberEnd.None) {
                 Debug.Assert(false);
                 return null;
             }
 
-            int finalVector = (end == FiberEnd.END_1) ? (int)FiberTestVector.OTDR_REAL_TIME_END_1 : (int)FiberTestVector.OTDR_REAL_TIME_END_2;
+            int finalVector = (end == FiberEnd.End1) ? (int)FiberTestVector.OTDR_REAL_TIME_END_1 : (int)FiberTestVector.OTDR_REAL_TIME_END_2;
             OtdrPlotData result = GetPlotDataForOtdrBasedTest(GetValteVikResult(), (FiberTestVector)finalVector, false, null);
 
             ApplyOtdrModificationsToPlotData(result);
@@ -539,11 +539,11 @@ namespace TesterZenbedor {
             uint testVector = (GetValteVikResult() != null) ? this.m_pResult->testVector : 0;
 
             switch (end) {
-                case FiberEnd.END_1: {
+                case FiberEnd.End1: {
                         GC.KeepAlive(this);
                         return (((testVector >> 4) & 1) != 0);
                     }
-                case FiberEnd.END_2: {
+                case FiberEnd.End2: {
                         GC.KeepAlive(this);
                         return (((testVector >> 5) & 1) != 0);
                     }

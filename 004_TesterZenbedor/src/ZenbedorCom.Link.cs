@@ -22,6 +22,8 @@ namespace TesterZenbedor
         [DllImport(Module1.NativeLib)] protected static extern int ReadProjectFolderCount();
         [DllImport(Module1.NativeLib)] protected static extern int OFGetFolderCount();
         [DllImport(Module1.NativeLib)] protected static extern bool ReadFolderInfo(ZENBEDOR_OF_FOLDER* folders, int count);
+        [DllImport(Module1.NativeLib)] protected static extern int SF2GetRecordCount(short** invalidNumbers, int* invalidCount);
+        [DllImport(Module1.NativeLib)] protected static extern int SF2ReadRecord(int number, byte* buf, int size);
         [DllImport(Module1.NativeLib, EntryPoint = "SF2DeleteAllRecords")] private static extern bool NativeSF2DeleteAllRecords();
         [DllImport(Module1.NativeLib, EntryPoint = "MFProGetCalDate")] private static extern uint NativeMFProGetCalDate();
         [DllImport(Module1.NativeLib, EntryPoint = "MFProGetFirstUseDate")] private static extern uint NativeMFProGetFirstUseDate();

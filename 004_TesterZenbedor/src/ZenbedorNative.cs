@@ -32,6 +32,9 @@ internal partial class Module1
     [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal static extern void sa();
     [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal static extern void Suspend();
     [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal unsafe static extern void DeleteArray(void* p);
+    // The ValteVik result serializer over a record's bytes, and the data of one test in a result.
+    [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal unsafe static extern ValteVikResultSerializer.Status ReadValteVikResult(sbyte* data, uint size, ValteVikResult** result);
+    [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal unsafe static extern ValteVikResultData* GetValteVikResultData(ValteVikResult* result, FiberTestVector test);
     [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal unsafe static extern float pu(VEC_DATA* vec, ushort index);
     [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal unsafe static extern WIREMAP_WIDGET* qf(WIREMAP_WIDGET* i, float x, float y, int width, int height, UMAP* map, bool isUqId);
     [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal unsafe static extern void qg(WIREMAP_WIDGET* i, System.Drawing.Graphics graphics, float height);
@@ -77,6 +80,9 @@ public struct SF2_SUMMARY { }
 public struct MFPRO_SUMMARY { }
 public struct MFPRO_BUNDLE { }
 internal enum MFProPolarity { nLnR = 1, nLfR, fLnR, fLfR, tone }
+// The result block: UREC at 188, wire map at 196, fiber loss at 204, plot vectors at 216, network
+// test at 232 and OTDR data at 236 (see TestRecordDtx).
+[StructLayout(LayoutKind.Sequential, Size = 240)]
 public struct URESULT { }
 public struct UREC { }
 public struct USUM { }
@@ -120,7 +126,7 @@ public struct LIM_SCLR { }
 public struct LIM_VEC { }
 internal enum MEDIA { }
 internal enum FILE_STAT { SUCCESS }
-internal enum URES_READ_STAT { }
+internal enum URES_READ_STAT { OK }
 public struct XML_ATTRIBUTE { }
 public struct XML_CONTENT { }
 [StructLayout(LayoutKind.Explicit)]
@@ -158,6 +164,13 @@ public enum FiberTestVector : uint
     LOSS_END_1 = 0x100, LOSS_END_2 = 0x200, CHANNEL_MAP = 0xC00, OTDR_REAL_TIME_END_1 = 0x1000, OTDR_REAL_TIME_END_2 = 0x2000
 }
 public enum EventTypes { }
+// The OTDR parameters of a trace's Bellcore data.
+public enum OtdrParams
+{
+    MEAS_RANGE_INFO_FIBER_DIST = 1, MEAS_RANGE_INFO_FIBER_TIME, MEAS_RANGE_DATA_LENGTH, MEAS_RANGE_DATA_SAMPLE_RES, MEAS_RANGE_DATA_SPACING,
+    MEAS_RANGE_INFO_PULSE_WIDTH, MEAS_RANGE_INFO_PHYSICAL_PW, MEAS_RANGE_DATA_TOTAL_PTS, MEAS_RANGE_INFO_ACAP, MEAS_RANGE_INFO_WAVELENGTH,
+    MEAS_RANGE_INFO_DATA_SCALE, MEAS_RANGE_DATA_OFFSET
+}
 public enum EventEnums { }
 public enum WavelengthType { }
 public struct ValteVikResult { public uint testVector; }
@@ -182,8 +195,8 @@ public struct ValteVikUpgrade { }
 public struct ValteVikUpgradeInfo { internal enum SelectionState { } }
 public struct ValteVikStdEvents { }
 public struct ValteVikStdPoints { }
-public struct ValteVikOTDRLimits { }
-public struct ValteVikOTDRWLLimits { }
+public unsafe struct ValteVikOTDRLimits { public int count; public ValteVikOTDRWLLimits* wavelengths; }
+public struct ValteVikOTDRWLLimits { public int wavelength; public float spliceLoss, connectorLoss, reflectance, attenuationCoeff; }
 public struct ValteVikOTDREventTable { }
 public struct ValteVikOTDREventNode { public EventTypes eventType; }
 public struct ValteVikOTDRResultDataPoints { public uint pulseWidth; }

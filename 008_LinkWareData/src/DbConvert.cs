@@ -659,10 +659,10 @@ namespace LinkWareData
                         case 'F':
                             // A '*' in a pass or fail summary marks the TDR variant of that
                             // status.
-                            rec.testStatus = summary.Contains("*") ? RecTbl.SortStatus.FailTDR : RecTbl.SortStatus.Fail;
+                            rec.testStatus = summary.Contains("*") ? RecTbl.SortStatus.FailStar : RecTbl.SortStatus.Fail;
                             break;
                         case 'P':
-                            rec.testStatus = summary.Contains("*") ? RecTbl.SortStatus.PassTDR : RecTbl.SortStatus.Pass;
+                            rec.testStatus = summary.Contains("*") ? RecTbl.SortStatus.PassStar : RecTbl.SortStatus.Pass;
                             break;
                         case 'A':
                             rec.testStatus = RecTbl.SortStatus.PassAcceptable;

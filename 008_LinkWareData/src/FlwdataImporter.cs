@@ -41,7 +41,7 @@ namespace LinkWareData
                 m_recData = new RecDataTbl();
                 // After a failed open the table is closed and cleared, so GetRecordCount returns
                 // 0.
-                if(m_recData.Open(m_path) != RecDataTbl.DbStat.OK)
+                if(m_recData.Open(m_path) != RecDataTbl.DbStat.DbGood)
                 {
                     m_recData.Close();
                     m_recData = null;

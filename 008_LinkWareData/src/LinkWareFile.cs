@@ -1057,7 +1057,7 @@ namespace LinkWareData
                 return;
             }
 
-            List<OtdrEventModification> mods = recMetaData.OtdrEventModifications;
+            OtdrEventModificationCollection mods = recMetaData.OtdrEventModifications;
 
             if(recMetaData != null)
             {

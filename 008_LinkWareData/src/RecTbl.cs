@@ -1539,18 +1539,18 @@ namespace LinkWareData
                 // telco PoE results carry no length, so both lengths become NaN.
                 if (metaData.Platform == ResultPlatform.LinkIQ || metaData.Platform == ResultPlatform.LinkIQDuo)
                 {
-                    if (metaData.Type == TestID.WiFiSurvey.ToString())
+                    if (metaData.Type == TestID.Wifigraph.ToString())
                     {
                         ResultBrief brief2 = trec != null ? trec.GetBrief() : null;
                         TestBrief wifiTestBrief = brief2 != null ? brief2[0] : null;
                         standard = (wifiTestBrief != null && wifiTestBrief.cableTest != null) ? wifiTestBrief.cableTest.GetTesterInfomation("Rate", true) : string.Empty;
                     }
-                    else if(metaData.Type == TestID.Switch.ToString() || metaData.Type == TestID.TelcoPoe.ToString())
+                    else if(metaData.Type == TestID.SwitchAndPoe.ToString() || metaData.Type == TestID.TelcoPassivePoe.ToString())
                     {
                         lengthF = lengthM = double.NaN;
-                        standard = metaData.Type == TestID.Switch.ToString() ? "Switch/PoE" : (metaData.Type == TestID.TelcoPoe.ToString() ? "Telco/Passive PoE" : string.Empty);
+                        standard = metaData.Type == TestID.SwitchAndPoe.ToString() ? "Switch/PoE" : (metaData.Type == TestID.TelcoPassivePoe.ToString() ? "Telco/Passive PoE" : string.Empty);
                     }
-                    else if(metaData.Type.ToLower() == TestID.MacTablePassiveResult.ToString().ToLower())
+                    else if(metaData.Type.ToLower() == TestID.WifiConnect.ToString().ToLower())
                     {
                         standard = "Wi-Fi Connect";
                     }

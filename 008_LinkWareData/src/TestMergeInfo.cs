@@ -51,7 +51,7 @@ namespace LinkWareData
             if ((m_recInfo != null) && (m_recInfo.MetaData != null) && (m_fiberTestType != TestIDFiber.NotSet))
             {
                 IResultTestReferences results = m_recInfo.MetaData.ResultTestReferences;
-                m_resultHashID = (results != null) ? results.GetHashID(m_fiberTestType) : 0;
+                m_resultHashID = (results != null) ? results.GetHashID((TestID)m_fiberTestType) : 0;
             }
 
             m_mergeableSingleWavelength = 0;
@@ -193,7 +193,6 @@ namespace LinkWareData
             case Issue.InconsistentModule: return ErrorID.MergedInconsistentModule;
             case Issue.AlreadyMerged: return ErrorID.MergedRecordAlready;
             case Issue.CantGenerateBidirAvg: return ErrorID.OtdrBidirAvgFailed;
-            case Issue.InconsistentEndface: return ErrorID.InconsistentEndface;
             default: return ErrorID.NotSet;
             }
         }
@@ -524,10 +523,10 @@ namespace LinkWareData
         }
 
         /// <summary>
-        /// A zero on either side counts as "not recorded" and always passes, so only two non-zero
-        /// values can disagree. Equal within 0.00001, e.g. 1.4682 and 1.46821 pass.
+        /// A zero or NaN (the model's unset value) on either side counts as "not recorded" and always
+        /// passes, so only two recorded values can disagree. Equal within 0.00001, e.g. 1.4682 and 1.46821 pass.
         /// </summary>
-        bool IsConsistentValue(float val1, float val2) { if ((val1 == 0) || (val2 == 0) || ((val1 >= val2 - 0.00001f) && (val1 <= val2 + 0.00001f))) return true; return false; }
+        bool IsConsistentValue(float val1, float val2) { if ((val1 == 0) || (val2 == 0) || float.IsNaN(val1) || float.IsNaN(val2) || ((val1 >= val2 - 0.00001f) && (val1 <= val2 + 0.00001f))) return true; return false; }
         /// <summary>
         /// Zero on either side passes, so an enum cast to int whose zero member means unknown never
         /// causes a mismatch on its own.

@@ -79,11 +79,7 @@ namespace DevComponents.AdvTree
         public object Editor { get; }
     }
 
-    public class AdvTreeNodeCancelEventArgs : CancelEventArgs
-    {
-        public AdvTreeNodeCancelEventArgs(Node node) { Node = node; }
-        public Node Node { get; }
-    }
+    public class AdvTreeNodeCancelEventArgs : CancelEventArgs { }
 
     public class TreeDragDropEventArgs : EventArgs
     {
@@ -212,7 +208,7 @@ namespace DevComponents.AdvTree
         {
             base.OnItemDrag(e);
             if (!DragDropEnabled || !(e.Item is Node node) || e.Button != MouseButtons.Left) return;
-            var start = new AdvTreeNodeCancelEventArgs(node);
+            var start = new AdvTreeNodeCancelEventArgs();
             BeforeNodeDragStart?.Invoke(this, start);
             if (!start.Cancel) DoDragDrop(node, DragDropEffects.Move);
         }

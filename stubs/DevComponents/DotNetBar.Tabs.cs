@@ -17,9 +17,9 @@ namespace DevComponents.DotNetBar
 
     public class BackgroundColorBlend
     {
+        internal readonly Color Color;
+        internal readonly float Position;
         public BackgroundColorBlend(Color color, float position) { Color = color; Position = position; }
-        public Color Color { get; }
-        public float Position { get; }
     }
 
     public class BackgroundColorBlendCollection : Collection<BackgroundColorBlend>
@@ -51,7 +51,7 @@ namespace DevComponents.DotNetBar
         public TabItem NewTab { get; }
     }
 
-    public class TabStripActionEventArgs : CancelEventArgs { }
+    public class TabStripActionEventArgs : EventArgs { }
 
     /// <summary>One tab: its header is a TabPage of the owning tab control, the attached control is its page (TabControl) or MDI child (TabStrip).</summary>
     public class TabItem : Component
@@ -307,9 +307,8 @@ namespace DevComponents.DotNetBar
                 if (CloseMark(GetTabRect(i)).Contains(e.Location))
                 {
                     TabItem tab = ItemOf(TabPages[i]);
-                    var args = new TabStripActionEventArgs();
-                    TabItemClose?.Invoke(this, args);
-                    if (!args.Cancel) (tab?.AttachedControl as Form)?.Close();
+                    TabItemClose?.Invoke(this, new TabStripActionEventArgs());
+                    (tab?.AttachedControl as Form)?.Close();
                     return;
                 }
         }

@@ -131,13 +131,21 @@ namespace DevComponents.DotNetBar
     public class ButtonX : Button
     {
         bool isChecked;
+        FlatStyle uncheckedStyle;
+        Color uncheckedBack;
         public eButtonColor ColorTable { get; set; }
         public eDotNetBarStyle Style { get; set; }
-        /// <summary>A checked button shows flat and pressed.</summary>
+        /// <summary>A checked button shows flat and dark, as pressed.</summary>
         public bool Checked
         {
             get => isChecked;
-            set { isChecked = value; FlatStyle = value ? FlatStyle.Flat : FlatStyle.Standard; BackColor = value ? SystemColors.ControlDark : SystemColors.Control; UseVisualStyleBackColor = !value; }
+            set
+            {
+                if (value == isChecked) return;
+                isChecked = value;
+                if (value) { uncheckedStyle = FlatStyle; uncheckedBack = BackColor; FlatStyle = FlatStyle.Flat; BackColor = SystemColors.ControlDark; }
+                else { FlatStyle = uncheckedStyle; BackColor = uncheckedBack; }
+            }
         }
         public string Tooltip { get => Tips.Shared.GetToolTip(this); set => Tips.Shared.SetToolTip(this, value); }
     }
@@ -296,7 +304,13 @@ namespace DevComponents.DotNetBar
             Shortcuts = new ShortcutsCollection(() =>
             {
                 Keys keys = Shortcuts.Count > 0 ? (Keys)Shortcuts[0] : Keys.None;
-                if (keys == Keys.None || ToolStripManager.IsValidShortcut(keys)) mi.ShortcutKeys = keys;
+                if (keys != Keys.None && !ToolStripManager.IsValidShortcut(keys)) return;
+                // Mono takes an item's shortcut into account when the item joins its menu, so it rejoins.
+                ToolStrip owner = mi.Owner;
+                int at = owner?.Items.IndexOf(mi) ?? -1;
+                if (at >= 0) owner.Items.RemoveAt(at);
+                mi.ShortcutKeys = keys;
+                if (at >= 0) owner.Items.Insert(at, mi);
             });
             mi.DropDownOpening += (s, e) => { mi.DropDown.ImageList = mi.Owner?.ImageList; PopupShowing?.Invoke(this, e); };
             mi.DropDownOpened += (s, e) => { if (popupAt != null) mi.DropDown.Location = popupAt.Value; popupAt = null; };
