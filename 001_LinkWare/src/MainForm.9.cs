@@ -566,7 +566,7 @@ namespace LinkWare
             {
                 if (Rec.Brief != null)
                 {
-                    if ((int)Rec.Brief.ModelMain == (int)Model.ModelBrief.ELROY || (int)Rec.Brief.ModelMain == (int)Model.ModelBrief.ELROY_NG)
+                    if ((int)Rec.Brief.ModelMain == (int)TesterModel.LinkIQ || (int)Rec.Brief.ModelMain == (int)TesterModel.LinkIQDuo)
                     {
                         if (Rec.Brief != null && Rec.Brief[0].wifiConnectTest != null)
                         {

@@ -497,8 +497,8 @@ namespace LinkWare
         if (otdrTest.CompensationType != OtdrTest.Compensation.None)
         {
           DataString.setOptionalInCell(ref tbl, ref row, col, null, DataString.OtdrLaunchFiberTypeText(otdrTest, true), Indent);
-          DataString.setOptionalInCell(ref tbl, ref row, col, null, DataString.OtdrLaunchLengthText(otdrTest, true), Indent);
-          DataString.setOptionalInCell(ref tbl, ref row, col, null, DataString.OtdrTailLengthText(otdrTest, true), Indent);
+          DataString.setOptionalInCell(ref tbl, ref row, col, null, DataString.OtdrLaunchLengthText(otdrTest, true, false), Indent);
+          DataString.setOptionalInCell(ref tbl, ref row, col, null, DataString.OtdrTailLengthText(otdrTest, true, false), Indent);
           if (otdrTest.LaunchLengthManuallyEntered)
             DataString.setOptionalInCell(ref tbl, ref row, col, null, Txt.MANUAL_ENTRY, Indent);
           DataString.setOptionalInCell(ref tbl, ref row, col, null, DataString.OtdrCompDateText(otdrTest, true), Indent);
@@ -552,7 +552,7 @@ namespace LinkWare
         if (otdrWvlCount == 0)
           return true;
 
-        tbl.DefaultBorders(m_borderPen, true, false);
+        tbl.DefaultBorders(m_borderPen, true, false, false);
         tbl.DefaultTextFont = m_arialSmall;
         tbl.DefaultCellMargins(0.05f, 0f, ReportUnits.Inches);
 
@@ -752,7 +752,7 @@ namespace LinkWare
           {
             tbl.Cell[row, col].OverrideDefaultTextBrush(m_redBrush);
             tbl.Cell[row, col + 1].OverrideDefaultTextBrush(m_redBrush);
-            tbl.Cell[row, col + 1].SetText(ResultStatus.Fail.Text(true));
+            tbl.Cell[row, col + 1].SetText(EnumString.Text(ResultStatus.Fail, true));
           }
 
           MeasParam lim = isLength ? UnitMgr.LengthParam(msmt.LimitDefaultHi) : msmt.LimitDefaultHi;

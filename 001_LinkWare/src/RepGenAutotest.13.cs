@@ -290,7 +290,7 @@ namespace LinkWare
                     string locDist = DataString.Text(lp, true);
                     tbl.Cell[r, dataCol].SetText(locDist);
                     dataCol++;
-                    tbl.Cell[r, dataCol].SetText(EnumString.Text(evt.Type, evt.SplitterRatio));
+                    tbl.Cell[r, dataCol].SetText(TesterInterfaceBase.EnumString.Text(evt.Type, evt.SplitterRatio));
                     dataCol++;
 
                     OtdrTableStatus(evt.Status, tbl, r, dataCol);

@@ -752,7 +752,7 @@ namespace LinkWare
                             {
                                 eventMetricFmt = DataString.Text(txtLoc, true);
 
-                                eventMetricFmt += String.Format(" [{0}]", EnumString.Text(mrgEvent.Type, mrgEvent.SplitterRatio));
+                                eventMetricFmt += String.Format(" [{0}]", TesterInterfaceBase.EnumString.Text(mrgEvent.Type, mrgEvent.SplitterRatio));
                             }
                             else
                             {

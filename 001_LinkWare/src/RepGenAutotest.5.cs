@@ -326,7 +326,7 @@ namespace LinkWare
             ReportGenerator.RptGenResult rslt = ReportGenerator.RptGenResult.OK;
             // This walks every entry in the result brief, so it expects GetBrief to be non-null.
             // The caller's LinkIQ branch does not check it.
-            foreach (var result in m_testRec.GetBrief())
+            foreach (TestBrief result in m_testRec.GetBrief())
             {
                 if (result != null && result.cableTest != null && result.cableTest.lstTesterData != null)
                 {

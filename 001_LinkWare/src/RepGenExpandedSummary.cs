@@ -1702,7 +1702,7 @@ namespace LinkWare
                                 // checked instead. The measurement and distance refs carry over
                                 // from one section to the next. The brief's own status decides
                                 // whether the result is a failure or a caution.
-                                otdrTest.EvaluateForUnusualEventFailures(ref unusualEventMeasurement, ref otdrWarning, ref unusualEventDistance);
+                                otdrTest.EvaluateForUnusualEventFailures(out unusualEventMeasurement, out otdrWarning, out unusualEventDistance);
                                 if (otdrWarning != OtdrTest.OtdrWarnings.None)
                                 {
                                     if(status == ResultStatus.Fail)

@@ -631,7 +631,7 @@ namespace LinkWare
 				if (brief != null && !brief.DeserializeError && !m_testRec.DeserializeError)
 				{
 					Headroom headroom = new Headroom(m_testRec);
-					cell = headroom.GetString(bCrLf: true, bUseClearerStr: true, bIncResultStatus: false);
+					cell = headroom.GetString(true, true, true);
 					if (string.IsNullOrEmpty(cell))
 					{
 						cell = Txt.NOT_APPLICABLE_PNT;

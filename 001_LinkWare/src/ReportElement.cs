@@ -938,17 +938,17 @@ namespace LinkWare
                         string s = TextLib.Txt.OTDR_BIDIR_AVG_FAILED;
                         if (recData.HasWarnings())
                         {
-                            s = recData.BidirAvgGenError.Primary.Text();
+                            s = EnumString.Text(recData.BidirAvgGenError.Primary);
                             if (recData.ErrorEnd != FiberEnd.None)
                             {
-                                s += string.Format(" ({0})", recData.ErrorEnd.Text());
+                                s += string.Format(" ({0})", EnumString.Text(recData.ErrorEnd));
                             }
                         }
                         m_tbl.Cell[rowIdx, 1].SetText(s);
                     }
                     else
                     {
-                        m_tbl.Cell[rowIdx, 1].SetText(recData.Status.Text());
+                        m_tbl.Cell[rowIdx, 1].SetText(EnumString.Text(recData.Status));
                     }
                     // The row is added first and checked afterwards. If it overflows the page, it
                     // is removed and false is returned, so the same record is written again on the

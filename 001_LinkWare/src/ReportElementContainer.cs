@@ -156,7 +156,7 @@ namespace LinkWare
 				return null;	// should NOT happen...
 			}
 
-			ReportImage rImage = m_page.NewImage(img, anchorWithinStrip, false);
+			ReportImage rImage = m_page.NewImage(img == null ? null : Image.FromStream(new System.IO.MemoryStream(img)), anchorWithinStrip, false);
 			m_pageStrip.Elements.Add(rImage);
 
 			return rImage;

@@ -53,7 +53,7 @@ namespace LinkWare
 
             string statusText = EnumString.Text(m_wmapTest.Status);
             Font arial8bold = new Font("Arial", 8F, FontStyle.Bold, GraphicsUnit.Point);
-            Brush statusBrush = m_wmapTest.Status.IsFailingOrWarning() ? Brushes.Red : Brushes.Black;
+            Brush statusBrush = EnumMapper.IsFailingOrWarning(m_wmapTest.Status) ? Brushes.Red : Brushes.Black;
             SizeF statusSize = m_measureText(statusText, arial8bold);
 
             // Figure out how much space is available for the image
@@ -108,7 +108,7 @@ namespace LinkWare
             ReportPage.ShrinkTop(ref textRect, fontSize.Height);
             // Only a failing or warning status gets the extra indent. That same condition also
             // turned its brush red above.
-            if (m_wmapTest.Status.IsFailingOrWarning())
+            if (EnumMapper.IsFailingOrWarning(m_wmapTest.Status))
             {
                 textRect.X += 20;   // Indent a little more since we are describing the failure
             }

@@ -841,7 +841,7 @@ namespace LinkWare
             {
                 foreach (TestID id in scalarList)
                 {
-                    ScalarTest scalarTest = testRec.GetScalarTest(id);
+                    ScalarTest scalarTest = testRec.GetScalarTest((TestIDScalar)id);
                     if (scalarTest != null)
                     {
                         AddScalarTest(scalarTest, xmlCopper);
@@ -897,7 +897,7 @@ namespace LinkWare
             {
                 foreach (TestID id in scalarList)
                 {
-                    ScalarTest scalarTest = testRec.GetScalarTest(id);
+                    ScalarTest scalarTest = testRec.GetScalarTest((TestIDScalar)id);
                     if (scalarTest != null)
                     {
                         AddScalarTest(scalarTest, xmlCoax);
@@ -1988,7 +1988,7 @@ namespace LinkWare
                             AddChildElement(xmlMeasure, "Location", DataString.Text(locParam, true));
                         }
                         locNote = false;
-                        AddChildElement(xmlMeasure, "Type", EnumString.Text(evt.Type, mergEvent.SplitterRatio));
+                        AddChildElement(xmlMeasure, "Type", TesterInterfaceBase.EnumString.Text(evt.Type, mergEvent.SplitterRatio));
                         AddChildElement(xmlMeasure, "PassFail", EnumString.Text(evt.Status));
                         if (evt.Loss != null)
                         {

@@ -196,7 +196,7 @@ namespace TesterZenbedor
 						pair = pairs[num4];
 						b2 = EnumConverter.UluShareSrcPair(pair);
 						b = EnumConverter.UluShareRcvPair(pair);
-						// The shield pair is looked up with source and receive both 2 instead of
+						// The coax pair is looked up with source and receive both 2 instead of
 						// the converted codes. The series readers below follow the same rule, so
 						// keep them matched.
 						if (pair == PairID.COAX)

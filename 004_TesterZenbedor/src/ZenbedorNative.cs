@@ -5,7 +5,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security;
-using TesterZenbedor;
 
 internal partial class Module1
 {

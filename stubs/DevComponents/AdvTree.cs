@@ -156,6 +156,13 @@ namespace DevComponents.AdvTree
 
         protected override void OnAfterSelect(TreeViewEventArgs e) { base.OnAfterSelect(e); SelectionChanged?.Invoke(this, EventArgs.Empty); }
 
+        /// <summary>A right click selects the node under the mouse before its context menu opens.</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right && GetNodeAt(e.Location) is Node node) SelectedNode = node;
+            base.OnMouseDown(e);
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);

@@ -1,6 +1,7 @@
 // Stand-in for the DevComponents DotNetBar suite, written from the program's callers (only the members they use):
 // namespace DevComponents.DotNetBar: styles, forms, labels, buttons, panels, splitter, bars with their items, manager.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -304,7 +305,7 @@ namespace DevComponents.DotNetBar
             Shortcuts = new ShortcutsCollection(() =>
             {
                 Keys keys = Shortcuts.Count > 0 ? (Keys)Shortcuts[0] : Keys.None;
-                if (keys != Keys.None && !ToolStripManager.IsValidShortcut(keys)) return;
+                if (keys != Keys.None && !ToolStripManager.IsValidShortcut(keys)) { KeyFilter.Add(this, keys); return; }
                 // Mono takes an item's shortcut into account when the item joins its menu, so it rejoins.
                 ToolStrip owner = mi.Owner;
                 int at = owner?.Items.IndexOf(mi) ?? -1;
@@ -339,6 +340,40 @@ namespace DevComponents.DotNetBar
             set { popupAt = value; if (mi.DropDown.Visible) { mi.DropDown.Location = value; popupAt = null; } }
         }
         public event EventHandler PopupShowing;
+
+        /// <summary>
+        /// Shortcuts a ToolStrip refuses on this platform (Mono takes no Del without modifier): a key press that no text box
+        /// is given clicks the item when the item's form holds the focus.
+        /// </summary>
+        sealed class KeyFilter : IMessageFilter
+        {
+            static readonly Dictionary<ButtonItem, Keys> items = new Dictionary<ButtonItem, Keys>();
+            internal static void Add(ButtonItem item, Keys keys)
+            {
+                if (items.Count == 0) Application.AddMessageFilter(new KeyFilter());
+                items[item] = keys;
+                item.mi.ShortcutKeyDisplayString = new KeysConverter().ConvertToString(keys);
+                item.mi.Disposed += (s, e) => items.Remove(item);
+            }
+            public bool PreFilterMessage(ref Message m)
+            {
+                if (m.Msg != 0x100) return false;   // WM_KEYDOWN
+                Control focus = Control.FromHandle(m.HWnd);
+                if (focus == null || focus is TextBoxBase) return false;
+                Keys keys = (Keys)(int)m.WParam | Control.ModifierKeys;
+                foreach (var pair in items)
+                {
+                    ToolStripItem root = pair.Key.mi;
+                    while (root.OwnerItem != null) root = root.OwnerItem;
+                    if (pair.Value == keys && pair.Key.mi.Enabled && root.Owner?.TopLevelControl == focus.TopLevelControl)
+                    {
+                        pair.Key.mi.PerformClick();
+                        return true;
+                    }
+                }
+                return false;
+            }
+        }
 
         internal void Restyle() =>
             mi.DisplayStyle = mi.Owner is Bar bar && !bar.IsMenu && mi.ImageIndex >= 0 && buttonStyle != eButtonStyle.ImageAndText

@@ -78,7 +78,7 @@ namespace LinkWare
             colNames.Add(TextLib.Txt.REPORT_CABLE_ID_LABEL);
             colNames.Add(TextLib.Txt.DATE_TIME_LABEL);
             colNames.Add(TextLib.Txt.STATUS);
-            colNames.Add((LengthUtility.IsMetric()) ? TextLib.Txt.LENGTH_PARENS_M : TextLib.Txt.LENGTH_PARENS_FT);
+            colNames.Add((UnitMgr.LengthOptionIsMeters()) ? TextLib.Txt.LENGTH_PARENS_M : TextLib.Txt.LENGTH_PARENS_FT);
             return colNames;
         }
         /// <summary>
@@ -157,17 +157,17 @@ namespace LinkWare
                             return rec.CableID;
 
                         case DATE_TIME_COL:
-                            return GlobalUnit.ToDateTimeString(rec.TestDate);
+                            return LWDate.DateTimeString(rec.TestDate);
 
                         case TEST_STATUS_COL:
-                            return StatusUtility.ToTestStatusString(rec.TestStatus);
+                            return EnumString.Text(rec.TestStatus);
 
                         case LENGTH_COL:
                             // A length is shown only when the measurement is qualified as OK; a
                             // missing or unqualified value shows the not-applicable text instead
                             // of a number.
                             return ((rec.CableLength != null) && (rec.CableLength.Qualify == MeasParam.ValueQualify.OK)) ? 
-                                LengthUtility.ToDisplay(rec.CableLength.Value) : TextLib.Txt.NOT_APPLICABLE_PNT;
+                                UnitMgr.LengthString(rec.CableLength.Value) : TextLib.Txt.NOT_APPLICABLE_PNT;
                     }
                 }
             }
