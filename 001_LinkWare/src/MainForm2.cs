@@ -627,7 +627,7 @@ namespace LinkWare
         /// Function to connect to 1st tester of 1st interrogated type
         /// </summary>
         public ITester FastTesterUtil(ResultPlatform[] testPlatforms, 
-                                      ref TesterConnectInfo testerInfo, ref bool cancelled, TesterType testerType = TesterType.All)
+                                      ref TesterConnectInfo testerInfo, ref bool cancelled, TesterType testerType = TesterType.Both)
         {
             // cancelled is true only when the selection dialog was shown for more than one tester
             // and then dismissed. When no tester is found, cancelled stays false and null is

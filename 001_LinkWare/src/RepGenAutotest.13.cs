@@ -276,7 +276,7 @@ namespace LinkWare
                     tbl.Cell[r, dataCol].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Right);
                     MeasParam lp = evt.Location; // try scaling to traditional units first
                     lp = UnitMgr.LengthParam(lp);
-                    double iParam = lp;
+                    double iParam = (double)lp;
                     if ((lp != null) && (!double.IsNaN(iParam)))
                     {
                         // Precision drops as the location grows so the column width stays bounded.

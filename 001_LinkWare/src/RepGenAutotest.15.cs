@@ -91,7 +91,7 @@ public partial class RepGenAutotest : ReportGenerator {
       tbl.DefaultTextFont = m_arialSmall;
       float w = m_page.AvailableWidth();
       tbl.NewColumn(w, ReportUnits.ReportPageUnits);
-      tbl.Column[0].SetLeftMargin(inches: 0.1f);
+      tbl.Column[0].SetLeftMargin(0.1f, ReportUnits.Inches);
 
       int adapters = test.Adapters;
       // A value of -1 means not set, so it is hidden; 0 is still printed. Adapter counts are left
@@ -241,7 +241,7 @@ public partial class RepGenAutotest : ReportGenerator {
       tbl.DefaultTextFont = m_arialSmall;
       float w = m_page.AvailableWidth();
       tbl.NewColumn(w, ReportUnits.ReportPageUnits);
-      tbl.Column[0].SetLeftMargin(inches: 0.1f);
+      tbl.Column[0].SetLeftMargin(0.1f, ReportUnits.Inches);
 
       // The line labelled as the adapter count shows NumMpoConnectors, and the splice line shows
       // NumStScConnectors.
@@ -290,7 +290,7 @@ public partial class RepGenAutotest : ReportGenerator {
       }
 
       // The MPO reference date is taken from loss measurement index 1, not 0.
-      SingleMeasurement reflMsmt = test.GetLossMsmt(1);
+      SingleMeasurement reflMsmt = test.GetLossMsmt(1, 0);
       DateTime refDate = reflMsmt != null ? reflMsmt.LossReferenceDate : LwDataDate.DateTimeNotSet;
       if (refDate != LwDataDate.DateTimeNotSet) {
         curRowIdx = tbl.NewRow();
@@ -506,8 +506,8 @@ public partial class RepGenAutotest : ReportGenerator {
               img.Dispose();
 
               tbl.Row[curRowIdx].VerticalAlignment = ReportTableRow.VerticalAlign.Top;
-              tbl.Row[curRowIdx].SetTopMargin(inches: 0.1f);
-              tbl.Row[curRowIdx].SetBottomMargin(inches: 0.1f);
+              tbl.Row[curRowIdx].SetTopMargin(0.1f, ReportUnits.Inches);
+              tbl.Row[curRowIdx].SetBottomMargin(0.1f, ReportUnits.Inches);
 
               tbl.Cell[curRowIdx, 0].SetImage(Mpo_pic);   
             }
@@ -578,7 +578,7 @@ public partial class RepGenAutotest : ReportGenerator {
       for (int i=0; i<2; i++) {
         SingleMeasurement msmt = tests[i];
 
-        if (msmt != null && msmt.IsEnabled) {
+        if (msmt != null && msmt.HasValidMeasurementOrStatus) {
           // Propagation delay is shown as measured (ns); length is converted to the user's length
           // units. Its limit is converted the same way below.
           string valStr = DataString.Text(i == 0 ? msmt.Measured : UnitMgr.LengthParam(msmt.Measured), false);
