@@ -54,7 +54,7 @@ namespace LinkWare
         {
             if (LinkWareApp.MF != null)
                 LinkWareApp.MF.Cursor = Cursors.WaitCursor;
-            TesterConnectInfo testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.Versiv, TesterInterfaceBase.Communication.TesterType.Communication, false);
+            TesterConnectInfo testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.Mantis, TesterInterfaceBase.Communication.TesterType.Both, false);
             TesterInterfaceBase.Communication.ITester tester = testerInfo != null ? TesterManager.ConnectToTester(testerInfo) : null;
             if (tester == null)
             {
@@ -91,7 +91,7 @@ namespace LinkWare
         {
             if (LinkWareApp.MF != null)
                 LinkWareApp.MF.Cursor = Cursors.WaitCursor;
-            TesterConnectInfo testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.Versiv, TesterInterfaceBase.Communication.TesterType.Communication, false);
+            TesterConnectInfo testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.Mantis, TesterInterfaceBase.Communication.TesterType.Both, false);
             TesterInterfaceBase.Communication.ITester tester = testerInfo != null ? TesterManager.ConnectToTester(testerInfo) : null;
             if (tester == null)
             {
@@ -167,11 +167,11 @@ namespace LinkWare
                     MessageBoxIcon icon = MessageBoxIcon.Warning;
                     switch (status)
                     {
-                        case UpdateStat.WriteFail:
+                        case UpdateStat.FailedWritting:
                             msg = Txt.FAIL_WRITE;
                             icon = MessageBoxIcon.Warning;
                             break;
-                        case UpdateStat.BadData:
+                        case UpdateStat.BadFile:
                             msg = Txt.BAD_DATA_FILE;
                             icon = MessageBoxIcon.Warning;
                             break;
@@ -183,15 +183,15 @@ namespace LinkWare
                             msg = Txt.TESTER_BUSY;
                             icon = MessageBoxIcon.Warning;
                             break;
-                        case UpdateStat.NotFound:
+                        case UpdateStat.NoFile:
                             msg = Txt.SWU_MISSING;
                             icon = MessageBoxIcon.Warning;
                             break;
-                        case UpdateStat.LowBat:
+                        case UpdateStat.BatteryLow:
                             msg = Txt.SWU_LOW_BAT;
                             icon = MessageBoxIcon.Warning;
                             break;
-                        case UpdateStat.LinkWare:
+                        case UpdateStat.Good:
                             ok = true;
                             msg = Txt.SWU_GOOD + "\r\n" + Txt.MUST_UPDATE_REMOTE;
                             icon = MessageBoxIcon.Information;
@@ -200,11 +200,11 @@ namespace LinkWare
                             msg = Txt.UPDATE_UNRELEASED;
                             icon = MessageBoxIcon.Warning;
                             break;
-                        case UpdateStat.MemFull:
+                        case UpdateStat.MemoryFull:
                             msg = Txt.UPDATE_MEMFULL;
                             icon = MessageBoxIcon.Warning;
                             break;
-                        case UpdateStat.NotCompatible:
+                        case UpdateStat.DbRequiresNewerFirmware:
                             msg = "Database update requires newer firmware on tester.";
                             icon = MessageBoxIcon.Warning;
                             break;
@@ -344,7 +344,7 @@ namespace LinkWare
             if (mainForm == null)
                 return false;
             mainForm.Cursor = Cursors.WaitCursor;
-            TesterConnectInfo testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.DspTherm, TesterInterfaceBase.Communication.TesterType.Communication, false);
+            TesterConnectInfo testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.DspGranite, TesterInterfaceBase.Communication.TesterType.Both, false);
             if (testerInfo == null)
             {
                 mainForm.Cursor = Cursors.Default;
@@ -401,10 +401,10 @@ namespace LinkWare
                                 mainForm.Cursor = Cursors.Default;
                                 switch (status)
                                 {
-                                    case UpdateStat.SourceFail:
+                                    case UpdateStat.MisMatch:
                                         MyMessageBox.Show(Txt.BAD_SOURCE_FILE);
                                         break;
-                                    case UpdateStat.BadData:
+                                    case UpdateStat.BadFile:
                                         MyMessageBox.Show(Txt.BAD_DATA_FILE);
                                         break;
                                     case UpdateStat.NotNeeded:
@@ -413,10 +413,10 @@ namespace LinkWare
                                     case UpdateStat.Busy:
                                         MyMessageBox.Show(Txt.TESTER_BUSY);
                                         break;
-                                    case UpdateStat.NotFound:
+                                    case UpdateStat.NoFile:
                                         MyMessageBox.Show(Txt.SWU_MISSING);
                                         break;
-                                    case UpdateStat.WriteFail:
+                                    case UpdateStat.FailedWritting:
                                         MyMessageBox.Show(Txt.SERIAL_ERROR);
                                         break;
                                     default:

@@ -305,13 +305,9 @@ namespace LinkWare
                 OtdrEvent.EventType evtType = evt.Type;
                 switch (evtType)
                 {
-                    case OtdrEvent.EventType.LOSS:
-                    case OtdrEvent.EventType.SPLICE:
-                    case OtdrEvent.EventType.BREAK_PN:
-                    case OtdrEvent.EventType.USER_LOSS_ANCHOR:
-                    case OtdrEvent.EventType.MACRO_BEND:
-                    case OtdrEvent.EventType.USER_MACRO_BEND:
-                    case OtdrEvent.EventType.STRESS_EVENT:
+                    case OtdrEvent.EventType.Loss:
+                    case OtdrEvent.EventType.Splice:
+                    case OtdrEvent.EventType.Bend:
                         if (evt.Clipped)
                         {
                             type = "2";
@@ -332,8 +328,8 @@ namespace LinkWare
                 {
                     type += "O";
                 }
-                else if (evtType == OtdrEvent.EventType.FIBER_END ||
-                         evtType == OtdrEvent.EventType.GAIN_PT)
+                else if (evtType == OtdrEvent.EventType.End ||
+                         evtType == OtdrEvent.EventType.Gainer)
                 {
                     type += "E";
                 }

@@ -125,13 +125,13 @@ namespace LinkWare
 			if (m_supportsDownload)
 			{
 				mToTester.Text = tbToTester.Tooltip = m_toTesterString;
-				if (m_tester == ResultPlatform.OF)
+				if (m_tester == ResultPlatform.OptiFiber)
 				{
 					// Index 8 is "to-of.bmp" and 9 is "to-mantis.bmp" in imageList1. Other testers
 					// keep the designer's index 7.
 					tbToTester.ImageIndex = 8;
 				}
-				else if (m_tester == ResultPlatform.MANTIS)
+				else if (m_tester == ResultPlatform.Mantis)
 				{
 					tbToTester.ImageIndex = 9;
 				}
@@ -585,7 +585,7 @@ namespace LinkWare
 								}
 								dlg.Dispose();
 							}
-							else if (m_tester == ResultPlatform.OF)
+							else if (m_tester == ResultPlatform.OptiFiber)
 							{
 								MyMessageBox.Show(Txt.OF_NO_JOB_FOLD);
 							}
@@ -717,16 +717,16 @@ namespace LinkWare
 			// Testers not listed here show no help topic.
 			switch (m_tester)
 			{
-				case ResultPlatform.DTX:
+				case ResultPlatform.Dtx:
 					LwHelp.ShowTopic(LwHelpTopic.CableIdDtx);
 					break;
-				case ResultPlatform.MTT4:
+				case ResultPlatform.DspGranite:
 					LwHelp.ShowTopic(LwHelpTopic.CableIdDsp);
 					break;
-				case ResultPlatform.OF:
+				case ResultPlatform.OptiFiber:
 					LwHelp.ShowTopic(LwHelpTopic.CableIdOF);
 					break;
-				case ResultPlatform.MANTIS:
+				case ResultPlatform.Mantis:
 					LwHelp.ShowTopic(LwHelpTopic.CableIdMantis);
 					break;
 			}

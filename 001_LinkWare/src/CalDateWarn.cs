@@ -52,7 +52,7 @@ namespace LinkWare
                         }
 
                         string testerType = EnumString.Text(tInfo.Platform);
-                        if (tInfo.Model != TesterModel.Unknown)
+                        if (tInfo.Model != TesterModel.NotSet)
                         {
                             // use model if valid model
                             testerType = EnumString.Text(tInfo.Model);

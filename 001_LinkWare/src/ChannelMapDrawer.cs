@@ -86,7 +86,7 @@ public class ChannelMapDrawer
         m_actualHeight += gap;
 
         // end labels
-        if (m_data.LeftSideEnd != End.NONE)
+        if (m_data.LeftSideEnd != End.None)
         {
             pt.X = rc.Left;
             str = GetEndText(true); // @left
@@ -327,10 +327,10 @@ public class ChannelMapDrawer
             {
                 // The right end is always the opposite of the left; when the left end is NONE or
                 // END2, END1 is shown.
-                if (m_data.LeftSideEnd == End.END1)
-                    return EnumString.Text(End.END2);
+                if (m_data.LeftSideEnd == End.End1)
+                    return EnumString.Text(End.End2);
                 else
-                    return EnumString.Text(End.END1);
+                    return EnumString.Text(End.End1);
             }
         }
 
@@ -345,16 +345,16 @@ public class ChannelMapDrawer
             // unset end.
             if (leftSide) // if @left
             {
-                if (m_data.LeftSideEnd == End.END1)
+                if (m_data.LeftSideEnd == End.End1)
                     return m_data.End1Name;
-                else if (m_data.LeftSideEnd == End.END2)
+                else if (m_data.LeftSideEnd == End.End2)
                     return m_data.End2Name;
             }
             else // @right
             {
-                if (m_data.LeftSideEnd == End.END1)
+                if (m_data.LeftSideEnd == End.End1)
                     return m_data.End2Name;
-                else if (m_data.LeftSideEnd == End.END2)
+                else if (m_data.LeftSideEnd == End.End2)
                     return m_data.End1Name;
             }
         }

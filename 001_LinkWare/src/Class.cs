@@ -240,15 +240,15 @@ namespace LinkWare
       {
          MeasParam param = new MeasParam();
 
-         // NaN is passed through as Absent instead of being converted, so the formatter can show
+         // NaN is passed through as NotSet instead of being converted, so the formatter can show
          // it as a missing value.
          if (double.IsNaN(lengthVal)) {
             param.Value = double.NaN;
-            param.Qualify = MeasParam.ValueQualify.Absent;
+            param.Qualify = MeasParam.ValueQualify.NotSet;
          }
          else {
             param.Value = LengthValue(lengthVal, valIsMeters);
-            param.Qualify = MeasParam.ValueQualify.Value;
+            param.Qualify = MeasParam.ValueQualify.Good;
          }
 
          if (LengthOptionIsMeters()) {

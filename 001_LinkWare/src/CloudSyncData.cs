@@ -22,18 +22,18 @@ namespace LinkWare
             {
                 switch (ServiceCode)
                 {
-                    case WebService.ReturnCode.LOGIN_FAILED:       return TextLib.Txt.LOGIN_FAILED;
-                    case WebService.ReturnCode.ACCOUNT_DISABLED:   return TextLib.Txt.DISABLED_LOCKEDOUT;
-                    case WebService.ReturnCode.UNAUTHORIZED:       return TextLib.Txt.UNAUTHORIZED_ACCOUNT;
-                    case WebService.ReturnCode.NO_INTERNET:        return TextLib.Txt.NO_INTERNET_OR_WEB_SERVICE;
-                    case WebService.ReturnCode.REQUEST_TIMEDOUT:   return TextLib.Txt.SERVICE_NOT_RESPONDING;
+                    case WebService.ReturnCode.InvalidUserPassword:       return TextLib.Txt.LOGIN_FAILED;
+                    case WebService.ReturnCode.DisabledOrLockedOut:   return TextLib.Txt.DISABLED_LOCKEDOUT;
+                    case WebService.ReturnCode.UnauthorizedAcct:       return TextLib.Txt.UNAUTHORIZED_ACCOUNT;
+                    case WebService.ReturnCode.NoInternetConnection:        return TextLib.Txt.NO_INTERNET_OR_WEB_SERVICE;
+                    case WebService.ReturnCode.TimedOut:   return TextLib.Txt.SERVICE_NOT_RESPONDING;
                     // Both failure codes share one message.
-                    case WebService.ReturnCode.REQUEST_FAILED:
-                    case WebService.ReturnCode.SERVER_ERROR:       return TextLib.Txt.SERVICE_REQUEST_FAIL;
-                    case WebService.ReturnCode.NotAvailable:       return TextLib.Txt.SERVICE_NOT_AVAILABLE;
+                    case WebService.ReturnCode.ProblemWithService:
+                    case WebService.ReturnCode.ServiceNotFound:       return TextLib.Txt.SERVICE_REQUEST_FAIL;
+                    case WebService.ReturnCode.ServiceNotAvailable:       return TextLib.Txt.SERVICE_NOT_AVAILABLE;
                     // An undefined status still yields a generic sync error, so it is never
                     // silent.
-                    case WebService.ReturnCode.Undefined:          return TextLib.Txt.CLOUD_SYNC_ERROR;
+                    case WebService.ReturnCode.NotSet:          return TextLib.Txt.CLOUD_SYNC_ERROR;
                     // Other codes, including success, give an empty string, which callers can test
                     // for emptiness.
                     default:                                       return "";

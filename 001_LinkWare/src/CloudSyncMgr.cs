@@ -338,7 +338,7 @@ namespace LinkWare
                     PopupClose(ui);
                     // ServiceNotSubscribed is not shown as an error here. It falls through to the
                     // sign-in dialog so the user can try another account.
-                    if (authError && m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.ServiceNotSubscribed)
+                    if (authError && m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.UnauthorizedAcct)
                     {
                         DisplayError(m_cloudSyncData);
                         return false;
@@ -354,13 +354,13 @@ namespace LinkWare
                     // SignIn sets FormLoadExit when the user closes the organization picker, and
                     // that is handled here the same way as Cancel.
                     if (signInDlg.ShowDialog() == DialogResult.Cancel ||
-                        m_cloudSyncData.ServiceCode == TesterInterfaceBase.Communication.WebService.ReturnCode.FormLoadExit)
+                        m_cloudSyncData.ServiceCode == TesterInterfaceBase.Communication.WebService.ReturnCode.Canceled)
                     {
                         return false;   // User canceled
                     }
                     // A failed sign-in is reported, but the result still depends on whether a
                     // persona ended up cached.
-                    if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Ok)
+                    if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Success)
                     {
                         DisplayError(m_cloudSyncData);
                     }
@@ -427,7 +427,7 @@ namespace LinkWare
             PopupClose(ui);
             // A null project list together with an Ok code falls through to the dialog, which
             // receives the null list.
-            if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Ok)
+            if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Success)
             {
                 DisplayError(m_cloudSyncData);
                 return null;    // Couldn't download projects
@@ -525,7 +525,7 @@ namespace LinkWare
                         LogError(m_cloudSyncData);
                         // A password mismatch is not flagged as an error, so the caller goes on to
                         // prompt for new credentials instead of stopping.
-                        if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.CreateSessionUserNamePasswordMismatch)    
+                        if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.InvalidUserPassword)    
                         {
                             error = true;   // Only return error if it isn't a login problem
                         }
@@ -564,16 +564,16 @@ namespace LinkWare
                 }
                 // A password mismatch returns false; every other outcome returns true with the
                 // code left in m_cloudSyncData.
-                if (m_cloudSyncData.ServiceCode == TesterInterfaceBase.Communication.WebService.ReturnCode.CreateSessionUserNamePasswordMismatch)
+                if (m_cloudSyncData.ServiceCode == TesterInterfaceBase.Communication.WebService.ReturnCode.InvalidUserPassword)
                 {
                     return false;
                 }
-                if (m_cloudSyncData.ServiceCode == TesterInterfaceBase.Communication.WebService.ReturnCode.Ok && m_user != null)
+                if (m_cloudSyncData.ServiceCode == TesterInterfaceBase.Communication.WebService.ReturnCode.Success && m_user != null)
                 {
                     // A login with no enabled organization is reported as ServiceNotSubscribed.
                     if (!m_user.HasValidOrganizations)
                     {
-                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.ServiceNotSubscribed;
+                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.UnauthorizedAcct;
                         return true;    // Handled error
                     }
                     // With an empty orgID nothing matches, so the picker preselects the first
@@ -581,7 +581,7 @@ namespace LinkWare
                     int match = SelectUserPersona(m_user, "");   // No CURRENT persona yet
                     if (match == -1)
                     {
-                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.FormLoadExit;    // When user closes dialg normally...
+                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.Canceled;    // When user closes dialg normally...
                         return true;    // Handled error
                     }
                     // match is an index among valid personas only, which is the indexing Persona
@@ -590,11 +590,11 @@ namespace LinkWare
                         m_user.Persona(match), m_user.HasMultipleValidOrganizations);
                     if (bFlag)
                     {
-                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.Ok;
+                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.Success;
                     }
                     else                          
                     {
-                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.ServiceNotSubscribed; // Shouldn't get here
+                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.UnauthorizedAcct; // Shouldn't get here
                     }
                     return true;    // m_cloudSyncData has a valid return code
                 }
@@ -623,7 +623,7 @@ namespace LinkWare
                     // false return.
                     unaccepteds = DownloadObject<UnacceptedList>(
                         string.Format(UrlMgr.LopezUnacceptedTosList, m_user.id));
-                    if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Ok)
+                    if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Success)
                     {
                         DisplayError(m_cloudSyncData);
                         LogError(m_cloudSyncData);
@@ -643,7 +643,7 @@ namespace LinkWare
                         string tosText = ""; // Text to display to user
                         // The terms text is requested in the app's current language.
                         if (Get(ui.href + "?language_code=" + TxtLang.LinkWareLiveLanguageCode,
-                            ref tosText) != TesterInterfaceBase.Communication.WebService.ReturnCode.Ok)
+                            ref tosText) != TesterInterfaceBase.Communication.WebService.ReturnCode.Success)
                         {
                             DisplayError(m_cloudSyncData);
                             LogError(m_cloudSyncData);
@@ -743,7 +743,7 @@ namespace LinkWare
                     // The delete uses separately stored credentials, not the user's token.
                     m_cloudSyncData.ServiceCode = m_cloudSyncData.Service.Delete(
                         cloudUser.TosRemoveAcceptanceUrl, bedrock_username, bedrock_password, ref logmsg);
-                    if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Ok &&
+                    if (m_cloudSyncData.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Success &&
                         LinkWareApp.Debug)  // Only in debug mode
                     {
                         // A non-Ok code whose log text contains "no content" is treated as a
@@ -769,9 +769,9 @@ namespace LinkWare
                     m_cloudSyncData.LogMessage = "Exception while resetting ToSS acceptance: " + ex.Message;
                     // A failure code is set so that DisplayError, which shows only non-Ok codes,
                     // reports the exception.
-                    if (m_cloudSyncData.ServiceCode == TesterInterfaceBase.Communication.WebService.ReturnCode.Ok)
+                    if (m_cloudSyncData.ServiceCode == TesterInterfaceBase.Communication.WebService.ReturnCode.Success)
                     {
-                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.RegisterCredsCreationFailed;
+                        m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.ProblemWithService;
                     }
                     DisplayError(m_cloudSyncData, true);    // Do this one in release version, too
                     LogError(m_cloudSyncData);
@@ -1028,7 +1028,7 @@ namespace LinkWare
             m_cloudSyncData.LogMessage = logMessage;
 
             // Partial failure still returns whatever bytes arrived, without an error string.
-            if (rc != TesterInterfaceBase.Communication.WebService.ReturnCode.Ok && 
+            if (rc != TesterInterfaceBase.Communication.WebService.ReturnCode.Success && 
                 rc != TesterInterfaceBase.Communication.WebService.ReturnCode.ResultImportPartialFailure)
             {
                 errStr = m_cloudSyncData.ErrorMessage;
@@ -1067,7 +1067,7 @@ namespace LinkWare
         private static void DisplayError(CloudSyncData csdata, bool forceShowLogMsg = false)
         {
             // Nothing is shown for an Ok code, even when a log message is set.
-            if (csdata.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Ok)
+            if (csdata.ServiceCode != TesterInterfaceBase.Communication.WebService.ReturnCode.Success)
             {
                 string errmsg = csdata.ErrorMessage;
                 // The && binds before the ||, so forceShowLogMsg adds the log text even in release
@@ -1108,9 +1108,9 @@ namespace LinkWare
                     case RegistrationMgr.ENV.Production:
                         return "YOUR_API_USER";
                     // LinkWare's devlogin API user id for dev/sandbox/integration environments
-                    case RegistrationMgr.ENV.SandboxSSV:
-                    case RegistrationMgr.ENV.SandboxDAV:
-                    case RegistrationMgr.ENV.SandboxGB:
+                    case RegistrationMgr.ENV.Staging:
+                    case RegistrationMgr.ENV.Test:
+                    case RegistrationMgr.ENV.Development:
                         return "YOUR_DEV_API_USER";
                     default:
                         return "";
@@ -1126,9 +1126,9 @@ namespace LinkWare
                     case RegistrationMgr.ENV.Production:
                         return "YOUR_API_PASSWORD";
                     // LinkWare's devlogin API password for dev/sandbox/integration environments
-                    case RegistrationMgr.ENV.SandboxSSV:
-                    case RegistrationMgr.ENV.SandboxDAV:
-                    case RegistrationMgr.ENV.SandboxGB:
+                    case RegistrationMgr.ENV.Staging:
+                    case RegistrationMgr.ENV.Test:
+                    case RegistrationMgr.ENV.Development:
                         return "YOUR_DEV_API_PASSWORD";
                     default:
                         return "";
@@ -1176,7 +1176,7 @@ namespace LinkWare
             m_cloudSyncData.ServiceCode = rc;
             m_cloudSyncData.LogMessage = logmsg;
 
-            if (rc != TesterInterfaceBase.Communication.WebService.ReturnCode.Ok)
+            if (rc != TesterInterfaceBase.Communication.WebService.ReturnCode.Success)
             {
                 return defaultObj;  // Server or network problem
             }
@@ -1193,7 +1193,7 @@ namespace LinkWare
                 if (returnObj == null)
                 {
                     m_cloudSyncData.LogMessage = "JsonConvert error";
-                    m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.CloudExchangeIO;
+                    m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.ProblemWithService;
                 }
             }
             catch (Exception ex)
@@ -1201,7 +1201,7 @@ namespace LinkWare
                 // I doubt anything will fall through to here that doesn't raise
                 // another erorr, but if it does, it's a problem!
                 m_cloudSyncData.LogMessage = string.Format("JsonConvert exception: {0}", ex.Message);
-                m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.CloudExchangeIO;
+                m_cloudSyncData.ServiceCode = TesterInterfaceBase.Communication.WebService.ReturnCode.ProblemWithService;
                 return defaultObj;
             }
             return returnObj;

@@ -18,7 +18,7 @@ namespace LinkWare
         // GET call.  use for downloading binary files
         public TesterInterfaceBase.Communication.WebService.ReturnCode GetBinary(string url, string user, string pwd, ref byte[] buffer, ref string logMessage)
         {
-            ReturnCode rc = ReturnCode.Error;
+            ReturnCode rc = ReturnCode.ProblemWithService;
             // rc starts as Error and is overwritten by SendRequest, so a null response returns
             // whatever failure SendRequest classified.
             HttpWebResponse response = SendRequest(url, user, pwd, ref rc, ref logMessage, "GET", "");
@@ -35,7 +35,7 @@ namespace LinkWare
         // GET call.  use for downloading web service results not handled by JSON
         public TesterInterfaceBase.Communication.WebService.ReturnCode GetText(string url, string user, string pwd, ref string jsonFromSvc, ref string logMessage)
         {
-            ReturnCode rc = ReturnCode.Error;
+            ReturnCode rc = ReturnCode.ProblemWithService;
             HttpWebResponse response = SendRequest(url, user, pwd, ref rc, ref logMessage, "GET", "");
             if (response == null)
             {
@@ -53,7 +53,7 @@ namespace LinkWare
         // POST call.  requires json to create new web service item
         public TesterInterfaceBase.Communication.WebService.ReturnCode PostText(string url, string user, string pwd, string textToPost, ref string textFromSvc, ref string logMessage)
         {
-            ReturnCode rc = ReturnCode.Error;
+            ReturnCode rc = ReturnCode.ProblemWithService;
             HttpWebResponse response = SendRequest(url, user, pwd, ref rc, ref logMessage, "POST", textToPost);
             if (response == null)
             {
@@ -68,7 +68,7 @@ namespace LinkWare
         // DELETE call
         public TesterInterfaceBase.Communication.WebService.ReturnCode Delete(string url, string user, string pwd, ref string logMessage)
         {
-            ReturnCode rc = ReturnCode.Error;
+            ReturnCode rc = ReturnCode.ProblemWithService;
             // The response is neither read nor closed here; only rc and logMessage are kept.
             SendRequest(url, user, pwd, ref rc, ref logMessage, "DELETE");
             return rc;
@@ -78,7 +78,7 @@ namespace LinkWare
         HttpWebResponse SendRequest(string url, string user, string pwd, ref ReturnCode rc, ref string logMessage, string method, string input = "")
         {
             // Reset first so every early return below reports Error.
-            rc = ReturnCode.Error;
+            rc = ReturnCode.ProblemWithService;
             if (string.IsNullOrEmpty(url))
             {
                 logMessage = "internal error: cloud service url not specified";
@@ -191,7 +191,7 @@ namespace LinkWare
             catch (Exception e)
             {
                 logMessage = "Error reading return text from cloud service: " + e.Message;
-                rc = ReturnCode.Error;
+                rc = ReturnCode.ProblemWithService;
             }
 
             return "";
@@ -203,7 +203,7 @@ namespace LinkWare
         /// </summary>
         ReturnCode GetBinaryResponse(HttpWebResponse response, ref byte[] buffer, ref string logMessage)
         {
-            ReturnCode rc = ReturnCode.Error;
+            ReturnCode rc = ReturnCode.ProblemWithService;
             try
             {
                 using (Stream s = response.GetResponseStream())
@@ -241,7 +241,7 @@ namespace LinkWare
                 logMessage = "Error reading return text from cloud service: " + e.Message;
                 // The caller's buffer is cleared on failure so it never holds a partial download.
                 buffer = null;
-                rc = ReturnCode.Error;
+                rc = ReturnCode.ProblemWithService;
             }
             return rc;
         }
@@ -254,29 +254,29 @@ namespace LinkWare
             // maps BadRequest to InputError.
             if(e.Message.IndexOf("400") != -1 || e.Message.IndexOf("401") != -1)
             {
-                return ReturnCode.NotAuthorizedError;
+                return ReturnCode.InvalidUserPassword;
             }
             else if (e.Message.IndexOf("403") != -1)
             {
-                return ReturnCode.NotModifiedError;
+                return ReturnCode.UnauthorizedAcct;
             }
             else if (e.Message.IndexOf("503") != -1 || e.Message.IndexOf("Unable to connect to the remote server") != -1)
             {
-                return ReturnCode.ServiceUnavailableError;
+                return ReturnCode.ServiceNotAvailable;
             }
             else if (e.Message.IndexOf("404") != -1)
             {
-                return ReturnCode.NotFoundError;
+                return ReturnCode.ServiceNotFound;
             }
             else if (e.Message.IndexOf("remote name could not be resolved") != -1)
             {
-                return ReturnCode.NotConnectedError;
+                return ReturnCode.NoInternetConnection;
             }
             else if (e.Message.IndexOf("timed out") != -1)
             {
-                return ReturnCode.Timeout;
+                return ReturnCode.TimedOut;
             }
-            return ReturnCode.GeneralError;
+            return ReturnCode.ProblemWithService;
         }
 
         // retrieve more information from the exception/response info
@@ -321,13 +321,13 @@ namespace LinkWare
             switch (response.StatusCode)
             {
                 case HttpStatusCode.Unauthorized:
-                    return ReturnCode.NotAuthorizedError;
+                    return ReturnCode.InvalidUserPassword;
                 case HttpStatusCode.BadRequest:
-                    return ReturnCode.InputError;
+                    return ReturnCode.ProblemWithService;
                 case HttpStatusCode.NotFound:
-                    return ReturnCode.NotFoundError;
+                    return ReturnCode.ServiceNotFound;
                 default:
-                    return ReturnCode.GeneralError;
+                    return ReturnCode.ProblemWithService;
             }
         }
     }

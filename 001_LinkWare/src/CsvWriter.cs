@@ -123,8 +123,8 @@ namespace LinkWare
           if (fiberResult != null && (fiberResult.HasMultiTest() == true))
           {
             // Got to handle multi fiber data (TRC or MPO)
-            MultiFiberTest mfEnd1 = fiberResult.GetMultiTest(FiberEnd.END1);
-            MultiFiberTest mfEnd2 = fiberResult.GetMultiTest(FiberEnd.END2);
+            MultiFiberTest mfEnd1 = fiberResult.GetMultiTest(FiberEnd.End1);
+            MultiFiberTest mfEnd2 = fiberResult.GetMultiTest(FiberEnd.End2);
             if (mfEnd1 != null)
             {
               int fiberCount = mfEnd1.FiberCount;
@@ -332,7 +332,7 @@ namespace LinkWare
       {
         // Any exception while writing a row is reported and the method returns false. A partially
         // written row stays in the file.
-        Err.Display(ErrorID.Err_FileIO_WriteFail, ErrSeverity.Level3, ex.Message, ex.Message);
+        Err.Display(ErrorID.FileWriteErr, ErrSeverity.NonFatal, ex.Message, ex.Message);
       }
 
       return false;
@@ -1005,8 +1005,8 @@ namespace LinkWare
       if (MySettings.CsvCommon == true)
       {
         TestBrief fb = meta.IsFiber() ? brief.FiberLossBrief : null;
-        MpoLossTest mpoLossTestEnd1 = lm != null ? lm.GetMpoLossTest(FiberEnd.END1) : null;
-        MpoLossTest mpoLossTestEnd2 = lm != null ? lm.GetMpoLossTest(FiberEnd.END2) : null;
+        MpoLossTest mpoLossTestEnd1 = lm != null ? lm.GetMpoLossTest(FiberEnd.End1) : null;
+        MpoLossTest mpoLossTestEnd2 = lm != null ? lm.GetMpoLossTest(FiberEnd.End2) : null;
         int limitsIndex = 0; // default idx 0...idx 2 for CFM 2-way or TC, 3 for CFM one-way or TC
 
         if (fb != null && fb.Tester1 != null)
@@ -1105,7 +1105,7 @@ namespace LinkWare
           OutputItem(brief.LimitsVersion);
         }
         OutputItem(brief.CableType);
-        ResultStatus mpoStatus = ResultStatus.Disabled;
+        ResultStatus mpoStatus = ResultStatus.NotSet;
         if (mpoLossTestEnd1 != null || mpoLossTestEnd2 != null)
         {
           mpoStatus = CalculateMpoLossStatus(mpoLossTestEnd1, mpoLossTestEnd2, meta);
@@ -1115,14 +1115,14 @@ namespace LinkWare
           mpoStatus = meta.Status;
           // User and other failures are reported as Fail, and user or informational passes as
           // Pass.
-          if (mpoStatus == ResultStatus.UserFail || mpoStatus == ResultStatus.OtherFail) { mpoStatus = ResultStatus.Fail; }
-          if (mpoStatus == ResultStatus.UserPass || mpoStatus == ResultStatus.InformationPass) { mpoStatus = ResultStatus.Pass; }
+          if (mpoStatus == ResultStatus.Fail) { mpoStatus = ResultStatus.Fail; }
+          if (mpoStatus == ResultStatus.Pass) { mpoStatus = ResultStatus.Pass; }
         }
         OutputItem(EnumString.Text(mpoStatus).ToUpper());
         OutputItem(LWDate.DateOnly(meta.TestDate));
-        // CableIQ records leave the Time cell empty.
-        OutputItem(meta.Platform == ResultPlatform.CableIQ ? "" : LWDate.TimeOnly(meta.TestDate)); // Time
-        if (meta.Platform == ResultPlatform.LinkIQ || meta.Platform == ResultPlatform.Arroyo) {
+        // SimplifiberPro records leave the Time cell empty.
+        OutputItem(meta.Platform == ResultPlatform.SimplifiberPro ? "" : LWDate.TimeOnly(meta.TestDate)); // Time
+        if (meta.Platform == ResultPlatform.LinkIQ || meta.Platform == ResultPlatform.LinkIQDuo) {
           OutputItem(Txt.ARROYO_TWISTED_PAIR);
         } else {
           OutputItem(EnumString.Text(meta.Media)); // Media Type
@@ -1154,10 +1154,10 @@ namespace LinkWare
         OutputItem(DataString.Text(meta.LengthParamFeet, false)); // Length - feet
         if (meta.IsFiber())
         {
-          TestBrief attLenb = brief[TestID.L1_LossB_Num];
-          TestBrief singleDirAttLenb = brief[TestID.L1_LossB_2W_Num];
-          if (attLenb == null) { attLenb = brief[TestID.L2_LossB_Num];}
-          if (singleDirAttLenb == null) { singleDirAttLenb = brief[TestID.L2_LossB_2W_Num]; }
+          TestBrief attLenb = brief[TestID.LossEnd1];
+          TestBrief singleDirAttLenb = brief[TestID.MpoLossEnd1];
+          if (attLenb == null) { attLenb = brief[TestID.LossEnd2];}
+          if (singleDirAttLenb == null) { singleDirAttLenb = brief[TestID.MpoLossEnd2]; }
           SingleMeasurement lengthSingleMsmt = LossTest.GetLengthMsmtFromBrief(attLenb);
           SingleMeasurement lmMMLengthSingleMsmt = MpoLossTest.GetLengthMsmtFromBrief(singleDirAttLenb);
           SingleMeasurement propDelaySingleMsmt = LossTest.GetPropDelayMsmtFromBrief(attLenb);
@@ -1191,7 +1191,7 @@ namespace LinkWare
           if (singleDirAttLenb != null)
           {
             // For the two-way measurement, a disabled length status is shown as "INFO".
-            string lmMMResult = lmMMLengthSingleMsmt != null ? lmMMLengthSingleMsmt.Status == ResultStatus.Disabled ? "INFO" : EnumString.Text(lmMMLengthSingleMsmt.Status) : "";
+            string lmMMResult = lmMMLengthSingleMsmt != null ? lmMMLengthSingleMsmt.Status == ResultStatus.NotSet ? "INFO" : EnumString.Text(lmMMLengthSingleMsmt.Status) : "";
 
             if (lmMMResult != "")
             {
@@ -1256,14 +1256,14 @@ namespace LinkWare
 
     private ResultStatus CalculateMpoLossStatus(MpoLossTest mpoLossTestEnd1, MpoLossTest mpoLossTestEnd2, RecordMetaData meta) 
     {
-      // A TRC limit always reports Alert, whatever the measured ends say.
-      if (meta.TestLimit == "TRC Limit") { return ResultStatus.Alert; }
-      ResultStatus resEnd1 = mpoLossTestEnd1 != null ? mpoLossTestEnd1.GetOverallStatus() : ResultStatus.Disabled;
-      ResultStatus resEnd2 = mpoLossTestEnd2 != null ? mpoLossTestEnd2.GetOverallStatus() : ResultStatus.Disabled;
+      // A TRC limit always reports Warning, whatever the measured ends say.
+      if (meta.TestLimit == "TRC Limit") { return ResultStatus.Warning; }
+      ResultStatus resEnd1 = mpoLossTestEnd1 != null ? mpoLossTestEnd1.GetOverallStatus() : ResultStatus.NotSet;
+      ResultStatus resEnd2 = mpoLossTestEnd2 != null ? mpoLossTestEnd2.GetOverallStatus() : ResultStatus.NotSet;
       // With both ends present, a failure on either end or in the record fails the result. Equal
       // end statuses are returned as they are. Unequal non-failing statuses fall through to the
       // record status.
-      if (!resEnd1.Equals(ResultStatus.Disabled) && !resEnd2.Equals(ResultStatus.Disabled))
+      if (!resEnd1.Equals(ResultStatus.NotSet) && !resEnd2.Equals(ResultStatus.NotSet))
       {
         if (resEnd1.Equals(ResultStatus.Fail) || resEnd2.Equals(ResultStatus.Fail) || meta.Status == ResultStatus.Fail)
         {
@@ -1274,12 +1274,12 @@ namespace LinkWare
           return resEnd1;
         }
       }
-      else if (!resEnd1.Equals(ResultStatus.Disabled))
+      else if (!resEnd1.Equals(ResultStatus.NotSet))
       {
         // With only one end present, that end's status is used unless the record itself failed.
         return meta.Status != ResultStatus.Fail ? resEnd1 : ResultStatus.Fail;
       }
-      else if (!resEnd2.Equals(ResultStatus.Disabled))
+      else if (!resEnd2.Equals(ResultStatus.NotSet))
       {
         return meta.Status != ResultStatus.Fail ? resEnd2 : ResultStatus.Fail;
       }
@@ -1342,28 +1342,28 @@ namespace LinkWare
         // Delay Skew、Resistance、ResistanceUnbalanced、ResistanceP2PUnbalanced
         OutputCuSummary1(brief, TestID.DelaySkew);
         OutputCuSummary1(brief, TestID.Resistance);
-        OutputCuSummary1(brief, TestID.ResistanceUnbalanced);
-        OutputCuSummary1(brief, TestID.ResistanceP2PUnbalanced);
+        OutputCuSummary1(brief, TestID.UnbalancedRes);
+        OutputCuSummary1(brief, TestID.UnbalP2PRes);
         // Impedance
         OutputCuSummary1(brief, TestID.Impedance);
 
         // InsertionLoss、NEXT、PNEXT、ACRN、PACRN、RL
-        OutputCuSummary2(brief, TestID.Attenuation);
-        OutputCuSummary2(brief, TestID.NEXT);
-        OutputCuSummary2(brief, TestID.PNEXT);
-        OutputCuSummary2(brief, TestID.ACRN);
-        OutputCuSummary2(brief, TestID.PACRN);
+        OutputCuSummary2(brief, TestID.InsertionLoss);
+        OutputCuSummary2(brief, TestID.Next);
+        OutputCuSummary2(brief, TestID.PsNext);
+        OutputCuSummary2(brief, TestID.AcrN);
+        OutputCuSummary2(brief, TestID.PsAcrN);
         OutputCuSummary2(brief, TestID.ReturnLoss);
 
         // ACRF、PACRF、TCL、TCTL
-        OutputCuSummary2(brief, TestID.ACRF);
-        OutputCuSummary2(brief, TestID.PACRF);
-        OutputCuSummary2(brief, TestID.TCL);
-        OutputCuSummary2(brief, TestID.TCTL);
+        OutputCuSummary2(brief, TestID.AcrF);
+        OutputCuSummary2(brief, TestID.PsAcrF);
+        OutputCuSummary2(brief, TestID.Tcl);
+        OutputCuSummary2(brief, TestID.Tctl);
         // CDNEXT、CMRL、ELTCTL
-        OutputCuSummary2(brief, TestID.CDNEXT);
-        OutputCuSummary2(brief, TestID.CMRL);
-        OutputCuSummary2(brief, TestID.ELTCTL);
+        OutputCuSummary2(brief, TestID.CdNext);
+        OutputCuSummary2(brief, TestID.CmRl);
+        OutputCuSummary2(brief, TestID.ElTctl);
       }
 
       // Prop Delay
@@ -1419,7 +1419,7 @@ namespace LinkWare
       // Resistance Unbalc
       if (MySettings.CsvURes == true)
       {
-        ScalarTest sc = copperResult.GetScalarTest(TestIDScalar.ResistanceUnbalanced);
+        ScalarTest sc = copperResult.GetScalarTest(TestIDScalar.UnbalancedRes);
         if (sc != null)
         {
           for (int p = 0; p < 4; p++)
@@ -1444,7 +1444,7 @@ namespace LinkWare
       // Resistance P-2-P Unbalc
       if (MySettings.CsvUP2PRes == true)
       {
-        ScalarTest sc = copperResult.GetScalarTest(TestIDScalar.ResistanceP2PUnbalanced);
+        ScalarTest sc = copperResult.GetScalarTest(TestIDScalar.UnbalP2PRes);
         if (sc != null)
         {
           for (int p = 0; p < 6; p++)
@@ -1467,31 +1467,31 @@ namespace LinkWare
       }
 
       // Insertion Loss, 4-Pair
-      if (MySettings.CsvIL == true) { OutputFreq(copperResult, TestIDFrequency.CUIL, 4); }
+      if (MySettings.CsvIL == true) { OutputFreq(copperResult, TestIDFrequency.InsertionLoss, 4); }
       // NEXT, 6-Pair
-      if (MySettings.CsvNEXT == true) { OutputFreq(copperResult, TestIDFrequency.CUNEXT, 6); }
+      if (MySettings.CsvNEXT == true) { OutputFreq(copperResult, TestIDFrequency.Next, 6); }
       // PNEXT, 4-Pair
-      if (MySettings.CsvPSNEXT == true) { OutputFreq(copperResult, TestIDFrequency.CUPSNEXT, 4); }
+      if (MySettings.CsvPSNEXT == true) { OutputFreq(copperResult, TestIDFrequency.PsNext, 4); }
       // ACRN
-      if (MySettings.CsvACRN == true) { OutputFreq(copperResult, TestIDFrequency.CUACRN, 6); }
+      if (MySettings.CsvACRN == true) { OutputFreq(copperResult, TestIDFrequency.AcrN, 6); }
       // PACRN
-      if (MySettings.CsvPSACRN == true) { OutputFreq(copperResult, TestIDFrequency.CUPSACRN, 4); }
+      if (MySettings.CsvPSACRN == true) { OutputFreq(copperResult, TestIDFrequency.PsAcrN, 4); }
       // RL
-      if (MySettings.CsvRL == true) { OutputFreq(copperResult, TestIDFrequency.CURL, 4); }
+      if (MySettings.CsvRL == true) { OutputFreq(copperResult, TestIDFrequency.ReturnLoss, 4); }
       // ACRF
-      if (MySettings.CsvACRF == true) { OutputFreq(copperResult, TestIDFrequency.CUACRF, 12); }
+      if (MySettings.CsvACRF == true) { OutputFreq(copperResult, TestIDFrequency.AcrF, 12); }
       // PACRF
-      if (MySettings.CsvPSACRF == true) { OutputFreq(copperResult, TestIDFrequency.CUPSACRF, 4); }
+      if (MySettings.CsvPSACRF == true) { OutputFreq(copperResult, TestIDFrequency.PsAcrF, 4); }
       // TCL
-      if (MySettings.CsvTCL == true) { OutputFreq(copperResult, TestIDFrequency.CUTCL, 4); }
+      if (MySettings.CsvTCL == true) { OutputFreq(copperResult, TestIDFrequency.Tcl, 4); }
       // TCTL
-      if (MySettings.CsvTCTL == true) { OutputFreq(copperResult, TestIDFrequency.CUTCTL, 4); }
+      if (MySettings.CsvTCTL == true) { OutputFreq(copperResult, TestIDFrequency.Tctl, 4); }
       // CDNEXT
-      if (MySettings.CsvCDNEXT == true) { OutputFreq(copperResult, TestIDFrequency.CUCDNEXT, 12); }
+      if (MySettings.CsvCDNEXT == true) { OutputFreq(copperResult, TestIDFrequency.CdNext, 12); }
       // CMRL
-      if (MySettings.CsvCMRL == true) { OutputFreq(copperResult, TestIDFrequency.CUCMRL, 4); }
+      if (MySettings.CsvCMRL == true) { OutputFreq(copperResult, TestIDFrequency.CmRl, 4); }
       // ELTCTL
-      if (MySettings.CsvELTCTL == true) { OutputFreq(copperResult, TestIDFrequency.CUELTCTL, 4); }
+      if (MySettings.CsvELTCTL == true) { OutputFreq(copperResult, TestIDFrequency.ElTctl, 4); }
     }
 
     // Copper summary group#1 - Value & Status 
@@ -1532,7 +1532,7 @@ namespace LinkWare
       FrequencyTest fr = cuRes.GetFrequencyTest(test);
       // Insertion loss is written for one end only. All other frequency tests have a local and a
       // remote end, matching the hasRemote flag of HeaderFreqGrp.
-      bool lossFlag = test == TestIDFrequency.CUIL;
+      bool lossFlag = test == TestIDFrequency.InsertionLoss;
       PairID[] pairs = TwistedPairs.GetPairIDTable(pairCount);
 
       if (fr != null && pairs != null)
@@ -1541,7 +1541,7 @@ namespace LinkWare
         {
           foreach (PairID pair in pairs)
           {
-            SingleMeasurement msmt = fr.GetMeasurement(pair, end == 0 ? CopperEnd.CU_END_1 : CopperEnd.CU_END_2, true);
+            SingleMeasurement msmt = fr.GetMeasurement(pair, end == 0 ? CopperEnd.Main : CopperEnd.Remote, true);
             if (lossFlag)
             {
               // For insertion loss, a passing or missing margin-based measurement is replaced by
@@ -1549,7 +1549,7 @@ namespace LinkWare
               // margin-based value.
               if (msmt == null || msmt.Status == ResultStatus.Pass)
               {
-                SingleMeasurement msmtEx = fr.GetMeasurement(pair, end == 0 ? CopperEnd.CU_END_1 : CopperEnd.CU_END_2, false);
+                SingleMeasurement msmtEx = fr.GetMeasurement(pair, end == 0 ? CopperEnd.Main : CopperEnd.Remote, false);
                 if (msmtEx != null)
                 {
                   msmt = msmtEx;
@@ -1592,8 +1592,8 @@ namespace LinkWare
       IFiberResult fiberResult = m_testRec as IFiberResult;
       if (fiberResult == null) { return; }
 
-      LossTest loss1 = fiberResult.GetLossTest(FiberEnd.END1);
-      LossTest loss2 = fiberResult.GetLossTest(FiberEnd.END2);
+      LossTest loss1 = fiberResult.GetLossTest(FiberEnd.End1);
+      LossTest loss2 = fiberResult.GetLossTest(FiberEnd.End2);
       // When only End2 has loss results, they stand in for End1 in the overall and wavelength
       // columns. The per-end detail loop below still reads each end directly.
       if (loss1 == null && loss2 != null) //if only end2 has results, merge results into end1
@@ -1653,7 +1653,7 @@ namespace LinkWare
           // test.
           for (int end = 0; end < 2; end++)
           {
-            LossTest loss = fiberResult.GetLossTest(end == 0 ? FiberEnd.END1 : FiberEnd.END2);
+            LossTest loss = fiberResult.GetLossTest(end == 0 ? FiberEnd.End1 : FiberEnd.End2);
             if (loss != null)
             {
               for (int i = 0; i < 2; i++)
@@ -1707,7 +1707,7 @@ namespace LinkWare
         // Each end writes 2 × (wavelength, power), or 4 empty cells.
         for (int end = 0; end < 2; end++)
         {
-           PowerTest pwrTest = fiberResult != null ? fiberResult.GetPowerTest(end == 0 ? FiberEnd.END1 : FiberEnd.END2) : null;
+           PowerTest pwrTest = fiberResult != null ? fiberResult.GetPowerTest(end == 0 ? FiberEnd.End1 : FiberEnd.End2) : null;
            if (pwrTest != null)
            {
              for (int n = 0; n < 2; n++)
@@ -1741,8 +1741,8 @@ namespace LinkWare
       IMpoLossResult mpoLossResult = m_testRec.GetMpoLossInterface();
       if (mpoLossResult == null) { return; }
 
-      MpoLossTest mpoLossTestEnd1 = mpoLossResult.GetMpoLossTest(FiberEnd.END1);
-      MpoLossTest mpoLossTestEnd2 = mpoLossResult.GetMpoLossTest(FiberEnd.END2);
+      MpoLossTest mpoLossTestEnd1 = mpoLossResult.GetMpoLossTest(FiberEnd.End1);
+      MpoLossTest mpoLossTestEnd2 = mpoLossResult.GetMpoLossTest(FiberEnd.End2);
       MpoLossTest mpoLossTest = null;
       // When only End2 has data it supplies the shared columns, such as connectors, configuration
       // and timers. The per-end columns still read each end separately.
@@ -1761,7 +1761,7 @@ namespace LinkWare
           {
             if(mpoLossTest.NumMpoConnectors >= 0) { OutputItem(mpoLossTest.NumMpoConnectors.ToString()); } else { OutputSep(1); }
             if (mpoLossTest.NumStScConnectors >= 0) { OutputItem(mpoLossTest.NumStScConnectors.ToString()); } else { OutputSep(1); }
-            if(mpoLossTest.TestConfig != Mode.NONE) { OutputItem(mpoLossTest.TestConfig.ToString()); } else { OutputSep(1);}
+            if(mpoLossTest.TestConfig != Mode.None) { OutputItem(mpoLossTest.TestConfig.ToString()); } else { OutputSep(1);}
             for (int n = 1; n <= 2; n++)
             {
               // The pinned flag is read from the same test for both the Main and Remote connector
@@ -1773,16 +1773,16 @@ namespace LinkWare
               // The Polish column is always left empty.
               OutputSep(1);
             }
-            if (mpoLossTest.TestMethod != Method.none) { OutputItem(EnumString.Text(mpoLossTest.TestMethod)); } else { OutputSep(1); }
+            if (mpoLossTest.TestMethod != Method.None) { OutputItem(EnumString.Text(mpoLossTest.TestMethod)); } else { OutputSep(1); }
             if (mpoLossTestEnd1 != null)
             {
               // Expected and measured polarity write nothing when they are "none". In that case
               // the cell is omitted rather than left empty.
-              if (mpoLossTestEnd1.ExpectedPolarity != Polarity.none) { OutputItem(mpoLossTestEnd1.ExpectedPolarity.ToString()); }
-              if (mpoLossTestEnd1.MeasuredPolarity != Polarity.none) { OutputItem(mpoLossTestEnd1.MeasuredPolarity.ToString()); }
-              // Informational polarity is written as "INFO". Every other status is written as its
+              if (mpoLossTestEnd1.ExpectedPolarity != Polarity.None) { OutputItem(mpoLossTestEnd1.ExpectedPolarity.ToString()); }
+              if (mpoLossTestEnd1.MeasuredPolarity != Polarity.None) { OutputItem(mpoLossTestEnd1.MeasuredPolarity.ToString()); }
+              // Info polarity is written as "INFO". Every other status is written as its
               // upper-case name.
-              if (mpoLossTestEnd1.PolarityStatus != ResultStatus.Informational) { OutputItem(mpoLossTestEnd1.PolarityStatus.ToString().ToUpper()); } else { OutputItem("INFO");  }
+              if (mpoLossTestEnd1.PolarityStatus != ResultStatus.Info) { OutputItem(mpoLossTestEnd1.PolarityStatus.ToString().ToUpper()); } else { OutputItem("INFO");  }
             }
             else 
             {
@@ -1791,9 +1791,9 @@ namespace LinkWare
 
             if (mpoLossTestEnd2 != null)
             {
-              if (mpoLossTestEnd2.ExpectedPolarity != Polarity.none) { OutputItem(mpoLossTestEnd2.ExpectedPolarity.ToString()); }
-              if (mpoLossTestEnd2.MeasuredPolarity != Polarity.none) { OutputItem(mpoLossTestEnd2.MeasuredPolarity.ToString()); }
-              if (mpoLossTestEnd2.PolarityStatus != ResultStatus.Informational) { OutputItem(mpoLossTestEnd2.PolarityStatus.ToString().ToUpper()); } else { OutputItem("INFO"); }
+              if (mpoLossTestEnd2.ExpectedPolarity != Polarity.None) { OutputItem(mpoLossTestEnd2.ExpectedPolarity.ToString()); }
+              if (mpoLossTestEnd2.MeasuredPolarity != Polarity.None) { OutputItem(mpoLossTestEnd2.MeasuredPolarity.ToString()); }
+              if (mpoLossTestEnd2.PolarityStatus != ResultStatus.Info) { OutputItem(mpoLossTestEnd2.PolarityStatus.ToString().ToUpper()); } else { OutputItem("INFO"); }
             }
             else 
             { 
@@ -2162,9 +2162,9 @@ namespace LinkWare
     {
       if (m_testRec == null) { return; }
       IOtdrResult otdrResult = m_testRec as IOtdrResult;
-      OtdrTest otdrTestEnd1 = otdrResult != null ? otdrResult.GetOtdrTest(FiberEnd.END1) : null;
-      OtdrTest otdrTestEnd2 = otdrResult != null ? otdrResult.GetOtdrTest(FiberEnd.END2) : null;
-      OtdrTest otdrTestBidir = otdrResult != null ? otdrResult.GetOtdrTest(FiberEnd.BIDIR) : null;
+      OtdrTest otdrTestEnd1 = otdrResult != null ? otdrResult.GetOtdrTest(FiberEnd.End1) : null;
+      OtdrTest otdrTestEnd2 = otdrResult != null ? otdrResult.GetOtdrTest(FiberEnd.End2) : null;
+      OtdrTest otdrTestBidir = otdrResult != null ? otdrResult.GetOtdrTest(FiberEnd.BidirAvg) : null;
       OtdrBidirAvgTest bidirAvgTable = otdrResult != null ? otdrResult.GetOtdrBidirAvgTable() : null;
 
       // OTDR traces
@@ -2231,7 +2231,7 @@ namespace LinkWare
         {
           // The bidirectional average table provides loss for two wavelengths only. Event type is
           // written as None, and the reflectance and coefficient cells are left empty.
-          OutputItem(EnumString.Text(OtdrEvent.EventType.None, 0));
+          OutputItem(TesterInterfaceBase.EnumString.Text(OtdrEvent.EventType.NotSet, 0));
           OutputFiberMeasurement(bidirAvgTest != null ? bidirAvgTest.GetBidirAvgLossMsmt(i, j) : null);
           OutputFiberMeasurement(null);
           OutputFiberMeasurement(null);
@@ -2252,7 +2252,7 @@ namespace LinkWare
         for (int n = 0; n < 3; n++)
         {
           OtdrEvent evt = mergedEvt != null ? mergedEvt.GetEvent(n) : null;
-          OutputItem(EnumString.Text(evt != null ? evt.Type : OtdrEvent.EventType.None, 0));
+          OutputItem(TesterInterfaceBase.EnumString.Text(evt != null ? evt.Type : OtdrEvent.EventType.NotSet, 0));
           OutputFiberMeasurement(evt != null ? evt.Loss : null);
           OutputFiberMeasurement(evt != null ? evt.Reflectance : null);
           OutputFiberMeasurement(evt != null ? evt.AttenCoeff : null);
@@ -2295,7 +2295,7 @@ namespace LinkWare
           ResultBrief lb = new ResultBrief();
           // A temporary brief is built from this fiber's measurements so that the same headroom
           // margin logic used for whole records applies to a single fiber.
-          TestBrief tb = new TestBrief(LossTest ? TestID.L1_LossB_Num : TestID.P1_Power_Num, 1);
+          TestBrief tb = new TestBrief(LossTest ? TestID.LossEnd1 : TestID.PowerEnd1, 1);
           // For power tests the loop never runs, so the brief stays empty.
           for (int end = 0; end < 2 & LossTest; end++)
           {
@@ -2480,17 +2480,17 @@ namespace LinkWare
       if (df < 0 || df > 5) df = 0; // Range check. Protects against bad config file.
       switch ((TesterInterfaceBase.LwDataDate.DateFormat)df)
       {
-        case TesterInterfaceBase.LwDataDate.DateFormat.md_slash_dy_comma_yr:
+        case TesterInterfaceBase.LwDataDate.DateFormat.MM_DD_YYYY_SLASH:
           s = " MMDDYYYYwithSlashes"; break;
-        case TesterInterfaceBase.LwDataDate.DateFormat.dm_slash_dy_comma_yr:
+        case TesterInterfaceBase.LwDataDate.DateFormat.DD_MM_YYYY_SLASH:
           s = " DDMMYYYYwithSlashes"; break;
-        case TesterInterfaceBase.LwDataDate.DateFormat.dm_dery_dery_dery:
+        case TesterInterfaceBase.LwDataDate.DateFormat.DD_MM_YYYY_DASH:
           s = " DDMMYYYYwithDashes"; break;
-        case TesterInterfaceBase.LwDataDate.DateFormat.dm_dot_dy_comma_yr:
+        case TesterInterfaceBase.LwDataDate.DateFormat.DD_MM_YYYY_DOT:
           s = " DDMMYYYYwithPeriods"; break;
-        case TesterInterfaceBase.LwDataDate.DateFormat.ym_slash_dy_comma_yr:
+        case TesterInterfaceBase.LwDataDate.DateFormat.YYYY_MM_DD_SLASH:
           s = " YYYYMMDDwithSlashes"; break;
-        case TesterInterfaceBase.LwDataDate.DateFormat.ym_dery_dery_dery:
+        case TesterInterfaceBase.LwDataDate.DateFormat.YYYY_MM_DD_DASH:
           s = " YYYYMMDDwithDashes"; break;
         // default: all ready handled
       }
@@ -2734,13 +2734,13 @@ namespace LinkWare
         // The stats row order must match StatsHeaderLine(1): the top block first, then seven
         // frequency groups of 12 cells, then the fiber block.
         OutputStatsTop();
-        OutputStatsCuFreq(TestIDFrequency.CUNEXT);
-        OutputStatsCuFreq(TestIDFrequency.CUPSNEXT);
-        OutputStatsCuFreq(TestIDFrequency.CUACRN);
-        OutputStatsCuFreq(TestIDFrequency.CUPSACRN);
-        OutputStatsCuFreq(TestIDFrequency.CURL);
-        OutputStatsCuFreq(TestIDFrequency.CUACRF);
-        OutputStatsCuFreq(TestIDFrequency.CUPSACRF);
+        OutputStatsCuFreq(TestIDFrequency.Next);
+        OutputStatsCuFreq(TestIDFrequency.PsNext);
+        OutputStatsCuFreq(TestIDFrequency.AcrN);
+        OutputStatsCuFreq(TestIDFrequency.PsAcrN);
+        OutputStatsCuFreq(TestIDFrequency.ReturnLoss);
+        OutputStatsCuFreq(TestIDFrequency.AcrF);
+        OutputStatsCuFreq(TestIDFrequency.PsAcrF);
         OutputStatsFiber();
         m_streamWriter.WriteLine();
         return true;
@@ -2794,9 +2794,9 @@ namespace LinkWare
       OutputItem(brief.CableType);
       OutputItem(EnumString.Text(meta.Status));
 
-      // CableIQ records carry only a date. Other records use date and time, with double spaces
+      // SimplifiberPro records carry only a date. Other records use date and time, with double spaces
       // collapsed to one.
-      string date = meta.Platform == ResultPlatform.CableIQ ? LWDate.DateOnly(meta.TestDate) : LWDate.DateTimeString(meta.TestDate);
+      string date = meta.Platform == ResultPlatform.SimplifiberPro ? LWDate.DateOnly(meta.TestDate) : LWDate.DateTimeString(meta.TestDate);
       date = date.Replace("  ", " ");
       OutputItem(date);
       OutputItem(EnumString.Text(meta.Media));
@@ -2805,14 +2805,14 @@ namespace LinkWare
       string fiberType = "MMLed";
       // Single-mode fiber takes precedence. Multimode is reported as laser when either end used an
       // 850 or 1300 laser source, and as LED otherwise.
-      if (brief.CoreType == FiberCoreType.SM) 
+      if (brief.CoreType == FiberCoreType.Singlemode) 
       { 
         fiberType = "SM";
       } 
-      else if (brief.FiberLossEnd1LightSource == LightSrcType.Laser850  ||
-               brief.FiberLossEnd1LightSource == LightSrcType.Laser1300 ||
-               brief.FiberLossEnd2LightSource == LightSrcType.Laser850  ||
-               brief.FiberLossEnd2LightSource == LightSrcType.Laser1300)
+      else if (brief.FiberLossEnd1LightSource == LightSrcType.VcSel  ||
+               brief.FiberLossEnd1LightSource == LightSrcType.Fp ||
+               brief.FiberLossEnd2LightSource == LightSrcType.VcSel  ||
+               brief.FiberLossEnd2LightSource == LightSrcType.Fp)
       { 
         fiberType = "MMLaser"; 
       }
@@ -2821,7 +2821,7 @@ namespace LinkWare
       OutputItem(meta.Operator);
 
       // Cu Summary & NVP
-      if (meta.Media != MediaType.OpticalFiber)
+      if (meta.Media != MediaType.Fiber)
       {
         int vm = (int)brief.NVP;
         // NVP is written as a truncated percentage, for example "69%".
@@ -2868,12 +2868,12 @@ namespace LinkWare
       SingleMeasurement overallLengthMsmt = null;
       if (copperResult != null)
       {
-        ScalarTest lenSruct = copperResult.GetScalarTest(TestIDScalar.Length);
+        ScalarTest lenSruct = copperResult.GetScalarTest(TestIDScalar.LengthCopper);
         if (lenSruct != null) { overallLengthMsmt = lenSruct.GetShortestLength(); }
       }
       else if (fiberResult != null)
       {
-        LossTest lt = fiberResult.GetLossTest(FiberEnd.END_NULL);
+        LossTest lt = fiberResult.GetLossTest(FiberEnd.None);
         overallLengthMsmt = lt != null ? lt.LengthMeasurement : null;
       }
       // Overall Length Margin
@@ -2950,9 +2950,9 @@ namespace LinkWare
         OutputSep(3);
       }
 
-      FrequencyTest ut = copperResult != null ? copperResult.GetFrequencyTest(TestIDFrequency.CUIL) : null;
-      SingleMeasurement uLoss = ut != null ? ut.GetWorstMeasurement(CopperEnd.CU_END_1, false) : null;
-      SingleMeasurement uLossWithMargin = ut != null ? ut.GetWorstMeasurement(CopperEnd.CU_END_1, true) : null;
+      FrequencyTest ut = copperResult != null ? copperResult.GetFrequencyTest(TestIDFrequency.InsertionLoss) : null;
+      SingleMeasurement uLoss = ut != null ? ut.GetWorstMeasurement(CopperEnd.Main, false) : null;
+      SingleMeasurement uLossWithMargin = ut != null ? ut.GetWorstMeasurement(CopperEnd.Main, true) : null;
       MeasParam uLossMargin = uLoss != null ? uLoss.Margin : null;
       MeasParam uLossWithMarginMargin = uLossWithMargin != null ? uLossWithMargin.Margin : null;
 
@@ -3005,13 +3005,13 @@ namespace LinkWare
       FrequencyTest fr = copperResult.GetFrequencyTest(testID);
       SingleMeasurement marginMsmt = fr != null ? fr.GetWorstMarginMeasurement() : null;
       MeasParam marginVal = marginMsmt != null ? marginMsmt.Margin : null;
-      SingleMeasurement msmtEnd1 = fr != null ? fr.GetWorstMeasurement(CopperEnd.CU_END_1, true) : null;
-      SingleMeasurement msmtEnd2 = fr != null ? fr.GetWorstMeasurement(CopperEnd.CU_END_2, true) : null;
+      SingleMeasurement msmtEnd1 = fr != null ? fr.GetWorstMeasurement(CopperEnd.Main, true) : null;
+      SingleMeasurement msmtEnd2 = fr != null ? fr.GetWorstMeasurement(CopperEnd.Remote, true) : null;
       MeasParam valEnd1 = msmtEnd1 != null ? msmtEnd1.Margin : null;
       MeasParam valEnd2 = msmtEnd2 != null ? msmtEnd2.Margin : null;
       // An end whose return-loss low limit is exactly 0 is left blank. When both ends are blank,
       // the worst margin is blanked too.
-      if (testID == TestIDFrequency.CURL) // For RL only - omit ends whose low limit is zero
+      if (testID == TestIDFrequency.ReturnLoss) // For RL only - omit ends whose low limit is zero
       {
         MeasParam lLo = msmtEnd1 != null ? msmtEnd1.LimitLo : null;
         if (lLo != null) { if (lLo.Value == 0.0) { valEnd1 = null; } }
@@ -3125,8 +3125,8 @@ namespace LinkWare
       //Fiber Loss 1 & 2
       if (fiberResult != null)
       {
-        LossTest l1t = fiberResult.GetLossTest(FiberEnd.END1);
-        LossTest l2t = fiberResult.GetLossTest(FiberEnd.END2);
+        LossTest l1t = fiberResult.GetLossTest(FiberEnd.End1);
+        LossTest l2t = fiberResult.GetLossTest(FiberEnd.End2);
         SingleMeasurement msmtEnd1Loss1 = l1t != null ? l1t.GetLossMsmt(0) : null;
         SingleMeasurement msmtEnd1Loss2 = l1t != null ? l1t.GetLossMsmt(1) : null;
         SingleMeasurement msmtEnd2Loss1 = l2t != null ? l2t.GetLossMsmt(0) : null;
@@ -3174,14 +3174,14 @@ namespace LinkWare
       }
 
       // OTDRs
-      TestBrief sb1 = brief[TestID.F1_OTDR_2W_Num]; // OTDR 1Wav 2W
-      TestBrief sb2 = brief[TestID.F2_OTDR_2W_Num]; // OTDR 2Wav 2W
-      ResultStatus otdr1 = sb1 != null ? sb1.GetTestStatus() : ResultStatus.Disabled;
-      ResultStatus otdr2 = sb2 != null ? sb2.GetTestStatus() : ResultStatus.Disabled;
+      TestBrief sb1 = brief[TestID.OtdrEnd1]; // OTDR 1Wav 2W
+      TestBrief sb2 = brief[TestID.OtdrEnd2]; // OTDR 2Wav 2W
+      ResultStatus otdr1 = sb1 != null ? sb1.GetTestStatus() : ResultStatus.NotSet;
+      ResultStatus otdr2 = sb2 != null ? sb2.GetTestStatus() : ResultStatus.NotSet;
       // The lower ResultStatus value of the two test variants is kept. Disabled and informational
       // results give an empty cell.
       if (otdr2 < otdr1) { otdr1 = otdr2; }
-      if (otdr1 != ResultStatus.Disabled && otdr1 != ResultStatus.Informational)
+      if (otdr1 != ResultStatus.NotSet && otdr1 != ResultStatus.Info)
       {
         OutputItem(EnumString.Text(otdr1));
       }
@@ -3191,12 +3191,12 @@ namespace LinkWare
       }
 
       // Endface Image
-      sb1 = brief[TestID.F1_Image_Num]; // Endface Single image
-      sb2 = brief[TestID.F2_Image_Num]; // Endface Dual image
-      otdr1 = sb1 != null ? sb1.GetTestStatus() : ResultStatus.Disabled;
-      otdr2 = sb2 != null ? sb2.GetTestStatus() : ResultStatus.Disabled;
+      sb1 = brief[TestID.ImageEnd1]; // Endface Single image
+      sb2 = brief[TestID.ImageEnd2]; // Endface Dual image
+      otdr1 = sb1 != null ? sb1.GetTestStatus() : ResultStatus.NotSet;
+      otdr2 = sb2 != null ? sb2.GetTestStatus() : ResultStatus.NotSet;
       if (otdr2 < otdr1) { otdr1 = otdr2; }
-      if (otdr1 != ResultStatus.Disabled && otdr1 != ResultStatus.Informational)
+      if (otdr1 != ResultStatus.NotSet && otdr1 != ResultStatus.Info)
       {
         OutputItem(EnumString.Text(otdr1));
       }
@@ -3532,7 +3532,7 @@ namespace LinkWare
     { 
       // Which sub-test supplies serial and version depends on the record's test type. Unknown
       // types give an empty cell.
-      if (m_testRec.GetMetaData().Type == TestID.CableAndPoe.ToString())
+      if (m_testRec.GetMetaData().Type == TestID.Cable.ToString())
       {
         return testBrief.cableTest.GetTesterInfomation(val,true);
       }
@@ -3564,7 +3564,7 @@ namespace LinkWare
         // This skips the copper and fiber columns counted during HeaderLine. A record exported
         // before any header has been built pads nothing.
         OutputSep(m_linkIQColumn);
-        if (m_testRec.GetMetaData().Type == TestID.CableAndPoe.ToString())
+        if (m_testRec.GetMetaData().Type == TestID.Cable.ToString())
         {
           OutputLIQCableTest(testBrief);
         }

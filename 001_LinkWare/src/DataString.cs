@@ -13,7 +13,7 @@ namespace LinkWare
         /// </summary>
         public static string Text(double val, int digitsPrecision)
         {
-            return Text(new MeasParam(0, val, MeasUnits.None, digitsPrecision), false);
+            return Text(new MeasParam(0, val, MeasUnits.NotSet, digitsPrecision), false);
         }
         public static string Text(double val, int digitsPrecision, MeasUnits units)
         {
@@ -43,11 +43,11 @@ namespace LinkWare
 
             switch (measParam.Qualify)
             {
-                case MeasParam.ValueQualify.NotApplicable:
-                case MeasParam.ValueQualify.Unrealized:
+                case MeasParam.ValueQualify.TestNotRun:
+                case MeasParam.ValueQualify.CantMeasure:
                     return Txt.NOT_APPLICABLE_PNT;
-                case MeasParam.ValueQualify.Uncertain:
-                case MeasParam.ValueQualify.PetMultiplex:
+                case MeasParam.ValueQualify.Questionable:
+                case MeasParam.ValueQualify.PoorQuality:
                     return "---";
                 case MeasParam.ValueQualify.Open:
                     return Txt.OPEN_PNT;
@@ -67,33 +67,33 @@ namespace LinkWare
             // The shared number style is set on every call so the conversion below follows the
             // current user setting; it changes a static used by all later formatting.
             if (MySettings.NumberFormat == (int)LinkWareApp.NumberFormat.DOT)
-                Param.NumberFormat = PeriodStyle.US;
+                Param.NumberFormat = PeriodStyle.Period;
             else
-                Param.NumberFormat = PeriodStyle.European;
+                Param.NumberFormat = PeriodStyle.Comma;
 
-            // Relies on MeasParam converting implicitly to string; the prefixes, unit and
+            // Relies on MeasParam's conversion to string; the prefixes, unit and
             // manual-entry tag are added around that text in this order.
-            s = measParam;
+            s = (string)measParam;
 
             switch (measParam.Qualify)
             {
-                case MeasParam.ValueQualify.LessThan:
+                case MeasParam.ValueQualify.UnderRange:
                     s = "< " + s;
                     break;
-                case MeasParam.ValueQualify.GreaterThan:
+                case MeasParam.ValueQualify.OverRange:
                     s = "> " + s;
                     break;
-                case MeasParam.ValueQualify.IsFP:
+                case MeasParam.ValueQualify.LaserFP:
                     s = "FP " + s;
                     break;
-                case MeasParam.ValueQualify.IsVCSEL:
+                case MeasParam.ValueQualify.LaserVCSEL:
                     s = "VCSEL " + s;
                     break;
             }
 
             // A unit is appended only when the caller asked for one and the parameter actually has
             // one.
-            if (units && measParam.Units != MeasUnits.None)
+            if (units && measParam.Units != MeasUnits.NotSet)
                 s = s + " " + EnumString.Text(measParam.Units);
 
             if (measParam.Qualify == MeasParam.ValueQualify.ManualEntry)
@@ -110,14 +110,14 @@ namespace LinkWare
 
             // Length and dual-power categories report the margin and every other category reports
             // the measured value; paramType tells the caller which one the returned text is.
-            if (testCat == TestIDCategory.Length || testCat == TestIDCategory.DualPower)
+            if (testCat == TestIDCategory.CopperScalar || testCat == TestIDCategory.FiberPower)
             {
-                paramType = SingleMeasurement.ParamID.MarginValue;
+                paramType = SingleMeasurement.ParamID.MarginHi;
                 return Text(msmt.Margin, units, useAbbreviation);
             }
             else
             {
-                paramType = SingleMeasurement.ParamID.Measured;
+                paramType = SingleMeasurement.ParamID.MeasValue;
                 return Text(msmt.Measured, units, useAbbreviation);
             }
         }
@@ -156,16 +156,16 @@ namespace LinkWare
 
             switch (brief.TestType)
             {
-                case TestID.FiberVisualInspection:
+                case TestID.ImageEnd1:
                 case TestID.FiberAutoStopLossLength:
                 case TestID.FiberAutoStopLoss:
-                case TestID.FiberVisualInspection2:
+                case TestID.ImageEnd2:
                     return EnumString.Text(brief.GetTestStatus());
-                case TestID.OpticalPower:
-                case TestID.DualPower:
+                case TestID.PowerEnd1:
+                case TestID.PowerEnd2:
                     // Both arms of this conditional give 1, so optical power and dual power always
                     // read the measurement at index 1.
-                    int measIdx = EnumMapper.TestTypeToCategory(brief.TestType) == TestIDCategory.DualPower ? 1 : 1;
+                    int measIdx = EnumMapper.TestTypeToCategory(brief.TestType) == TestIDCategory.FiberPower ? 1 : 1;
                     if (MySettings.FiberHeadroomUseValue)
                     {
                         isMargin = false;
@@ -178,11 +178,11 @@ namespace LinkWare
                         measParam = (msmt != null) ? msmt.Margin : null;
                     }
                     return Text(measParam, true);
-                case TestID.FiberMpoLossLength:
-                case TestID.FiberMpoLoss:
+                case TestID.MpoLossEnd1:
+                case TestID.MpoLossEnd2:
                     // The MPO loss-and-length test reads the main-end result and the plain MPO
                     // loss test reads the remote-end result.
-                    FiberEnd fiberEnd = brief.TestType == TestID.FiberMpoLossLength ? FiberEnd.Main : FiberEnd.Remote;
+                    FiberEnd fiberEnd = brief.TestType == TestID.MpoLossEnd1 ? FiberEnd.End1 : FiberEnd.End2;
                     MpoLossTest mpoLossTest = mpoLossResult?.GetMpoLossTest(fiberEnd);
                     if (mpoLossTest != null)
                     {
@@ -203,7 +203,7 @@ namespace LinkWare
                     // Unlike the other cases, this returns null rather than an empty string when
                     // there is no MPO result for that end, so callers must handle null.
                     return null;
-                case TestID.CopperWiremap:
+                case TestID.WireMap:
                 case TestID.CopperPoePortCheck:
                     isMargin = false;
                     msmt = brief.GetBestValueMeasurement(0);
@@ -214,12 +214,12 @@ namespace LinkWare
                     else
                         return Text(msmt.Measured, true);
 
-                case TestID.CopperTdr:
-                case TestID.CopperDelay:
-                case TestID.CopperDelaySkew:
+                case TestID.Tdr:
+                case TestID.PropDelay:
+                case TestID.DelaySkew:
                 case TestID.CopperT568:
-                case TestID.FiberAutoLoss:
-                case TestID.FiberLength:
+                case TestID.LossEnd1:
+                case TestID.LengthOnlyFiber:
                 case TestID.FiberPMDAuto:
                     msmt = brief.GetWorstValueMeasurement(0);
                     if (msmt == null)
@@ -237,26 +237,21 @@ namespace LinkWare
                         return "";
                     else
                         return Text(measParam, true);
-                case TestID.CopperNext:
-                case TestID.CopperPsnext:
-                case TestID.CopperFext:
-                case TestID.CopperPsfext:
-                case TestID.CopperAttenuation:
-                case TestID.CopperAcr:
-                case TestID.CopperPsacr:
-                case TestID.CopperRL:
-                case TestID.CopperOverallLengthPair1:
-                case TestID.CopperOverallLengthPair2:
-                case TestID.CopperOverallLengthPair3:
-                case TestID.CopperOverallLengthPair4:
-                case TestID.CopperOverallLengthPair5:
-                case TestID.CopperOverallLengthPair6:
+                case TestID.Next:
+                case TestID.PsNext:
+                case TestID.AcrF:
+                case TestID.PsAcrF:
+                case TestID.InsertionLoss:
+                case TestID.AcrN:
+                case TestID.PsAcrN:
+                case TestID.ReturnLoss:
+                case TestID.LengthCopper:
                     msmt = brief.GetWorstMarginMeasurement(0);
                     if (msmt != null)
                     {
                         // A copper margin qualified as "greater than" is shown as not applicable
                         // instead of a "> x" value.
-                        if (msmt.Margin.Qualify == MeasParam.ValueQualify.GreaterThan)
+                        if (msmt.Margin.Qualify == MeasParam.ValueQualify.OverRange)
                             return Txt.NOT_APPLICABLE_PNT;
                         else
                             return Text(msmt.Margin, true);
@@ -284,25 +279,25 @@ namespace LinkWare
 
         public static string OtdrLaunchFiberTypeText(OtdrTest otdrTest, bool includeLabelText = true)
         {
-            if (otdrTest != null && otdrTest.CompensationType != OtdrTest.Compensation.None)
+            if (otdrTest != null && otdrTest.CompensationType != OtdrTest.Compensation.NoComp)
             {
                 // With tail compensation the caption names launch and tail; with any other
                 // compensation but None it names only launch. No compensation gives an empty
                 // string.
-                string labelText = otdrTest.CompensationType == OtdrTest.Compensation.Tail
+                string labelText = otdrTest.CompensationType == OtdrTest.Compensation.LaunchTail
                     ? Txt.LAUNCH_TAIL_TYPE
                     : Txt.LAUNCH_TYPE;
 
                 switch (otdrTest.LaunchCoreType)
                 {
-                    case FiberCoreType.MultiMode:
-                    case FiberCoreType.ByPass:
-                    case FiberCoreType.StpMultiMode:
+                    case FiberCoreType.Multimode:
+                    case FiberCoreType.Multimode_50:
+                    case FiberCoreType.Multimode_62_5:
                         if (!includeLabelText)
                             return Txt.MULTIMODE;
                         else
                             return string.Format(labelText, Txt.MULTIMODE);
-                    case FiberCoreType.SingleMode:
+                    case FiberCoreType.Singlemode:
                         if (!includeLabelText)
                             return Txt.SINGLEMODE;
                         else
@@ -492,7 +487,7 @@ namespace LinkWare
 
         public static string Text(OtdrEventModification eventModification, MeasParam location, bool preceedingAsterisk = false, EventModDisplayOption option = EventModDisplayOption.ModDescAndNote)
         {
-            if (eventModification == null || eventModification.ModifyType == OtdrEventModification.ModType.None)
+            if (eventModification == null || eventModification.ModifyType == OtdrEventModification.ModType.NotSet)
                 return "";
 
             string modDateStr = LWDate.DateOnly(eventModification.ModifyDate);
@@ -504,17 +499,17 @@ namespace LinkWare
             // display option is chosen.
             switch (eventModification.ModifyType)
             {
-                case OtdrEventModification.ModType.Note:
+                case OtdrEventModification.ModType.EditNote:
                     return eventModification.Note;
-                case OtdrEventModification.ModType.EventAdded:
+                case OtdrEventModification.ModType.Add:
                     eventModDesc = string.Format(Txt.EVENT_ADDED, modDateStr);
                     break;
-                case OtdrEventModification.ModType.EventDeleted:
+                case OtdrEventModification.ModType.Delete:
                     string locStr = Text(UnitMgr.LengthParam(location) , true);
                     string typeStr = EnumString.Text(eventModification.EventTypeOriginal, eventModification.SplitterRatioOriginal);
                     eventModDesc = string.Format(Txt.EVENT_DELETED, locStr, typeStr, modDateStr);
                     break;
-                case OtdrEventModification.ModType.EventTypeChanged:
+                case OtdrEventModification.ModType.ChangeType:
                     string originalType = EnumString.Text(eventModification.EventTypeOriginal, eventModification.EventTypeOriginalIsSplitter ? eventModification.SplitterRatioOriginal : 0);
                     string newType = EnumString.Text(eventModification.EventTypeNew, eventModification.EventTypeIsSplitter ? eventModification.SplitterRatioNew : 0);
                     eventModDesc = string.Format(Txt.EVENT_TYPE_CHANGED, originalType, newType, modDateStr);
@@ -589,9 +584,9 @@ namespace LinkWare
 
                 // Dark fibers with any grouping other than inner or outer add only a trailing
                 // space and no count.
-                if (mpoConfig.DarkFiberGrouping == MpoConfig.GroupingOnConnector.InnerGroup)
+                if (mpoConfig.DarkFiberGrouping == MpoConfig.GroupingOnConnector.Inner)
                     mpoConfigStr += string.Format(Txt.INNER_DARK_FIBERS, mpoConfig.FiberDarkCount);
-                else if (mpoConfig.DarkFiberGrouping == MpoConfig.GroupingOnConnector.OuterGroup)
+                else if (mpoConfig.DarkFiberGrouping == MpoConfig.GroupingOnConnector.Outer)
                     mpoConfigStr += string.Format(Txt.OUTER_DARK_FIBERS, mpoConfig.FiberDarkCount);
             }
 
@@ -645,7 +640,7 @@ namespace LinkWare
                 return;
 
             Tester tester = (end == 2 ? testMetaData.Tester2 : testMetaData.Tester1);
-            if (tester == null || tester.ModelID == TesterModel.PLACEHOLDER)
+            if (tester == null || tester.ModelID == TesterModel.NotSet)
                 return;
 
             int _origRow = row;
@@ -682,13 +677,13 @@ namespace LinkWare
 
                 String moduleText = tester.ModuleName;
                 // For VMF50 the model name is put before the module name, and for the second end
-                // the remote label is added as well; other PPM platform models just get the model
+                // the remote label is added as well; other Mantis platform models just get the model
                 // name.
-                if (end == 1 && tester.ModelID == TesterModel.VMF50 && tester.ModelID != TesterModel.VMF50RC)
+                if (end == 1 && tester.ModelID == TesterModel.Versiv && tester.ModelID != TesterModel.FI3000)
                     moduleText = EnumString.Text(tester.ModelID) + " ("+ moduleText + ")";
-                else if (end == 2 && tester.ModelID == TesterModel.VMF50 && tester.ModelID != TesterModel.VMF50RC)
+                else if (end == 2 && tester.ModelID == TesterModel.Versiv && tester.ModelID != TesterModel.FI3000)
                     moduleText = EnumString.Text(tester.ModelID) + " " + Txt.COPPER_END_REMOTE + " (" + moduleText + ")";
-                else if(platform == ResultPlatform.PPM && tester.ModelID != TesterModel.VMF50RC)
+                else if(platform == ResultPlatform.Mantis && tester.ModelID != TesterModel.FI3000)
                     moduleText = EnumString.Text(tester.ModelID) + " (" + moduleText + ")";
 
                 setOptionalInCell(ref tbl, ref row, column, TextModuleEquipmentType(tester.ModuleEquipmentType, isCopper),
@@ -742,12 +737,12 @@ namespace LinkWare
             {
                 case Tester.EquipmentType.Adapter:
                     return Txt.ADAPTER;
-                case Tester.EquipmentType.FiberCam:
+                case Tester.EquipmentType.FiberCamera:
                     return Txt.CAMERA;
                 // An unknown or fiber-optics module is called an adapter on copper reports and a
                 // module on fiber reports.
-                case Tester.EquipmentType.Unknown:
-                case Tester.EquipmentType.FiberOptics:
+                case Tester.EquipmentType.NotSet:
+                case Tester.EquipmentType.Module:
                     if (isCopper)
                         return Txt.ADAPTER;
                     else

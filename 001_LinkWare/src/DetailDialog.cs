@@ -57,12 +57,12 @@ namespace LinkWare
 
         /// <summary>
         /// These are static, so they are shared by every DetailDialog. There is one remembered tab
-        /// per media type, and UNDEFINED means no preference is stored.
+        /// per media type, and NotSet means no preference is stored.
         /// </summary>
-        private static TestID m_defaultTwistedPairTabID = TestID.UNDEFINED;
-        private static TestID m_defaultCoaxTabID = TestID.UNDEFINED;
-        private static TestID m_defaultFiberTabID = TestID.UNDEFINED;
-        private static TestID m_defaultLinkIQTabID = TestID.UNDEFINED;
+        private static TestID m_defaultTwistedPairTabID = TestID.NotSet;
+        private static TestID m_defaultCoaxTabID = TestID.NotSet;
+        private static TestID m_defaultFiberTabID = TestID.NotSet;
+        private static TestID m_defaultLinkIQTabID = TestID.NotSet;
 
         /// <summary>
         /// Static, so a size set in one dialog is applied to the next one. The defaults, 775 x 550,
@@ -292,7 +292,7 @@ namespace LinkWare
         public static void SetDefaultTabType(TestRecord trec, TestID defaultTestType)
         {
             RecordMetaData rec = trec != null ? trec.GetMetaData() : null;
-            MediaType media = rec != null ? rec.Media : MediaType.UNKNOWN;
+            MediaType media = rec != null ? rec.Media : MediaType.NotSet;
 
             switch (media)
             {
@@ -305,11 +305,11 @@ namespace LinkWare
                 case MediaType.Fiber:
                     DetailDialog.m_defaultFiberTabID = defaultTestType;
                     break;
-                case MediaType.UNKNOWN:
+                case MediaType.NotSet:
                     // any LinkWare test works here since we only save 1 tab id for all smartpoe / telcopassivepoe / cabletester / swithctester/ wifi/ ipcamera / networkanalyzer
                     if (rec != null &&
-                        (rec.Platform == ResultPlatform.PLATFORM_SWITCHPOE ||
-                         rec.Platform == ResultPlatform.PLATFORM_LINKMASTERWIFIIP))
+                        (rec.Platform == ResultPlatform.LinkIQ ||
+                         rec.Platform == ResultPlatform.LinkIQDuo))
                     {
                         DetailDialog.m_defaultLinkIQTabID = defaultTestType;
                     }
@@ -330,13 +330,13 @@ namespace LinkWare
             {
                 if (copperRes.HasWireMapTest())
                 {
-                    AddTab(Txt.WIRE_CHOICE_PNT, TestID.WIREMAP);
+                    AddTab(Txt.WIRE_CHOICE_PNT, TestID.WireMap);
                 }
 
                 // Only the first scalar test found gets a tab, and LoadSelectedTab fetches by that
                 // same id.
                 TestID scalarTestID = HasScalarTest(copperRes);
-                if (scalarTestID != TestID.UNDEFINED)
+                if (scalarTestID != TestID.NotSet)
                 {
                     //LoopStatus says "Voltage" so we make this generic and say "Measurements"
                     AddTab(Txt.TAB_PAIR, scalarTestID);
@@ -362,7 +362,7 @@ namespace LinkWare
             {
                 if (networkRes.HasNetworkTest())
                 {
-                    AddTab(Txt.NETTEST, TestID.NETWORK);
+                    AddTab(Txt.NETTEST, TestID.Network);
                 }
             }
         }
@@ -386,42 +386,42 @@ namespace LinkWare
                 {
                     // do this before checking if bidirectional avgTest record exits
                     // its used to reduce the save file size 
-                    AddTab(TestID.OTDR_BD_AVG_TABLE, m_otdrEventSync, "");
+                    AddTab(TestID.OtdrBidirAvgTable, m_otdrEventSync, "");
                 }
 
                 if (otdrRes.HasOtdrBidirAvgTest())
                 {
                     // do this before checking directional records exists. 
                     // its used to reduce the save file size
-                    AddOtdrTab(TestID.OTDR_BD_AVG, m_otdrEventSync);
+                    AddOtdrTab(TestID.OtdrBidirAvg, m_otdrEventSync);
                 }
 
-                if (otdrRes.HasOtdrTest(FiberEnd.END1))
+                if (otdrRes.HasOtdrTest(FiberEnd.End1))
                 {
-                    AddOtdrTab(TestID.OTDR_END1, m_otdrEventSync);
+                    AddOtdrTab(TestID.OtdrEnd1, m_otdrEventSync);
                 }
 
-                if (otdrRes.HasOtdrTest(FiberEnd.END2))
+                if (otdrRes.HasOtdrTest(FiberEnd.End2))
                 {
-                    AddOtdrTab(TestID.OTDR_END2, m_otdrEventSync);
+                    AddOtdrTab(TestID.OtdrEnd2, m_otdrEventSync);
                 }
 
             }
 
             if (fiberLossRes != null)
             {
-                if (fiberLossRes.HasLossTest(FiberEnd.END1))
+                if (fiberLossRes.HasLossTest(FiberEnd.End1))
                 {
-                    LossTest loss = fiberLossRes.GetLossTest(FiberEnd.END1);
-                    // A length-only END1 result gets the LENGTH id; any other END1 result is
-                    // LOSS1310. END2 is always LOSS1550.
-                    TestID lossTestID = (loss != null && loss.IsLengthOnlyTest()) ? TestID.LENGTH : TestID.LOSS1310;
+                    LossTest loss = fiberLossRes.GetLossTest(FiberEnd.End1);
+                    // A length-only END1 result gets the LengthOnlyFiber id; any other END1 result is
+                    // LossEnd1. END2 is always LossEnd2.
+                    TestID lossTestID = (loss != null && loss.IsLengthOnlyTest()) ? TestID.LengthOnlyFiber : TestID.LossEnd1;
                     AddTab(lossTestID);
                 }
 
-                if (fiberLossRes.HasLossTest(FiberEnd.END2))
+                if (fiberLossRes.HasLossTest(FiberEnd.End2))
                 {
-                    AddTab(TestID.LOSS1550);
+                    AddTab(TestID.LossEnd2);
                 }
             }
 
@@ -429,19 +429,19 @@ namespace LinkWare
             {
                 if(mpoLossRes.HasMpoLossTest())
                 {
-                    AddTab(Txt.SM_SUMMARY, TestID.MPOLOSSTESTRESULTS);
+                    AddTab(Txt.SM_SUMMARY, TestID.MpoLossSummary);
                 }
 
-                if (mpoLossRes.HasMpoLossTest(FiberEnd.END1))
+                if (mpoLossRes.HasMpoLossTest(FiberEnd.End1))
                 {
-                    AddTab(Txt.SM_1310END1, TestID.MPO_1310END1);
-                    AddTab(Txt.SM_1550END1, TestID.MPO_1310END1);
+                    AddTab(Txt.SM_1310END1, TestID.MpoLossEnd1);
+                    AddTab(Txt.SM_1550END1, TestID.MpoLossEnd1);
                 }
 
-                if (mpoLossRes.HasMpoLossTest(FiberEnd.END2))
+                if (mpoLossRes.HasMpoLossTest(FiberEnd.End2))
                 {
-                    AddTab(Txt.SM_1310END2, TestID.MPO_1310END2);
-                    AddTab(Txt.SM_1550END2, TestID.MPO_1310END2);
+                    AddTab(Txt.SM_1310END2, TestID.MpoLossEnd2);
+                    AddTab(Txt.SM_1550END2, TestID.MpoLossEnd2);
                 }
             }
 
@@ -449,86 +449,86 @@ namespace LinkWare
             {
                 if (otdrRes.HasChannelMapTest())
                 {
-                    AddTab(TestID.CHANNEL_MAP);
+                    AddTab(TestID.ChannelMap);
                 }
 
                 if (otdrRes.HasFaultMapTest())
                 {
-                    AddTab(TestID.FAULT_MAP, m_otdrEventSync, "");
+                    AddTab(TestID.FaultMap, m_otdrEventSync, "");
                 }
             }
 
             if (fiberImgRes != null)
             {
-                if (fiberImgRes.HasImageTest(FiberEnd.END1))
+                if (fiberImgRes.HasImageTest(FiberEnd.End1))
                 {
-                    AddTab(TestID.END1IMAGE);
+                    AddTab(TestID.ImageEnd1);
                 }
 
-                if (fiberImgRes.HasImageTest(FiberEnd.END2))
+                if (fiberImgRes.HasImageTest(FiberEnd.End2))
                 {
-                    AddTab(TestID.END2IMAGE);
+                    AddTab(TestID.ImageEnd2);
                 }
             }
 
             if (mpoImgRes != null)
             {
-                if (mpoImgRes.HasMpoFiberImage(FiberEnd.END1))
+                if (mpoImgRes.HasMpoFiberImage(FiberEnd.End1))
                 {
-                    AddMpoImageTab(TestID.MPOEND1IMAGE, m_mpoImageFormSync);
+                    AddMpoImageTab(TestID.ImageMpoEnd1, m_mpoImageFormSync);
                 }
 
-                if (mpoImgRes.HasMpoFiberImage(FiberEnd.END2))
+                if (mpoImgRes.HasMpoFiberImage(FiberEnd.End2))
                 {
-                    AddMpoImageTab(TestID.MPOEND2IMAGE, m_mpoImageFormSync);
+                    AddMpoImageTab(TestID.ImageMpoEnd2, m_mpoImageFormSync);
                 }
             }
 
             if (otdrRes != null)
             {
-                if (otdrRes.HasRealTimeOtdrTest(FiberEnd.END1))
+                if (otdrRes.HasRealTimeOtdrTest(FiberEnd.End1))
                 {
-                    AddTab(TestID.RTOTDR1);
+                    AddTab(TestID.RealTimeTraceEnd1);
                 }
 
-                if (otdrRes.HasRealTimeOtdrTest(FiberEnd.END2))
+                if (otdrRes.HasRealTimeOtdrTest(FiberEnd.End2))
                 {
-                    AddTab(TestID.RTOTDR2);
+                    AddTab(TestID.RealTimeTraceEnd2);
                 }
             }
 
             if (fiberLossRes != null)
             {
-                if (fiberLossRes.HasPowerTest(FiberEnd.END1))
+                if (fiberLossRes.HasPowerTest(FiberEnd.End1))
                 {
-                    AddTab(TestID.POWER1);
+                    AddTab(TestID.PowerEnd1);
                 }
 
-                if (fiberLossRes.HasPowerTest(FiberEnd.END2))
+                if (fiberLossRes.HasPowerTest(FiberEnd.End2))
                 {
-                    AddTab(TestID.POWER2);
+                    AddTab(TestID.PowerEnd2);
                 }
 
-                // Multi-fiber results reuse the LOSS1310 and LOSS1550 ids; LoadSelectedTab falls
+                // Multi-fiber results reuse the LossEnd1 and LossEnd2 ids; LoadSelectedTab falls
                 // back to GetMultiTest when GetLossTest returns null. Only the caption follows
-                // IsLoss: with IsLoss false the tab reads as POWER1 but still carries LOSS1310.
-                if (fiberLossRes.HasMultiTest(FiberEnd.END1))
+                // IsLoss: with IsLoss false the tab reads as PowerEnd1 but still carries LossEnd1.
+                if (fiberLossRes.HasMultiTest(FiberEnd.End1))
                 {
-                    MultiFiberTest test = fiberLossRes.GetMultiTest(FiberEnd.END1);
+                    MultiFiberTest test = fiberLossRes.GetMultiTest(FiberEnd.End1);
                     if (test != null)
                     {
-                        string tabText = test.IsLoss ? EnumString.Text(TestID.LOSS1310) : EnumString.Text(TestID.POWER1);
-                        AddTab(tabText, TestID.LOSS1310);
+                        string tabText = test.IsLoss ? EnumString.Text(TestID.LossEnd1) : EnumString.Text(TestID.PowerEnd1);
+                        AddTab(tabText, TestID.LossEnd1);
                     }
                 }
 
-                if (fiberLossRes.HasMultiTest(FiberEnd.END2))
+                if (fiberLossRes.HasMultiTest(FiberEnd.End2))
                 {
-                    MultiFiberTest test = fiberLossRes.GetMultiTest(FiberEnd.END2);
+                    MultiFiberTest test = fiberLossRes.GetMultiTest(FiberEnd.End2);
                     if (test != null)
                     {
-                        string tabText = test.IsLoss ? EnumString.Text(TestID.LOSS1550) : EnumString.Text(TestID.POWER2);
-                        AddTab(tabText, TestID.LOSS1550);
+                        string tabText = test.IsLoss ? EnumString.Text(TestID.LossEnd2) : EnumString.Text(TestID.PowerEnd2);
+                        AddTab(tabText, TestID.LossEnd2);
                     }
                 }
             }
@@ -541,14 +541,14 @@ namespace LinkWare
             if (copperRes != null)
             {
                 TestID scalarTestID = HasScalarTest(copperRes);
-                if (scalarTestID != TestID.UNDEFINED)
+                if (scalarTestID != TestID.NotSet)
                 {
                     AddTab(Txt.MEASUREMENTS, scalarTestID);
                 }
 
-                if (copperRes.HasFrequencyTest(TestIDFrequency.FREQRESP))
+                if (copperRes.HasFrequencyTest(TestIDFrequency.InsertionLoss))
                 {
-                    AddTab(TestID.FREQRESP);
+                    AddTab(TestID.InsertionLoss);
                 }
             }
         }
@@ -612,13 +612,13 @@ namespace LinkWare
             IMpoImageResult mpoImg = m_testRec.GetMpoImageInterface();
             if (mpoImg != null && mpoImg.isMpoImageSingle(testType))
             {
-                if (testType == TestID.MPOEND1IMAGE)
+                if (testType == TestID.ImageMpoEnd1)
                 {
-                    newTab.Text = EnumString.Text(TestID.END1IMAGE);
+                    newTab.Text = EnumString.Text(TestID.ImageEnd1);
                 }
                 else
                 {
-                    newTab.Text = EnumString.Text(TestID.END2IMAGE);
+                    newTab.Text = EnumString.Text(TestID.ImageEnd2);
                 }
             }
         }
@@ -643,7 +643,7 @@ namespace LinkWare
             // Relies on tab index and m_tabInfo index matching.
             TabInfo        info = m_tabInfo[selectedTab];
             DetailTabForm formToShow = info != null ? info.TabForm : null;
-            TestID        testID = info != null ? info.TestInfo.TestType : TestID.UNDEFINED;
+            TestID        testID = info != null ? info.TestInfo.TestType : TestID.NotSet;
 
             if (formToShow != null)
             {
@@ -660,50 +660,50 @@ namespace LinkWare
             // getter used.
             switch (TesterInterfaceBase.EnumMapper.TestTypeToCategory(testID))
             {
-                case TestIDCategory.TestIDScalar:
+                case TestIDCategory.CopperScalar:
                     res = ((ICopperResult)m_testRec).GetScalarTest(testID);
                     break;
-                case TestIDCategory.TestIDFrequency:
+                case TestIDCategory.CopperFrequency:
                     res = ((ICopperResult)m_testRec).GetFrequencyTest((TestIDFrequency)testID);
                     break;
-                case TestIDCategory.TestIDWireMap:
+                case TestIDCategory.CopperWireMap:
                     res = ((ICopperResult)m_testRec).GetWireMapTest();
                     break;
-                case TestIDCategory.TestIDEventMap:
+                case TestIDCategory.FiberEventMap:
                     res = ((IOtdrResult)m_testRec).GetEventMapTest();
                     break;
-                case TestIDCategory.TestIDOtdr:
+                case TestIDCategory.FiberOtdr:
                     res = ((IOtdrResult)m_testRec).GetOtdrTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd((TestIDFiber)testID));
                     break;
-                case TestIDCategory.TestIDOtdrBiDirAvg:
+                case TestIDCategory.FiberOtdrBidirAvgTable:
                     res = ((IOtdrResult)m_testRec).GetOtdrBidirAvgTable();
                     break;
-                case TestIDCategory.TestIDChannelMap:
+                case TestIDCategory.FiberChannelMap:
                     res = ((IOtdrResult)m_testRec).GetChannelMapTest();
                     break;
-                case TestIDCategory.TestIDFaultMap:
+                case TestIDCategory.FiberFaultMap:
                     res = ((IOtdrResult)m_testRec).GetFaultMapTest();
                     break;
-                case TestIDCategory.TestIDRealTimeOtdr:
+                case TestIDCategory.FiberRealTimeTrace:
                     res = ((IOtdrResult)m_testRec).GetRealTimeOtdrTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd((TestIDFiber)testID));
                     break;
-                case TestIDCategory.TestIDSingleFiberLoss:
+                case TestIDCategory.FiberLoss:
                     res = ((IFiberResult)m_testRec).GetLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd((TestIDFiber)testID));
                     if (res == null)
                     {
                         res = ((IFiberResult)m_testRec).GetMultiTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd((TestIDFiber)testID));
                     }
                     break;
-                case TestIDCategory.TestIDMPOPowerMeter:
+                case TestIDCategory.FiberMpoLoss:
                     res = ((IMpoLossResult)m_testRec).GetMpoLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd((TestIDFiber)testID));
                     break;
                 // When both ends exist, the END2 worst-loss rows are appended to the END1 test
                 // object's own list, and that object is shown. Otherwise whichever end exists is
                 // used, or null.
-                case TestIDCategory.TestIDMultiSMPower:
+                case TestIDCategory.MpoLossSummary:
                     {
-                        MpoLossTest test1310 = ((IMpoLossResult)m_testRec).GetMpoLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd(TestIDFiber.MPO_1310END1));
-                        MpoLossTest test1550 = ((IMpoLossResult)m_testRec).GetMpoLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd(TestIDFiber.MPO_1310END2));
+                        MpoLossTest test1310 = ((IMpoLossResult)m_testRec).GetMpoLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd(TestIDFiber.MpoLossEnd1));
+                        MpoLossTest test1550 = ((IMpoLossResult)m_testRec).GetMpoLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd(TestIDFiber.MpoLossEnd2));
 
                         if (test1310 != null && test1550 != null)
                         {
@@ -718,40 +718,40 @@ namespace LinkWare
 
                     }
                     break;
-                case TestIDCategory.TestIDSingleFiberPower:
+                case TestIDCategory.FiberPower:
                     res = ((IFiberResult)m_testRec).GetPowerTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd((TestIDFiber)testID));
                     if (res == null)
                     {
                         res = ((IFiberResult)m_testRec).GetMultiTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd((TestIDFiber)testID));
                     }
                     break;
-                case TestIDCategory.TestIDSingleFiberImage:
-                    if (testID == TestID.END1IMAGE || testID == TestID.END2IMAGE)
+                case TestIDCategory.FiberImage:
+                    if (testID == TestID.ImageEnd1 || testID == TestID.ImageEnd2)
                     {
                         res = ((IFiberImageResult)m_testRec).GetImageTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd((TestIDFiber)testID));
                     }
-                    else if (testID == TestID.MPOEND1IMAGE || testID == TestID.MPOEND2IMAGE)
+                    else if (testID == TestID.ImageMpoEnd1 || testID == TestID.ImageMpoEnd2)
                     {
                         res = ((IMpoImageResult)m_testRec).GetMpoImageTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd((TestIDFiber)testID));
                     }
                     break;
-                case TestIDCategory.TestIDNetwork:
+                case TestIDCategory.Network:
                     res = ((INetworkResult)m_testRec).GetNetworkTest();
                     break;
-                case TestIDCategory.TestIDDevCommandCableTest:
-                case TestIDCategory.TestIDDevCableTest:
-                case TestIDCategory.TestIDDevDataRatesTest:
+                case TestIDCategory.CableTestWiremap:
+                case TestIDCategory.CableTestLength:
+                case TestIDCategory.CableTestDataRate:
                     res = testRes.cableTest;
                     break;
-                case TestIDCategory.TestIDDevBasicSwitchPortTestCableTest:
-                case TestIDCategory.TestIDDevBasicSwitchPortTestCableDualTest:
-                case TestIDCategory.TestIDDevBridgingRouting200FibTest:
-                case TestIDCategory.TestIDDevBridgingRouting200FibDualTest:
+                case TestIDCategory.SwitchSummary:
+                case TestIDCategory.PoeSummary:
+                case TestIDCategory.PoeDualA:
+                case TestIDCategory.PoeDualB:
                 // These categories show the switch PoE result unless the record's type is a Wi-Fi
                 // connection test.
-                case TestIDCategory.TestIDDevBridgingRouting1GFibTest:
+                case TestIDCategory.Ping:
                     // decide the mrx report based on the Iotest run.
-                    if (m_testRec.GetMetaData().Type != TestID.DEV_WIFICONNECTIONTEST.ToString())
+                    if (m_testRec.GetMetaData().Type != TestID.WifiConnect.ToString())
                     {
                         res = testRes.switchPoETest;
                     }
@@ -760,11 +760,11 @@ namespace LinkWare
                         res = testRes.wifiConnectTest;
                     }
                     break;
-                case TestIDCategory.TestIDDevTelcoPassivePoeTest:
+                case TestIDCategory.TelcoPassivePoe:
                     res = testRes.telcoPassivePoeTest;
                     break;
-                case TestIDCategory.TestIDDevWiFiConnectionTest:
-                case TestIDCategory.TestIDDevIpCameraTest:
+                case TestIDCategory.WifiConnect:
+                case TestIDCategory.WifiGraph:
                     res = testRes.wifiConnectTest;
                     break;
             }
@@ -820,14 +820,14 @@ namespace LinkWare
                 // has a scalar result. return the first one type 
                 foreach (TestIDScalar testType in Enum.GetValues(typeof(TestIDScalar)))
                 {
-                    if (testType != TestIDScalar.UNDEFINED && copperRes.HasScalarTest(testType))
+                    if (testType != TestIDScalar.NotSet && copperRes.HasScalarTest(testType))
                     {
                         return (TestID)testType;
                     }
                 }
             }
 
-            return TestID.UNDEFINED;
+            return TestID.NotSet;
         }
 
         /// <summary>
@@ -880,7 +880,7 @@ namespace LinkWare
         }
 
         /// <summary>
-        /// Unlike SetDefaultTabType, UNKNOWN media stores the tab for any platform.
+        /// Unlike SetDefaultTabType, NotSet media stores the tab for any platform.
         /// </summary>
         private void UpdateDefaultTabType()
         {
@@ -889,7 +889,7 @@ namespace LinkWare
             {
 
                 RecordMetaData rec = m_testRec != null ? m_testRec.GetMetaData() : null;
-                MediaType media = rec != null ? rec.Media : MediaType.UNKNOWN;
+                MediaType media = rec != null ? rec.Media : MediaType.NotSet;
 
 
                 switch (media)
@@ -903,7 +903,7 @@ namespace LinkWare
                     case MediaType.Fiber:
                         DetailDialog.m_defaultFiberTabID = m_tabInfo[selectedTab].TestInfo.TestType;
                         break;
-                    case MediaType.UNKNOWN:
+                    case MediaType.NotSet:
                         // any LinkWare test works here since we only save 1 tab id for all smartpoe / telcopassivepoe / cabletester / swithctester/ wifi/ ipcamera / networkanalyzer
                         DetailDialog.m_defaultLinkIQTabID = m_tabInfo[selectedTab].TestInfo.TestType;
                         break;
@@ -934,13 +934,13 @@ namespace LinkWare
 
         /// <summary>
         /// Three paths: normal records with serialized data get media tabs, the two device
-        /// platforms get device tabs, and anything else gets one placeholder tab with id UNDEFINED.
+        /// platforms get device tabs, and anything else gets one placeholder tab with id NotSet.
         /// </summary>
         private void AddNewTabs()
         {
             m_selectingProgramatically = true;
 
-            if (m_testRec != null && m_testRec.GetMetaData().Platform != ResultPlatform.PLATFORM_SWITCHPOE && m_testRec.GetMetaData().Platform != ResultPlatform.PLATFORM_LINKMASTERWIFIIP && m_testRec.HasSerializedResult())
+            if (m_testRec != null && m_testRec.GetMetaData().Platform != ResultPlatform.LinkIQ && m_testRec.GetMetaData().Platform != ResultPlatform.LinkIQDuo && m_testRec.HasSerializedResult())
             {
                 // add tab pages used for reporting. return if no test results found
     
@@ -971,20 +971,20 @@ namespace LinkWare
                     AddNetworkTab();
                 }
             }
-            else if (m_testRec.GetMetaData().Platform == ResultPlatform.PLATFORM_SWITCHPOE ||
-                     m_testRec.GetMetaData().Platform == ResultPlatform.PLATFORM_LINKMASTERWIFIIP)
+            else if (m_testRec.GetMetaData().Platform == ResultPlatform.LinkIQ ||
+                     m_testRec.GetMetaData().Platform == ResultPlatform.LinkIQDuo)
             {
                 // mrx results
-                if (m_testRec.GetMetaData().Type == TestID.DEV_COMMANDCABLETEST.ToString())
+                if (m_testRec.GetMetaData().Type == TestID.Cable.ToString())
                 {
                     AddCableTestTabs();
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.DEV_SINGLESFP.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
                 {
                     AddSwitchPoeTestTabs();
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.DEV_WIFICONNECTIONTEST.ToString() ||
-                         m_testRec.GetMetaData().Type == TestID.DEV_IPCAMERATEST.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.WifiConnect.ToString() ||
+                         m_testRec.GetMetaData().Type == TestID.Wifigraph.ToString())
                 {
                     AddWifiTestTabs();
                 }
@@ -995,7 +995,7 @@ namespace LinkWare
             }
             else
             {
-                AddTab(Txt.TEST_RESULT_DATA, TestID.UNDEFINED);
+                AddTab(Txt.TEST_RESULT_DATA, TestID.NotSet);
             }
             m_selectingProgramatically = false;
 
@@ -1003,9 +1003,9 @@ namespace LinkWare
 
         private void AddCableTestTabs()
         {
-            AddTab(Txt.ARROYO_WIREMAP, TestID.DEV_WIREMAPTEST);
-            AddTab(Txt.ARROYO_DATARATES, TestID.DEV_DATARATESTEST);
-            AddTab(Txt.ARROYO_LENGTH, TestID.DEV_CABLETEST);
+            AddTab(Txt.ARROYO_WIREMAP, TestID.CableWiremap);
+            AddTab(Txt.ARROYO_DATARATES, TestID.CableTestDataRate);
+            AddTab(Txt.ARROYO_LENGTH, TestID.CableTestLength);
         }
 
         /// <summary>
@@ -1018,20 +1018,20 @@ namespace LinkWare
             ResultBrief rec = m_testRec != null ? m_testRec.GetBrief() : null;
             TestBrief testRes = rec != null ? rec[0] : null;
 
-            AddTab(Txt.ARROYO_SWITCH, TestID.DEV_BASICSWITCHPORTTEST);
+            AddTab(Txt.ARROYO_SWITCH, TestID.SwitchSummary);
 
             String s = testRes.switchPoETest.GetTesterInfomation("PingTest");
             if (Convert.ToBoolean(s) == true)
             {
-                AddTab(Txt.PING_TESTS, TestID.DEV_PINGTESTS);
+                AddTab(Txt.PING_TESTS, TestID.Ping);
             }
 
             s = testRes.switchPoETest.GetTesterInfomation("PoeTest");
             if (Convert.ToBoolean(s) == true)
             {
-                AddTab(Txt.ARROYO_POE_SINGLE, TestID.DEV_SMARTPOETEST);
-                AddTab(Txt.ARROYO_POE_DUALA, TestID.DEV_BRIDGING_ROUTING200FIBTEST);
-                AddTab(Txt.ARROYO_POE_DUALB, TestID.DEV_BRIDGING_ROUTING200FIBDUAL);
+                AddTab(Txt.ARROYO_POE_SINGLE, TestID.PoeSummary);
+                AddTab(Txt.ARROYO_POE_DUALA, TestID.PoeDualA);
+                AddTab(Txt.ARROYO_POE_DUALB, TestID.PoeDualB);
             }
 
             AddNetworkTab();
@@ -1048,7 +1048,7 @@ namespace LinkWare
                 return;
             }
 
-            AddTab(Txt.ELROY_WIFI, TestID.DEV_WIFICONNECTIONTEST);
+            AddTab(Txt.ELROY_WIFI, TestID.WifiConnect);
             
             TesterDataInfo graph = testRes.wifiConnectTest.lstTesterData.Find((item) => { return item.Label == "signalStrengthGraph"; });
             TesterDataInfo txrate = testRes.wifiConnectTest.lstTesterData.Find((item) => { return item.Label == "txRate"; });
@@ -1057,19 +1057,19 @@ namespace LinkWare
             // IP Camera test result do not contain graph information
             if (graph != null && txrate != null && rxrate != null)
             {
-               AddTab(Txt.ELROY_WIFI_GRAPH, TestID.DEV_IPCAMERATEST);
+               AddTab(Txt.ELROY_WIFI_GRAPH, TestID.Wifigraph);
             }
 
             bool isPingEnabled = Convert.ToBoolean(testRes.wifiConnectTest.GetTesterInfomation("pingTestEnabled"));
             if (isPingEnabled == true)
             {
-                AddTab(Txt.PING_TESTS, TestID.DEV_PINGTESTS);
+                AddTab(Txt.PING_TESTS, TestID.Ping);
             }
         }
 
         private void AddTelcoPassiveTestTabs()
         {
-            AddTab(Txt.ARROYO_TELCOPASSIVEPOE, TestID.DEV_TELCOPASSIVEPOETEST);
+            AddTab(Txt.ARROYO_TELCOPASSIVEPOE, TestID.TelcoPassivePoe);
         }
 
         /// <summary>
@@ -1088,7 +1088,7 @@ namespace LinkWare
                 this.Text = rec.GetCableID();
 
                 // determine default test type to show
-                TestID defaultTestType = TestID.UNDEFINED;
+                TestID defaultTestType = TestID.NotSet;
 
                 switch (rec.Media)
                 {
@@ -1101,16 +1101,16 @@ namespace LinkWare
                     case MediaType.Coax:
                         defaultTestType = m_defaultCoaxTabID;
                         break;
-                    case MediaType.UNKNOWN:
-                        if (rec.Platform == ResultPlatform.PLATFORM_SWITCHPOE ||
-                            rec.Platform == ResultPlatform.PLATFORM_LINKMASTERWIFIIP)
+                    case MediaType.NotSet:
+                        if (rec.Platform == ResultPlatform.LinkIQ ||
+                            rec.Platform == ResultPlatform.LinkIQDuo)
                         {
                             defaultTestType = m_defaultLinkIQTabID;
                         }
                         break;
                 }
 
-                if (defaultTestType != TestID.UNDEFINED)
+                if (defaultTestType != TestID.NotSet)
                 {
                     int tabIndexToSelect = -1;   // none selected
 

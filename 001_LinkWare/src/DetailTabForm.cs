@@ -100,11 +100,9 @@ namespace LinkWare
                     {
                         // The order of this list sets the order of the Test Info tabs. index
                         // counts only the briefs that are present, so it is the tab's position
-                        // among these tabs, not among the list. Example: if only OtdrAQuick and
-                        // Image exist, their stored indexes are 0 and 1.
-                        TestID[] testList = { TestID.LtlFiber, TestID.OtdrAQuick, TestID.OtdrAAutomatic, TestID.OtdrBAutoLaunch, TestID.OtdrAAuto5, TestID.OtdrAAuto10, 
-											  TestID.OtdrAAuto15, TestID.OtdrAAuto20, TestID.OtdrBStandard, TestID.OtdrBQuick, TestID.OtdrBAutomatic, TestID.OtdrBAuto2, 
-                                              TestID.OtdrBAuto5, TestID.OtdrBAuto10, TestID.Image };
+                        // among these tabs, not among the list. Example: if only OtdrEnd1 and
+                        // ImageEnd1 exist, their stored indexes are 0 and 1.
+                        TestID[] testList = { TestID.LengthOnlyFiber, TestID.OtdrEnd1, TestID.OtdrEnd2, TestID.ImageEnd1 };
                         int index = 0;
                         foreach (TestID test in testList)
                         {
@@ -126,11 +124,11 @@ namespace LinkWare
 			{
 				TestIDCategory testCategory;
 				// VFL, Fiber Polarity, ToneId, PPM and WiFi iPerf tests take their category from the detail test info.
-                if ( m_test.TestType == TestID.FiberVFL
-                    || m_test.TestType == TestID.FiberPolarity
-                    || m_test.TestType == TestID.WiredToneId
-                    || m_test.TestType == TestID.WiFiIperTest
-                    || m_test.TestType == TestID.WiredPPM )
+                if ( m_test.TestType == TestID.Cable
+                    || m_test.TestType == TestID.SwitchAndPoe
+                    || m_test.TestType == TestID.TelcoPassivePoe
+                    || m_test.TestType == TestID.WifiConnect
+                    || m_test.TestType == TestID.Wifigraph )
                 {
                     testCategory = EnumMapper.TestTypeToCategory(m_testInfo.TestType);
                 }
@@ -141,15 +139,15 @@ namespace LinkWare
 
                 switch (testCategory)
 				{
-					case TestIDCategory.Frequency:
+					case TestIDCategory.CopperFrequency:
 						AddFreqTestSubTabs();
 						break;
 
-					case TestIDCategory.Scalar:
+					case TestIDCategory.CopperScalar:
 						AddScalarTestSubTabs();
 						break;
 
-					case TestIDCategory.WireMap:
+					case TestIDCategory.CopperWireMap:
 						AddWireMapSubTabs();
 						break;
 
@@ -157,32 +155,32 @@ namespace LinkWare
 						AddNetworkTestSubTabs();
 						break;
 
-					case TestIDCategory.TestLength:
-					case TestIDCategory.LtLoss:
+					case TestIDCategory.FiberLoss:
+					case TestIDCategory.FiberMpoLoss:
 						AddLossTestSubTabs();
 						break;
 
-					case TestIDCategory.Loss:
+					case TestIDCategory.FiberPower:
 						AddPowerTestSubTabs();
 						break;
 
-					case TestIDCategory.EventMap:
+					case TestIDCategory.FiberEventMap:
 						AddEventMapSubTabs();
 						break;
 
-					case TestIDCategory.Otdr:
+					case TestIDCategory.FiberOtdr:
 						AddOtdrSubTabs();
 						break;
 
-					case TestIDCategory.OtdrBidir:
+					case TestIDCategory.FiberOtdrBidirAvgTable:
 						AddOtdrBidirAvgSubTabs();
 						break;
 
-					case TestIDCategory.ChannelMap:
+					case TestIDCategory.FiberChannelMap:
 						AddChannelMapSubTabs();
 						break;
 
-					case TestIDCategory.FaultMap:
+					case TestIDCategory.FiberFaultMap:
 						AddFaultMapSubTabs();
 						break;
 
@@ -194,17 +192,17 @@ namespace LinkWare
 						AddFiberRealTimeTraceSubTabs();
 						break;
 
-                    case TestIDCategory.CableTestMetrics:
+                    case TestIDCategory.CableTestLength:
                     case TestIDCategory.CableTestDataRate:
                     case TestIDCategory.CableTestWiremap:
-                    case TestIDCategory.SwitchPoeTestCable:
-                    case TestIDCategory.SwitchPoeTestPoePinSetting:
-                    case TestIDCategory.TelcoPassive:
-                    case TestIDCategory.SwitchPoeTestPowerOverEthernet:
-                    case TestIDCategory.SwitchPoeTestSwitchInfo:
-                    case TestIDCategory.WiFiInfo:
-                    case TestIDCategory.WiFiIperTest:
-                    case TestIDCategory.WiFiSignalGraph:
+                    case TestIDCategory.PoeDualA:
+                    case TestIDCategory.PoeSummary:
+                    case TestIDCategory.TelcoPassivePoe:
+                    case TestIDCategory.PoeDualB:
+                    case TestIDCategory.SwitchSummary:
+                    case TestIDCategory.WifiConnect:
+                    case TestIDCategory.Ping:
+                    case TestIDCategory.WifiGraph:
                         AddSubTabLinkIQTester();
                         break;
 
@@ -232,7 +230,7 @@ namespace LinkWare
 			if (freqTest != null)
 			{
 
-                if (m_test.TestType == TestID.WiredIL)
+                if (m_test.TestType == TestID.InsertionLoss)
                 {
                     // Both calls ask for CopperEnd.Main. They differ only in the flag that, in the
                     // else branch below, chooses between the worst-margin tab (true) and the
@@ -288,11 +286,11 @@ namespace LinkWare
 				{
 					// These fixed HD plot IDs must match the ones chosen when the HdTdr and HdTdx
 					// pages are loaded.
-					if (copperInterface.HasPlotData(TestID.HdTdr100Ft, CopperEnd.Main))
+					if (copperInterface.HasPlotData(TestID.Tdr, CopperEnd.Main))
 					{
 						AddTab(Txt.TDR_TITLE_PNT, SubTabTypes.HdTdr);
 					}
-					if (copperInterface.HasPlotData(TestID.HdLnxt100Ft, CopperEnd.Main))
+					if (copperInterface.HasPlotData(TestID.Tdx, CopperEnd.Main))
 					{
 						AddTab(Txt.LNXT_CHOICE_PNT, SubTabTypes.HdTdx);
 					}
@@ -544,12 +542,12 @@ namespace LinkWare
 						{
 							switch (category)
 							{
-								case TestIDCategory.Frequency:
+								case TestIDCategory.CopperFrequency:
 									m_defaultSubTabs[i] = SubTabTypes.WorstMargs;
 									// continue skips the Detail assignment below. Only Frequency
 									// and Otdr have a different first data tab.
 									continue;
-								case TestIDCategory.Otdr:
+								case TestIDCategory.FiberOtdr:
 									m_defaultSubTabs[i] = SubTabTypes.OtdrEvents;
 									continue;
 
@@ -703,18 +701,18 @@ namespace LinkWare
 						TestInfoDetailForm infoForm;
 						// LtlFiber passes the ends as Near, Far. Other length tests pass them as
 						// Far, Near.
-						if (testCategory == TestIDCategory.TestLength)
+						if (testCategory == TestIDCategory.FiberLoss)
 						{
-							if (m_test.TestType == TestID.LtlFiber)
+							if (m_test.TestType == TestID.LengthOnlyFiber)
 							{
-								infoForm = new TestInfoDetailForm(testMetaData, recordMetaData, End.Near, End.Far);
+								infoForm = new TestInfoDetailForm(testMetaData, recordMetaData, End.End1, End.End2);
 							}
                             else
                             {
-                                infoForm = new TestInfoDetailForm(testMetaData, recordMetaData, End.Far, End.Near);
+                                infoForm = new TestInfoDetailForm(testMetaData, recordMetaData, End.End2, End.End1);
 							}
 						}
-						else if (testCategory == TestIDCategory.LtLoss || testCategory == TestIDCategory.LtLossSummary)
+						else if (testCategory == TestIDCategory.FiberMpoLoss || testCategory == TestIDCategory.MpoLossSummary)
 						{
 							// The LtLoss categories require m_test to be an MpoLossTest; any other
 							// type makes this cast throw.
@@ -732,13 +730,13 @@ namespace LinkWare
 					break;
 
 				case SubTabTypes.Detail:
-					if (testCategory == TestIDCategory.Scalar)
+					if (testCategory == TestIDCategory.CopperScalar)
 					{
 						PairDataDetailForm pairDataForm = new PairDataDetailForm( m_testRecord.GetCopperInterface() );
 						LoadFormOntoSubTab( pairDataForm, tabIdx );
 						return;
 					}
-					else if (testCategory == TestIDCategory.WireMap)
+					else if (testCategory == TestIDCategory.CopperWireMap)
 					{
 						WireMapDetailForm wireMapForm = new WireMapDetailForm( m_testRecord.GetCopperInterface(), m_test );
 						LoadFormOntoSubTab( wireMapForm, tabIdx );
@@ -757,7 +755,7 @@ namespace LinkWare
 							return;
 						}
 					}
-					else if (testCategory == TestIDCategory.TestLength)
+					else if (testCategory == TestIDCategory.FiberLoss)
 					{
 						if (m_test.GetType() == typeof(LossTest))
 						{
@@ -782,17 +780,17 @@ namespace LinkWare
                             return;
                         }
                     }
-					else if( testCategory == TestIDCategory.LtLoss )
+					else if( testCategory == TestIDCategory.FiberMpoLoss )
 					{
 						// Both autorun test IDs open the same page.
-						if( m_test.TestType == TestID.WLTestAutorun12 )
+						if( m_test.TestType == TestID.MpoLossEnd1 )
 						{
 							TestBrief testBrief = m_testRecord.GetBrief()[m_test.TestType];
 							DetailDialogs.MpoLossLengthForm mpoLossLengthForm = new DetailDialogs.MpoLossLengthForm( (MpoLossTest)m_test, testBrief, _parentTabItem, m_testRecord );
 							LoadFormOntoSubTab( mpoLossLengthForm, tabIdx );
 							return;
 						}
-						else if( m_test.TestType == TestID.WLTestAutorun24 )
+						else if( m_test.TestType == TestID.MpoLossEnd2 )
 						{
 							TestBrief testBrief = m_testRecord.GetBrief()[m_test.TestType];
 							DetailDialogs.MpoLossLengthForm mpoLossLengthForm = new DetailDialogs.MpoLossLengthForm( (MpoLossTest)m_test, testBrief, _parentTabItem, m_testRecord );
@@ -813,14 +811,14 @@ namespace LinkWare
                             return;
                         }
                     }
-					else if (testCategory == TestIDCategory.LtLossSummary)
+					else if (testCategory == TestIDCategory.MpoLossSummary)
 					{
 						TestBrief testBrief = m_testRecord.GetBrief()[m_test.TestType];
 						DetailDialogs.MpoLossLengthSummaryForm mpoLossLengthSummaryForm = new DetailDialogs.MpoLossLengthSummaryForm( ( MpoLossTest )m_test, testBrief );
 						LoadFormOntoSubTab( mpoLossLengthSummaryForm, tabIdx );
 						return;
 					}
-					else if (testCategory == TestIDCategory.Loss)
+					else if (testCategory == TestIDCategory.FiberPower)
 					{
 						if (m_test.GetType() == typeof(PowerTest))
 						{
@@ -836,14 +834,14 @@ namespace LinkWare
                             return;
                         }
                     }
-					else if (testCategory == TestIDCategory.ChannelMap)
+					else if (testCategory == TestIDCategory.FiberChannelMap)
 					{
 						IOtdrResult otdrInterface = m_testRecord.GetOtdrInterface();
 						ChannelMapDetailForm cmDetailForm = new ChannelMapDetailForm((ChannelMapTest)m_test, otdrInterface);
 						LoadFormOntoSubTab( cmDetailForm, tabIdx );
 						return;
 					}
-					else if (testCategory == TestIDCategory.FaultMap)
+					else if (testCategory == TestIDCategory.FiberFaultMap)
 					{
 						if (m_test is FaultMapTest)
 						{
@@ -906,7 +904,7 @@ namespace LinkWare
                             }
                         }
 					}
-					else if (testCategory == TestIDCategory.OtdrBidir)
+					else if (testCategory == TestIDCategory.FiberOtdrBidirAvgTable)
 					{
 						if (m_test is OtdrBidirAvgTest)
 						{
@@ -916,7 +914,7 @@ namespace LinkWare
 							return;
 						}
 					}
-                    else if (testCategory == TestIDCategory.CableTestMetrics)
+                    else if (testCategory == TestIDCategory.CableTestLength)
                     {
 						CableTestLenghtDetail cableTestLenghtDetail = new CableTestLenghtDetail(m_testRecord, m_test);
 						LoadFormOntoSubTab(cableTestLenghtDetail, tabIdx);
@@ -934,45 +932,45 @@ namespace LinkWare
 						LoadFormOntoSubTab(cableTestWiremapDetail, tabIdx);
 						return;
 					}
-                    else if(testCategory == TestIDCategory.SwitchPoeTestSwitchInfo)
+                    else if(testCategory == TestIDCategory.SwitchSummary)
                     {
 						SwitchPoeTestSwitchDetail switchPoeSwitchDetail = new SwitchPoeTestSwitchDetail(m_testRecord);
 						LoadFormOntoSubTab(switchPoeSwitchDetail, tabIdx);
 						return;
 					}
-                    else if(testCategory == TestIDCategory.WiFiIperTest && m_test.TestType != TestID.WiFiIperTest)
+                    else if(testCategory == TestIDCategory.Ping && m_test.TestType != TestID.WifiConnect)
                     {
 						SwitchPoeTestPingDetail switchPoePingDetail = new SwitchPoeTestPingDetail(m_testRecord);
 						LoadFormOntoSubTab(switchPoePingDetail, tabIdx);
 						return;
 					}
-                    else if(testCategory == TestIDCategory.SwitchPoeTestPoePinSetting 
-                        || testCategory == TestIDCategory.SwitchPoeTestCable
-                        || testCategory == TestIDCategory.SwitchPoeTestPowerOverEthernet)
+                    else if(testCategory == TestIDCategory.PoeSummary 
+                        || testCategory == TestIDCategory.PoeDualA
+                        || testCategory == TestIDCategory.PoeDualB)
                     {
 						SwitchPoeTestPoeDetail switchPoePoeDetail = new SwitchPoeTestPoeDetail(m_testRecord, m_testInfo);
 						LoadFormOntoSubTab(switchPoePoeDetail, tabIdx);
 						return;
 					}
-                    else if(testCategory == TestIDCategory.TelcoPassive)
+                    else if(testCategory == TestIDCategory.TelcoPassivePoe)
                     {
 						TelcoPassivePoeDetail telcoPassivePoeDetail = new TelcoPassivePoeDetail(m_testRecord, m_test);
 						LoadFormOntoSubTab(telcoPassivePoeDetail, tabIdx);
 						return;
 					}
-                    else if(testCategory == TestIDCategory.WiFiInfo)
+                    else if(testCategory == TestIDCategory.WifiConnect)
                     {
 						DetailDialogs.WiFiInfoTestDetailForm wiFiInfoTestDetailForm = new DetailDialogs.WiFiInfoTestDetailForm(m_testRecord);
 						LoadFormOntoSubTab(wiFiInfoTestDetailForm, tabIdx);
 						return;
 					}
-                    else if (testCategory == TestIDCategory.WiFiIperTest && m_test.TestType == TestID.WiFiIperTest)
+                    else if (testCategory == TestIDCategory.Ping && m_test.TestType == TestID.WifiConnect)
                     {
 						DetailDialogs.WiFiTestPingDetailForm wiFiPingDetailForm = new DetailDialogs.WiFiTestPingDetailForm(m_testRecord);
 						LoadFormOntoSubTab(wiFiPingDetailForm, tabIdx);
 						return;
 					}
-                    else if (testCategory == TestIDCategory.WiFiSignalGraph)
+                    else if (testCategory == TestIDCategory.WifiGraph)
                     {
                         DetailDialogs.WiFiGraphForm wiFiGraphForm = new DetailDialogs.WiFiGraphForm(m_testRecord);
 						LoadFormOntoSubTab(wiFiGraphForm, tabIdx);
@@ -981,14 +979,14 @@ namespace LinkWare
 					break;
 
 				case SubTabTypes.EventMap:
-					if (testCategory == TestIDCategory.Otdr && m_test is OtdrTest)
+					if (testCategory == TestIDCategory.FiberOtdr && m_test is OtdrTest)
 					{
 						OtdrTest otdrTest = (OtdrTest)m_test;
 						OtdrBulkheadQuality otdrBulkheadQuality = otdrTest.BulkheadQuality;
 						IOtdrResult otdrInterface = m_testRecord.GetOtdrInterface();
-						// OtdrBAutoLaunch reads the far-end trace; every other test reads the near
+						// OtdrEnd2 reads the End2 trace; every other test reads the near
 						// end.
-						FiberEnd fiberEnd = otdrTest.TestType == TestID.OtdrBAutoLaunch ? FiberEnd.Far : FiberEnd.Near;
+						FiberEnd fiberEnd = otdrTest.TestType == TestID.OtdrEnd2 ? FiberEnd.End2 : FiberEnd.End1;
 						OtdrPlotData otdrPlotData = otdrInterface?.GetOtdrPlotData(fiberEnd, false);
 
 						EventMapTable eventMapTable = otdrTest.EventMapTbl;
@@ -1068,9 +1066,9 @@ namespace LinkWare
 				case SubTabTypes.HdTdr:
 				case SubTabTypes.HdTdx:
 					ICopperResult testCopper = m_testRecord as ICopperResult;
-				    // The HD plot ID follows the tab type: HdTdr uses HdTdr100Ft, and HdTdx uses
-				    // HdLnxt100Ft.
-				    TestID plotType = m_subTabInfo[ tabIdx ].subTabType == SubTabTypes.HdTdr ? TestID.HdTdr100Ft : TestID.HdLnxt100Ft;
+				    // The HD plot ID follows the tab type: HdTdr uses Tdr, and HdTdx uses
+				    // Tdx.
+				    TestID plotType = m_subTabInfo[ tabIdx ].subTabType == SubTabTypes.HdTdr ? TestID.Tdr : TestID.Tdx;
 
 				    PlotDataTp testPlotData = testCopper?.GetPlotDataTp(plotType, CopperEnd.Main);
 
@@ -1111,7 +1109,7 @@ namespace LinkWare
 							TestIDCategory category = EnumMapper.TestTypeToCategory(m_test.TestType);
 							OtdrPlotData plotData = null;
 
-							if (category == TestIDCategory.Otdr)
+							if (category == TestIDCategory.FiberOtdr)
 							{
 								plotData = otdrInterface.GetOtdrPlotData(fiberEnd, false);
 							}

@@ -548,7 +548,7 @@ namespace LinkWare
 
 			if (m_testerInfo == null)
 			{
-				m_testerInfo = TesterSelect.SelectAttachedTester(m_tester, TesterType.Unknown, false);
+				m_testerInfo = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both, false);
 			}
 			// A dialog with no tester, or whose first read fails, closes straight away.
 			bool success = m_testerInfo != null ? UpdateImage(true) : false;
@@ -604,7 +604,7 @@ namespace LinkWare
 			{
 				if (m_testerInfo == null)
 				{
-					m_testerInfo = TesterSelect.SelectAttachedTester(m_tester, TesterType.Unknown, false);
+					m_testerInfo = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both, false);
 				}
 
 				if (m_testerInfo != null)
@@ -696,15 +696,15 @@ namespace LinkWare
 			if (m_buffer != null && m_buffer.Length != 0)
 			{
 				MemoryStream ms = new MemoryStream(m_buffer);
-				// A format that is neither Pixel nor Jpeg yields null, and ImageOut then keeps the
+				// A format that is neither PPM nor BMP yields null, and ImageOut then keeps the
 				// current picture.
-				if (m_imageFormat == TesterInterfaceBase.Communication.ImageFormat.Pixel)
+				if (m_imageFormat == TesterInterfaceBase.Communication.ImageFormat.PPM)
 				{
 					PixelMap.PixelMap pixelMap = new PixelMap.PixelMap(ms);
 					bm = new Bitmap(pixelMap.BitMap);
 					pixelMap.Dispose();
 				}
-				else if (m_imageFormat == TesterInterfaceBase.Communication.ImageFormat.Jpeg)
+				else if (m_imageFormat == TesterInterfaceBase.Communication.ImageFormat.BMP)
 				{
 					bm = new Bitmap(ms);
 				}
@@ -919,7 +919,7 @@ namespace LinkWare
 			{
 				LwHelp.ShowTopic(LwHelpTopic.DisplayDtx);
 			}
-			else if (m_tester == ResultPlatform.Dsp600)
+			else if (m_tester == ResultPlatform.DspGranite)
 			{
 				LwHelp.ShowTopic(LwHelpTopic.DisplayDsp);
 			}
@@ -927,7 +927,7 @@ namespace LinkWare
 			{
 				LwHelp.ShowTopic(LwHelpTopic.DisplayOF);
 			}
-			else if (m_tester == ResultPlatform.AirMagic)
+			else if (m_tester == ResultPlatform.Mantis)
 			{
 				LwHelp.ShowTopic(LwHelpTopic.DisplayMantis);
 			}

@@ -104,22 +104,22 @@ namespace LinkWare
                     int level = nodeIndex - (int)TreeImage.LEVEL_BASE;
                     // Each level hides the add items for its own level and every level above it,
                     // so a child can only be a deeper kind than its parent.
-                    if (level >= (int)Tbl606.Level.FOLDER4)
+                    if (level >= (int)Tbl606.Level.Folder5)
                         mFolder.Visible = false;
-                    if (level >= (int)Tbl606.Level.PROJECT)
+                    if (level >= (int)Tbl606.Level.Project)
                         mProject.Visible = false;
-                    if (level >= (int)Tbl606.Level.SITE)
+                    if (level >= (int)Tbl606.Level.Site)
                         mSite.Visible = false;
-                    if (level >= (int)Tbl606.Level.BUILDING)
+                    if (level >= (int)Tbl606.Level.Building)
                         mBuilding.Visible = false;
-                    if (level >= (int)Tbl606.Level.FLOOR)
+                    if (level >= (int)Tbl606.Level.Floor)
                         mFloor.Visible = false;
-                    if (level >= (int)Tbl606.Level.ROOM)
+                    if (level >= (int)Tbl606.Level.Room)
                         mRoom.Visible = false;
-                    if (level >= (int)Tbl606.Level.RACK)
+                    if (level >= (int)Tbl606.Level.Rack)
                         mRack.Visible = false;
                     // A patch node is the deepest level, so the whole add submenu is hidden there.
-                    if (level >= (int)Tbl606.Level.PATCH)
+                    if (level >= (int)Tbl606.Level.Patch)
                         mAdd.Visible = false;
                     break;
             }
@@ -263,7 +263,7 @@ namespace LinkWare
                             // If the translated "New Project" name collides with an existing
                             // project, the placeholder stops being tracked and its current text is
                             // kept.
-                            if (!T606.GoodName(Tbl606.Level.PROJECT, Txt.NEW_PROJ, 123, 0))
+                            if (!T606.GoodName(Tbl606.Level.Project, Txt.NEW_PROJ, 123, 0))
                             {
                                 m_hashNewProj = 0;
                                 continue;
@@ -319,7 +319,7 @@ namespace LinkWare
                 string newProj = Txt.NEW_PROJ;
                 // Creates the placeholder project once, and only for an untouched new file.
                 if (m_hashNewProj == 0 && Modified == false)
-                    m_hashNewProj = T606.NewNode(0, Tbl606.Level.PROJECT, newProj, false);
+                    m_hashNewProj = T606.NewNode(0, Tbl606.Level.Project, newProj, false);
             }
 
             #region 606 node logic
@@ -522,18 +522,18 @@ namespace LinkWare
                         Rec.FastUndelete(nRec);
                         // Build 606 node
                         Tbl606.Nodes nodes = new Tbl606.Nodes();
-                        nodes.SetNode(Tbl606.Level.FOLDER, Rec.folder1);
-                        nodes.SetNode(Tbl606.Level.FOLDER1, Rec.folder2);
-                        nodes.SetNode(Tbl606.Level.FOLDER2, Rec.folder3);
-                        nodes.SetNode(Tbl606.Level.FOLDER3, Rec.folder4);
-                        nodes.SetNode(Tbl606.Level.FOLDER4, Rec.folder5);
-                        nodes.SetNode(Tbl606.Level.PROJECT, Rec.project);
-                        nodes.SetNode(Tbl606.Level.SITE, Rec.site);
-                        nodes.SetNode(Tbl606.Level.BUILDING, Rec.building);
-                        nodes.SetNode(Tbl606.Level.FLOOR, Rec.floor);
-                        nodes.SetNode(Tbl606.Level.ROOM, Rec.room);
-                        nodes.SetNode(Tbl606.Level.RACK, Rec.rack);
-                        nodes.SetNode(Tbl606.Level.PATCH, Rec.patch);
+                        nodes.SetNode(Tbl606.Level.Folder1, Rec.folder1);
+                        nodes.SetNode(Tbl606.Level.Folder2, Rec.folder2);
+                        nodes.SetNode(Tbl606.Level.Folder3, Rec.folder3);
+                        nodes.SetNode(Tbl606.Level.Folder4, Rec.folder4);
+                        nodes.SetNode(Tbl606.Level.Folder5, Rec.folder5);
+                        nodes.SetNode(Tbl606.Level.Project, Rec.project);
+                        nodes.SetNode(Tbl606.Level.Site, Rec.site);
+                        nodes.SetNode(Tbl606.Level.Building, Rec.building);
+                        nodes.SetNode(Tbl606.Level.Floor, Rec.floor);
+                        nodes.SetNode(Tbl606.Level.Room, Rec.room);
+                        nodes.SetNode(Tbl606.Level.Rack, Rec.rack);
+                        nodes.SetNode(Tbl606.Level.Patch, Rec.patch);
                         Node606APath np = nodes.GetNodePath();
                         T606.AddNode(np);
                         // Progress updates and message pumping happen every 100 records to limit
@@ -558,18 +558,18 @@ namespace LinkWare
                     Rec.FastUndelete(r.Index + 1);
                     // Build 606 node
                     Tbl606.Nodes nodes = new Tbl606.Nodes();
-                    nodes.SetNode(Tbl606.Level.FOLDER, Rec.folder1);
-                    nodes.SetNode(Tbl606.Level.FOLDER1, Rec.folder2);
-                    nodes.SetNode(Tbl606.Level.FOLDER2, Rec.folder3);
-                    nodes.SetNode(Tbl606.Level.FOLDER3, Rec.folder4);
-                    nodes.SetNode(Tbl606.Level.FOLDER4, Rec.folder5);
-                    nodes.SetNode(Tbl606.Level.PROJECT, Rec.project);
-                    nodes.SetNode(Tbl606.Level.SITE, Rec.site);
-                    nodes.SetNode(Tbl606.Level.BUILDING, Rec.building);
-                    nodes.SetNode(Tbl606.Level.FLOOR, Rec.floor);
-                    nodes.SetNode(Tbl606.Level.ROOM, Rec.room);
-                    nodes.SetNode(Tbl606.Level.RACK, Rec.rack);
-                    nodes.SetNode(Tbl606.Level.PATCH, Rec.patch);
+                    nodes.SetNode(Tbl606.Level.Folder1, Rec.folder1);
+                    nodes.SetNode(Tbl606.Level.Folder2, Rec.folder2);
+                    nodes.SetNode(Tbl606.Level.Folder3, Rec.folder3);
+                    nodes.SetNode(Tbl606.Level.Folder4, Rec.folder4);
+                    nodes.SetNode(Tbl606.Level.Folder5, Rec.folder5);
+                    nodes.SetNode(Tbl606.Level.Project, Rec.project);
+                    nodes.SetNode(Tbl606.Level.Site, Rec.site);
+                    nodes.SetNode(Tbl606.Level.Building, Rec.building);
+                    nodes.SetNode(Tbl606.Level.Floor, Rec.floor);
+                    nodes.SetNode(Tbl606.Level.Room, Rec.room);
+                    nodes.SetNode(Tbl606.Level.Rack, Rec.rack);
+                    nodes.SetNode(Tbl606.Level.Patch, Rec.patch);
                     Node606APath np = nodes.GetNodePath();
                     T606.AddNode(np);
                 }
@@ -801,25 +801,25 @@ namespace LinkWare
         {
             switch (lev)
             {
-                case Tbl606.Level.FOLDER:
-                case Tbl606.Level.FOLDER1:
-                case Tbl606.Level.FOLDER2:
-                case Tbl606.Level.FOLDER3:
-                case Tbl606.Level.FOLDER4:
+                case Tbl606.Level.Folder1:
+                case Tbl606.Level.Folder2:
+                case Tbl606.Level.Folder3:
+                case Tbl606.Level.Folder4:
+                case Tbl606.Level.Folder5:
                     return Txt.FOLDER;
-                case Tbl606.Level.PROJECT:
+                case Tbl606.Level.Project:
                     return Txt.PROJECT;
-                case Tbl606.Level.SITE:
+                case Tbl606.Level.Site:
                     return Txt.SITE;
-                case Tbl606.Level.BUILDING:
+                case Tbl606.Level.Building:
                     return Txt.BUILDING;
-                case Tbl606.Level.FLOOR:
+                case Tbl606.Level.Floor:
                     return Txt.FLOOR;
-                case Tbl606.Level.ROOM:
+                case Tbl606.Level.Room:
                     return Txt.ROOM;
-                case Tbl606.Level.RACK:
+                case Tbl606.Level.Rack:
                     return Txt.RACK;
-                case Tbl606.Level.PATCH:
+                case Tbl606.Level.Patch:
                     return Txt.PATCH;
                 default:
                     return "";
@@ -844,7 +844,7 @@ namespace LinkWare
                     break;
             }
             // A folder under another 606 node takes the next folder level after its parent's type.
-            if (level == Tbl606.Level.FOLDER && parent != 0)
+            if (level == Tbl606.Level.Folder1 && parent != 0)
             {// Level depends on level of parent
                 T606.FindNode(parent);
                 level = (Tbl606.Level)T606.type + 1;
@@ -875,42 +875,42 @@ namespace LinkWare
 
         private void mFolder_Click(object sender, EventArgs e)
         {
-            AddNode(Tbl606.Level.FOLDER);
+            AddNode(Tbl606.Level.Folder1);
         }
 
         private void mProject_Click(object sender, EventArgs e)
         {
-            AddNode(Tbl606.Level.PROJECT);
+            AddNode(Tbl606.Level.Project);
         }
 
         private void mSite_Click(object sender, EventArgs e)
         {
-            AddNode(Tbl606.Level.SITE);
+            AddNode(Tbl606.Level.Site);
         }
 
         private void mBuilding_Click(object sender, EventArgs e)
         {
-            AddNode(Tbl606.Level.BUILDING);
+            AddNode(Tbl606.Level.Building);
         }
 
         private void mFloor_Click(object sender, EventArgs e)
         {
-            AddNode(Tbl606.Level.FLOOR);
+            AddNode(Tbl606.Level.Floor);
         }
 
         private void mRoom_Click(object sender, EventArgs e)
         {
-            AddNode(Tbl606.Level.ROOM);
+            AddNode(Tbl606.Level.Room);
         }
 
         private void mRack_Click(object sender, EventArgs e)
         {
-            AddNode(Tbl606.Level.RACK);
+            AddNode(Tbl606.Level.Rack);
         }
 
         private void mPatch_Click(object sender, EventArgs e)
         {
-            AddNode(Tbl606.Level.PATCH);
+            AddNode(Tbl606.Level.Patch);
         }
 
         private void mRename_Click(object sender, EventArgs e)

@@ -37,14 +37,14 @@ namespace LinkWare
             {
                 default:
                     return;
-                case Tbl606.Level.PROJECT:
-                case Tbl606.Level.FLOOR:
-                case Tbl606.Level.RACK:
-                case Tbl606.Level.FOLDER1:
-                case Tbl606.Level.FOLDER2:
-                case Tbl606.Level.FOLDER3:
-                case Tbl606.Level.FOLDER4:
-                case Tbl606.Level.FOLDER5:
+                case Tbl606.Level.Project:
+                case Tbl606.Level.Floor:
+                case Tbl606.Level.Rack:
+                case Tbl606.Level.Folder1:
+                case Tbl606.Level.Folder2:
+                case Tbl606.Level.Folder3:
+                case Tbl606.Level.Folder4:
+                case Tbl606.Level.Folder5:
                     {   //Open the properties dialog.
                         // Each dialog edits the selected node through the shared T606 object. A
                         // change counts only when the dialog returns OK.
@@ -55,8 +55,8 @@ namespace LinkWare
                         dlg.Dispose();
                         break;
                     }
-                case Tbl606.Level.SITE:
-                case Tbl606.Level.BUILDING:
+                case Tbl606.Level.Site:
+                case Tbl606.Level.Building:
                     {   //Open the properties dialog.
                         SiteBuildingDialog dlg = new SiteBuildingDialog();	//The Edit Dialog
                         dlg.Node = tree.SelectedNode;
@@ -65,7 +65,7 @@ namespace LinkWare
                         dlg.Dispose();
                         break;
                     }
-                case Tbl606.Level.ROOM:
+                case Tbl606.Level.Room:
                     {   //Open the properties dialog.
                         RoomDialog dlg = new RoomDialog();	//The Edit Dialog
                         dlg.Node = tree.SelectedNode;
@@ -74,7 +74,7 @@ namespace LinkWare
                         dlg.Dispose();
                         break;
                     }
-                case Tbl606.Level.PATCH:
+                case Tbl606.Level.Patch:
                     {   //Open the properties dialog.
                         PatchDialog dlg = new PatchDialog();	//The Edit Dialog
                         dlg.Node = tree.SelectedNode;
@@ -294,11 +294,11 @@ namespace LinkWare
                         // are blue, and all others are black.
                         RecTbl.SortStatus ss = m_cache.GetStatus(row, displayedRowCount);
                         Color color = Color.Black;
-                        if (ss == RecTbl.SortStatus.UNREAD)
+                        if (ss == RecTbl.SortStatus.Unread)
                         {
                             color = Color.Red;
                         }
-						if (ss == RecTbl.SortStatus.QUEUED || ss == RecTbl.SortStatus.PROCESSED || ss == RecTbl.SortStatus.MPO_IMAGE)
+						if (ss == RecTbl.SortStatus.Queued || ss == RecTbl.SortStatus.Processed || ss == RecTbl.SortStatus.MpoImage)
 						{
 							color = Color.Blue;
 						}
@@ -591,7 +591,7 @@ namespace LinkWare
             
             // A WPI test without a Wi-Fi connect result has no detail view, so the Detail button
             // is disabled. It is enabled for all other tests.
-            if (trecord.GetMetaData().Type == TestID.WPI.ToString() && subRecord.wifiConnectTest == null)
+            if (trecord.GetMetaData().Type == TestID.WifiConnect.ToString() && subRecord.wifiConnectTest == null)
             {
                 bDetail.Enabled = false;
                 bDetail.Refresh();
@@ -621,9 +621,9 @@ namespace LinkWare
 
             foreach (TestBrief subRec in br)
             {
-                // FLIK_T results fill the test panel summary instead of adding list rows. Visual
+                // LinkIQ results fill the test panel summary instead of adding list rows. Visual
                 // inspect entries are left out of the list.
-                if (meta.Platform == ResultPlatform.FLIK_T || meta.Platform == ResultPlatform.FLIK_T_IQPLUS)
+                if (meta.Platform == ResultPlatform.LinkIQ || meta.Platform == ResultPlatform.LinkIQDuo)
                 {   // Don't add item to list for t tester results
                     LoadTestPanelSummary(subRec);
                 }
@@ -638,9 +638,9 @@ namespace LinkWare
                         // Convert from IMAGE/video-scope to actual name as it won't be found in the tip file
                         if (iMpo.isMpoImageSingle(subRec.TestType))
                         {
-                            // Single-trace MPO image tests are named FACEPLATE for MPO_VIDEOSCOPE
-                            // and LENSCAP otherwise.
-                            typeText = EnumString.Text(subRec.TestType == TestID.MPO_VIDEOSCOPE ? TestID.FACEPLATE: TestID.LENSCAP);
+                            // Single-trace MPO image tests are named ImageEnd1 for ImageMpoEnd1
+                            // and ImageEnd2 otherwise.
+                            typeText = EnumString.Text(subRec.TestType == TestID.ImageMpoEnd1 ? TestID.ImageEnd1: TestID.ImageEnd2);
                         }
                     }
 
@@ -924,8 +924,8 @@ namespace LinkWare
                     }
                 }
                 mf.ProgLength.Text = useFt ?
-                    DataString.Text(sum, 0, MeasUnits.FT) :
-                    DataString.Text(sum, 1, MeasUnits.METER);
+                    DataString.Text(sum, 0, MeasUnits.Feet) :
+                    DataString.Text(sum, 1, MeasUnits.Meters);
                 int num = Rec.RowCount;
                 // The four-digit format pads the count, so 7 becomes 0007. REC is 0 when the list
                 // is empty.

@@ -147,7 +147,7 @@ namespace LinkWare
         {
             // Records from these two platforms hold their blob as JSON, so they are saved as .json
             // regardless of rawBlobData.
-            if (Rec.Brief != null && (Rec.platformType == (int)ResultPlatform.OMNIBER_7000 || Rec.platformType == (int)ResultPlatform.OMNIBER_5850))
+            if (Rec.Brief != null && (Rec.platformType == (int)ResultPlatform.LinkIQ || Rec.platformType == (int)ResultPlatform.LinkIQDuo))
             {
                 using (LwBusy lb = new LwBusy())
                 {
@@ -242,7 +242,7 @@ namespace LinkWare
                 IResultTestReferences refs = m_flwFile.GetCurrentRecord()?.GetMetaData()?.ResultTestReferences;
                 if (refs != null)
                 {
-                    long id = refs.GetHashID(TestID.UnknownTestID);
+                    long id = refs.GetHashID(TestID.NotSet);
                     byte[] data = DbMgr.GetBinary(id);
                     if (data == null)
                         return;
@@ -271,12 +271,12 @@ namespace LinkWare
                 ResultPlatform platformType = (ResultPlatform)Rec.platformType;
                 // Without forceSave, only TST-style and fiber platforms have a blob worth writing;
                 // other records are silently skipped.
-                if (forceSave || platformType == ResultPlatform.OMNIBER_7000_TST || platformType == ResultPlatform.OMNIBER_5850_TST || platformType == ResultPlatform.VIAVI_FIBER)
+                if (forceSave || platformType == ResultPlatform.Mantis || platformType == ResultPlatform.Mantis2 || platformType == ResultPlatform.Tesla)
                 {
                     IResultTestReferences refs = m_flwFile.GetCurrentRecord()?.GetMetaData()?.ResultTestReferences;
                     if (refs != null)
                     {
-                        long id = refs.GetHashID(TestID.UnknownTestID);
+                        long id = refs.GetHashID(TestID.NotSet);
                         byte[] data = DbMgr.GetBinary(id);
                         // No file is created for a missing or empty blob, so an existing file at
                         // that path stays untouched.
@@ -302,7 +302,7 @@ namespace LinkWare
 			TestBrief final = brief?[0];
 			// Elroy records whose first brief has no Wi-Fi connect result have no detail to show,
 			// so double-click is ignored.
-			if(t.GetMetaData().Type == TestID.Elroy.ToString() && final.wifiConnectTest == null)
+			if(t.GetMetaData().Type == TestID.WifiConnect.ToString() && final.wifiConnectTest == null)
 			{
 				return;
 			}
@@ -343,7 +343,7 @@ namespace LinkWare
 
                 if (setDefaultTabToSelTestInList)
 				{
-					TestID choice = TestID.UnknownTestID;
+					TestID choice = TestID.NotSet;
 					int nTest = (lvTests.SelectedIndices.Count > 0) ? lvTests.SelectedIndices[0]:-1;
 					if(nTest >= 0)
 					{
@@ -355,35 +355,35 @@ namespace LinkWare
 						}
 						// Briefs for these tester types may carry no test type, so the choice
 						// falls back to matching the list item text.
-						if(choice == TestID.UnknownTestID)
+						if(choice == TestID.NotSet)
 						{
-							if(rec.GetMetaData().Type == TestID.Arroyo.ToString())
+							if(rec.GetMetaData().Type == TestID.Cable.ToString())
 							{
 								if(lvTests.Items[nTest].Text.ToLower() == Txt.ARROYO_LENGTH.ToLower())
 								{
-									choice = TestID.Arroyo_Cable;
+									choice = TestID.CableTestLength;
 								}
 								else if(lvTests.Items[nTest].Text.ToLower() == Txt.ARROYO_WIREMAP.ToLower())
 								{
-									choice = TestID.Arroyo_Wiremap;
+									choice = TestID.CableWiremap;
 								}
 								else if(lvTests.Items[nTest].Text.ToLower() == Txt.ARROYO_DATARATES.ToLower())
 								{
-									choice = TestID.Arroyo_IP;
+									choice = TestID.CableTestDataRate;
 								}
 							}
 						}
-						if(choice == TestID.UnknownTestID)
+						if(choice == TestID.NotSet)
 						{
-							if(rec.GetMetaData().Type == TestID.Manning.ToString())
+							if(rec.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
 							{
 								if(lvTests.Items[nTest].Text.ToLower() == Txt.ARROYO_SWITCH.ToLower())
 								{
-									choice = TestID.Manning_Switch;
+									choice = TestID.SwitchSummary;
 								}
 								else if(lvTests.Items[nTest].Text.ToLower() == Txt.ARROYO_POE.ToLower())
 								{
-									choice = TestID.Manning_PoE;
+									choice = TestID.PoeSummary;
 								}
 								else if(lvTests.Items[nTest].Text.ToLower() == Txt.PING_TESTS.ToLower())//caution: Ping Testresult type is shared between Manning ad Elroy(they will not see each other)
 								{
@@ -391,13 +391,13 @@ namespace LinkWare
 								}
 							}
 						}
-						if(choice == TestID.UnknownTestID)
+						if(choice == TestID.NotSet)
 						{
-							if(rec.GetMetaData().Type == TestID.Elroy.ToString())
+							if(rec.GetMetaData().Type == TestID.WifiConnect.ToString())
 							{
 								if(lvTests.Items[nTest].Text.ToLower() == Txt.ELROY_WIFI_CONNECT.ToLower())
 								{
-									choice = TestID.Elroy;
+									choice = TestID.WifiConnect;
 								}
 								else if (lvTests.Items[nTest].Text.ToLower() == Txt.PING_TESTS.ToLower())
 								{
@@ -694,7 +694,7 @@ namespace LinkWare
 				TestRecord rec = m_flwFile.GetCurrentRecord();
 				// These two platforms show their own tester info panel instead of the generic
 				// brief labels.
-				if(rec.GetMetaData().Platform == ResultPlatform.OMNIBER_7000 || rec.GetMetaData().Platform == ResultPlatform.OMNIBER_5850)
+				if(rec.GetMetaData().Platform == ResultPlatform.LinkIQ || rec.GetMetaData().Platform == ResultPlatform.LinkIQDuo)
 				{
                     UpdateTesterAdditionInfo(idx);
 					return;
@@ -710,7 +710,7 @@ namespace LinkWare
                     IMpoImageResult pmir = rec.GetMpoImageInterface();
                     if (pmir != null && pmir.isMpoImageSingle(final.TestType))
                     {
-                        lblTestName.Text = EnumString.Text(final.TestType == TestID.Mpo_SingleLast ? TestID.Mpo_SingleLast_Image : TestID.Mpo_SingleFirst_Image);
+                        lblTestName.Text = EnumString.Text(final.TestType == TestID.ImageMpoEnd2 ? TestID.ImageEnd2 : TestID.ImageEnd1);
                     }
 
                     lblInfo1.Text			= TextLib.Txt.LIMIT_PNT + ": " + final.Limit;
@@ -719,10 +719,10 @@ namespace LinkWare
                     IMpoLossResult pmrd = rec.GetMpoLossInterface(); 
                     // Any test type other than MpoLossA reads end B; the result is only shown for
                     // the two MPO loss types.
-                    FiberEnd fend = (final.TestType == TestID.MpoLossA) ? FiberEnd.A : FiberEnd.B;
+                    FiberEnd fend = (final.TestType == TestID.MpoLossEnd1) ? FiberEnd.End1 : FiberEnd.End2;
 
                     MpoLossTest lt = pmrd?.GetMpoLossTest(fend);
-                    if (lt != null && (final.TestType == TestID.MpoLossB || final.TestType == TestID.MpoLossA))
+                    if (lt != null && (final.TestType == TestID.MpoLossEnd2 || final.TestType == TestID.MpoLossEnd1))
                     {
                         this.lblPolarity.Text = TextLib.Txt.POLARITY + ": " + EnumString.Text(lt.MeasuredPolarity);
                         this.lblFibers.Text = TextLib.Txt.NUM_FIBERS + ":" + lt.NumberOfFibers.ToString();
@@ -753,9 +753,9 @@ namespace LinkWare
 						{
 							switch(final.TestType)
 							{
-                                case TestID.UnknownTestID:
-                                case TestID.Copper_Wiremap:
-                                case TestID.Copper_Speed:
+                                case TestID.NotSet:
+                                case TestID.CableWiremap:
+                                case TestID.CableTestDataRate:
                                 case TestID.Copper_Rx:
                                 case TestID.Copper_Tx:
                                 case TestID.Copper_Rx1G:
@@ -811,7 +811,7 @@ namespace LinkWare
 							// its model name in front.
 							if (String.IsNullOrEmpty(sRemote) || sRemote == model)
                             {
-								if (remote.ModelID == TesterModel.LX50P)
+								if (remote.ModelID == TesterModel.Versiv)
                                 {
 									sRemote = sRemote + " " + Txt.COPPER_END_REMOTE;
                                 }

@@ -282,7 +282,7 @@ namespace LinkWare
 
             // The type checks are separate ifs, not else-ifs. Each block overrides the shared
             // label settings made above only for its own test type.
-            if (record.GetMetaData().Type == TestID.lt7500Test.ToString())
+            if (record.GetMetaData().Type == TestID.Cable.ToString())
             {
                 // The formats are set before any GetTesterInfomation call so length and number
                 // values come out in the user's chosen units.
@@ -307,7 +307,7 @@ namespace LinkWare
                 ShowSerialNumberGroup(tb, tb.cableTest.GetTesterInfomation("Serial Number", true));
             }
 
-            if (record.GetMetaData().Type == TestID.switchPoe.ToString())
+            if (record.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
             {
                 if (ltv.Text.ToLower().ToString() == Txt.ARROYO_SWITCH.ToLower())
                 {
@@ -377,13 +377,13 @@ namespace LinkWare
                 ShowSerialNumberGroup(tb, tb.switchPoETest.GetTesterInfomation("Serial Number"));
             }
 
-            if (record.GetMetaData().Type == TestID.telcoPoe.ToString())
+            if (record.GetMetaData().Type == TestID.TelcoPassivePoe.ToString())
             {
                 lblMargin.Visible = false;
                 ShowSerialNumberGroup(tb, tb.telcoPassivePoeTest.GetTesterInfomation("Serial Number"));
             }
 
-            if (record.GetMetaData().Type == TestID.elroy.ToString())
+            if (record.GetMetaData().Type == TestID.WifiConnect.ToString())
             {
                 // Earlier branches or a previous selection may have filled these labels. Clearing
                 // them first means an item that matches neither Wi-Fi nor ping shows nothing.

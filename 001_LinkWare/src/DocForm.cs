@@ -259,7 +259,7 @@ namespace LinkWare
                 mf.Invalidate();
             }
             
-            LinkWareFile.FileStatus status = LinkWareFile.FileStatus.IllegalFile;
+            LinkWareFile.FileStatus status = LinkWareFile.FileStatus.error;
 
             using( LwBusy busy = new LwBusy() )
             {
@@ -372,25 +372,25 @@ namespace LinkWare
 
             switch( status )
             {
-            case LinkWareFile.FileStatus.FailToOpen:
+            case LinkWareFile.FileStatus.missing:
                 MyMessageBox.Show( Txt.ERROR + " " + Txt.FAIL_TO_OPEN + "\r\n\"" + filePath + "\"", LinkWareApp.Name,
                     MessageBoxButtons.OK, MessageBoxIcon.Error );
                 return false;
 
-            case LinkWareFile.FileStatus.IllegalFile:
-            case LinkWareFile.FileStatus.Corrupted:
+            case LinkWareFile.FileStatus.error:
+            case LinkWareFile.FileStatus.corrupt:
                 MyMessageBox.Show( Txt.ILLEGAL_OR_CORRUPT, LinkWareApp.Name, MessageBoxButtons.OK, MessageBoxIcon.Error );
                 return false;
                 
-            case LinkWareFile.FileStatus.NewFormat:
+            case LinkWareFile.FileStatus.tooNew:
                 MyMessageBox.Show( Txt.NEW_FORMAT, LinkWareApp.Name, MessageBoxButtons.OK, MessageBoxIcon.Error );
                 return false;
             
-            case LinkWareFile.FileStatus.BadHeader:
+            case LinkWareFile.FileStatus.tooOld:
                 MyMessageBox.Show( Txt.INVALID_FLW_FORMAT, LinkWareApp.Name, MessageBoxButtons.OK, MessageBoxIcon.Error );
                 return false;
 
-            case LinkWareFile.FileStatus.Import:
+            case LinkWareFile.FileStatus.canceled:
                 return false;
 
             default:
@@ -425,12 +425,12 @@ namespace LinkWare
                             return false;
                     }
                 }
-                else if( status == LinkWareFile.FileStatus.File4x && Rec.RowCount > LinkWareApp.sSeparateDataThreshold )
+                else if( status == LinkWareFile.FileStatus.goodUpdated && Rec.RowCount > LinkWareApp.sSeparateDataThreshold )
                 {
                     MyMessageBox.Show( Txt.LARGE_PROJ_WARN, LinkWareApp.Name );
                 }
                 
-                if( status == LinkWareFile.FileStatus.Success || status == LinkWareFile.FileStatus.File4x )
+                if( status == LinkWareFile.FileStatus.good || status == LinkWareFile.FileStatus.goodUpdated )
                 {
                     if( ReadOnly && !importing )
                     {

@@ -62,7 +62,7 @@ namespace LinkWare
             {
                 // A null at any step (no tester chosen, no connection or no utility) ends the
                 // click silently; Disconnect runs only when a utility was obtained.
-                TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.TTESTER30);
+                TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx);
                 ITester tester = ci != null ? TesterManager.ConnectToTester(ci) : null;
                 ITesterUtility utility = tester != null ? tester.GetTesterUtilities() : null;
                 if (utility != null)
@@ -96,7 +96,7 @@ namespace LinkWare
         private void bToDTX_Click(object sender, EventArgs e)
         {
             // Test limits are the default whenever neither cables nor custom is checked.
-            LimitType type = LimitType.FullMeasurement;
+            LimitType type = LimitType.TestLimit;
             String typeName = Txt.SPEC_FILE;
             String fileExt  = "limits";
             String initDir  = MySettings.DtxLimitsPath;
@@ -116,7 +116,7 @@ namespace LinkWare
                 initDir  = MySettings.DtxCustomPath;
             }
 
-            TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.TTESTER30);
+            TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx);
             ITester tester = ci != null ? TesterManager.ConnectToTester(ci) : null;
             ITesterUtility utility = tester != null ? tester.GetTesterUtilities() : null;
             if (utility != null)
@@ -129,7 +129,7 @@ namespace LinkWare
                 if( dlg.ShowDialog() == DialogResult.OK)
                 {
                     // Each file kind keeps its own last-used folder for the next open.
-                    if( type == LimitType.FullMeasurement)
+                    if( type == LimitType.TestLimit)
                     {
                         MySettings.DtxLimitsPath = Path.GetDirectoryName(dlg.FileName);
                     }
@@ -153,15 +153,15 @@ namespace LinkWare
                         SetBusy(true);
                         UpdateStat stat = utility.UpdateLimit(type,data);
                         SetBusy(false);
-                        if( stat == UpdateStat.DataErr)
+                        if( stat == UpdateStat.BadFile)
                         {
                             MyMessageBox.Show(Txt.BAD_DATA_FILE);
                         }
-                        else if (stat == UpdateStat.NeedUpdate)
+                        else if (stat == UpdateStat.TooNew)
                         {
                             MyMessageBox.Show(Txt.TSTR_NEEDS_UPDATE);
                         }
-                        else if (stat == UpdateStat.CantOpenPort)
+                        else if (stat == UpdateStat.GeneralFailure)
                         {
                             MyMessageBox.Show(Txt.COMMUNICATE_PROB);
                         }
@@ -179,7 +179,7 @@ namespace LinkWare
         // revert limits
         private void bRevert_Click(object sender, EventArgs e)
         {
-            LimitType type = LimitType.FullMeasurement;
+            LimitType type = LimitType.TestLimit;
             String typeName = Txt.SPEC_FILE;
 
             if( rbCables.Checked)
@@ -193,7 +193,7 @@ namespace LinkWare
                 typeName = Txt.CUST_FILE;
             }
 
-            TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.TTESTER30);
+            TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx);
             ITester tester = ci != null ? TesterManager.ConnectToTester(ci) : null;
             ITesterUtility utility = tester != null ? tester.GetTesterUtilities() : null;
 

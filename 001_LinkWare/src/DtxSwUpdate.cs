@@ -45,7 +45,7 @@ namespace LinkWare
             if (mf != null)
                 mf.Cursor = Cursors.WaitCursor;
 
-            TesterConnectInfo tci = TesterSelect.SelectAttachedTester(ResultPlatform.Media, TesterType.SingleEnded, false);
+            TesterConnectInfo tci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx, TesterType.Main, false);
             ITester tester = tci != null ? LinkWareData.TesterManager.ConnectToTester(tci) : null;
             if (tester == null)
             {
@@ -92,7 +92,7 @@ namespace LinkWare
             if (mf != null)
                 mf.Cursor = Cursors.WaitCursor;
 
-            TesterConnectInfo tci = TesterSelect.SelectAttachedTester(ResultPlatform.Media, TesterType.SingleEnded, false);
+            TesterConnectInfo tci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx, TesterType.Main, false);
             ITester tester = tci != null ? LinkWareData.TesterManager.ConnectToTester(tci) : null;
             if (tester == null)
             {
@@ -180,10 +180,10 @@ namespace LinkWare
                 string updateAnswer = "";
                 switch (result)
                 {
-                case UpdateStat.Error:
+                case UpdateStat.FailedWritting:
                     updateAnswer = TextLib.Txt.FAIL_WRITE;
                     break;
-                case UpdateStat.Invalid:
+                case UpdateStat.BadFile:
                     updateAnswer = TextLib.Txt.BAD_DATA_FILE;
                     break;
                 case UpdateStat.NotNeeded:
@@ -192,10 +192,10 @@ namespace LinkWare
                 case UpdateStat.Busy:
                     updateAnswer = TextLib.Txt.TESTER_BUSY;
                     break;
-                case UpdateStat.Missing:
+                case UpdateStat.NoFile:
                     updateAnswer = TextLib.Txt.SWU_MISSING;
                     break;
-                case UpdateStat.LowBattery:
+                case UpdateStat.BatteryLow:
                     updateAnswer = TextLib.Txt.SWU_LOW_BAT;
                     break;
                 // Any status not listed above counts as success.

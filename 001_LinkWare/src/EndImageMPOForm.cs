@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using LinkWare.Properties;
 using TesterInterfaceBase;
+using TextLib;
 
 namespace LinkWare
 {
@@ -195,7 +196,7 @@ namespace LinkWare
                 FiberMpoImageSingle singleFiberMPO = m_test.GetFiber(fiberIndex);
                 if (singleFiberMPO != null)
                 {
-                    if (singleFiberMPO.Status != ResultStatus.Untested)
+                    if (singleFiberMPO.Status != ResultStatus.NotSet)
                     {
                         detailStatusColor = StatusColor.RedBlueGreenBlack(singleFiberMPO.Status);
                         statusText = EnumString.Text(singleFiberMPO.Status, false);
@@ -508,7 +509,7 @@ namespace LinkWare
                 maxTopLabelWidth = labelEndType.Width;
             }
             //  If warning is not empty include it in the maximum label size calculation
-            if (m_test.Warning != FiberImageTest.WarningType.Empty && labelWarning.Width > maxTopLabelWidth)
+            if (m_test.Warning != FiberImageTest.WarningType.NotSet && labelWarning.Width > maxTopLabelWidth)
             {
                 maxTopLabelWidth = labelWarning.Width;
             }

@@ -308,25 +308,25 @@ namespace LinkWare
             List<FiberImageDefectCount> defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Core, DefectType.Scratch) : null;
             LoadDefectTableForZoneAndDefectType(defectCounts, scratchLabelsZoneA);
             List<Label> defectLabelsZoneA = new List<Label>() { labelZoneADefects1, labelZoneADefects2, labelZoneADefects3 };
-            defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Core, DefectType.Defect) : null;
+            defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Core, DefectType.Glob) : null;
             LoadDefectTableForZoneAndDefectType(defectCounts, defectLabelsZoneA);
             List<Label> scratchLabelsZoneB = new List<Label>() { labelZoneBScratches1, labelZoneBScratches2, labelZoneBScratches3 };
             defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Cladding, DefectType.Scratch) : null;
             LoadDefectTableForZoneAndDefectType(defectCounts, scratchLabelsZoneB);
             List<Label> defectLabelsZoneB = new List<Label>() { labelZoneBDefects1, labelZoneBDefects2, labelZoneBDefects3 };
-            defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Cladding, DefectType.Defect) : null;
+            defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Cladding, DefectType.Glob) : null;
             LoadDefectTableForZoneAndDefectType(defectCounts, defectLabelsZoneB);
             List<Label> scratchLabelsZoneC = new List<Label>() { labelZoneCScratches1, labelZoneCScratches2, labelZoneCScratches3 };
             defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Adhesive, DefectType.Scratch) : null;
             LoadDefectTableForZoneAndDefectType(defectCounts, scratchLabelsZoneC);
             List<Label> defectLabelsZoneC = new List<Label>() { labelZoneCDefects1, labelZoneCDefects2, labelZoneCDefects3 };
-            defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Adhesive, DefectType.Defect) : null;
+            defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Adhesive, DefectType.Glob) : null;
             LoadDefectTableForZoneAndDefectType(defectCounts, defectLabelsZoneC);
             List<Label> scratchLabelsZoneD = new List<Label>() { labelZoneDScratches1, labelZoneDScratches2, labelZoneDScratches3 };
             defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Contact, DefectType.Scratch) : null;
             LoadDefectTableForZoneAndDefectType(defectCounts, scratchLabelsZoneD);
             List<Label> defectLabelsZoneD = new List<Label>() { labelZoneDDefects1, labelZoneDDefects2, labelZoneDDefects3 };
-            defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Contact, DefectType.Defect) : null;
+            defectCounts = singleFiberMPO != null ? singleFiberMPO.DefectCounts(TesterInterfaceBase.Zone.Contact, DefectType.Glob) : null;
             LoadDefectTableForZoneAndDefectType(defectCounts, defectLabelsZoneD);
         }
 

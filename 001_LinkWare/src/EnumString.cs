@@ -24,7 +24,10 @@ namespace LinkWare
             }
         }
 
-        public static string Text(Enum value)
+        /// <summary>
+        /// Also called as value.Text().
+        /// </summary>
+        public static string Text(this Enum value)
         {
             return Text(value, false);
         }
@@ -40,7 +43,21 @@ namespace LinkWare
             }
             string name = value.ToString();
             string key = Key(name);
-            return (shortText ? Lookup(key + "_SHORT") : null) ?? Lookup(key) ?? Lookup(name.ToUpperInvariant()) ?? name;
+            return (shortText ? Lookup(key + "_SHORT") : null) ?? Lookup(key) ?? Lookup(name.ToUpperInvariant()) ?? name.TrimStart('_');
+        }
+
+        /// <summary>
+        /// An OTDR event type with its splitter ratio: a ratio above 1 is added as "1x32", or as
+        /// "2x32" for 1032 (splitters with two inputs count from 1000).
+        /// </summary>
+        public static string Text(Enum eventType, int splitterRatio)
+        {
+            string text = Text(eventType);
+            if (splitterRatio > 1)
+            {
+                text += splitterRatio < 1000 ? " 1x" + splitterRatio : " 2x" + (splitterRatio - 1000);
+            }
+            return text;
         }
 
         /// <summary>

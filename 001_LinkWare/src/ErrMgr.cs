@@ -80,15 +80,15 @@ namespace LinkWare
 		{
             if (error == null)
             {
-                return ErrResponse.Ok;
+                return ErrResponse.Continue;
             }
 			
 			ErrorDialog errDlg = new ErrorDialog(error, allowIgnoring);
 			DialogResult result = errDlg.ShowDialog();
 			
-			// Any close other than OK is reported as Ok, whatever the user chose.
+			// Any close other than OK is reported as Continue, whatever the user chose.
 			if(result != DialogResult.OK)
-				return ErrResponse.Ok;
+				return ErrResponse.Continue;
 			
 			return errDlg.UserResponse;
 		}

@@ -79,7 +79,7 @@ namespace LinkWare
 
                 OtdrEvent.EventType eventType = eventMapTbl.GetEventType(eventIdx);
                 int splitterRatio = eventMapTbl.GetSplitterRatio(eventIdx);
-                m_port = (eventType == OtdrEvent.EventType.ET_PORT);
+                m_port = (eventType == OtdrEvent.EventType.Bulkhead);
                 string str = EnumString.Text(eventType, splitterRatio);
                 // The event type and location get separate selected and non-selected text objects
                 // because each uses a different font. Each is truncated to 18 characters.
@@ -827,13 +827,12 @@ namespace LinkWare
         {
             switch (stat)
             {
-                case ResultStatus.RS_PASS:
-                case ResultStatus.RS_RANGE:
-                case ResultStatus.RS_GRADE:
+                case ResultStatus.Pass:
+                case ResultStatus.PassStar:
+                case ResultStatus.PassAcceptable:
                     return EventMapDrawingTools.Status.Pass;
-                case ResultStatus.RS_INVALID:
-                case ResultStatus.RS_FAIL:
-                case ResultStatus.RS_ERROR:
+                case ResultStatus.Invalid:
+                case ResultStatus.Fail:
                     return EventMapDrawingTools.Status.Fail;
                 // Any status not listed is treated as informational.
                 default:

@@ -140,7 +140,7 @@ namespace LinkWare
                 m_eventBalloons.Add(evtBalloon);
 
                 // if this is the first event and an event
-                if(i == 0 && eventMapTbl.GetEventType(0) == OtdrEvent.EventType.Event && portQual != null)
+                if(i == 0 && eventMapTbl.GetEventType(0) == OtdrEvent.EventType.Bulkhead && portQual != null)
                 {
                     PortQualityDrawer pqd = new PortQualityDrawer(portQual, fontMsmt, fontValue,
                                                                   emi.MeasureText, emi.ConvertX, emi.ConvertY);
@@ -902,9 +902,7 @@ namespace LinkWare
             switch(stat)
             {
                 // all of the pass event types!
-                case ResultStatus.DemoPass:
                 case ResultStatus.Pass:
-                case ResultStatus.PassOverAll:
                     return true;
             }
 
@@ -917,8 +915,7 @@ namespace LinkWare
             {
                 // all fail event types
                 case ResultStatus.Fail:
-                case ResultStatus.DemoFail:
-                case ResultStatus.Unable:
+                case ResultStatus.Invalid:
                     return true;
             }
 

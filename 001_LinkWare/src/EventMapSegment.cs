@@ -77,7 +77,7 @@ namespace LinkWare {
       string endText = "";
       // Which end is "to end 1" depends on the side the tester port is on. When the port is the
       // second event, the labels and end names swap between span start and span stop.
-      bool portIsFirstEvent = eventMapTbl.PortEnd == TesterInterfaceBase.FiberEnd.First;
+      bool portIsFirstEvent = eventMapTbl.PortEnd == TesterInterfaceBase.FiberEnd.End1;
       if (isSpanStart)
         endText = portIsFirstEvent ? TextLib.Txt.TO_END1 : TextLib.Txt.TO_END2;
       else

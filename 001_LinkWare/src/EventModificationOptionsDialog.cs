@@ -113,7 +113,7 @@ namespace LinkWare
             if (double.TryParse(textBox1.Text, out value))
             {
                 labelToleranceLimit.Text = "";
-                MeasParam tol = new MeasParam(0, value, UnitMgr.LengthUnits, UnitMgr.LengthUnits == MeasUnits.FEET ? 1 : 0);
+                MeasParam tol = new MeasParam(0, value, UnitMgr.LengthUnits, UnitMgr.LengthUnits == MeasUnits.Feet ? 1 : 0);
                 if (tol.Value <= 0.0)
                 {
                     labelToleranceLimit.Text = Txt.VALUE_MUST_BE_POSITIVE;

@@ -78,8 +78,7 @@ namespace LinkWare
                 case OtdrEventModification.ModType.Add:
                     title = Txt.ADD_0DB_EVENT;
                     break;
-                case OtdrEventModification.ModType.Edit:
-                case OtdrEventModification.ModType.EditFirstEvent:
+                case OtdrEventModification.ModType.ChangeType:
                     title = Txt.EDIT_EVENT;
                     break;
                 case OtdrEventModification.ModType.Delete:
@@ -98,7 +97,7 @@ namespace LinkWare
             }
 
             //----- AUTO APPLY "AUTO EDIT" -----//
-            if (result == OtdrEventModification.Result.EventTypeErrorMakeEdit)
+            if (result == OtdrEventModification.Result.EventAlreadyExists)
             {
                 if (!m_promptedToAutoEdit)
                 {
@@ -125,7 +124,7 @@ namespace LinkWare
             }
             
             //----- AUTO APPLY "AUTO ADD" -----//
-            if (result == OtdrEventModification.Result.NoEventMakeAdd)
+            if (result == OtdrEventModification.Result.NoEventToEdit)
             {
                 if (!m_promptedToAutoAdd)
                 {
@@ -150,7 +149,7 @@ namespace LinkWare
             {
                 // These results only inform the user; whatever the user answers, the modification
                 // is refused by the return false at the end.
-                case OtdrEventModification.Result.EventLossToBig:
+                case OtdrEventModification.Result.LossTooHiToDeleteTest:
                     if (!m_dontShowLossTooBigMessage)
                     {
                         // The float literal is cast to double, so the shown threshold can carry
@@ -166,7 +165,7 @@ namespace LinkWare
                     }
                     break;
 
-                case OtdrEventModification.Result.EventTypeError:
+                case OtdrEventModification.Result.EventTypeNotAllowed:
                     if (!m_dontShowEventTypeNotAllowedMessage)
                     {
                         string msgTxt = string.Format(Txt.EVENT_MOD_CANT_EDIT_TYPE, EnumString.Text(eventBeingProcessed));

@@ -43,11 +43,11 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
         {
             // Only CAT3 and CAT5 copper and FIBER are handled; a result of any other media type
             // leaves the table empty.
-            if ((brief.MediaType == MediaType.CAT3) || (brief.MediaType == MediaType.CAT5))
+            if ((brief.MediaType == MediaType.TwistedPair) || (brief.MediaType == MediaType.TwistedPair))
             {
                 OutputCopper(brief);
             }
-            else if (brief.MediaType == MediaType.FIBER)
+            else if (brief.MediaType == MediaType.Fiber)
             {
                 OutputFiber(brief);
             }
@@ -79,7 +79,7 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
                             // PairID.NONE means the measurement is not tied to one pair, so the
                             // detail column then shows only the frequency, if any.
                             PairID pair = measurement.Pair;
-                            if (pair != PairID.NONE)
+                            if (pair != PairID.NotSet)
                             {
                                 units = string.Format("{0} {1}", Txt.PAIR_PNT, TwistedPairs.PairIdText(pair));
                             }
@@ -103,7 +103,7 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
                     }
                     else if (testBrief != null)
                     {
-                        if ((testBrief.TestType == TestID.LENGTH) || (testBrief.TestType == TestID.SKEW))
+                        if ((testBrief.TestType == TestID.LengthCopper) || (testBrief.TestType == TestID.DelaySkew))
                         {
                             ListViewItem lvi = lvTests.Items.Add(EnumString.Text(testBrief.TestType));
                             lvi.SubItems.Add("");
@@ -160,8 +160,8 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
                         // empty detail column.
                         switch (measurement.MeasurementType)    // columns 1, 4, 5 and 6
                         {
-                        case (byte) LossTest.MsmtType.LOSS:
-                            units = string.Format("{0} (dB)", EnumString.Text(LossTest.MsmtType.LOSS));    // Loss
+                        case (byte) LossTest.MsmtType.Loss:
+                            units = string.Format("{0} (dB)", EnumString.Text(LossTest.MsmtType.Loss));    // Loss
                             float wavelength = measurement.Wavelength;
                             if (wavelength > 0.0001)
                             {
@@ -170,12 +170,12 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
                                 units += string.Format(", {0:F0} nm", wavelength);    // wavelength
                             }
                             break;
-                        case (byte) LossTest.MsmtType.LENGTH:
-                            units = string.Format("{0} ({1})", EnumString.Text(LossTest.MsmtType.LENGTH), UnitMgr.LengthUnitsString());    // Length
+                        case (byte) LossTest.MsmtType.Length:
+                            units = string.Format("{0} ({1})", EnumString.Text(LossTest.MsmtType.Length), UnitMgr.LengthUnitsString());    // Length
                             lengthFlag = true;
                             break;
-                        case (byte) LossTest.MsmtType.DELAY:
-                            units = string.Format("{0} (ns)", EnumString.Text(LossTest.MsmtType.DELAY));    // Delay
+                        case (byte) LossTest.MsmtType.PropDelay:
+                            units = string.Format("{0} (ns)", EnumString.Text(LossTest.MsmtType.PropDelay));    // Delay
                             break;
                         }
                         lvi.SubItems.Add(units);
@@ -232,7 +232,7 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
                     lvi = lvTests.Items.Add("");
                 }
             }
-            foreach (TestID testID in new TestID[] { TestID.OTDR_EVENT_TABLE_FAR, TestID.OTDR_EVENT_TABLE_NEAR })
+            foreach (TestID testID in new TestID[] { TestID.OtdrEnd2, TestID.OtdrEnd1 })
             {
                 testBrief = brief[testID];
                 if (testBrief != null)
@@ -259,12 +259,8 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
                         string units = "";
                         switch (measurement.MeasurementType)    // columns 1, 4, 5 and 6
                         {
-                        case (byte) OtdrTest.OtdrMsmtType.START_LENGTH:
-                        case (byte) OtdrTest.OtdrMsmtType.END_LENGTH:
-                        case (byte) OtdrTest.OtdrMsmtType.EVENT_LOSS:
-                        case (byte) OtdrTest.OtdrMsmtType.EVENT_LEN:
-                        case (byte) OtdrTest.OtdrMsmtType.REM_OR_ADD:
-                        case (byte) OtdrTest.OtdrMsmtType.REFLECTANCE:
+                        case (byte) OtdrTest.OtdrMsmtType.LossEvent:
+                        case (byte) OtdrTest.OtdrMsmtType.Reflectance:
                             OtdrTest.OtdrMsmtType otdrType = (OtdrTest.OtdrMsmtType) measurement.MeasurementType;
                             // OTDR units come from the measurement itself rather than being fixed,
                             // since the listed event types do not share one unit.
@@ -275,8 +271,8 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
                                 units += string.Format(", {0:F0} nm", wavelength);    // wavelength
                             }
                             break;
-                        case (byte) OtdrTest.OtdrMsmtType.LENGTH:
-                            units = string.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.LENGTH), UnitMgr.LengthUnitsString());    // Length
+                        case (byte) OtdrTest.OtdrMsmtType.Length:
+                            units = string.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.Length), UnitMgr.LengthUnitsString());    // Length
                             lengthFlag = true;
                             break;
                         }
@@ -329,7 +325,7 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
                     lvi = lvTests.Items.Add("");
                 }
             }
-            foreach (TestID testID in new TestID[] { TestID.POWER, TestID.NOT_POWER })
+            foreach (TestID testID in new TestID[] { TestID.PowerEnd1, TestID.NOT_POWER })
             {
                 testBrief = brief[testID];
                 if (testBrief != null)
@@ -369,7 +365,7 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
             }
             // These tests are listed only by name and overall status, in this fixed order, after
             // all measurement groups.
-            foreach (TestID testID in new TestID[] { TestID.SCR_SETTING, TestID.SCR_IL_DIFFERENTIAL, TestID.SCR_LENGTH_DIFFERENTIAL, TestID.INSPECTION, TestID.FIBER_POLARITY, TestID.TEST_CONFIGURATION, TestID.LENGTH })
+            foreach (TestID testID in new TestID[] { TestID.SCR_SETTING, TestID.SCR_IL_DIFFERENTIAL, TestID.SCR_LENGTH_DIFFERENTIAL, TestID.INSPECTION, TestID.FIBER_POLARITY, TestID.TEST_CONFIGURATION, TestID.LengthCopper })
             {
                 testBrief = brief[testID];
                 if (testBrief != null)

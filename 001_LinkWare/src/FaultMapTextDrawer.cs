@@ -128,7 +128,7 @@ namespace LinkWare
             m.Add(" ");
             
             // Top line: End 1
-            string e1 = "   " + (m_eventMapTbl.PortEnd == FiberEnd.END2 ? Txt.END1 : Txt.END2);
+            string e1 = "   " + (m_eventMapTbl.PortEnd == FiberEnd.End2 ? Txt.END1 : Txt.END2);
             if (!string.IsNullOrEmpty(m_eventMapTbl.TopEndName))
                 e1 += String.Format(": {0}", m_eventMapTbl.TopEndName);
             m.Add(e1);
@@ -147,14 +147,14 @@ namespace LinkWare
                     String   line2 = "";
                     if ((r != null) && r.IsValid)   // e.g., 0.51%
                     {
-                        if ((e.Type == OtdrEvent.EventType.REFLECTION) ||
-                            (e.Type == OtdrEvent.EventType.BEGIN))
+                        if ((e.Type == OtdrEvent.EventType.Reflective) ||
+                            (e.Type == OtdrEvent.EventType.Launch))
                         {
                             // Status marks go only on reflection and begin events: "*" for failed,
                             // "[Good]" for user-accepted.
-                            if (m_eventMapTbl.GetEventStatus(i) == TesterInterfaceBase.ResultStatus.RS_FAILED)
+                            if (m_eventMapTbl.GetEventStatus(i) == TesterInterfaceBase.ResultStatus.Fail)
                                 line2 = "*"; // go/fail tol record
-                            else if (m_eventMapTbl.GetEventStatus(i) == TesterInterfaceBase.ResultStatus.USER)
+                            else if (m_eventMapTbl.GetEventStatus(i) == TesterInterfaceBase.ResultStatus.PassAcceptable)
                                 line2 = $"[{Txt.GOOD}] ";
                         }
                         line2 += $"{Txt.REFLECT}: {DataString.Text(r, true)}";
@@ -162,9 +162,8 @@ namespace LinkWare
 
                     switch (e.Type)
                     {
-                    case OtdrEvent.EventType.PASSIVE: // X
-                    case OtdrEvent.EventType.GAINER:
-                    case OtdrEvent.EventType.LOSS:
+                    case OtdrEvent.EventType.Gainer: // X
+                    case OtdrEvent.EventType.Loss:
                         m.Add(String.Format("   X   {0}", line1));
                         m.Add(String.Format("   |   {0}", line2));
                         m.Add("   |");
@@ -175,7 +174,7 @@ namespace LinkWare
                         m.Add(" |---|");
                         m.Add(" || ||");
                         break;
-                    case OtdrEvent.EventType.EXTERNAL: // -X-Y-
+                    case OtdrEvent.EventType.End: // -X-Y-
                         m.Add(String.Format("   X   {0}", line1));
                         m.Add(String.Format("   |   {0}", line2));
                         m.Add("   |");
@@ -190,8 +189,8 @@ namespace LinkWare
                             m.Add("   |");
                         }
                         break;
-                    case OtdrEvent.EventType.FUSION: // -__-
-                    case OtdrEvent.EventType.CONNECTOR: // -[]-
+                    case OtdrEvent.EventType.Splice: // -__-
+                    case OtdrEvent.EventType.Bulkhead: // -[]-
                         m.Add("   _");     //    _
                         m.Add(String.Format("  [_]  {0}", line1)); //  [_]  1.5 km
                         m.Add(String.Format("   |   {0}", line2));
@@ -203,22 +202,22 @@ namespace LinkWare
                             m.Add("   |");
                         }
                         break;
-                    case OtdrEvent.EventType.BEGIN: // [*]-
-                        e1 = m_eventMapTbl.GetEventStatus(i) == ResultStatus.RS_FAILED ? "  [*]" : "  [_]";
+                    case OtdrEvent.EventType.Launch: // [*]-
+                        e1 = m_eventMapTbl.GetEventStatus(i) == ResultStatus.Fail ? "  [*]" : "  [_]";
                         e1 += "  " + line1;
                         m.Add(e1);   // "  [*]  0.0m" or  "  [_]  0.0m"
                         m.Add(String.Format("   |   {0}", line2));
                         m.Add("   |");
                         m.Add("   |");
                         break;
-                    case OtdrEvent.EventType.REFLECTION: // [*]-
-                        e1 = m_eventMapTbl.GetEventStatus(i) == ResultStatus.RS_FAILED ? "  [*]" : "  [_]";
+                    case OtdrEvent.EventType.Reflective: // [*]-
+                        e1 = m_eventMapTbl.GetEventStatus(i) == ResultStatus.Fail ? "  [*]" : "  [_]";
                         e1 += "  " + line1;
                         m.Add(e1);   // "  [*]  0.0m" or  "  [_]  0.0m"
                         m.Add(String.Format(" |---| {0}", line2));
                         m.Add(" || ||");
                         break;
-                    case OtdrEvent.EventType.NONE:
+                    case OtdrEvent.EventType.NotSet:
                     default:
                         break;
                     }

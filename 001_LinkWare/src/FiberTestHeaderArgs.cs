@@ -53,19 +53,19 @@ namespace LinkWare
         #region MPO <> Test Header
         public string GetLengthStatus()
         {
-            // A missing test or a missing length measurement counts as InvalidMeasurement, and the
+            // A missing test or a missing length measurement counts as Invalid, and the
             // next line then reports it as NOT TESTED.
-            ResultStatus result = MpoTest?.LengthMeasurement?.Status ?? ResultStatus.InvalidMeasurement;
-            result = result == ResultStatus.InvalidMeasurement ? ResultStatus.NotTested : result;
+            ResultStatus result = MpoTest?.LengthMeasurement?.Status ?? ResultStatus.Invalid;
+            result = result == ResultStatus.Invalid ? ResultStatus.NotSet : result;
             return EnumString.Text(result).ToUpperInvariant();
         }
 
         public string GetPolarityStatus()
         {
-            // A missing test gives InvalidMeasurement, which passes through unchanged. Only Unset
+            // A missing test gives Invalid, which passes through unchanged. Only NotSet
             // is turned into NOT TESTED here, so the two cases print different text.
-            ResultStatus result = MpoTest?.PolarityStatus ?? ResultStatus.InvalidMeasurement;
-            result = result == ResultStatus.Unset ? ResultStatus.NotTested : result;
+            ResultStatus result = MpoTest?.PolarityStatus ?? ResultStatus.Invalid;
+            result = result == ResultStatus.NotSet ? ResultStatus.NotSet : result;
             return EnumString.Text(result).ToUpperInvariant();
         }
 
@@ -78,27 +78,27 @@ namespace LinkWare
                 MpoTest?.WorstLossDataPerWavelengthList == null ||
                 !MpoTest.WorstLossDataPerWavelengthList.Any())
             {
-                return EnumString.Text(ResultStatus.InvalidMeasurement).ToUpperInvariant();
+                return EnumString.Text(ResultStatus.Invalid).ToUpperInvariant();
             }
 
             // The worst-loss entries are grouped per wavelength. Any failure in a group fails it,
-            // any Invalid or Unset entry makes it NotTested, and otherwise it passes.
+            // any Invalid or NotSet entry makes it NotSet, and otherwise it passes.
             var worstLossStatusPerWavelength =
                 MpoTest.WorstLossDataPerWavelengthList.GroupBy(d => d.Wavelength)
                 .Select(group => new
                 {
                     Wavelength = group.Key,
-                    OverallStatus = group.Any(d => d.Status == ResultStatus.Failed) ? ResultStatus.Failed :
-                                    group.Any(d => d.Status == ResultStatus.InvalidMeasurement ||
-                                                   d.Status == ResultStatus.Unset) ? ResultStatus.NotTested :
-                                    ResultStatus.Passed
+                    OverallStatus = group.Any(d => d.Status == ResultStatus.Fail) ? ResultStatus.Fail :
+                                    group.Any(d => d.Status == ResultStatus.Invalid ||
+                                                   d.Status == ResultStatus.NotSet) ? ResultStatus.NotSet :
+                                    ResultStatus.Pass
                 }).ToList();
 
             // One failed wavelength fails the whole link. The result is NOT TESTED only when every
-            // wavelength is NotTested, so a mix of passed and untested wavelengths reports PASSED.
-            return EnumString.Text(worstLossStatusPerWavelength.Any(ws => ws.OverallStatus == ResultStatus.Failed) ? ResultStatus.Failed :
-                                   worstLossStatusPerWavelength.All(ws => ws.OverallStatus == ResultStatus.NotTested) ? ResultStatus.NotTested :
-                                   ResultStatus.Passed).ToUpperInvariant();
+            // wavelength is NotSet, so a mix of passed and untested wavelengths reports PASSED.
+            return EnumString.Text(worstLossStatusPerWavelength.Any(ws => ws.OverallStatus == ResultStatus.Fail) ? ResultStatus.Fail :
+                                   worstLossStatusPerWavelength.All(ws => ws.OverallStatus == ResultStatus.NotSet) ? ResultStatus.NotSet :
+                                   ResultStatus.Pass).ToUpperInvariant();
         }
 
         #endregion MPO <> Test Header

@@ -57,7 +57,7 @@ namespace LinkWare
         /// </summary>
         public FiberTraceDisplayState()
         {
-            m_endFilter       = FiberEnd.NotSet;
+            m_endFilter       = FiberEnd.None;
             m_wavelengthFilter = 0;
             // A new state starts viewable but hidden, not active and not fixed.
             m_viewable = true;
@@ -171,7 +171,7 @@ namespace LinkWare
         {
             // A mismatch makes the fiber non-viewable without clearing displayed, active or fixed,
             // unlike NonViewable().
-            if (m_endFilter != FiberEnd.NotSet && end != m_endFilter)
+            if (m_endFilter != FiberEnd.None && end != m_endFilter)
             {
                 StateChange(false, IsViewable);
                 m_viewable = false;

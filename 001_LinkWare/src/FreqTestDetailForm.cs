@@ -136,10 +136,10 @@ namespace LinkWare
 				this.m_ilStatus = new TesterInterfaceBase.ResultStatus[4];
 				for (int i = 0; i < 4; i++)
 				{
-					this.m_ilStatus[i] = this.m_freqTest.GetStatus((TesterInterfaceBase.PairID)(1 + i), TesterInterfaceBase.CopperEnd.Near);
+					this.m_ilStatus[i] = this.m_freqTest.GetStatus((TesterInterfaceBase.PairID)(1 + i), TesterInterfaceBase.CopperEnd.Main);
 				}
-				TesterInterfaceBase.SingleMeasurement worstMeasurement = this.m_freqTest.GetWorstMeasurement(TesterInterfaceBase.CopperEnd.Near, true);
-				TesterInterfaceBase.SingleMeasurement worstMeasurement2 = this.m_freqTest.GetWorstMeasurement(TesterInterfaceBase.CopperEnd.Near, false);
+				TesterInterfaceBase.SingleMeasurement worstMeasurement = this.m_freqTest.GetWorstMeasurement(TesterInterfaceBase.CopperEnd.Main, true);
+				TesterInterfaceBase.SingleMeasurement worstMeasurement2 = this.m_freqTest.GetWorstMeasurement(TesterInterfaceBase.CopperEnd.Main, false);
 				if (worstMeasurement2 == null && worstMeasurement != null)
 				{
 					this.m_worstMargin = true;
@@ -150,7 +150,7 @@ namespace LinkWare
 				}
 				else if (worstMeasurement2 != null && worstMeasurement != null)
 				{
-					if (TesterInterfaceBase.EnumMapper.IsFailing(this.m_freqTest.Brief?.GetTestStatus() ?? TesterInterfaceBase.ResultStatus.NoTest))
+					if (TesterInterfaceBase.EnumMapper.IsFailing(this.m_freqTest.Brief?.GetTestStatus() ?? TesterInterfaceBase.ResultStatus.NotSet))
 					{
 						this.m_worstMargin = true;
 					}
@@ -184,7 +184,7 @@ namespace LinkWare
 				}
 				// Only pairs with a near-end measurement are listed. m_pairs stays parallel to
 				// both list boxes, so a list index maps straight to a pair.
-				if (this.m_freqTest.GetMeasurement(pair, TesterInterfaceBase.CopperEnd.Near, this.m_worstMargin) != null)
+				if (this.m_freqTest.GetMeasurement(pair, TesterInterfaceBase.CopperEnd.Main, this.m_worstMargin) != null)
 				{
 					this.listBox1.Items.Add(value);
 					this.listBox2.Items.Add(value);
@@ -192,7 +192,7 @@ namespace LinkWare
 				}
 			}
 			int num = 0;
-			TesterInterfaceBase.SingleMeasurement worstMeasurement3 = this.m_freqTest.GetWorstMeasurement(TesterInterfaceBase.CopperEnd.Near, this.m_worstMargin);
+			TesterInterfaceBase.SingleMeasurement worstMeasurement3 = this.m_freqTest.GetWorstMeasurement(TesterInterfaceBase.CopperEnd.Main, this.m_worstMargin);
 			if (worstMeasurement3 != null)
 			{
 				// IndexOf gives -1 when the worst pair is not listed, which the range check below
@@ -211,17 +211,17 @@ namespace LinkWare
 			}
 			// A worst result that belongs to ALL rather than one pair has no row of its own, so
 			// the first row is shown.
-			if (worstMeasurement3 != null && worstMeasurement3.Pair == TesterInterfaceBase.PairID.ALL)
+			if (worstMeasurement3 != null && worstMeasurement3.Pair == TesterInterfaceBase.PairID.PairAvg)
 			{
 				this.listBox1.SelectedIndex = 0;
 			}
 			this.gpMainResults.Visible = true;
 			// NEXT never shows the remote panel. Other tests show it only when a far-end worst
 			// measurement exists. The remote list reuses the near-end pair list.
-			if (this.m_freqTest.TestType != TesterInterfaceBase.TestID.NEXT)
+			if (this.m_freqTest.TestType != TesterInterfaceBase.TestID.Next)
 			{
 				num = 0;
-				TesterInterfaceBase.SingleMeasurement worstMeasurement4 = this.m_freqTest.GetWorstMeasurement(TesterInterfaceBase.CopperEnd.Far, this.m_worstMargin);
+				TesterInterfaceBase.SingleMeasurement worstMeasurement4 = this.m_freqTest.GetWorstMeasurement(TesterInterfaceBase.CopperEnd.Remote, this.m_worstMargin);
 				if (worstMeasurement4 != null)
 				{
 					num = this.m_pairs.IndexOf(worstMeasurement4.Pair);
@@ -247,12 +247,12 @@ namespace LinkWare
 
 		private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			this.DisplayMeasurementInfo(TesterInterfaceBase.CopperEnd.Near, this.listBox1.SelectedIndex);
+			this.DisplayMeasurementInfo(TesterInterfaceBase.CopperEnd.Main, this.listBox1.SelectedIndex);
 		}
 
 		private void listBox2_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			this.DisplayMeasurementInfo(TesterInterfaceBase.CopperEnd.Far, this.listBox2.SelectedIndex);
+			this.DisplayMeasurementInfo(TesterInterfaceBase.CopperEnd.Remote, this.listBox2.SelectedIndex);
 		}
 
 		/// <summary>
@@ -261,12 +261,12 @@ namespace LinkWare
 		/// </summary>
 		private void DisplayMeasurementInfo(TesterInterfaceBase.CopperEnd end, int pairIdx)
 		{
-			LabelX labelX = (end == TesterInterfaceBase.CopperEnd.Near) ? this.lblStatus1 : this.lblStatus2;
-			TextBox textBox = (end == TesterInterfaceBase.CopperEnd.Near) ? this.tbValue1 : this.tbValue2;
-			TextBox textBox2 = (end == TesterInterfaceBase.CopperEnd.Near) ? this.tbFreq1 : this.tbFreq2;
-			TextBox textBox3 = (end == TesterInterfaceBase.CopperEnd.Near) ? this.tbLimit1 : this.tbLimit2;
-			TextBox textBox4 = (end == TesterInterfaceBase.CopperEnd.Near) ? this.tbMargin1 : this.tbMargin2;
-			LabelX labelX2 = (end == TesterInterfaceBase.CopperEnd.Near) ? this.lblStar1 : this.lblStar2;
+			LabelX labelX = (end == TesterInterfaceBase.CopperEnd.Main) ? this.lblStatus1 : this.lblStatus2;
+			TextBox textBox = (end == TesterInterfaceBase.CopperEnd.Main) ? this.tbValue1 : this.tbValue2;
+			TextBox textBox2 = (end == TesterInterfaceBase.CopperEnd.Main) ? this.tbFreq1 : this.tbFreq2;
+			TextBox textBox3 = (end == TesterInterfaceBase.CopperEnd.Main) ? this.tbLimit1 : this.tbLimit2;
+			TextBox textBox4 = (end == TesterInterfaceBase.CopperEnd.Main) ? this.tbMargin1 : this.tbMargin2;
+			LabelX labelX2 = (end == TesterInterfaceBase.CopperEnd.Main) ? this.lblStar1 : this.lblStar2;
 			if (pairIdx >= 0 && pairIdx < this.m_pairs.Count)
 			{
 				TesterInterfaceBase.PairID pairID = this.m_pairs[pairIdx];
@@ -276,11 +276,11 @@ namespace LinkWare
 					TesterInterfaceBase.ResultStatus status = measurement.Status;
 					if (this.m_type == FreqTestDetailForm.Type.WorstIL)
 					{
-						status = ((this.m_ilStatus != null && pairIdx < this.m_ilStatus.Length) ? this.m_ilStatus[pairIdx] : TesterInterfaceBase.ResultStatus.NoTest);
+						status = ((this.m_ilStatus != null && pairIdx < this.m_ilStatus.Length) ? this.m_ilStatus[pairIdx] : TesterInterfaceBase.ResultStatus.NotSet);
 					}
 					labelX.Text = EnumString.Text(status);
 					labelX.ForeColor = StatusColor.RedBlack(status);
-					labelX2.Visible = (status == TesterInterfaceBase.ResultStatus.Fail || status == TesterInterfaceBase.ResultStatus.Warn);
+					labelX2.Visible = (status == TesterInterfaceBase.ResultStatus.Fail || status == TesterInterfaceBase.ResultStatus.Warning);
 					// In value modes, the status and the warning note are hidden whenever this end
 					// also has margin-ranked data.
 					if (!this.m_worstMargin && this.m_type != FreqTestDetailForm.Type.WorstIL && this.m_freqTest.GetWorstMeasurement(end, true) != null)
@@ -291,7 +291,7 @@ namespace LinkWare
 					TesterInterfaceBase.MeasParam measParam = measurement.Measured;
 					if (measParam != null)
 					{
-						if (measParam.Qualify == TesterInterfaceBase.MeasParam.ValueQualify.Overflow)
+						if (measParam.Qualify == TesterInterfaceBase.MeasParam.ValueQualify.OverRange)
 						{
 							textBox.Text = "OVR";
 						}
@@ -304,7 +304,7 @@ namespace LinkWare
 					{
 						textBox.Text = TextLib.Txt.NOT_APPLICABLE_PNT;
 					}
-					TesterInterfaceBase.Param param = measurement[TesterInterfaceBase.SingleMeasurement.ParamID.MhzVal];
+					TesterInterfaceBase.Param param = measurement[TesterInterfaceBase.SingleMeasurement.ParamID.Frequency];
 					if (param != null)
 					{
 						textBox2.Text = (string)param;
@@ -315,7 +315,7 @@ namespace LinkWare
 					}
 					// NEXT is judged against the upper limit and margin. Every other test uses the
 					// lower ones.
-					TesterInterfaceBase.MeasParam measParam2 = (this.m_freqTest.TestType == TesterInterfaceBase.TestID.NEXT) ? measurement.LimitHi : measurement.LimitLo;
+					TesterInterfaceBase.MeasParam measParam2 = (this.m_freqTest.TestType == TesterInterfaceBase.TestID.Next) ? measurement.LimitHi : measurement.LimitLo;
 					if (measParam2 != null)
 					{
 						textBox3.Text = (string)measParam2;
@@ -324,10 +324,10 @@ namespace LinkWare
 					{
 						textBox3.Text = TextLib.Txt.NOT_APPLICABLE_PNT;
 					}
-					TesterInterfaceBase.MeasParam measParam3 = (this.m_freqTest.TestType == TesterInterfaceBase.TestID.NEXT) ? measurement.MarginHi : measurement.MarginLo;
+					TesterInterfaceBase.MeasParam measParam3 = (this.m_freqTest.TestType == TesterInterfaceBase.TestID.Next) ? measurement.MarginHi : measurement.MarginLo;
 					if (measParam3 != null)
 					{
-						if (measParam3.Qualify == TesterInterfaceBase.MeasParam.ValueQualify.Overflow)
+						if (measParam3.Qualify == TesterInterfaceBase.MeasParam.ValueQualify.OverRange)
 						{
 							// An overflowed margin shows N/A, while an overflowed measured value
 							// above shows OVR.

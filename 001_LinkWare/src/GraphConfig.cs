@@ -60,7 +60,7 @@ namespace LinkWare {
 			
 			// If fiber 1 has no measurement, the method returns before the curve list is cleared,
 			// so whatever the pane showed before stays on screen.
-			var fiberOneLossMsmt = m_mpolossTest.GetLossMsmt(1);
+			var fiberOneLossMsmt = m_mpolossTest.GetLossMsmt(1, 0);
 			if (fiberOneLossMsmt == null)
 				return;
 
@@ -98,7 +98,7 @@ namespace LinkWare {
 			int count = lossDataList.Count;
 
 			if (count == 0) return;
-			var fonts = ReportGraphWriterFontsAndPens.CreateDefaultTools();
+			var fonts = ReportGraphWriterFontsAndPens.CreateDefaultTools(false);
 			fonts.AxisTitleFont = new Font("Arial", 7f, FontStyle.Bold);
 			graphWriter.GraphingTools = fonts;
 
@@ -276,14 +276,14 @@ namespace LinkWare {
 
 			if (limit > 0) {
 				var limitTrace = new TesterInterfaceBase.SeriesMeasurement(
-					TesterInterfaceBase.TestID.Loss, new double[] { limit, limit },
+					TesterInterfaceBase.TestID.MpoLossEnd1, new double[] { limit, limit },
 					new double[] { 0.5, count + 0.5 });
 				// The limit and the zero baseline span the full slot range, from 0.5 to count +
 				// 0.5, so they line up with the outer bar edges.
 				graphWriter.AddTrace(limitTrace, Color.Blue, false, false, "Limit", true);
 			}
 
-			var baselineTrace = new TesterInterfaceBase.SeriesMeasurement(TesterInterfaceBase.TestID.Loss,
+			var baselineTrace = new TesterInterfaceBase.SeriesMeasurement(TesterInterfaceBase.TestID.MpoLossEnd1,
 				new double[] { 0.0, 0.0 }, new double[] { 0.5, count + 0.5 });
 			graphWriter.AddTrace(baselineTrace, Color.Gray, false, false, "X-Axis", false);
 
@@ -306,12 +306,12 @@ namespace LinkWare {
 					// fill first, then a red border on top.
 					double brokenHeight = yMax * 0.95;
 
-					var fillTrace = new TesterInterfaceBase.SeriesMeasurement(TesterInterfaceBase.TestID.Loss,
+					var fillTrace = new TesterInterfaceBase.SeriesMeasurement(TesterInterfaceBase.TestID.MpoLossEnd1,
 						new double[] { 0.0, brokenHeight, brokenHeight, 0.0, 0.0 },
 						new double[] { barTop, barTop, barBottom, barBottom, barTop });
 					graphWriter.AddTrace(fillTrace, Color.White, true, false, $"Fiber {xPos} Broken Fill", true);
 
-					var borderTrace = new TesterInterfaceBase.SeriesMeasurement(TesterInterfaceBase.TestID.Loss,
+					var borderTrace = new TesterInterfaceBase.SeriesMeasurement(TesterInterfaceBase.TestID.MpoLossEnd1,
 						new double[] { 0.0, brokenHeight, brokenHeight, 0.0, 0.0 },
 						new double[] { barTop, barTop, barBottom, barBottom, barTop });
 					graphWriter.AddTrace(borderTrace, Color.Red, false, false, $"Fiber {xPos} Broken Border", true);
@@ -360,7 +360,7 @@ namespace LinkWare {
 					// axis range (see ApplyMinimumBarHeight).
 					double minimumBarHeightDisplay = ApplyMinimumBarHeight(displayY, yMin, yMax);
 
-					var barTrace = new TesterInterfaceBase.SeriesMeasurement(TesterInterfaceBase.TestID.Loss,
+					var barTrace = new TesterInterfaceBase.SeriesMeasurement(TesterInterfaceBase.TestID.MpoLossEnd1,
 						new double[] { 0.0, minimumBarHeightDisplay, minimumBarHeightDisplay, 0.0, 0.0 },
 						new double[] { barTop, barTop, barBottom, barBottom, barTop });
 					graphWriter.AddTrace(barTrace, barColor, fill, false, $"Fiber {xPos}", false);
@@ -380,7 +380,7 @@ namespace LinkWare {
 			if (refDataList.Count == 0)
 				return;
 
-			var fonts = ReportGraphWriterFontsAndPens.CreateDefaultTools();
+			var fonts = ReportGraphWriterFontsAndPens.CreateDefaultTools(false);
 			fonts.AxisTitleFont = new Font("Arial", 7f, FontStyle.Bold);
 			graphWriter.GraphingTools = fonts;
 
@@ -483,7 +483,7 @@ namespace LinkWare {
 				double lineCenterY = fiberCount + halfBar;
 				if (upperLimit != int.MaxValue && upperLimit != int.MinValue) {
 					var upperLimitTrace = new TesterInterfaceBase.SeriesMeasurement(
-					TesterInterfaceBase.TestID.Loss,
+					TesterInterfaceBase.TestID.MpoLossEnd1,
 					new double[] { upperLimit, upperLimit },
 					new double[] { 0.5, lineCenterY + 0.2 });
 					graphWriter.AddTrace(upperLimitTrace, Color.Orange, false, false, "Upper Limit", true);
@@ -491,7 +491,7 @@ namespace LinkWare {
 
 				if (lowerLimit != int.MaxValue && lowerLimit != int.MinValue) {
 					var lowerLimitTrace = new TesterInterfaceBase.SeriesMeasurement(
-						TesterInterfaceBase.TestID.Loss,
+						TesterInterfaceBase.TestID.MpoLossEnd1,
 						new double[] { lowerLimit, lowerLimit },
 						new double[] { 0.5, lineCenterY + 0.2  });
 					graphWriter.AddTrace(lowerLimitTrace, Color.Blue, false, false, "Lower Limit", true);
@@ -509,7 +509,7 @@ namespace LinkWare {
 				double x2 = yBottomValues[i];
 
 				var trace = new TesterInterfaceBase.SeriesMeasurement(
-					TesterInterfaceBase.TestID.Loss,
+					TesterInterfaceBase.TestID.MpoLossEnd1,
 					new double[] { x1, x2, x2, x1, x1 },
 					new double[] {
 					yPos - halfBar,
@@ -1205,9 +1205,9 @@ namespace LinkWare {
 				if (pairData != null) {
 					if (plotData.Coax) {
 						graphWriter.AddTrace(pairData, Color.Blue, timeBased, false, "", true);
-					} else if (plotData.Map568A && pair == TesterInterfaceBase.PairID.twistPair2) {
+					} else if (plotData.Map568A && pair == TesterInterfaceBase.PairID.Pair12) {
 						graphWriter.AddTrace(pairData, System.Drawing.Color.SeaGreen, timeBased, false, "", true);
-					} else if (plotData.Map568A && pair == TesterInterfaceBase.PairID.twistPair3) {
+					} else if (plotData.Map568A && pair == TesterInterfaceBase.PairID.Pair36) {
 						graphWriter.AddTrace(pairData, System.Drawing.Color.Orange, timeBased, false, "", true);
 					} else {
 						graphWriter.AddTrace(pairData, CopperColors[colorIndex], timeBased, false, "", true);
@@ -1318,10 +1318,10 @@ namespace LinkWare {
 						curve.PenColor = Color.Blue;
 					}
 					if (plotData.Map568A) {
-						if (pair == TesterInterfaceBase.PairID.twistPair2) {
+						if (pair == TesterInterfaceBase.PairID.Pair12) {
 							curve.UseDefaultPenColor = false;
 							curve.PenColor = Color.SeaGreen;
-						} else if (pair == TesterInterfaceBase.PairID.twistPair3) {
+						} else if (pair == TesterInterfaceBase.PairID.Pair36) {
 							curve.UseDefaultPenColor = false;
 							curve.PenColor = Color.Orange;
 						}
@@ -2046,7 +2046,7 @@ namespace LinkWare {
 		#endregion
 
 		private static void AddTracesFromPointPairList(ReportGraphWriter rptGraph, PointPairList pointPairList, Color traceColor) {
-			var smData = ConvertPointPairListToSeriesMeasurement(pointPairList, TesterInterfaceBase.TestID.WiFiTest);
+			var smData = ConvertPointPairListToSeriesMeasurement(pointPairList, TesterInterfaceBase.TestID.Wifigraph);
 			if (smData != null) {
 				rptGraph.AddTrace(
 					smData,

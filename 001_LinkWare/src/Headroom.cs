@@ -213,7 +213,7 @@ namespace LinkWare
                     var pair = state.Pair;
                     // A pair label is appended only when the pair applies and its label is
                     // non-empty.
-                    if (pair != PairID.NotApplicable)
+                    if (pair != PairID.NotSet)
                     {
                         var cpr = m_testRec.GetCopperInterface();
                         var pairLabels = cpr?.GetPairLabels(state.TestType);
@@ -249,21 +249,21 @@ namespace LinkWare
             return name;
         }
         /// <summary>
-        /// Setting values other than 1, 2 or 3 (including 0) fall back to CAT6FullChannelPermLink.
+        /// Setting values other than 1, 2 or 3 (including 0) fall back to Next.
         /// </summary>
         public TestID GetCopperTestType()
         {
-            var tst = TestID.CAT6FullChannelPermLink;
+            var tst = TestID.Next;
             switch (MySettings.Headroom)
             {
                 case 2:
-                    tst = TestID.CAT6ProChannelPermLink;
+                    tst = TestID.AcrN;
                     break;
                 case 3:
-                    tst = TestID.CAT5eProChannelPermLink;
+                    tst = TestID.PsAcrN;
                     break;
                 case 1:
-                    tst = TestID.DFL2500_2Pair_Default;
+                    tst = TestID.ReturnLoss;
                     break;
             }
             return tst;

@@ -86,7 +86,7 @@ namespace LinkWare
             m_inProcess = false;
             m_defaultLocation = null;
             m_newSource = false;
-            m_platform = ResultPlatform.LINKWARE;
+            m_platform = ResultPlatform.NotSet;
             m_newProject = "";
             m_newFolder = "";
 
@@ -158,64 +158,64 @@ namespace LinkWare
 
             bool fileFolderImport = false;
             bool isCloudImport = false;
-            if (m_importMgr.SourceType == RecordSourceType.TESTER)
+            if (m_importMgr.SourceType == RecordSourceType.Tester)
             {
                 // Tester platforms not listed here keep the designer's image index of 2.
                 switch (m_platform)
                 {
-                    case ResultPlatform.LINKWARE:
-                    case ResultPlatform.OUTSIDE_FIBER:
+                    case ResultPlatform.NotSet:
+                    case ResultPlatform.Dtx:
                         labelPictureTester.ImageIndex = (int)(ProductImage.DTX);
                         break;
 
-                    case ResultPlatform.DSP_100:
+                    case ResultPlatform.DspGranite:
                         labelPictureTester.ImageIndex = (int)(ProductImage.DSP);
                         break;
 
-                    case ResultPlatform.DSX_5000:
+                    case ResultPlatform.Mantis:
                         labelPictureTester.ImageIndex = (int)(ProductImage.DSX);
                         break;
 
-                    case ResultPlatform.SimpliFiber_PRO:
-                    case ResultPlatform.SimpliFiber_Plus:
+                    case ResultPlatform.SimplifiberPro:
+                    case ResultPlatform.Simplifiber:
                         labelPictureTester.ImageIndex = (int)(ProductImage.SIMPLIFIBER);
                         break;
 
-                    case ResultPlatform.CV:
+                    case ResultPlatform.Certifiber:
                         labelPictureTester.ImageIndex = (int)(ProductImage.CERTIFIBER);
                         break;
 
-                    case ResultPlatform.Fusion:
+                    case ResultPlatform.MultiFiberPro:
                         labelPictureTester.ImageIndex = (int)(ProductImage.FUSION);
                         break;
 
-                    case ResultPlatform.Arroyo:
+                    case ResultPlatform.LinkIQ:
                         labelPictureTester.ImageIndex = (int)(ProductImage.ARROYO);
                         break;
                 }
                 btnChangeSource.Visible = false;
 
             }
-            else if (m_importMgr.SourceType == RecordSourceType.FILE_FOLDER)
+            else if (m_importMgr.SourceType == RecordSourceType.Folder)
             {
                 labelPictureTester.ImageIndex = (int)ProductImage.CLOSE;
                 btnChangeSource.Text = Txt.SELECT_FOLDER;
                 fileFolderImport = true;
 
             }
-            else if (m_importMgr.SourceType == RecordSourceType.FILE)
+            else if (m_importMgr.SourceType == RecordSourceType.File)
             {
                 labelPictureTester.ImageIndex = (int)ProductImage.LF_PC;
                 btnChangeSource.Text = Txt.SELECT_FILE;
                 fileFolderImport = true;
             }
-            else if (m_importMgr.SourceType == RecordSourceType.DEVICE)
+            else if (m_importMgr.SourceType == RecordSourceType.Usb)
             {
                 labelPictureTester.ImageIndex = (int)ProductImage.USB;
                 btnChangeSource.Text = Txt.CHANGE_LOCATION;
                 fileFolderImport = true;
             }
-            else if (m_importMgr.SourceType == RecordSourceType.CLOUD)
+            else if (m_importMgr.SourceType == RecordSourceType.Cloud)
             {
                 isCloudImport = true;
                 labelPictureTester.ImageIndex = (int)ProductImage.LW_LIVE;
@@ -296,9 +296,9 @@ namespace LinkWare
             if (m_inProcess)
                 return;
 
-            if (m_importMgr.SourceType == RecordSourceType.FILE_FOLDER
-                || m_importMgr.SourceType == RecordSourceType.FILE
-                || m_importMgr.SourceType == RecordSourceType.DEVICE)
+            if (m_importMgr.SourceType == RecordSourceType.Folder
+                || m_importMgr.SourceType == RecordSourceType.File
+                || m_importMgr.SourceType == RecordSourceType.Usb)
             {
                 // Closes with NewSource true so the caller can pick a new file, folder or device.
                 // For TESTER and CLOUD the button is hidden.
@@ -359,7 +359,7 @@ namespace LinkWare
                 ImportStatus status = m_importMgr.SetupToSelect();
                 m_inProcess = false;
 
-                if (status != ImportStatus.SUCCESS)
+                if (status != ImportStatus.OK)
                 {
                     Exit(status);
                     return;
@@ -383,7 +383,7 @@ namespace LinkWare
                 {
                     // A cloud source is always shown under this fixed name instead of
                     // m_sourceName.
-                    importRecInfoCatalog.RecordSourceName = (m_importMgr.SourceType == RecordSourceType.CLOUD) ? "LinkWare™ Live" : m_sourceName;
+                    importRecInfoCatalog.RecordSourceName = (m_importMgr.SourceType == RecordSourceType.Cloud) ? "LinkWare™ Live" : m_sourceName;
 
                     ImportRecordSelector recSelector = new ImportRecordSelector(importRecInfoCatalog,
                                                                     m_importMgr.AllowUpdateCableIDs());
@@ -528,20 +528,20 @@ namespace LinkWare
             System.Threading.Thread.Sleep(1000);
             switch (status)
             {
-                case ImportStatus.SUCCESS:
+                case ImportStatus.OK:
                     DialogResult = DialogResult.OK;
                     break;
 
-                case ImportStatus.CANCELLED:
+                case ImportStatus.Canceled:
                     DialogResult = DialogResult.Cancel;
                     break;
 
-                case ImportStatus.FAILED:
+                case ImportStatus.Abort:
                     DialogResult = DialogResult.Abort;
                     break;
 
-                // Any status other than CANCELLED or FAILED closes the dialog with OK, just as
-                // SUCCESS does.
+                // Any status other than Canceled or Abort closes the dialog with OK, just as
+                // OK does.
                 default:
                     DialogResult = DialogResult.OK;
                     break;
@@ -706,31 +706,31 @@ namespace LinkWare
                             labelPictureImportTo.ImageIndex = (int)ComponentImage.CLOSE;
                             break;
 
-                        case Node606ALevel.PROJECT:
+                        case Node606ALevel.Project:
                             labelPictureImportTo.ImageIndex = (int)ComponentImage.PROJECT;
                             break;
 
-                        case Node606ALevel.SITE:
+                        case Node606ALevel.Site:
                             labelPictureImportTo.ImageIndex = (int)ComponentImage.SITE;
                             break;
 
-                        case Node606ALevel.BUILDING:
+                        case Node606ALevel.Building:
                             labelPictureImportTo.ImageIndex = (int)ComponentImage.BUILDING;
                             break;
 
-                        case Node606ALevel.FLOOR:
+                        case Node606ALevel.Floor:
                             labelPictureImportTo.ImageIndex = (int)ComponentImage.FLOOR;
                             break;
 
-                        case Node606ALevel.CLOSET:
+                        case Node606ALevel.Room:
                             labelPictureImportTo.ImageIndex = (int)ComponentImage.CLOSET;
                             break;
 
-                        case Node606ALevel.RACK:
+                        case Node606ALevel.Rack:
                             labelPictureImportTo.ImageIndex = (int)ComponentImage.RACK;
                             break;
 
-                        case Node606ALevel.PATCH:
+                        case Node606ALevel.Patch:
                             labelPictureImportTo.ImageIndex = (int)ComponentImage.PATCH;
                             break;
                     }

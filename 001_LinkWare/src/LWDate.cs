@@ -20,7 +20,7 @@ namespace LinkWare
 
             var dateFmt = (LwDataDate.DateFormat)dateOption;
             // TimeFormat 0 selects 24-hour time; every other value selects 12-hour time.
-            var timeFmt = MySettings.TimeFormat == 0 ? LwDataDate.TimeFormat.H_24 : LwDataDate.TimeFormat.H_12;
+            var timeFmt = MySettings.TimeFormat == 0 ? LwDataDate.TimeFormat.HOUR_24 : LwDataDate.TimeFormat.HOUR_12;
             return LwDataDate.DateTimeString(span, dateFmt, timeFmt, false);
         }
         public static string DateTimeString(System.DateTime date)
@@ -50,7 +50,7 @@ namespace LinkWare
             }
 
             var dateFmt = (LwDataDate.DateFormat)dateOption;
-            var timeFmt = MySettings.TimeFormat == 0 ? LwDataDate.TimeFormat.H_24 : LwDataDate.TimeFormat.H_12;
+            var timeFmt = MySettings.TimeFormat == 0 ? LwDataDate.TimeFormat.HOUR_24 : LwDataDate.TimeFormat.HOUR_12;
             // Differs from DateTimeString only in the final true argument.
             return LwDataDate.DateTimeString(span, dateFmt, timeFmt, true);
         }
@@ -75,7 +75,7 @@ namespace LinkWare
         }
         public static string TimeOnly(double span)
         {
-            var timeFmt = MySettings.TimeFormat == 0 ? LwDataDate.TimeFormat.H_24 : LwDataDate.TimeFormat.H_12;
+            var timeFmt = MySettings.TimeFormat == 0 ? LwDataDate.TimeFormat.HOUR_24 : LwDataDate.TimeFormat.HOUR_12;
             return LwDataDate.TimeString(span, timeFmt, false);
         }
     }

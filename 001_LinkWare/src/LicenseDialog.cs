@@ -39,12 +39,12 @@ namespace LinkWare
         private void gp1_Click(object sender, System.EventArgs e)
         {
             LinkWareApp.MF.Cursor = Cursors.WaitCursor;
-            ResultPlatform[] que = new ResultPlatform[] { ResultPlatform.Versiv };
+            ResultPlatform[] que = new ResultPlatform[] { ResultPlatform.Mantis };
             TesterConnectInfo testerConnectInfo = null;
             DeviceInfo[] devInfoArray = null;
             LinkWareApp.MF.Cursor = Cursors.Default;
             bool retry = false;
-            ITester iTester = LinkWareApp.MF.FastTesterUtil(que, ref testerConnectInfo, ref retry, TesterType.Communication);
+            ITester iTester = LinkWareApp.MF.FastTesterUtil(que, ref testerConnectInfo, ref retry, TesterType.Both);
             ITesterRegInfo iTesterRegInfo = iTester != null && testerConnectInfo != null ? iTester.GetRegistrationInfoInterface() : null;
             if (iTesterRegInfo != null)
             {

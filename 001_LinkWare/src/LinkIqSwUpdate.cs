@@ -66,7 +66,7 @@ namespace LinkWare
 				mf.Cursor = Cursors.WaitCursor;
 
             TesterConnectInfo tInfo = TesterSelect.SelectAttachedTester(
-                ResultPlatform.LINKIQ, TesterType.PWR, false);
+                ResultPlatform.LinkIQ, TesterType.Both, false);
 			// No selected tester or no connection ends quietly with no message.
 			ITester tester = tInfo != null ? LinkWareData.TesterManager.ConnectToTester(tInfo) : null;
 			if ( tester == null )
@@ -93,7 +93,7 @@ namespace LinkWare
         /// home-screen message; it may be null.
         /// </summary>
         TesterConnectInfo testerInfo = TesterSelect.SelectAttachedTester(
-                ResultPlatform.LINKIQ, TesterType.PWR, false);
+                ResultPlatform.LinkIQ, TesterType.Both, false);
 		private bool m_main;
 		/// <summary>
 		/// Perform LinkiQ firmware update.
@@ -178,47 +178,46 @@ namespace LinkWare
                     // shows a failure text.
                     switch (updateStat)
                     {
-                        case UpdateStat.SWU_BAD_ERASE:
+                        case UpdateStat.FailedWritting:
                             strInfo = Txt.FAIL_WRITE;
                             break;
 
-                        case UpdateStat.SWU_BAD_DATA_FILE:
+                        case UpdateStat.BadFile:
                             strInfo = Txt.BAD_DATA_FILE;
                             break;
 
-                        case UpdateStat.SWU_NOT_NEEDED:
+                        case UpdateStat.NotNeeded:
                             strInfo = Txt.SWU_NOT_NEEDED;
                             break;
 
-                        case UpdateStat.SWU_BUSY:
+                        case UpdateStat.Busy:
                             strInfo = Txt.TESTER_BUSY;
                             break;
 
 
-                        case UpdateStat.SWU_NOT_FOUND:
+                        case UpdateStat.NoFile:
                             strInfo = Txt.SWU_MISSING;
                             break;
 
-                        case UpdateStat.SWU_LOW_BATTERY:
+                        case UpdateStat.BatteryLow:
                             strInfo = Txt.SWU_LOW_BAT;
                             break;
 
-                        case UpdateStat.SWU_OK:
+                        case UpdateStat.Good:
                             strInfo = Txt.SWU_GOOD;
                             ret = true;
                             break;
-                        case UpdateStat.SWU_NOT_RELEASED:
+                        case UpdateStat.NotReleased:
                             strInfo = Txt.UPDATE_UNRELEASED;
                             break;
-                        case UpdateStat.SWU_MEMFULL:
+                        case UpdateStat.MemoryFull:
                             strInfo = Txt.UPDATE_MEMFULL;
                             break;
-                        case UpdateStat.SWU_DB_UPGRADE:
+                        case UpdateStat.DbRequiresNewerFirmware:
                             strInfo = "Database update requires newer firmware on tester.";
                             break;
 
-                        case UpdateStat.SWU_CANCEL:
-                        case UpdateStat.SWU_QUEUED:
+                        case UpdateStat.GeneralFailure:
                         default:
                             strInfo = Txt.FAILED_UPGRADER;
                             break;

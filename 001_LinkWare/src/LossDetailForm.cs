@@ -235,10 +235,10 @@ public class LossDetailForm : System.Windows.Forms.Form
 			}
 			// SKIP and NOT_TESTED leave the status blank. FAIL is red, and any other status keeps
 			// the default colour.
-			if (lenMsmt.Status != ResultStatus.SKIP && lenMsmt.Status != ResultStatus.NOT_TESTED)
+			if (lenMsmt.Status != ResultStatus.NotSet && lenMsmt.Status != ResultStatus.NotSet)
 			{
 				lblLengthStatus.Text = EnumString.Text(lenMsmt.Status);
-                if (lenMsmt.Status == ResultStatus.FAIL)
+                if (lenMsmt.Status == ResultStatus.Fail)
                 {
                     lblLengthStatus.ForeColor = System.Drawing.Color.Red;
                 }
@@ -278,10 +278,10 @@ public class LossDetailForm : System.Windows.Forms.Form
 			{
 				lblDelayLim.Text = "";
 			}
-			if (propDelayMs.Status != ResultStatus.SKIP && propDelayMs.Status != ResultStatus.NOT_TESTED)
+			if (propDelayMs.Status != ResultStatus.NotSet && propDelayMs.Status != ResultStatus.NotSet)
 			{
 				lblDelayStatus.Text = EnumString.Text(propDelayMs.Status);
-                if (propDelayMs.Status == ResultStatus.FAIL)
+                if (propDelayMs.Status == ResultStatus.Fail)
                 {
                     lblDelayStatus.ForeColor = System.Drawing.Color.Red;
                 }
@@ -319,7 +319,7 @@ public class LossDetailForm : System.Windows.Forms.Form
 			return;
 
 		lblStatus.Text = EnumString.Text(lossMsmt.Status);
-        if (lossMsmt.Status == ResultStatus.FAIL)
+        if (lossMsmt.Status == ResultStatus.Fail)
         {
             lblStatus.ForeColor = System.Drawing.Color.Red;
         }
@@ -433,7 +433,7 @@ public class LossDetailForm : System.Windows.Forms.Form
 		SingleMeasurement lossMsmt = (lossMsmt1 != null) ? lossMsmt1 : lossMsmt2; 
 
 		// reference date is same for both wl, just use either one, they should have been set as a pair.
-		if (lossMsmt != null && lossMsmt[SingleMeasurement.ParamID.REF_DATE] != null)
+		if (lossMsmt != null && lossMsmt[SingleMeasurement.ParamID.LossReferenceDate] != null)
 		{
 			setupLbl[labelIdx].Text = Txt.REFERENCE_DATE;
 			setupLbl[labelIdx].Visible = true;
@@ -447,7 +447,7 @@ public class LossDetailForm : System.Windows.Forms.Form
 		// ref method
 		LossTest.Method method = m_lossTest.TestMethod;
 		// NONE means no method was recorded, so no row is added.
-		if (method != LossTest.Method.NONE )
+		if (method != LossTest.Method.None )
 		{
 			setupLbl[labelIdx].Text = Txt.REFERENCE_METHOD;
 			setupLbl[labelIdx].Visible = true;
@@ -458,7 +458,7 @@ public class LossDetailForm : System.Windows.Forms.Form
 		// test mode
 		LossTest.Mode config = m_lossTest.TestConfig;
 		// NONE means no configuration was recorded, so no row is added.
-		if (config != LossTest.Mode.NONE)
+		if (config != LossTest.Mode.None)
 		{
 			setupLbl[labelIdx].Text = Txt.CONFIGURATION;
 			setupLbl[labelIdx].Visible = true;
@@ -470,7 +470,7 @@ public class LossDetailForm : System.Windows.Forms.Form
 		if (lossMsmt1 != null && wl1 > 0)
 		{
 			LightSrcType lightSrc = lossMsmt1.LightSource;
-			if (lightSrc != LightSrcType.NOT_USED)
+			if (lightSrc != LightSrcType.None)
 			{
 				setupLbl[labelIdx].Text = Txt.LIGHT_SOURCE + " @ " + wl1Str;
 				setupLbl[labelIdx].Visible = true;
@@ -481,7 +481,7 @@ public class LossDetailForm : System.Windows.Forms.Form
 		if (lossMsmt2 != null && wl2 > 0)
 		{
 			LightSrcType lightSrc = lossMsmt2.LightSource;
-			if (lightSrc != LightSrcType.NOT_USED)
+			if (lightSrc != LightSrcType.None)
 			{
 				setupLbl[labelIdx].Text = Txt.LIGHT_SOURCE + " @ " + wl2Str;
 				setupLbl[labelIdx].Visible = true;
@@ -523,7 +523,7 @@ public class LossDetailForm : System.Windows.Forms.Form
 		}
 
 		// Polarity
-		if (m_lossTest.TestPolarity != Polarity.NONE)
+		if (m_lossTest.TestPolarity != Polarity.None)
 		{
 			setupLbl[labelIdx].Text = Txt.POLARITY;
 			setupLbl[labelIdx].Visible = true;

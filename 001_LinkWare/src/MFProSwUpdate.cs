@@ -62,7 +62,7 @@ namespace LinkWare
 
             // Only attached testers of this type are offered, and this happens before any file is
             // chosen.
-            TesterConnectInfo tci = TesterSelect.SelectAttachedTester(ResultPlatform.TestExpert, TesterType.MfProOtdr, false);        // Limit options now
+            TesterConnectInfo tci = TesterSelect.SelectAttachedTester(ResultPlatform.MultiFiberPro, TesterType.Main, false);        // Limit options now
             ITester t = tci != null ? LinkWareData.TesterManager.ConnectToTester(tci) : null;
 
             // The cursor is restored on every exit path, including when no tester is picked.
@@ -206,12 +206,12 @@ namespace LinkWare
                    // Any status not listed here counts as success and returns true.
                    switch (stat)
                    {
-                       case UpdateStat.FailToWrite: MyMessageBox.Show(Txt.FAIL_WRITE, LinkWareApp.Name); break;
-                       case UpdateStat.GeneralError: MyMessageBox.Show(Txt.BAD_DATA_FILE + " (1)", LinkWareApp.Name); break;
-                       case UpdateStat.GoodNoUpdate: MyMessageBox.Show(Txt.SWU_NOT_NEEDED, LinkWareApp.Name); break;
-                       case UpdateStat.TesterBusy: MyMessageBox.Show(Txt.TESTER_BUSY, LinkWareApp.Name); break;
-                       case UpdateStat.SaveFileMissing: MyMessageBox.Show(Txt.SWU_MISSING, LinkWareApp.Name); break;
-                       case UpdateStat.LowBattery: MyMessageBox.Show(Txt.SWU_LOW_BAT, LinkWareApp.Name); break;
+                       case UpdateStat.FailedWritting: MyMessageBox.Show(Txt.FAIL_WRITE, LinkWareApp.Name); break;
+                       case UpdateStat.BadFile: MyMessageBox.Show(Txt.BAD_DATA_FILE + " (1)", LinkWareApp.Name); break;
+                       case UpdateStat.NotNeeded: MyMessageBox.Show(Txt.SWU_NOT_NEEDED, LinkWareApp.Name); break;
+                       case UpdateStat.Busy: MyMessageBox.Show(Txt.TESTER_BUSY, LinkWareApp.Name); break;
+                       case UpdateStat.NoFile: MyMessageBox.Show(Txt.SWU_MISSING, LinkWareApp.Name); break;
+                       case UpdateStat.BatteryLow: MyMessageBox.Show(Txt.SWU_LOW_BAT, LinkWareApp.Name); break;
                        default: retVal = true; MyMessageBox.Show(Txt.SWU_GOOD, LinkWareApp.Name); break;
                    }
                }

@@ -867,7 +867,7 @@ namespace LinkWare
                         }
                         // Get the record and add it to the report:
                         TestRecord rec = lwFile.UpdateCurrentRecord(recIndex);
-                        if (rec.GetMetaData().Platform != ResultPlatform.SwitchPoE && rec.GetMetaData().Platform != ResultPlatform.SwitchAndPoE)
+                        if (rec.GetMetaData().Platform != ResultPlatform.LinkIQ && rec.GetMetaData().Platform != ResultPlatform.LinkIQDuo)
                         {
                             TestBrief brief = rec.GetBrief();
                             IOtdrResult otdr = rec != null ? rec.GetOtdrInterface() : null;
@@ -1036,7 +1036,7 @@ namespace LinkWare
                                             string errMsg = xmlTest.ErrMessage();
                                             if (!string.IsNullOrEmpty(errMsg))
                                             {
-                                                Err.Display(ErrorID.MISC_SHOW_USER, ErrSeverity.Moderate, errMsg, errMsg);
+                                                Err.Display(ErrorID.Exception, ErrSeverity.NonFatal, errMsg, errMsg);
                                             }
                                         }
                                         else
@@ -1046,7 +1046,7 @@ namespace LinkWare
                                     }
                                     catch (Exception xe)
                                     {
-                                        Err.Display(ErrorID.MISC_SHOW_USER, ErrSeverity.Moderate, xe.Message, xe.Message);
+                                        Err.Display(ErrorID.Exception, ErrSeverity.NonFatal, xe.Message, xe.Message);
                                         success = false;
                                     }
 

@@ -333,7 +333,7 @@ namespace LinkWare {
 
          if (keyData == (Keys.U | Keys.Control | Keys.Alt) && UtilityPasswordCheck("<UTILITY_PASSWORD_A>")) {
             CmdInterfaceDialog ci = new CmdInterfaceDialog();
-            ci.Tester = ResultPlatform.DTX;
+            ci.Tester = ResultPlatform.Dtx;
             ci.Title = "DTX Command Prompt";
             ci.ShowDialog();
             ci.Dispose();
@@ -427,9 +427,9 @@ namespace LinkWare {
          // attempt starts from a new file.
          for (int trys = 0; trys < 2 && !OK; ++trys) { //do this twice to purge an errant db
             try {
-               OK = m_recCopy.Open(dbName) == SQLiteTbl.DbStat.OK;
-               OK = OK && m_recDataCopy.Open(m_recCopy) == SQLiteTbl.DbStat.OK;
-               OK = OK && m_adminCopy.Open(m_recCopy) == SQLiteTbl.DbStat.OK;
+               OK = m_recCopy.Open(dbName) == SQLiteTbl.DbStat.DbGood;
+               OK = OK && m_recDataCopy.Open(m_recCopy) == SQLiteTbl.DbStat.DbGood;
+               OK = OK && m_adminCopy.Open(m_recCopy) == SQLiteTbl.DbStat.DbGood;
                if (OK) {
                   m_recCopy.InitNewFile();
                   m_recDataCopy.InitNewFile();

@@ -163,7 +163,7 @@ namespace LinkWare
       //****************************************************************
       private void OnImportLinkIq(object sender, EventArgs e)
       {
-      ImportFromTester(ResultPlatform.LinkIq);
+      ImportFromTester(ResultPlatform.LinkIQ);
       }
 
       //****************************************************************
@@ -695,7 +695,7 @@ namespace LinkWare
       Cursor = Cursors.WaitCursor;
 
       // Select a Tester
-      tci = TesterSelect.SelectAttachedTester(tester, TesterType.Utility, false);
+      tci = TesterSelect.SelectAttachedTester(tester, TesterType.Both, false);
 
       // If Tester selected
       mantis = (tci != null) ? TesterManager.ConnectToTester(tci) : null;
@@ -1047,9 +1047,9 @@ namespace LinkWare
       // The tester software version is passed along with the image.
       UpdateStat stat = testerUtils.UpdateCustomLogo(bmp, png, swVer);
       // Any status other than success or a persist failure is reported as a bad image.
-      if (stat == UpdateStat.SUCCEED)
+      if (stat == UpdateStat.Good)
       MyMessageBox.Show(Txt.SUCCESS, LinkWareApp.Name);
-      else if (stat == UpdateStat.FAIL_PERSIST)
+      else if (stat == UpdateStat.FailedWritting)
       MyMessageBox.Show(Txt.FAIL_WRITE, LinkWareApp.Name);
       else
       MyMessageBox.Show(Txt.BAD_BMP, LinkWareApp.Name);
@@ -1104,7 +1104,7 @@ namespace LinkWare
 
       // Select a Tester
       tci = TesterSelect.SelectAttachedTester(ResultPlatform.OptiFiber,
-      TesterType.Utility, false);
+      TesterType.Both, false);
 
       // If Tester selected
       mantis = (tci != null) ? TesterManager.ConnectToTester(tci) : null;

@@ -25,7 +25,7 @@ namespace LinkWare
         {
             // The connection chain yields null at any step where no tester is chosen, the
             // connection fails or no utility is available, and then nothing happens.
-            TesterConnectInfo connInfo = TesterSelect.SelectAttachedTester(ResultPlatform.OPTIFIBER, TesterType.TESTER_STANDARD, false);
+            TesterConnectInfo connInfo = TesterSelect.SelectAttachedTester(ResultPlatform.OptiFiber, TesterType.Both, false);
             ITester    tester =(connInfo != null) ? TesterManager.ConnectToTester(connInfo) : null;
             ITesterUtility  utility = (tester != null) ? tester.GetTesterUtilities() : null;
 
@@ -69,7 +69,7 @@ namespace LinkWare
                                 MyMessageBox.Show(Txt.FAIL_WRITE, LinkWareApp.Name);
                             }
 
-                            UsageTracker.Log("lwpc.testerUtility.testerSetup", PlatformUsageText(ResultPlatform.OPTIFIBER));
+                            UsageTracker.Log("lwpc.testerUtility.testerSetup", PlatformUsageText(ResultPlatform.OptiFiber));
                         }
                     }
                 }
@@ -86,7 +86,7 @@ namespace LinkWare
         /// </summary>
         public void ShowTestRecordDetail(TestRecord trec)
         {
-            if (trec.GetMetaData().Type == TestID.OPTIFIBER.ToString() && trec.GetBrief()[0].wifiConnectTest == null)
+            if (trec.GetMetaData().Type == TestID.WifiConnect.ToString() && trec.GetBrief()[0].wifiConnectTest == null)
             {
                 // Do not show the WIFI window unless it is a WIFI test record.
                 if (m_detailDlg != null)
@@ -237,13 +237,13 @@ namespace LinkWare
         {
             DisplayDialog  dlg = new DisplayDialog();
 
-            dlg.Tester = ResultPlatform.DSP_3000;
+            dlg.Tester = ResultPlatform.DspGranite;
             dlg.Title = Txt.MSCREENDUMP;
             dlg.HasZoom = true;
             dlg.ShowDialog();
             dlg.Dispose();
 
-            UsageTracker.Log("lwpc.testerUtility.display", PlatformUsageText(ResultPlatform.DSP_3000));
+            UsageTracker.Log("lwpc.testerUtility.display", PlatformUsageText(ResultPlatform.DspGranite));
         }
 
         private void menuDspUpdate_Click(object sender, System.EventArgs e)
@@ -251,14 +251,14 @@ namespace LinkWare
             DspSwUpdate    dlg = new DspSwUpdate();
 
             dlg.Update();
-            UsageTracker.Log("lwpc.testerUtility.softwareUpdate", PlatformUsageText(ResultPlatform.DSP_3000));
+            UsageTracker.Log("lwpc.testerUtility.softwareUpdate", PlatformUsageText(ResultPlatform.DspGranite));
         }
 
         private void menuDspSetups_Click(object sender, System.EventArgs e)
         {
             SetupsDialog dlg = new SetupsDialog();
 
-            dlg.Tester = ResultPlatform.DSP_3000;
+            dlg.Tester = ResultPlatform.DspGranite;
             dlg.Title = Txt.MDSP_SETUP.Replace("...", "");
             dlg.FileFilter = "DSP Setup files (*.set)|*.set";
             dlg.ToText = Txt.MTODSP;
@@ -266,27 +266,27 @@ namespace LinkWare
             dlg.ShowDialog();
             dlg.Dispose();
 
-            UsageTracker.Log("lwpc.testerUtility.testerSetup", PlatformUsageText(ResultPlatform.DSP_3000));
+            UsageTracker.Log("lwpc.testerUtility.testerSetup", PlatformUsageText(ResultPlatform.DspGranite));
         }
 
         private void menuDspIdList_Click(object sender, System.EventArgs e)
         {
             CableIdListDialog dlg = new CableIdListDialog();
 
-            dlg.Tester = ResultPlatform.DSP_3000;
+            dlg.Tester = ResultPlatform.DspGranite;
             dlg.Title = Txt.IDLIST_DSP;
 
             dlg.ShowDialog();
             dlg.Dispose();
 
-            UsageTracker.Log("lwpc.testerUtility.createIdList", PlatformUsageText(ResultPlatform.DSP_3000));
+            UsageTracker.Log("lwpc.testerUtility.createIdList", PlatformUsageText(ResultPlatform.DspGranite));
         }
 
         private void menuDspSwVer_Click(object sender, System.EventArgs e)
         {
             SwVersionDialog dlg =new SwVersionDialog();
 
-            dlg.Tester = ResultPlatform.DSP_3000;
+            dlg.Tester = ResultPlatform.DspGranite;
 
             dlg.ShowDialog();
             dlg.Dispose();
@@ -296,21 +296,21 @@ namespace LinkWare
         {
             PermLinkDialog dlg = new PermLinkDialog(); 
 
-            dlg.Tester = ResultPlatform.DSP_3000;
+            dlg.Tester = ResultPlatform.DspGranite;
 
             dlg.ShowDialog();
             dlg.Dispose();
 
-            UsageTracker.Log("lwpc.testerUtility.permLinkCal", PlatformUsageText(ResultPlatform.DSP_3000));
+            UsageTracker.Log("lwpc.testerUtility.permLinkCal", PlatformUsageText(ResultPlatform.DspGranite));
         }
 
         private void menuOmniDel_Click(object sender, System.EventArgs e)
         {
-            DeleteAllTests dlg = new DeleteAllTests(ResultPlatform.OMNISCANNER);
+            DeleteAllTests dlg = new DeleteAllTests(ResultPlatform.OmniScanner);
 
             dlg.DeleteAll();
 
-            UsageTracker.Log("lwpc.testerUtility.deleteAllResults", PlatformUsageText(ResultPlatform.OMNISCANNER));
+            UsageTracker.Log("lwpc.testerUtility.deleteAllResults", PlatformUsageText(ResultPlatform.OmniScanner));
         }
 
         private void menuOmniPlCal_Click(object sender, System.EventArgs e)
@@ -319,20 +319,20 @@ namespace LinkWare
 
         private void menuSimpliFiberProDel_Click(object sender, System.EventArgs e)
         {
-            DeleteAllTests dlg = new DeleteAllTests(ResultPlatform.SIMPLIFIBER);
+            DeleteAllTests dlg = new DeleteAllTests(ResultPlatform.SimplifiberPro);
 
             dlg.DeleteAll();
 
-            UsageTracker.Log("lwpc.testerUtility.deleteAllResults", PlatformUsageText(ResultPlatform.SIMPLIFIBER));
+            UsageTracker.Log("lwpc.testerUtility.deleteAllResults", PlatformUsageText(ResultPlatform.SimplifiberPro));
         }
 
         private void menuMFProDel_Click(object sender, System.EventArgs e)
         {
-            DeleteAllTests dlg = new DeleteAllTests(ResultPlatform.MULTIFIBER);
+            DeleteAllTests dlg = new DeleteAllTests(ResultPlatform.MultiFiberPro);
 
             dlg.DeleteAll();
 
-            UsageTracker.Log("lwpc.testerUtility.deleteAllResults", PlatformUsageText(ResultPlatform.MULTIFIBER));
+            UsageTracker.Log("lwpc.testerUtility.deleteAllResults", PlatformUsageText(ResultPlatform.MultiFiberPro));
         }
 
         private void menuMFProUpdate_Click(object sender, System.EventArgs e)
@@ -340,7 +340,7 @@ namespace LinkWare
             MFProSwUpdate dlg = new MFProSwUpdate();
 
             dlg.AutoUpdate();
-            UsageTracker.Log("lwpc.testerUtility.softwareUpdate", PlatformUsageText(ResultPlatform.MULTIFIBER));
+            UsageTracker.Log("lwpc.testerUtility.softwareUpdate", PlatformUsageText(ResultPlatform.MultiFiberPro));
         }
 
         private void menuCheckUpdates_Click(object sender, EventArgs e)
@@ -475,14 +475,14 @@ namespace LinkWare
                     FiberMerger    merger = new FiberMerger(fm.DbMgr);
 
                     // If no mergeable recs, give message and get out.
-                    if (merger.ProcessState == RecordProcessor.State.NONE_TO_PROCESS)
+                    if (merger.ProcessState == RecordProcessor.State.NoRecs)
                     {
                         MyMessageBox.Show(Txt.MERGE_NOMERGEABLES, LinkWareApp.Name);
                         return;
                     }
 
                     // Nothing to do if all records are already processed
-                    if (merger.ProcessState == RecordProcessor.State.ALL_PROCESSED)
+                    if (merger.ProcessState == RecordProcessor.State.Done)
                     {
                         return;
                     }
@@ -543,9 +543,9 @@ namespace LinkWare
                 {
                     OtdrBidirAvgGenerator    bidirProcessor = new OtdrBidirAvgGenerator(fm.LwFile);
 
-                    // Only the NONE_PROCESSED state goes on. Every other state shows the
+                    // Only the OK state goes on. Every other state shows the
                     // none-found message.
-                    if (bidirProcessor.ProcessState == RecordProcessor.State.NONE_PROCESSED)
+                    if (bidirProcessor.ProcessState == RecordProcessor.State.OK)
                     {   
                         bidirProcessor.TitleText = Txt.GENERATE_BIDIR;
                         bidirProcessor.AllRecsText = Txt.BIDIR_AVG_ALL;
@@ -600,24 +600,24 @@ namespace LinkWare
         {
             switch (platform)
             {
-                case ResultPlatform.DSP_5100CHS:
-                case ResultPlatform.DSP_3000:
+                case ResultPlatform.DspDyna:
+                case ResultPlatform.DspGranite:
                     return "dsp";
-                case ResultPlatform.DTX:
+                case ResultPlatform.Dtx:
                     return "dtx";
-                case ResultPlatform.VERSIV:
+                case ResultPlatform.Mantis:
                     return "versiv";
-                case ResultPlatform.MULTIFIBER:
+                case ResultPlatform.MultiFiberPro:
                     return "multifiberPro";
-                case ResultPlatform.OPTIFIBER:
+                case ResultPlatform.OptiFiber:
                     return "optifiber";
-                case ResultPlatform.SIMPLIFIBER:
+                case ResultPlatform.SimplifiberPro:
                     return "simplifiberPro";
-                case ResultPlatform.OMNISCANNER:
+                case ResultPlatform.OmniScanner:
                     return "omniScanner";
-                case ResultPlatform.JDSU_PE3:
+                case ResultPlatform.LinkIQ:
                     return "Arroyo";
-                case ResultPlatform.JDSU_AXS_100:
+                case ResultPlatform.LinkIQDuo:
                     return "elroy";
                 default:
                     return "";
@@ -721,14 +721,14 @@ namespace LinkWare
 
                                     // Records from these platforms are never exported to
                                     // statistics, whatever tests they hold.
-                                    if (meta.Platform == ResultPlatform.OMNIFIBER || meta.Platform == ResultPlatform.CABLEIQ ||
-                                        meta.Platform == ResultPlatform.SIMPLIFIBER || meta.Platform == ResultPlatform.MULTIFIBER ||
-                                        meta.Platform == ResultPlatform.OTAU || meta.Platform == ResultPlatform.OMNISCANNER ||
-                                        meta.Platform == ResultPlatform.JDSU_PE3 || meta.Platform == ResultPlatform.JDSU_AXS_100)
+                                    if (meta.Platform == ResultPlatform.Fm150 || meta.Platform == ResultPlatform.PentaScanner ||
+                                        meta.Platform == ResultPlatform.SimplifiberPro || meta.Platform == ResultPlatform.MultiFiberPro ||
+                                        meta.Platform == ResultPlatform.Simplifiber || meta.Platform == ResultPlatform.OmniScanner ||
+                                        meta.Platform == ResultPlatform.LinkIQ || meta.Platform == ResultPlatform.LinkIQDuo)
                                     {
                                         exportable = false;
                                     }
-                                    else if (meta.Media == MediaType.CU || meta.Media == MediaType.BOTH_CU_FIBER)
+                                    else if (meta.Media == MediaType.TwistedPair || meta.Media == MediaType.Coax)
                                     {
                                         ICopperResult copperResult = trec.GetCopperInterface();
 
@@ -739,7 +739,7 @@ namespace LinkWare
                                             exportable = false;
                                         }
                                     }
-                                    else if (meta.Media == MediaType.FIBER)
+                                    else if (meta.Media == MediaType.Fiber)
                                     {
                                         IFiberResult fiberLPResult = trec.GetFiberLossPowerInterface();
                                         IOtdrResult fiberOTDRResult = trec.GetOtdrInterface();
@@ -845,7 +845,7 @@ namespace LinkWare
                 using (ErrMgr.StartFunction("OTDR Trace Viewer", null))
                 {
                     LinkWareFile lwf = fm.LwFile;
-                    OtdrTraceViewDialog dlg = new OtdrTraceViewDialog(lwf, FiberEnd.NA, false, this);
+                    OtdrTraceViewDialog dlg = new OtdrTraceViewDialog(lwf, FiberEnd.None, false, this);
                     // Abort means the list had no traces to show.
                     if (dlg.ShowDialog(this) == DialogResult.Abort)
                     {
@@ -1015,8 +1015,8 @@ namespace LinkWare
             // Each project setup action runs, and is logged, only when the PIN check passes.
             if (UtilityMenuPinCheck())
             {
-                UploadProject(ResultPlatform.VERSIV);
-                UsageTracker.Log("lwpc.testerUtility.readProjectSetup", PlatformUsageText(ResultPlatform.VERSIV));
+                UploadProject(ResultPlatform.Mantis);
+                UsageTracker.Log("lwpc.testerUtility.readProjectSetup", PlatformUsageText(ResultPlatform.Mantis));
             }
         }
 
@@ -1024,8 +1024,8 @@ namespace LinkWare
         {
             if (UtilityMenuPinCheck())
             {
-                DownloadProjectSetup(ResultPlatform.VERSIV);
-                UsageTracker.Log("lwpc.testerUtility.writeProjectSetup", PlatformUsageText(ResultPlatform.VERSIV));
+                DownloadProjectSetup(ResultPlatform.Mantis);
+                UsageTracker.Log("lwpc.testerUtility.writeProjectSetup", PlatformUsageText(ResultPlatform.Mantis));
             }
         }
 
@@ -1033,8 +1033,8 @@ namespace LinkWare
         {
             if (UtilityMenuPinCheck())
             {
-                ExportProjSetupToUSB(ResultPlatform.VERSIV);
-                UsageTracker.Log("lwpc.testerUtility.exportProjectSetup", PlatformUsageText(ResultPlatform.VERSIV));
+                ExportProjSetupToUSB(ResultPlatform.Mantis);
+                UsageTracker.Log("lwpc.testerUtility.exportProjectSetup", PlatformUsageText(ResultPlatform.Mantis));
             }
         }
 
@@ -1042,8 +1042,8 @@ namespace LinkWare
         {
             if (UtilityMenuPinCheck())
             {
-                ImportProjSetupFromUSB(ResultPlatform.VERSIV);
-                UsageTracker.Log("lwpc.testerUtility.importProjectSetup", PlatformUsageText(ResultPlatform.VERSIV));
+                ImportProjSetupFromUSB(ResultPlatform.Mantis);
+                UsageTracker.Log("lwpc.testerUtility.importProjectSetup", PlatformUsageText(ResultPlatform.Mantis));
             }
         }
     }

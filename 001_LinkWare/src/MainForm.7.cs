@@ -51,7 +51,7 @@ namespace LinkWare
         byte[] ReadProjectSetupFromTester(String projName, ITesterProjectSetup iProjSetup, out string fileName)
         {
             Cursor = Cursors.WaitCursor;
-            ProjSetupXferRes result = ProjSetupXferRes.Success;
+            ProjSetupXferRes result = ProjSetupXferRes.OK;
 
             byte[] bFile = iProjSetup.UploadProjectSetup(projName, out result, out fileName);
             Cursor = Cursors.Default;
@@ -59,17 +59,17 @@ namespace LinkWare
             // An empty or missing byte array counts as failure even when the result code reports
             // success; SuccessWithCustomFields is accepted as a success.
             if(bFile == null || bFile.Length == 0 || 
-                ( result != ProjSetupXferRes.Success && result != ProjSetupXferRes.SuccessWithCustomFields) )
+                ( result != ProjSetupXferRes.OK && result != ProjSetupXferRes.CustomValsExist) )
             {
                 // A bare Success here would otherwise show a success text in an error box, so it
                 // is turned into FailedToUpload before the message.
-                if (result == ProjSetupXferRes.Success) { result = ProjSetupXferRes.FailedToUpload; }
+                if (result == ProjSetupXferRes.OK) { result = ProjSetupXferRes.UploadFailure; }
                 MyMessageBox.Show(EnumString.Text(result), LinkWareApp.Name);
                 return null;
             }
             // Custom field values in the setup need the user's consent; answering No discards the
             // bytes that were already read.
-            if (result == ProjSetupXferRes.SuccessWithCustomFields)
+            if (result == ProjSetupXferRes.CustomValsExist)
             {
                 if (MyMessageBox.Show(TextLib.Txt.PROJ_SETUP_CUSTOM_VALS, LinkWareApp.Name,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
@@ -205,7 +205,7 @@ namespace LinkWare
                 IProjSetupFile iPs = TesterManager.GetProjSetupFileInterface(platform);
                 // The file is opened through the platform interface only to read the project name;
                 // the bytes sent to the tester come from the ReadAllBytes call above.
-                if (iPs == null || iPs.Open(srcFile) != OpenProjRes.Success)
+                if (iPs == null || iPs.Open(srcFile) != OpenProjRes.OK)
                 {
                     return;
                 }
@@ -275,7 +275,7 @@ namespace LinkWare
                 // the overwrite question.
                 if(names != null && names.IndexOf(sEntry) != -1)
                 {
-                    if (MyMessageBox.Show(EnumString.Text(ProjSetupXferRes.InfoOverwriteExisting), TextLib.Txt.DOWNLOAD_PROJ_SETUP,
+                    if (MyMessageBox.Show(EnumString.Text(ProjSetupXferRes.AlreadyExists), TextLib.Txt.DOWNLOAD_PROJ_SETUP,
                     MessageBoxButtons.YesNo) == DialogResult.No)
                     {
                         return;
@@ -293,21 +293,21 @@ namespace LinkWare
                     
                 MessageBoxIcon boxIcon = MessageBoxIcon.Information;
 
-                if (result == ProjSetupXferRes.Success || result == ProjSetupXferRes.SuccessWithCustomFields)
+                if (result == ProjSetupXferRes.OK || result == ProjSetupXferRes.CustomValsExist)
                 {
                     boxIcon = MessageBoxIcon.Information;
                 }
-                else if (result == ProjSetupXferRes.FailedOverwriteWithDifferentGuid)
+                else if (result == ProjSetupXferRes.WriteFailed)
                 {
                     names = iProjSetup.GetProjectNames();
                     if(names != null && names.IndexOf(sEntry) != -1)
                     {
-                        result = ProjSetupXferRes.Success;
+                        result = ProjSetupXferRes.OK;
                         boxIcon = MessageBoxIcon.Information;
                     }
                     else
                     {
-                        result = ProjSetupXferRes.FailedCouldNotAdd;
+                        result = ProjSetupXferRes.DownloadFailure;
                         boxIcon = MessageBoxIcon.Error;
                     }
                 }
@@ -317,7 +317,7 @@ namespace LinkWare
                 }
                 // InfoOverwriteExisting coming back from the download is shown to the user with
                 // the ProjSetupConvertedGuid text.
-                if(result == ProjSetupXferRes.InfoOverwriteExisting)
+                if(result == ProjSetupXferRes.AlreadyExists)
                 {
                     result = ProjSetupXferRes.ProjSetupConvertedGuid;
                 }
@@ -402,7 +402,7 @@ namespace LinkWare
             // list points at the matching file.
             foreach (string sql in sqlFiles)
             {
-                if (ips.Open(sql) == OpenProjRes.Success)
+                if (ips.Open(sql) == OpenProjRes.OK)
                 {
                     string pName = ips.GetProjectName();
                     if (!string.IsNullOrEmpty(pName))
@@ -513,7 +513,7 @@ namespace LinkWare
                         if (!File.Exists(srcFile)) { return; }
                                                 
                         IProjSetupFile ips = TesterManager.GetProjSetupFileInterface(platform);
-                        if (ips == null || ips.Open(srcFile) != OpenProjRes.Success)
+                        if (ips == null || ips.Open(srcFile) != OpenProjRes.OK)
                         {
                             return;
                         }
@@ -603,8 +603,8 @@ namespace LinkWare
 
         private void tbAutoSwUpdate_Click(object sender, EventArgs e)
         {
-            ResultPlatform[] testerList = { ResultPlatform.Versiv, ResultPlatform.VersivPlus, ResultPlatform.OneTouch,
-                ResultPlatform.MFTX1, ResultPlatform.LinkIqV2, ResultPlatform.LinkIqV3 };
+            ResultPlatform[] testerList = { ResultPlatform.Mantis, ResultPlatform.Dtx, ResultPlatform.OptiFiber,
+                ResultPlatform.MultiFiberPro, ResultPlatform.LinkIQ, ResultPlatform.LinkIQDuo };
             Cursor = Cursors.WaitCursor;
             string versivIP = null;
             // The IP is passed only when the user has enabled it; null lets platform detection
@@ -618,17 +618,17 @@ namespace LinkWare
                 {
                     // LinkIQ V2 and V3 share one set of credentials; if the list holds more than
                     // one matching entry, the last one wins.
-                    if (dc.DeviceName == ResultPlatform.LinkIqV3.ToString() || dc.DeviceName == ResultPlatform.LinkIqV2.ToString()) linkIqCreds = dc.GetFormattedCrds();
+                    if (dc.DeviceName == ResultPlatform.LinkIQDuo.ToString() || dc.DeviceName == ResultPlatform.LinkIQ.ToString()) linkIqCreds = dc.GetFormattedCrds();
                     if (dc.DeviceName == "Versiv") versivCreds = dc.GetFormattedCrds();
                 }
             }
             // Only the platforms in testerList are probed, and the first attached one decides
             // which updater runs below.
-            ResultPlatform iTester = LinkWareData.TesterManager.GetAttachedPlatformFast(testerList, TesterType.Tester, versivIP, linkIqCreds, versivCreds);
+            ResultPlatform iTester = LinkWareData.TesterManager.GetAttachedPlatformFast(testerList, TesterType.Both, versivIP, linkIqCreds, versivCreds);
 
             Cursor = Cursors.Default;
 
-            if (iTester != ResultPlatform.Unknown)
+            if (iTester != ResultPlatform.NotSet)
             {
                 if (UtilityMenuPinCheck())
                 {
@@ -636,7 +636,7 @@ namespace LinkWare
                     {
                         switch (iTester)
                         {
-                            case ResultPlatform.Versiv:
+                            case ResultPlatform.Mantis:
                                 {
                                     if (m_registrationMgr != null)
                                     {
@@ -649,13 +649,13 @@ namespace LinkWare
                                     u.ForceUpdate();
                                 }
                                 break;
-                            case ResultPlatform.VersivPlus:
+                            case ResultPlatform.Dtx:
                                 {
                                     DtxSwUpdate u = new DtxSwUpdate();
                                     u.ForceUpdate();
                                 }
                                 break;
-                            case ResultPlatform.OneTouch:
+                            case ResultPlatform.OptiFiber:
                                 {
                                     OFSwUpdate u = new OFSwUpdate();
                                     if (u.ForceUpdate())
@@ -665,14 +665,14 @@ namespace LinkWare
                                     u.Dispose();
                                 }
                                 break;
-                            case ResultPlatform.MFTX1:
+                            case ResultPlatform.MultiFiberPro:
                                 {
                                     MFProSwUpdate u = new MFProSwUpdate();
                                     u.AutoUpdate();
                                 }
                                 break;
-                            case ResultPlatform.LinkIqV2:
-                            case ResultPlatform.LinkIqV3:
+                            case ResultPlatform.LinkIQ:
+                            case ResultPlatform.LinkIQDuo:
                                 {
                                     LinkIqSwUpdate u = new LinkIqSwUpdate();
                                     u.AutoUpdate();
@@ -689,7 +689,7 @@ namespace LinkWare
             else
             {
 
-                // Unknown means that none of the listed testers answered.
+                // NotSet means that none of the listed testers answered.
                 MyMessageBox.Show(TextLib.Txt.NOT_CONNECTED_TO_VPN, LinkWareApp.Name);
             }
         }

@@ -21,7 +21,7 @@ namespace LinkWare
         #region TESlaFlash
         private void menuTeslaUpdate_Click(object sender, EventArgs e)
         {
-            TesterConnectInfo tcf = TesterSelect.SelectAttachedTester(ResultPlatform.Tesla, TesterType.Internal, false);
+            TesterConnectInfo tcf = TesterSelect.SelectAttachedTester(ResultPlatform.Tesla, TesterType.Both, false);
             if (tcf != null)
             {
                 // An empty SoftwareVersion means the tester gives no status, so the old update
@@ -121,9 +121,9 @@ namespace LinkWare
                 return false;
             }
 
-            // Only Dolphin testers are PIN-checked here; every other platform counts as unlocked
+            // Only Mantis testers are PIN-checked here; every other platform counts as unlocked
             // without contacting the tester.
-            if (testerInfo.Platform != ResultPlatform.Dolphin)
+            if (testerInfo.Platform != ResultPlatform.Mantis)
                 return true;
 
             ITesterUtility itu = iTester.GetTesterUtilities();
@@ -214,26 +214,26 @@ namespace LinkWare
 
         private bool UtilityMenuPinCheck()
         {
-            // The order sets which attached platform is looked for first. Dolphin is first, and it
+            // The order sets which attached platform is looked for first. Mantis is first, and it
             // is the only platform that UnlockTesterWithPin prompts for.
             ResultPlatform[] platformPriority = new ResultPlatform[]
             {
-                ResultPlatform.Dolphin,
-                ResultPlatform.Narwhal,
-                ResultPlatform.Sage,
-                ResultPlatform.Tempo,
-                ResultPlatform.Hornet,
+                ResultPlatform.Mantis,
+                ResultPlatform.Dtx,
+                ResultPlatform.OptiFiber,
+                ResultPlatform.SimplifiberPro,
+                ResultPlatform.MultiFiberPro,
                 ResultPlatform.LinkIQ,
-                ResultPlatform.LA_100,
-                ResultPlatform.Stingray,
-                ResultPlatform.Pagani,
+                ResultPlatform.LinkIQDuo,
+                ResultPlatform.OmniScanner,
+                ResultPlatform.Certifiber,
                 ResultPlatform.Tesla,
-                ResultPlatform.Trident,
-                ResultPlatform.Barracuda,
+                ResultPlatform.DspGranite,
+                ResultPlatform.DspDyna,
             };
             TesterConnectInfo testerInfo = null;
             bool isDolphin = false;
-            ITester iTester = FastTesterUtil(platformPriority, out testerInfo, out isDolphin, TesterType.Internal);
+            ITester iTester = FastTesterUtil(platformPriority, out testerInfo, out isDolphin, TesterType.Both);
             // Unlock PIN protected tester.
             bool res = UnlockTesterWithPin(iTester, testerInfo);
             // The connection is used only for the PIN check and is closed whatever the result. If

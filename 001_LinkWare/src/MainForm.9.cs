@@ -420,8 +420,8 @@ namespace LinkWare
                     // The sort key is the same localized status text that is shown in the Status
                     // column.
                     Rec.UpdateStatusSort(i, EnumString.Text(Rec.testStatus));
-                    // ITA results show only the date; all other platforms show date and time.
-                    m_stringCache[cacheRow, (int)RecordCache.ListItems.Date] = Rec.platformType == (int)ResultPlatform.ITA ? LWDate.DateOnly(Rec.timeSpan) : LWDate.DateTimeString(Rec.timeSpan);
+                    // SimplifiberPro results show only the date; all other platforms show date and time.
+                    m_stringCache[cacheRow, (int)RecordCache.ListItems.Date] = Rec.platformType == (int)ResultPlatform.SimplifiberPro ? LWDate.DateOnly(Rec.timeSpan) : LWDate.DateTimeString(Rec.timeSpan);
 
                     // A NaN length shows the not-applicable text, whatever length unit is
                     // selected.

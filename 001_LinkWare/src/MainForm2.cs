@@ -557,7 +557,7 @@ namespace LinkWare
         /// </summary>
         private void OnImportDtx(object sender, EventArgs e)
         {
-            ImportFromTester(ResultPlatform.DTX);
+            ImportFromTester(ResultPlatform.Dtx);
             UsageTracker.Log("lwpc.importResults.dtx", "");
         }
 
@@ -567,7 +567,7 @@ namespace LinkWare
         /// </summary>
         private void OnImportDsp(object sender, EventArgs e)
         {
-            ImportFromTester(ResultPlatform.DSP100);
+            ImportFromTester(ResultPlatform.DspGranite);
             UsageTracker.Log("lwpc.importResults.dsp", "");
         }
 
@@ -598,7 +598,7 @@ namespace LinkWare
         /// </summary>
         private void OnImportSimpliFiberPro(object sender, EventArgs e)
         {
-            ImportFromTester(ResultPlatform.SimpliFiberPro);
+            ImportFromTester(ResultPlatform.SimplifiberPro);
             UsageTracker.Log("lwpc.importResults.simplifiberPro", "");
         }
 
@@ -608,7 +608,7 @@ namespace LinkWare
         /// </summary>
         private void OnImportMantis(object sender, EventArgs e)
         {
-            ImportFromTester(ResultPlatform.MantisDisplay);
+            ImportFromTester(ResultPlatform.Mantis);
             UsageTracker.Log("lwpc.importResults.versiv", "");
         }
 
@@ -618,7 +618,7 @@ namespace LinkWare
         /// </summary>
         private void OnImportMultiFiberPro(object sender, EventArgs e)
         {
-            ImportFromTester(ResultPlatform.Multifiber);
+            ImportFromTester(ResultPlatform.MultiFiberPro);
             UsageTracker.Log("lwpc.importResults.multifiberPro", "");
         }
 
@@ -644,8 +644,8 @@ namespace LinkWare
                 { 
                     // When several credentials match, the last one in the list is used for each
                     // kind. Both Arroyo platform names share a single credential string.
-                    if (crds.DeviceName == ResultPlatform.ArroyoHomescreen.ToString() ||
-                        crds.DeviceName == ResultPlatform.ArroyoOperational.ToString())
+                    if (crds.DeviceName == ResultPlatform.LinkIQ.ToString() ||
+                        crds.DeviceName == ResultPlatform.LinkIQDuo.ToString())
                     {
                         arroyoCreds = crds.GetFormattedCrds(); 
                     }
@@ -740,9 +740,9 @@ namespace LinkWare
         {
             try
             {
-                ResultPlatform[] testPlatforms = new ResultPlatform[]{ResultPlatform.MantisDisplay,  ResultPlatform.DTX, ResultPlatform.OptiFiber, 
-                                                                      ResultPlatform.Multifiber, ResultPlatform.SimpliFiberPro,
-                                                                      ResultPlatform.ArroyoHomescreen, ResultPlatform.ArroyoOperational};
+                ResultPlatform[] testPlatforms = new ResultPlatform[]{ResultPlatform.Mantis,  ResultPlatform.Dtx, ResultPlatform.OptiFiber, 
+                                                                      ResultPlatform.MultiFiberPro, ResultPlatform.SimplifiberPro,
+                                                                      ResultPlatform.LinkIQ, ResultPlatform.LinkIQDuo};
 
                 TesterConnectInfo tci = null;
 
@@ -834,7 +834,7 @@ namespace LinkWare
 						string message = null;
 						// Only Arroyo models set message, so the cast below is reached only for
 						// those testers.
-						if (tci.Model == TesterModel.Arroyo || tci.Model == TesterModel.ArroyoTouch)
+						if (tci.Model == TesterModel.LinkIQ || tci.Model == TesterModel.LinkIQDuo)
 						{
 							message = Txt.ARROYO_HOMESCREEN_MSG;
 						}
@@ -873,25 +873,25 @@ namespace LinkWare
         {
             switch (platform)
             {
-                case ResultPlatform.MantisDisplay:
+                case ResultPlatform.Mantis:
                     UsageTracker.Log("lwpc.importResults.versiv", "");
                     break;
-                case ResultPlatform.DTX:
+                case ResultPlatform.Dtx:
                     UsageTracker.Log("lwpc.importResults.dtx", "");
                     break;
                 case ResultPlatform.OptiFiber:
                     UsageTracker.Log("lwpc.importResults.optiFiber", "");
                     break;
-                case ResultPlatform.Multifiber:
+                case ResultPlatform.MultiFiberPro:
                     UsageTracker.Log("lwpc.importResults.multifiberPro", "");
                     break;
-                case ResultPlatform.SimpliFiberPro:
+                case ResultPlatform.SimplifiberPro:
                     UsageTracker.Log("lwpc.importResults.simplifiberPro", "");
                     break;
-                case ResultPlatform.ArroyoHomescreen:
+                case ResultPlatform.LinkIQ:
                     UsageTracker.Log("lwpc.importResults.linkiq", "");
                     break;
-                case ResultPlatform.ArroyoOperational:
+                case ResultPlatform.LinkIQDuo:
                     UsageTracker.Log("lwpc.importResults.linkiqDuo", "");
                     break;
             }
@@ -908,7 +908,7 @@ namespace LinkWare
                 DocForm form = ActiveMdiChild as DocForm;
                 // Cloud import needs an open document whose data file is not busy. Otherwise it
                 // does nothing.
-                if ((form == null) || (form.IsDataFileBusy()))
+                if ((form == null) || (form.IsDataFileBusy(true)))
                 {
                     return;
                 }
@@ -929,7 +929,7 @@ namespace LinkWare
                         Error error = Err.GetLastError();
                         if (error != null)
                         {
-                            Err.Display(error);
+                            Err.Display(error, error.Detail);
                             return;
                         }
 
@@ -952,7 +952,7 @@ namespace LinkWare
 		private void DisplayAuto_Click(object sender, EventArgs e)
 		{
             // Only the Versiv, DTX and OptiFiber platforms are offered for the live display.
-            ResultPlatform[] testPlatforms = new ResultPlatform[]{ResultPlatform.MantisDisplay,  ResultPlatform.DTX, ResultPlatform.OptiFiber};
+            ResultPlatform[] testPlatforms = new ResultPlatform[]{ResultPlatform.Mantis,  ResultPlatform.Dtx, ResultPlatform.OptiFiber};
 
             TesterConnectInfo tci = null;
 
@@ -991,7 +991,7 @@ namespace LinkWare
                 dlg.HasZoom = !(tci.Platform == ResultPlatform.OptiFiber);
 
                 // Allow horizontal flip only for versiv (others as of June 2019 do not support flipping)
-                dlg.InverseZoom = tci.Platform == ResultPlatform.MantisDisplay;
+                dlg.InverseZoom = tci.Platform == ResultPlatform.Mantis;
                 dlg.ShowDialog();
                 dlg.Dispose();
             }
@@ -1016,18 +1016,18 @@ namespace LinkWare
                 {
                     Cursor = Cursors.WaitCursor;
                     bool cancelled = false;
-                    tci = TesterSelect.SelectAttachedTester2(testerType, TesterType.Standard, ref cancelled);
+                    tci = TesterSelect.SelectAttachedTester2(testerType, TesterType.Both, ref cancelled);
                     Cursor = Cursors.Default;
                     if (tci == null)    // Not located or not selected
                     {
                         // For Arroyo platforms, and whenever the user cancels, a missing tester
                         // ends the import quietly. Other platforms show a Retry prompt first.
-                        if (cancelled || (testerType == ResultPlatform.ArroyoHomescreen || testerType == ResultPlatform.ArroyoOperational))
+                        if (cancelled || (testerType == ResultPlatform.LinkIQ || testerType == ResultPlatform.LinkIQDuo))
                         {
                             return;
                         }
                         string testerTypeStr = EnumString.Text(testerType);
-                        if (Err.Display(ErrorID.NoTesterFound, ErrSeverity.Prompt, testerTypeStr, "No testers of this type found or not selected by user") == ErrResponse.Retry)
+                        if (Err.Display(ErrorID.TesterNotFound, ErrSeverity.FatalRetry, testerTypeStr, "No testers of this type found or not selected by user") == ErrResponse.Retry)
                         {
                             continue;
                         }
@@ -1049,7 +1049,7 @@ namespace LinkWare
                     tester = LinkWareData.TesterManager.ConnectToTester(tci);
                     if (tester == null)
                     {
-                        if (Err.Display(ErrorID.CouldntConnectToTester, ErrSeverity.Prompt, tci.DisplayName, "No selected tester or invalid tester type") == ErrResponse.Retry)
+                        if (Err.Display(ErrorID.TesterConnectErr, ErrSeverity.FatalRetry, tci.DisplayName, "No selected tester or invalid tester type") == ErrResponse.Retry)
                         {
                             continue;
                         }
@@ -1069,7 +1069,7 @@ namespace LinkWare
                 SwUpdater.SwPackage sp = SwUpdater.GetSwPackageTester(tci.Platform, tci.SoftwareVersion, tci.Context);
                 // For Arroyo platforms the update check runs only when sp is null or reports an
                 // internet connection. Other platforms check NeedsUpdate directly.
-                if (tci.Platform == ResultPlatform.ArroyoHomescreen || tci.Platform == ResultPlatform.ArroyoOperational)
+                if (tci.Platform == ResultPlatform.LinkIQ || tci.Platform == ResultPlatform.LinkIQDuo)
                 {
                     // Arroyo does not have software updates, but check internet connection for the time stamp
                     if (sp == null || sp.IsConnectedToInternet())
@@ -1140,7 +1140,7 @@ namespace LinkWare
                     ImportBraindeadDialog dlg = new ImportBraindeadDialog();
                     // The date field is hidden only for Multifiber. In tbImportAuto_Click it is
                     // always hidden.
-                    if (testerType == ResultPlatform.Multifiber)
+                    if (testerType == ResultPlatform.MultiFiberPro)
                     {
                         dlg.HideDate = true;
                     }
@@ -1169,7 +1169,7 @@ namespace LinkWare
                 IImporter importer = tester.GetImporter();
 
                 // First, check if the Arroyo Touchscreen is not at Channel Select screen
-                if (tci.Platform == ResultPlatform.ArroyoHomescreen || tci.Platform == ResultPlatform.ArroyoOperational)
+                if (tci.Platform == ResultPlatform.LinkIQ || tci.Platform == ResultPlatform.LinkIQDuo)
                 {
                     // This cast assumes that every Arroyo platform tester is an
                     // RalriTixunication. If it is not, the cast gives null and the call throws.
@@ -1244,7 +1244,7 @@ namespace LinkWare
 
                             // Create a new document instance
                             frm = new DocForm();
-                            empty = !frm.OpenDoc(dataFilePath, sourcePath, merge: true);
+                            empty = !frm.OpenDoc(dataFilePath, sourcePath, importing: true);
                         }
 
                         if (open || !empty) // Ready for import
@@ -1390,8 +1390,8 @@ namespace LinkWare
                         Error error = Err.GetLastError();
                         if (error != null)
                         {
-                            error.Severity = ErrSeverity.Retry;
-                            Err.Display(error);
+                            error.Severity = ErrSeverity.FatalRetry;
+                            Err.Display(error, error.Detail);
                         }
                         // pathWasInvalid lets a failing path be tried twice at most, the first
                         // attempt plus one new choice, and then the loop ends. A cancelled folder
@@ -1424,7 +1424,7 @@ namespace LinkWare
             // Does nothing unless there is an importer, the active child is a DocForm and its data
             // file is not busy. It still returns true in that case, so retry loops in callers stop
             // instead of spinning.
-            if ((importer != null) && (form != null) && (!form.IsDataFileBusy()))
+            if ((importer != null) && (form != null) && (!form.IsDataFileBusy(true)))
             {
                 // Set up connection
                 LinkWareData.LinkWareFile dataFile = form.LwFile;

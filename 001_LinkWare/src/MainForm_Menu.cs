@@ -137,11 +137,11 @@ namespace LinkWare
       string devModel = TextLib.Txt.SCREENDUMP_ULU;
       // Shared DTX strings are reused for other models by replacing the literal "DTX". A
       // translation that does not contain "DTX" shows unchanged.
-      menuDtxProDisplay.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.DTXPlus));
+      menuDtxProDisplay.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.DtxPro));
       menuDtxProUpdate.Text = TextLib.Txt.SW_UPDATE;
 
       devModel = TextLib.Txt.SETUPS_ULU;
-      menuDtxProSetups.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.DTXPlus));
+      menuDtxProSetups.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.DtxPro));
       menuDtxProIdList.Text = TextLib.Txt.IDLIST_MENU;
       menuDtxProProjSetup.Text = TextLib.Txt.PROJ_SETUPS;
       menuDtxProReadProjSetup.Text = TextLib.Txt.UPLOAD_PROJ_SETUP;
@@ -195,11 +195,11 @@ namespace LinkWare
       menuOfSetupsWr.Text = TextLib.Txt.WRITE_SETUPS;
 
       devModel = TextLib.Txt.SCREENDUMP_ULU;
-      menuCFProDisplay.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.SideBladeCFPro));
+      menuCFProDisplay.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.CertiFiberPro));
       menuCFProUpdate.Text = TextLib.Txt.SW_UPDATE;
 
       devModel = TextLib.Txt.SETUPS_ULU;
-      menuCFProSetups.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.SideBladeCFPro));
+      menuCFProSetups.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.CertiFiberPro));
       menuCFProIdList.Text = TextLib.Txt.IDLIST_MENU;
       menuCFProProjSetup.Text = TextLib.Txt.PROJ_SETUPS;
       menuCFProReadProjSetup.Text = TextLib.Txt.UPLOAD_PROJ_SETUP;
@@ -210,11 +210,11 @@ namespace LinkWare
       menuCFProSwVer.Text = TextLib.Txt.MVERSION;
 
       devModel = TextLib.Txt.SCREENDUMP_ULU;
-      menuCertiFiberMaxDisplay.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.CFM6800));
+      menuCertiFiberMaxDisplay.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.CertiFiberMax));
       menuCertiFiberMaxUpdate.Text = TextLib.Txt.SW_UPDATE;
 
       devModel = TextLib.Txt.SETUPS_ULU;
-      menuCertiFiberMaxSetups.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.CFM6800));
+      menuCertiFiberMaxSetups.Text = devModel.Replace("DTX", EnumString.Text(TesterModel.CertiFiberMax));
       menuCertiFiberMaxIdList.Text = TextLib.Txt.IDLIST_MENU;
       menuCertiFiberMaxProjSetup.Text = TextLib.Txt.PROJ_SETUPS;
       menuCertiFiberMaxReadProjSetup.Text = TextLib.Txt.UPLOAD_PROJ_SETUP;
@@ -318,12 +318,12 @@ namespace LinkWare
     }
     public void PutVersivInVncMode()
     {
-      ResultPlatform[] platform = new ResultPlatform[]{   ResultPlatform.DTXLANny_CopperAndFiber_3_1 };
+      ResultPlatform[] platform = new ResultPlatform[]{   ResultPlatform.Mantis };
       TesterInterfaceBase.Communication.TesterConnectInfo tci = null;
       bool runningOnMainThread = false;
       // Only the Versiv copper/fiber platform is offered for detection. Any other tester or none
       // gives null, and nothing is sent.
-      ITester fastTester = FastTesterUtil(platform, ref tci, ref runningOnMainThread, TesterType.Detect);
+      ITester fastTester = FastTesterUtil(platform, ref tci, ref runningOnMainThread, TesterType.Both);
       ITesterUtility fastTesterUtil = (fastTester != null) ? fastTester.GetTesterUtilities() : null;
       if (fastTesterUtil != null)
       {
@@ -338,16 +338,16 @@ namespace LinkWare
     {
       // open registration page
       ResultPlatform[] platform = new ResultPlatform[] {  // allow Versiv and DTX platform model types
-                        ResultPlatform.DTXLANny_CopperAndFiber_3_1,
-                        ResultPlatform.DTXLIqNetwork_CopyperAndFiber_100_8_2, 
-                        ResultPlatform.DTXLQX_Copper_QuadEthernet,
+                        ResultPlatform.Mantis,
+                        ResultPlatform.Mantis2, 
+                        ResultPlatform.Dtx,
               };
       TesterInterfaceBase.Communication.TesterConnectInfo tci = null;
       // FastTesterUtil blocks while it detects a tester. The wait cursor is restored only if the
       // call returns without throwing.
       Cursor = Cursors.WaitCursor;
       bool runningOnMainThread = false;
-      ITester tester = FastTesterUtil(platform, ref tci, ref runningOnMainThread, TesterType.Detect);
+      ITester tester = FastTesterUtil(platform, ref tci, ref runningOnMainThread, TesterType.Both);
       Cursor = Cursors.Default;
       // A null tester also gives null here, so detection failure falls through to the normal
       // registration path.

@@ -24,7 +24,7 @@ namespace LinkWare
 			if (brief == null) return false;
 
 			return TesterInterfaceBase.EnumMapper.AllowLengthManualEntry(rec.platformType)
-						&& brief.HasTestTypeCategory(TesterInterfaceBase.TestIDCategory.CableLength);
+						&& brief.HasTestTypeCategory(TesterInterfaceBase.TestIDCategory.CopperScalar);
 		}
 
 		public static double Value(LinkWareData.RecTbl rec)
@@ -74,7 +74,7 @@ namespace LinkWare
 						rec.lengthM = TesterInterfaceBase.MeasUnitConverter.ToMeters(newMeters);
 					}
 
-					TesterInterfaceBase.TestBrief tb = brief[TesterInterfaceBase.TestID.CableLength];
+					TesterInterfaceBase.TestBrief tb = brief[TesterInterfaceBase.TestID.LengthCopper];
 					// Without a CableLength test in the brief, the record lengths are updated yet
 					// false is returned.
 					if (tb != null)
@@ -102,9 +102,9 @@ namespace LinkWare
 						}
 						else
 						{
-							TesterInterfaceBase.SingleMeasurement newMeas = new TesterInterfaceBase.SingleMeasurement(TesterInterfaceBase.TestID.CableLength);
+							TesterInterfaceBase.SingleMeasurement newMeas = new TesterInterfaceBase.SingleMeasurement(TesterInterfaceBase.TestID.LengthCopper);
 							newMeas.MeasurementType = 2;
-							TesterInterfaceBase.MeasParam pram0 = new TesterInterfaceBase.MeasParam(1, rec.lengthM, TesterInterfaceBase.MeasUnits.Meters, TesterInterfaceBase.MeasParam.ValueQualify.PDTester, 1);
+							TesterInterfaceBase.MeasParam pram0 = new TesterInterfaceBase.MeasParam(1, rec.lengthM, TesterInterfaceBase.MeasUnits.Meters, TesterInterfaceBase.MeasParam.ValueQualify.ManualEntry, 1);
 							newMeas.AddParam(pram0);
 							// A new measurement goes into WorstMeasurements so the test reports
 							// the entered length.

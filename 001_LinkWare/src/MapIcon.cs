@@ -85,7 +85,7 @@ namespace LinkWare {
       Image img = GetImage(e, launchOrTail, fail, emi.IsFaultMap);
       if (img == null) return;
       m_eventIcon = new EventMapImage(img, emi.Options.Map.IconHeight, emi);
-      if (e.Type == TesterInterfaceBase.OtdrEvent.EventType.POWERSPLITTER && 
+      if (e.Type == TesterInterfaceBase.OtdrEvent.EventType.Splitter && 
               e.SplitterRatio > 1) {
         // Ratios of 1000 or more have 1000 subtracted before display. Example: 1032 shows as 32.
         string s = $"{ (e.SplitterRatio < 1000 ? e.SplitterRatio : (e.SplitterRatio - 1000)) }";
@@ -135,11 +135,11 @@ namespace LinkWare {
         bool isLastElemInTable = eventIdx == 0;
         TesterInterfaceBase.FiberEnd portEnd = eventMapTbl.PortEnd;
         if (!isLastElemInTable)
-          portEnd = portEnd == TesterInterfaceBase.FiberEnd.First ? TesterInterfaceBase.FiberEnd.Second : TesterInterfaceBase.FiberEnd.First;
+          portEnd = portEnd == TesterInterfaceBase.FiberEnd.End1 ? TesterInterfaceBase.FiberEnd.End2 : TesterInterfaceBase.FiberEnd.End1;
 
         if (portEnd != TesterInterfaceBase.FiberEnd.None) {
           m_endLabel = new EventMapText(EnumString.Text(portEnd), emi.Tools.MapLabelFont, emi.Tools.TextBrush, emi, 0);
-          string endName = portEnd == TesterInterfaceBase.FiberEnd.First ? eventMapTbl.End1Name : eventMapTbl.End2Name;
+          string endName = portEnd == TesterInterfaceBase.FiberEnd.End1 ? eventMapTbl.End1Name : eventMapTbl.End2Name;
           if (!string.IsNullOrEmpty(endName))
             m_endName = new EventMapText(endName, emi.Tools.MapLabelFont, emi.Tools.TextBrush, emi, 18);
           // The margin goes on the side that separates the label from the icon. That is the top
@@ -348,51 +348,46 @@ namespace LinkWare {
       if (e != null) {
         // Every event type not listed returns null, and the constructor then leaves the group
         // empty.
-        switch (e == null ? TesterInterfaceBase.OtdrEvent.EventType.NONE : e.Type) {
-        case TesterInterfaceBase.OtdrEvent.EventType.CONNECTOR:
+        switch (e == null ? TesterInterfaceBase.OtdrEvent.EventType.NotSet : e.Type) {
+        case TesterInterfaceBase.OtdrEvent.EventType.Bulkhead:
           if (fail) {
             return isFaultMap ? LinkWare.Properties.Resources.faultmap_mantis_top_fail : LinkWare.Properties.Resources.eventmap_port_fail;
           }
           return LinkWare.Properties.Resources.eventmap_port_pass;
-        case TesterInterfaceBase.OtdrEvent.EventType.END:
+        case TesterInterfaceBase.OtdrEvent.EventType.End:
           return launchOrTail ? LinkWare.Properties.Resources.eventmap_end_gray : LinkWare.Properties.Resources.eventmap_end_blue;
-        case TesterInterfaceBase.OtdrEvent.EventType.END_WITHOUT_EVENT:
+        case TesterInterfaceBase.OtdrEvent.EventType.HiddenEnd:
           return LinkWare.Properties.Resources.eventmap_end_white;
-        case TesterInterfaceBase.OtdrEvent.EventType.MERGED_CONNECTOR:
-        case TesterInterfaceBase.OtdrEvent.EventType.MERGED_CONNECTOR_OR_SPLICE:
-        case TesterInterfaceBase.OtdrEvent.EventType.MERGED_SPLICE:
+        case TesterInterfaceBase.OtdrEvent.EventType.Reflective:
           if (launchOrTail) return LinkWare.Properties.Resources.eventmap_reflect_gray;
           if (fail) { return isFaultMap ? LinkWare.Properties.Resources.faultmap_connector_fail_star : LinkWare.Properties.Resources.eventmap_reflect_fail;
           } else {
             return LinkWare.Properties.Resources.eventmap_reflect_pass;
           }
-        case TesterInterfaceBase.OtdrEvent.EventType.LAUNCH:
+        case TesterInterfaceBase.OtdrEvent.EventType.Launch:
           if (!fail) return LinkWare.Properties.Resources.eventmap_launch;
           else return LinkWare.Properties.Resources.eventmap_launch_fail;
-        case TesterInterfaceBase.OtdrEvent.EventType.TAIL:
+        case TesterInterfaceBase.OtdrEvent.EventType.Tail:
           if (!fail) return LinkWare.Properties.Resources.eventmap_tail;
           else return LinkWare.Properties.Resources.eventmap_tail_fail;
-        case TesterInterfaceBase.OtdrEvent.EventType.MERGED_UNKNOWN:
-        case TesterInterfaceBase.OtdrEvent.EventType.SPLICE:
-        case TesterInterfaceBase.OtdrEvent.EventType.BADSPLICE:
+        case TesterInterfaceBase.OtdrEvent.EventType.Loss:
+        case TesterInterfaceBase.OtdrEvent.EventType.Splice:
           if (launchOrTail) return LinkWare.Properties.Resources.eventmap_loss_gray;
           if (fail) return LinkWare.Properties.Resources.eventmap_loss_fail;
           else return LinkWare.Properties.Resources.eventmap_loss_pass;
-        case TesterInterfaceBase.OtdrEvent.EventType.MODULE:
+        case TesterInterfaceBase.OtdrEvent.EventType.Hidden:
           if (launchOrTail) return LinkWare.Properties.Resources.eventmap_hidden_gray;
           if (fail) return LinkWare.Properties.Resources.eventmap_hidden_fail;
           else return LinkWare.Properties.Resources.eventmap_hidden_pass;
 
-        case TesterInterfaceBase.OtdrEvent.EventType.MICROBEND:
+        case TesterInterfaceBase.OtdrEvent.EventType.Bend:
           if (!fail) return LinkWare.Properties.Resources.otdr_bend_show;
           else return LinkWare.Properties.Resources.otdr_bend_fail;
-        case TesterInterfaceBase.OtdrEvent.EventType.POWERSPLITTER:
+        case TesterInterfaceBase.OtdrEvent.EventType.Splitter:
           if (!fail) return LinkWare.Properties.Resources.otdr_splitter;
           else return LinkWare.Properties.Resources.otdr_splitter_fail;
-        case TesterInterfaceBase.OtdrEvent.EventType.FIBERBREAK:
-        case TesterInterfaceBase.OtdrEvent.EventType.NONSTROFIBER:
-        case TesterInterfaceBase.OtdrEvent.EventType.POORORNOREFLECTIVEFIBER:
-        case TesterInterfaceBase.OtdrEvent.EventType.STARTOFNEXTFIBER:
+        case TesterInterfaceBase.OtdrEvent.EventType.NoFiber:
+        case TesterInterfaceBase.OtdrEvent.EventType.NoBackscatter:
           return LinkWare.Properties.Resources.eventmap_end_no_fiber;
         }
       }
@@ -405,9 +400,9 @@ namespace LinkWare {
     /// </summary>
     private Image GetImage2(TesterInterfaceBase.MergedEvent e, bool isFaultMap) {
       if (e != null) {
-        switch (e == null ? TesterInterfaceBase.OtdrEvent.EventType.NONE : e.Type) {
-          case TesterInterfaceBase.OtdrEvent.EventType.FIBERBREAK:
-          case TesterInterfaceBase.OtdrEvent.EventType.POORORNOREFLECTIVEFIBER:
+        switch (e == null ? TesterInterfaceBase.OtdrEvent.EventType.NotSet : e.Type) {
+          case TesterInterfaceBase.OtdrEvent.EventType.NoFiber:
+          case TesterInterfaceBase.OtdrEvent.EventType.NoBackscatter:
             return isFaultMap ? LinkWare.Properties.Resources.faultmap_mantis_top_fail : LinkWare.Properties.Resources.eventmap_port_fail;
         }
       }

@@ -627,7 +627,7 @@ namespace LinkWare
                 foreach (SingleMeasurement measurement in measurementsPerWavelength)
                 {//first get the display strings for the measured, status, and limit values
                     MeasParam measVal = measurement?.Measured;
-                    ResultStatus status = measurement?.Status ?? ResultStatus.Error;
+                    ResultStatus status = measurement?.Status ?? ResultStatus.Invalid;
                     MeasParam limitHi = measurement?.LimitHi;
                     MeasParam limitLo = measurement?.LimitLo;
                     m_measuredValues.Add(DataString.Text(measVal));
@@ -764,12 +764,10 @@ namespace LinkWare
                 statusColor = StatusColor.RedBlueBlack(mergedEvent.Status);
             }
 
-            // The port quality panel is shown only for these three event types.
+            // The port quality panel is shown only for bulkhead (port) events.
             switch (mergedEvent.Type)
             {
-                case OtdrEvent.EventType.EchoReflectance:
-                case OtdrEvent.EventType.OpticalReturnLoss:
-                case OtdrEvent.EventType.CrossingPoint:
+                case OtdrEvent.EventType.Bulkhead:
                     ShowPortQuality = true;
                     break;
                 default:

@@ -9,37 +9,6 @@ namespace LinkWare
     #region Enumerations
 
     /// <summary>
-    /// Each member has an explicit number, so reordering the list does not change the value a
-    /// callback returns. Do not renumber an existing member.
-    /// </summary>
-    public enum CopyFileCallbackAction
-    {
-        Continue = 0,
-        Cancel = 1,
-        Stop = 2,
-        Quiet = 3,
-    }
-
-    /// <summary>
-    /// This is a bit-flag set, so members combine with | and are tested with &amp;. Each new member
-    /// needs a distinct power of two so it does not overlap 1, 2 or 8.
-    /// </summary>
-    [Flags]
-    public enum CopyFileOptions
-    {
-        None = 0,
-        FailIfDestinationExists = 1,
-        Restartable = 2,
-        AllowDecryptedDestination = 8,
-        /// <summary>
-        /// All is 11, the sum of FailIfDestinationExists (1), Restartable (2) and
-        /// AllowDecryptedDestination (8). If a flag is added, All must be updated or it will leave
-        /// that flag out.
-        /// </summary>
-        All = 11,
-    }
-
-    /// <summary>
     /// NotFound is the first member and so has the value 0. It is therefore what
     /// default(DeadZoneSection) and an unassigned field hold, and a section that was never located
     /// reads as not found.
@@ -88,13 +57,6 @@ namespace LinkWare
     #endregion
 
     #region Delegates
-
-    /// <summary>
-    /// The sizes are long so that files larger than int.MaxValue bytes report correctly. Progress
-    /// is totalBytesTransferred / totalFileSize; for example, 512 of 2048 bytes is 25%. Guard
-    /// against a totalFileSize of zero before dividing.
-    /// </summary>
-    public delegate CopyFileCallbackAction CopyFileCallback( System.IO.FileInfo source, System.IO.FileInfo destination, object state, long totalFileSize, long totalBytesTransferred );
 
     public delegate void DisableUpdateHandler(bool disable);
     public delegate void DisplayOptionsChangedHandler( TraceOverlayOptions options );

@@ -358,7 +358,7 @@ namespace LinkWare
         {
             m_mfTest = mfTest;
             // The unit setting is read once, so changing it later does not affect an open form.
-            m_powerUnits = MySettings.FiberPowerDbm ? MeasUnits.dBm : MeasUnits.mW;
+            m_powerUnits = MySettings.FiberPowerDbm ? MeasUnits.Dbm : MeasUnits.Mw;
             m_length = length; //a value of Double.NaN means a manual length wan't entered.
 
             // The fields are set before the controls are built, because Load reads them.
@@ -457,7 +457,7 @@ namespace LinkWare
                             l.Items[fiber].SubItems.Add(DataString.Text(m.LossReference, clip: true));
 
                             // Fibers that failed their limit are shown in red.
-                            if (m.Status == ResultStatus.LIMITFAIL)
+                            if (m.Status == ResultStatus.Fail)
                                 l.Items[fiber].ForeColor = System.Drawing.Color.Red;
                         }
                     }
@@ -512,7 +512,7 @@ namespace LinkWare
             }
 
             //additional common fields
-            if (m_mfTest.TestPolarity != Polarity.NA)
+            if (m_mfTest.TestPolarity != Polarity.None)
             {
                 // The polarity labels are shown only for a polarity other than NA; otherwise both
                 // are hidden.

@@ -61,14 +61,14 @@ namespace LinkWare
 				// on the row just added; every lv1.Items.Add, including headers and blank spacers,
 				// needs a matching index++.
 				int index = 0;
-				if(m_netTest.ConnectionSpeed != NetworkTest.Speed.sNone)
+				if(m_netTest.ConnectionSpeed != NetworkTest.Speed.None)
 				{
 					lv1.Items.Add(Txt.CON_SPEED+":");
 					string cs = m_netTest.SpeedString();
 					if(!string.IsNullOrEmpty(cs))
 					{
 						cs += ' '+Txt.MBIT+" - ";
-						cs += (m_netTest.ConnectionStatus == NetworkTest.ConnectStatus.cFull) ? Txt.FULL_DUPLEX : Txt.HALF_DUPLEX;
+						cs += (m_netTest.ConnectionStatus == NetworkTest.ConnectStatus.FullDuplex) ? Txt.FULL_DUPLEX : Txt.HALF_DUPLEX;
 					}
 					lv1.Items[index++].SubItems.Add(cs);
 
@@ -97,40 +97,40 @@ namespace LinkWare
 				// For fiber, the MDI, polarity and PoE rows are left out.
 				if(!m_netTest.Fiber)
 				{
-					if(m_netTest.ConnectionSpeed != NetworkTest.Speed.sNone)
+					if(m_netTest.ConnectionSpeed != NetworkTest.Speed.None)
 					{
 						lv1.Items.Add(Txt.MDI_STAT+":");
-						lv1.Items[index++].SubItems.Add(m_netTest.Mdi == NetworkTest.MDI.mdi1 ? "MDI" : "MDI-X");
+						lv1.Items[index++].SubItems.Add(m_netTest.Mdi == NetworkTest.MDI.Straight ? "MDI" : "MDI-X");
 						lv1.Items.Add(Txt.PIN_REV+":");
-						lv1.Items[index++].SubItems.Add(m_netTest.Polarity == NetworkTest.Polar.pn1_2 ? Txt.YES : Txt.NO);
+						lv1.Items[index++].SubItems.Add(m_netTest.Polarity == NetworkTest.Polar.Reversed ? Txt.YES : Txt.NO);
 					}
 					NetworkTest.PoePrs p = m_netTest.PoePairs;
-					// With no PoE found, p is forced to prNone so the pairs and power block below
+					// With no PoE found, p is forced to None so the pairs and power block below
 					// is skipped and only the "not found" row shows.
-					if(m_netTest.PoeStatus == NetworkTest.PoeStat.stNone)
+					if(m_netTest.PoeStatus == NetworkTest.PoeStat.NotFound)
 					{
 						lv1.Items.Add("");
 						index++;
 						lv1.Items.Add(Txt.POE+":");
 						lv1.Items[index++].SubItems.Add(Txt.NOT_FOUND);
-						p = NetworkTest.PoePrs.prNone;
+						p = NetworkTest.PoePrs.None;
 					}
-					if(p != NetworkTest.PoePrs.prNone)
+					if(p != NetworkTest.PoePrs.None)
 					{
 						lv1.Items.Add("");
 						index++;
 						lv1.Items.Add(Txt.POE);
 						index++;
 						lv1.Items.Add(Txt.POE_PAIRS+":");
-						lv1.Items[index++].SubItems.Add((p == NetworkTest.PoePrs.pr12) ? "12-36" : "45-78");
+						lv1.Items[index++].SubItems.Add((p == NetworkTest.PoePrs.Pairs12_36) ? "12-36" : "45-78");
 						lv1.Items.Add(Txt.POE_POWER+":");
-						lv1.Items[index++].SubItems.Add((m_netTest.PoeStatus == NetworkTest.PoeStat.stOut) ? Txt.YES : Txt.NO);
+						lv1.Items[index++].SubItems.Add((m_netTest.PoeStatus == NetworkTest.PoeStat.PowerGood) ? Txt.YES : Txt.NO);
 					}
 					lv1.Items.Add("");
 					index++;
 				}
 
-				if(m_netTest.ConnectionSpeed != NetworkTest.Speed.sNone)
+				if(m_netTest.ConnectionSpeed != NetworkTest.Speed.None)
 				{
 					lv1.Items.Add(Txt.IP_ADDR+":");
 					IPAddress address = m_netTest.IPAddress;
@@ -157,17 +157,17 @@ namespace LinkWare
 					foreach(PingTest p in m_netTest.PingTests)
 					{
 						lvPing.Items.Add(p.Address.ToString());
-						lvPing.Items[index].SubItems.Add(p.Status == ResultStatus.rGood ? Txt.GOOD : Txt.BAD);
+						lvPing.Items[index].SubItems.Add(p.Status == ResultStatus.Pass ? Txt.GOOD : Txt.BAD);
 						string type;
 						switch(p.Type)
 						{
-							case PingTest.PingType.tGateway:
+							case PingTest.PingType.Gateway:
 								type = Txt.GATEWAY;
 								break;
-							case PingTest.PingType.tDns:
+							case PingTest.PingType.DnsServer:
 								type = Txt.DNS_SERVER;
 								break;
-							case PingTest.PingType.tDhcp:
+							case PingTest.PingType.DhcpServer:
 								type = Txt.DHCP_SERVER;
 								break;
 							default:

@@ -72,7 +72,7 @@ namespace LinkWare
             {
                 mf.Cursor = Cursors.WaitCursor;
             }
-            m_testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.OptiFiber, TesterInterfaceBase.Communication.TesterType.Discover, false);
+            m_testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.OptiFiber, TesterInterfaceBase.Communication.TesterType.Both, false);
             
             if (m_testerInfo != null)
             {
@@ -139,7 +139,7 @@ namespace LinkWare
             {
                 mf.Cursor = Cursors.WaitCursor;
             }
-            m_testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.OptiFiber, TesterInterfaceBase.Communication.TesterType.Discover, false);
+            m_testerInfo = TesterSelect.SelectAttachedTester(ResultPlatform.OptiFiber, TesterInterfaceBase.Communication.TesterType.Both, false);
 
             if (m_testerInfo != null)
             {
@@ -286,11 +286,11 @@ namespace LinkWare
                         // A package that is neither marked nor up to date shows an empty action
                         // cell.
                         string acttxt = "";
-                        if (pkg.state == SwUpdatePackage.SwUpdateState.install)
+                        if (pkg.state == SwUpdatePackage.SwUpdateState.Install)
                         {
                             acttxt = Txt.INSTALL;
                         }
-                        else if (pkg.state == SwUpdatePackage.SwUpdateState.uninstall)
+                        else if (pkg.state == SwUpdatePackage.SwUpdateState.UnInstall)
                         {
                             acttxt = Txt.REMOVE;
                         }
@@ -315,7 +315,7 @@ namespace LinkWare
             SwUpdatePackage pkg = GetSelPackage();
             if (pkg != null)
             {
-                if (pkg.state == SwUpdatePackage.SwUpdateState.install)
+                if (pkg.state == SwUpdatePackage.SwUpdateState.Install)
                 {
                     bInstall.Text = Txt.DONT_INSTALL;
                 }
@@ -331,7 +331,7 @@ namespace LinkWare
                 if (pkg.canUninstall)
                 {
                     bRemove.Visible = true;
-                    if (pkg.state == SwUpdatePackage.SwUpdateState.uninstall)
+                    if (pkg.state == SwUpdatePackage.SwUpdateState.UnInstall)
                     {
                         bInstall.Visible = false;
                         bRemove.Text = Txt.DONT_REMOVE;
@@ -388,11 +388,11 @@ namespace LinkWare
             if (pkg != null && lv1.SelectedItems.Count == 1)
             {
                 string acttxt = "";
-                if (pkg.state == SwUpdatePackage.SwUpdateState.install)
+                if (pkg.state == SwUpdatePackage.SwUpdateState.Install)
                 {
                     acttxt = Txt.INSTALL;
                 }
-                else if (pkg.state == SwUpdatePackage.SwUpdateState.uninstall)
+                else if (pkg.state == SwUpdatePackage.SwUpdateState.UnInstall)
                 {
                     acttxt = Txt.REMOVE;
                 }
@@ -412,23 +412,23 @@ namespace LinkWare
 
             if (pkg != null)
             {
-                if (pkg.state == SwUpdatePackage.SwUpdateState.install)
+                if (pkg.state == SwUpdatePackage.SwUpdateState.Install)
                 {
                     // Clicking Install on a package already marked for install undoes the mark. It
-                    // goes back to uptodate if the tester already has this version, otherwise to
-                    // none.
-                    pkg.state = (pkg.UpToDate()) ? SwUpdatePackage.SwUpdateState.uptodate : SwUpdatePackage.SwUpdateState.none;
+                    // goes back to Installed if the tester already has this version, otherwise to
+                    // DontInstall.
+                    pkg.state = (pkg.UpToDate()) ? SwUpdatePackage.SwUpdateState.Installed : SwUpdatePackage.SwUpdateState.DontInstall;
                 }
-                else if (pkg.state == SwUpdatePackage.SwUpdateState.none)
+                else if (pkg.state == SwUpdatePackage.SwUpdateState.DontInstall)
                 {
                     // A package that is already up to date does not get marked for install on the
-                    // first click; it becomes uptodate and the button then offers Reinstall.
-                    pkg.state = (pkg.UpToDate()) ? SwUpdatePackage.SwUpdateState.uptodate : SwUpdatePackage.SwUpdateState.install;
+                    // first click; it becomes Installed and the button then offers Reinstall.
+                    pkg.state = (pkg.UpToDate()) ? SwUpdatePackage.SwUpdateState.Installed : SwUpdatePackage.SwUpdateState.Install;
                 }
-                else if (pkg.state == SwUpdatePackage.SwUpdateState.uptodate)
+                else if (pkg.state == SwUpdatePackage.SwUpdateState.Installed)
                 {
                     // A second Install click on an up-to-date package marks it for a reinstall.
-                    pkg.state = SwUpdatePackage.SwUpdateState.install;
+                    pkg.state = SwUpdatePackage.SwUpdateState.Install;
                 }
 
                 SetItemAction(pkg);
@@ -442,27 +442,27 @@ namespace LinkWare
 
             if (pkg != null)
             {
-                if (pkg.state == SwUpdatePackage.SwUpdateState.uptodate)
+                if (pkg.state == SwUpdatePackage.SwUpdateState.Installed)
                 {
                     if (pkg.canUninstall)
                     {
-                        pkg.state = SwUpdatePackage.SwUpdateState.uninstall;
+                        pkg.state = SwUpdatePackage.SwUpdateState.UnInstall;
                     }
                 }
-                else if (pkg.state == SwUpdatePackage.SwUpdateState.uninstall)
+                else if (pkg.state == SwUpdatePackage.SwUpdateState.UnInstall)
                 {
                     if (pkg.canUninstall)
                     {
-                        // Cancelling a removal returns the package to uptodate when the installed
+                        // Cancelling a removal returns the package to Installed when the installed
                         // version matches, otherwise it marks the package for install.
-                        pkg.state = (pkg.UpToDate()) ? SwUpdatePackage.SwUpdateState.uptodate : SwUpdatePackage.SwUpdateState.install;
+                        pkg.state = (pkg.UpToDate()) ? SwUpdatePackage.SwUpdateState.Installed : SwUpdatePackage.SwUpdateState.Install;
                     }
                 }
                 else
                 {
                     if (pkg.canUninstall)
                     {
-                        pkg.state = SwUpdatePackage.SwUpdateState.uninstall;
+                        pkg.state = SwUpdatePackage.SwUpdateState.UnInstall;
                     }
                 }
 
@@ -489,7 +489,7 @@ namespace LinkWare
             {
                 // Only install and uninstall marks count. A list of only none or uptodate packages
                 // gives the MUST_SEL message and nothing is sent.
-                if (pkg.state == SwUpdatePackage.SwUpdateState.install || pkg.state == SwUpdatePackage.SwUpdateState.uninstall)
+                if (pkg.state == SwUpdatePackage.SwUpdateState.Install || pkg.state == SwUpdatePackage.SwUpdateState.UnInstall)
                 {
                     startUpdate = true;
                 }
@@ -534,29 +534,29 @@ namespace LinkWare
 
                         switch (stat)
                         {
-                            case UpdateStat.badData:
+                            case UpdateStat.BadFile:
                                 resultS = Txt.BAD_DATA_FILE;
                                 break;
-                            case UpdateStat.notNeeded:
+                            case UpdateStat.NotNeeded:
                                 resultS = Txt.SWU_NOT_NEEDED;
                                 break;
-                            case UpdateStat.busy:
+                            case UpdateStat.Busy:
                                 resultS = Txt.TESTER_BUSY;
                                 break;
-                            case UpdateStat.missing:
+                            case UpdateStat.NoFile:
                                 resultS = Txt.SWU_MISSING;
                                 break;
-                            case UpdateStat.lowBat:
+                            case UpdateStat.BatteryLow:
                                 resultS = Txt.SWU_LOW_BAT;
                                 break;
-                            case UpdateStat.good:
+                            case UpdateStat.Good:
                                 resultS = Txt.SWU_GOOD;
                                 // This is set before Close so FormClosing skips the unlock and
                                 // disconnect after a good update.
                                 m_closed = true;
                                 this.Close();
                                 break;
-                            case UpdateStat.fail:
+                            case UpdateStat.FailedWritting:
                             // Fail and any status not listed above share one message.
                             default:
                                 resultS = Txt.OF_BAD_UPGRADE;

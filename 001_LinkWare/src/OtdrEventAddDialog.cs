@@ -38,7 +38,7 @@ namespace LinkWare
             // Cloned so changes the dialog makes, such as the precision set on OK, do not touch
             // the caller's location.
             MeasParam loss = (location != null) ? location.Clone() as MeasParam : null;
-            m_eventMod = new OtdrEventModification(DateTime.Now, OtdrEventModification.ModType.Addition, loss, end, wavelength);
+            m_eventMod = new OtdrEventModification(DateTime.Now, OtdrEventModification.ModType.Add, loss, end, wavelength);
             m_eventTable = eventTable;
             m_minLocation = minLoc;
             m_maxLocation = maxLoc;
@@ -51,7 +51,7 @@ namespace LinkWare
         {
             InitializeComponent();
 
-            OtdrEventModification.ModType modification = OtdrEventModification.ModType.EventTypeChange;
+            OtdrEventModification.ModType modification = OtdrEventModification.ModType.ChangeType;
             OtdrEvent.EventType originalEventType = otdrEvent.Type;
             // The original ratio is passed as both new and original ratio, so the modification
             // starts out unchanged.
@@ -61,9 +61,9 @@ namespace LinkWare
             // Events whose type cannot be changed open in note-only mode, the final branch of
             // Load.
             if (OtdrEventModification.IsEventTypeChangeable(otdrEvent.Type))
-                modification = OtdrEventModification.ModType.EventTypeChange;
+                modification = OtdrEventModification.ModType.ChangeType;
             else
-                modification = OtdrEventModification.ModType.EventNoLossReflectanceModification;
+                modification = OtdrEventModification.ModType.EditNote;
 
             // A tolerance of exactly 0.0 counts as unset and falls back to the event's default.
             double tolerance = (otdrEvent.LocationToleranceValue != 0.0) ? otdrEvent.LocationToleranceValue : otdrEvent.DefaultLocationTolerance;
@@ -84,10 +84,10 @@ namespace LinkWare
                 origLoc = new OtdrEventModLocation(otdrEvent.Location, end, tolerance, false);
             }
 
-            // Start acts as the "no new type yet" placeholder until a list selection replaces it.
+            // NotSet acts as the "no new type yet" placeholder until a list selection replaces it.
             m_eventMod = new OtdrEventModification(DateTime.Now,
                                                    modification,
-                                                   OtdrEvent.EventType.Start,
+                                                   OtdrEvent.EventType.NotSet,
                                                    origLoc,
                                                    end,
                                                    wavelength,
@@ -142,7 +142,7 @@ namespace LinkWare
 
             textBoxNote.Text = m_eventMod.Note;
 
-            if (m_eventMod.ModifyType == OtdrEventModification.ModType.Addition)          // Adding Event
+            if (m_eventMod.ModifyType == OtdrEventModification.ModType.Add)          // Adding Event
             {
                 // Event occurrence text
                 labelEventLocation.Text = string.Format(Txt.ENTER_EVENT_LOCATION, DataString.Text(m_minLocation, true), DataString.Text(m_maxLocation, true));
@@ -173,7 +173,7 @@ namespace LinkWare
                 labelEntryError.Visible = true;
             }
 
-            else if (m_eventMod.ModifyType == OtdrEventModification.ModType.EventTypeChange)     // Changing event type and/or splitter ratio
+            else if (m_eventMod.ModifyType == OtdrEventModification.ModType.ChangeType)     // Changing event type and/or splitter ratio
             {
                 MeasParam loc = UnitMgr.LengthParam(m_eventMod.Location);
 
@@ -278,7 +278,7 @@ namespace LinkWare
 
             if (textBoxLocation.Visible && LocationEntry(out locationDouble))
             {
-                locationMeas = new MeasParam(0, locationDouble, UnitMgr.LengthUnits, MeasParam.Type.Length);
+                locationMeas = new MeasParam(0, locationDouble, UnitMgr.LengthUnits, MeasParam.ValueQualify.Good);
                 // Range check
                 locationDouble = UnitMgr.LengthValue(locationDouble, UnitMgr.LengthOptionIsMeters());
                 // Both bounds are exclusive, and a null bound leaves that side unchecked. With min
@@ -315,7 +315,7 @@ namespace LinkWare
             if (m_eventMod.IsEventTypeChangeModifyType && m_eventMod.OnlyNoteModified)
             {
                 // Saves as a note-only change when the type ended up back at its original value.
-                m_eventMod.ModifyType = OtdrEventModification.ModType.EventNoLossReflectanceModification;
+                m_eventMod.ModifyType = OtdrEventModification.ModType.EditNote;
             }
 
             if (m_eventMod.IsAddtionModifyType && m_eventMod.Location != null)      // Make this location at same resolution as surrrounding events
@@ -337,7 +337,7 @@ namespace LinkWare
                             precision = eventLoc.Precision;
 
                             // if precision is completely wiped from us to km, then 1000's meters may be significant
-                            if (m_eventMod.LocationUnits == MeasUnits.Kilometer && eventLoc.Units == MeasUnits.Feet)
+                            if (m_eventMod.LocationUnits == MeasUnits.Km && eventLoc.Units == MeasUnits.Feet)
                                 precision--;
                         }
                     }
@@ -363,12 +363,12 @@ namespace LinkWare
                 // Must be the same sequence Load filled listBoxEventType from, or the list
                 // position maps to the wrong type. In note-only mode the list is never filled, so
                 // the index stays -1.
-                OtdrEvent.EventType[] types = (m_eventMod.ModifyType == OtdrEventModification.ModType.Addition) ? OtdrEventModification.AllowableEventTypesToAdd : OtdrEventModification.AllowableEventTypesToChangeTo;
+                OtdrEvent.EventType[] types = (m_eventMod.ModifyType == OtdrEventModification.ModType.Add) ? OtdrEventModification.AllowableEventTypesToAdd : OtdrEventModification.AllowableEventTypesToChangeTo;
 
-                // Start is also the placeholder new type the edit constructor passes, so an empty
+                // NotSet is also the placeholder new type the edit constructor passes, so an empty
                 // selection reads as no type chosen.
                 if (listBoxEventType.SelectedIndex == -1)
-                    return OtdrEvent.EventType.Start;
+                    return OtdrEvent.EventType.NotSet;
 
                 return types[listBoxEventType.SelectedIndex];
             }

@@ -104,7 +104,7 @@ namespace LinkWare
       FiberEnd fiberEnd = FiberEnd.End1;
       // The corrected POF result and the high-end and bidirectional OTDR results open the viewer
       // on End2; everything else opens on End1.
-      if ((bForPof && m_plotData.TestType == TestID.POF_COR_RESULTS) || (!bForPof && (m_plotData.TestType == TestID.OTDR_HIGH_END_RESULTS || m_plotData.TestType == TestID.OTDR_BIDIRECTIONAL_RESULTS)))
+      if ((bForPof && m_plotData.TestType == TestID.POF_COR_RESULTS) || (!bForPof && (m_plotData.TestType == TestID.OtdrEnd2 || m_plotData.TestType == TestID.OtdrBidirAvg)))
         fiberEnd = FiberEnd.End2;
       OtdrTraceViewDialog dialog = new OtdrTraceViewDialog(MainForm.ActiveLwFile, fiberEnd, bForPof, this);
       dialog.ShowDialog(this);
@@ -138,7 +138,7 @@ namespace LinkWare
       // load, so a failed load is retried on the next click.
       if (otdrTest != null && !m_initBellcore)
       {
-        bool ret = ( m_resTest.TestType == TestID.OTDR_LOW_END_RESULTS )
+        bool ret = ( m_resTest.TestType == TestID.OtdrEnd1 )
           ? otdrTest.LoadBellcoreData(m_plotData, FiberEnd.End1)
           : otdrTest.LoadBellcoreData(m_plotData, FiberEnd.End2);
 
@@ -164,7 +164,7 @@ namespace LinkWare
     /// <param name="testType">test type the event belongs to</param>
     private void SetMarker(int eventIdx, TestID testType)
     {
-      if (eventIdx == -1 || testType == TestID.UNDEFINED || !(m_resTest is OtdrTest))
+      if (eventIdx == -1 || testType == TestID.NotSet || !(m_resTest is OtdrTest))
         return;
 
       OtdrTest test = m_resTest as OtdrTest;
@@ -209,7 +209,7 @@ namespace LinkWare
       if (!Double.IsNaN(location) && m_graph != null)
       {
         // reverse the location when on second's end
-        if (m_resTest.TestType == TestID.OTDR_HIGH_END_RESULTS && m_resTest is OtdrTest)
+        if (m_resTest.TestType == TestID.OtdrEnd2 && m_resTest is OtdrTest)
           location = ((m_resTest as OtdrTest).GetEnd1Location() - location);
 
         // The reversal above works on the incoming value, and only the result is passed through

@@ -254,8 +254,8 @@ namespace LinkWare
             {
                 row++;
             }
-            // Pulse width can take two rows. This one takes settings whose mode is SINGLE_MODE or
-            // NULL, and the next one takes DUAL_MODE_SINGLE.
+            // Pulse width can take two rows. This one takes settings whose mode is Auto or
+            // NotSet, and the next one takes Manual.
             if(OtdrSettingsRow(lbls, row,
                                Txt.PULSE_WIDTH,
                                settingsList,
@@ -263,7 +263,7 @@ namespace LinkWare
                                m_getPulseWidth,
                                m_getPulseWidthGainText,
                                false,
-                               OtdrSettings.OtdrMode.SINGLE_MODE))
+                               OtdrSettings.OtdrMode.Auto))
             {
                 row++;
             }
@@ -274,7 +274,7 @@ namespace LinkWare
                                m_getPulseWidth,
                                m_getPulseWidthGainText,
                                false,
-                               OtdrSettings.OtdrMode.DUAL_MODE_SINGLE))
+                               OtdrSettings.OtdrMode.Manual))
             {
                 row++;
             }
@@ -326,7 +326,7 @@ namespace LinkWare
                                      GetSettingMode getSettingsMode, GetSetting getSettingsParam,
                                      GetExtraText getExtraText,
                                      bool lengthUnits = false,
-                                     OtdrSettings.OtdrMode modeFilter = OtdrSettings.OtdrMode.NULL)
+                                     OtdrSettings.OtdrMode modeFilter = OtdrSettings.OtdrMode.NotSet)
         {
             bool retVal = false;
 
@@ -335,7 +335,7 @@ namespace LinkWare
             List<MeasParam> measParams = new List<MeasParam>();
             List<String> extraTextValues = new List<String>();
 
-            OtdrSettings.OtdrMode opMode = OtdrSettings.OtdrMode.NULL;
+            OtdrSettings.OtdrMode opMode = OtdrSettings.OtdrMode.NotSet;
             foreach (OtdrSettings set in settingsList)
             {
                 MeasParam setParam = getSettingsParam(set);
@@ -349,20 +349,20 @@ namespace LinkWare
                     (setParam.IsValid) &&
                     (!Double.IsNaN(setParam.Value)))
                 {
-                    // A NULL filter accepts every mode. A setting whose own mode is NULL is
-                    // treated as SINGLE_MODE.
-                    if ((OtdrSettings.OtdrMode.NULL == modeFilter) ||
+                    // A NotSet filter accepts every mode. A setting whose own mode is NotSet is
+                    // treated as Auto.
+                    if ((OtdrSettings.OtdrMode.NotSet == modeFilter) ||
                         (getSettingsMode(set) == modeFilter) ||
-                        ((OtdrSettings.OtdrMode.NULL == getSettingsMode(set)) &&
-                         (OtdrSettings.OtdrMode.SINGLE_MODE == modeFilter)))
+                        ((OtdrSettings.OtdrMode.NotSet == getSettingsMode(set)) &&
+                         (OtdrSettings.OtdrMode.Auto == modeFilter)))
                     {
                         retVal = true;
 
                         measParams.Add(setParam);
                         extraTextValues.Add(getExtraText(set));
                         // The mode suffix comes from the first matching item only. If that mode is
-                        // NULL, the name gets no suffix.
-                        if (OtdrSettings.OtdrMode.NULL == opMode)
+                        // NotSet, the name gets no suffix.
+                        if (OtdrSettings.OtdrMode.NotSet == opMode)
                         {
                             opMode = getSettingsMode(set);
                         }
@@ -382,7 +382,7 @@ namespace LinkWare
 
             if (retVal)
             {
-                if (OtdrSettings.OtdrMode.NULL != opMode)
+                if (OtdrSettings.OtdrMode.NotSet != opMode)
                 {
                     // For example, "Pulse Width" becomes "Pulse Width (x)", where x is the
                     // EnumString text of the mode.
@@ -421,7 +421,7 @@ namespace LinkWare
 
             launchCompLabels[launchComLine].Text = DataString.OtdrCompTypeText(m_otdrTest);
             launchComLine++;
-            if (OtdrTest.Compensation.OFF != m_otdrTest.CompensationType)
+            if (OtdrTest.Compensation.NoComp != m_otdrTest.CompensationType)
             {
                 String launchTailType = DataString.OtdrLaunchFiberTypeText(m_otdrTest, true);
                 if (launchTailType != "")

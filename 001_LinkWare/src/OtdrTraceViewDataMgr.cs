@@ -246,10 +246,10 @@ namespace LinkWare
                 if (rec != null && rec.IsFiber())
                 {
                     ResultBrief result = rec.GetBrief();
-                    TestBrief otdrBrief1 = result?[TestID.OTDR];
-                    TestBrief pmBrief1 = result?[TestID.PM];
-                    TestBrief otdrBrief2 = result?[TestID.OTDR2];
-                    TestBrief pmBrief2 = result?[TestID.PM2];
+                    TestBrief otdrBrief1 = result?[TestID.OtdrEnd1];
+                    TestBrief pmBrief1 = result?[TestID.PowerEnd1];
+                    TestBrief otdrBrief2 = result?[TestID.OtdrEnd2];
+                    TestBrief pmBrief2 = result?[TestID.PowerEnd2];
 
                     if (otdrBrief1 != null || pmBrief1 != null || otdrBrief2 != null || pmBrief2 != null)
                     {
@@ -301,7 +301,7 @@ namespace LinkWare
                                     {
                                         wavelen = (wavelengthList != null) ? (int)wavelengthList.GetWavelength(idx) : 0;
                                         if (wavelen != 0)
-                                            dataDesc.AddData(wavelen, FiberEnd.E1);
+                                            dataDesc.AddData(wavelen, FiberEnd.End1);
                                     }   
                                 }
 
@@ -316,7 +316,7 @@ namespace LinkWare
                                     {
                                         wavelen = (wavelengthList != null) ? (int)wavelengthList.GetWavelength(idx) : 0;
                                         if (wavelen != 0)
-                                            dataDesc.AddData(wavelen, FiberEnd.E2);
+                                            dataDesc.AddData(wavelen, FiberEnd.End2);
                                     }   
                                 }
                                 if (fi.HasSameWavelengthInBothEnds)
@@ -1312,7 +1312,7 @@ namespace LinkWare
             if (fi != null)
             {
                 // An E2 trace drawn flipped is given to the span as E1.
-                FiberEnd end = (m_activeTrace.End == FiberEnd.E2 && m_activeTrace.IsFlipped) ? FiberEnd.E1 : m_activeTrace.End;
+                FiberEnd end = (m_activeTrace.End == FiberEnd.End2 && m_activeTrace.IsFlipped) ? FiberEnd.End1 : m_activeTrace.End;
                 TestRecord rec = m_lwFile.ApplyOtdrSpan(startLocation, stopLocation, end, fi.RecordIndex, save);
                 if (rec != null)
                 {
@@ -1337,7 +1337,7 @@ namespace LinkWare
                         if (validator != null)
                         {
                             validator.AutoCorrect(startLoc, stopLoc, endToUse);
-                            if (validator.Evaluate(startLoc, stopLoc, endToUse) != OtdrSpanValidator.Result.OK)
+                            if (validator.Evaluate(startLoc, stopLoc, endToUse) != OtdrSpanValidator.Result.Good)
                                 continue;
                         }
 
@@ -1474,7 +1474,7 @@ namespace LinkWare
                     // In bidirectional overlay, E2 traces are mirrored about their end-of-fiber
                     // location so they line up with E1. With no valid end of fiber, the trace is
                     // not mirrored.
-                    if (m_displayOptions.IsOverlayBidirTraces && end == FiberEnd.E2)      
+                    if (m_displayOptions.IsOverlayBidirTraces && end == FiberEnd.End2)      
                     {
                         OtdrWavelengthData wavelenData = test.GetWavelengthData(wavelen);
                         OtdrEventTable et = (wavelenData != null) ? wavelenData.EventTable : null;
@@ -1549,7 +1549,7 @@ namespace LinkWare
 
                     // Flipped here for the same reason as the E2 plot data, so events match the
                     // mirrored trace.
-                    if (m_displayOptions.IsOverlayBidirTraces && end == FiberEnd.E2)
+                    if (m_displayOptions.IsOverlayBidirTraces && end == FiberEnd.End2)
                         eventTable.Flip();
 
                     OtdrTraceInfo ti = fi.GetTraceInfo(end, wavelen);

@@ -231,7 +231,7 @@ namespace LinkWare
                     extraIdx++;
                 }
 
-                if (activeTi.Tester != null && activeTi.Tester.ModelID != TesterModel.UNKNOWN)
+                if (activeTi.Tester != null && activeTi.Tester.ModelID != TesterModel.NotSet)
                 {
                     extraLabels[extraIdx].Text = string.Format("{0}: {1}", Txt.TESTER, EnumString.Text(activeTi.Tester.ModelID));
 
@@ -299,7 +299,7 @@ namespace LinkWare
                 // the loop stops.
                 foreach (Node606AID level in location606A.NodeLevels())
                 {
-                    if (level.Level != Node606ALevel.ANY_LEVEL)
+                    if (level.Level != Node606ALevel.Root)
                     {
                         string levelText = level.Name;
                         if (levelText != "NOT-SET")
@@ -450,8 +450,8 @@ namespace LinkWare
             //Range
             if (otdrSettings.Range != null && otdrSettings.Range.IsValid)
             {
-                // The mode is named in parentheses only when it isn't AUTO.
-                if (otdrSettings.RangeMode != OtdrSettings.OtdrMode.AUTO)
+                // The mode is named in parentheses only when it isn't Auto.
+                if (otdrSettings.RangeMode != OtdrSettings.OtdrMode.Auto)
                 {
                     labels[labelIdx].Text = string.Format("{0} ({1})", Txt.RANGE, EnumString.Text(otdrSettings.RangeMode));
                 }
@@ -467,7 +467,7 @@ namespace LinkWare
             //Resolution
             if (otdrSettings.Resolution != null && otdrSettings.Resolution.IsValid)
             {
-                if (otdrSettings.ResolutionMode != OtdrSettings.OtdrMode.AUTO)
+                if (otdrSettings.ResolutionMode != OtdrSettings.OtdrMode.Auto)
                 {
                     labels[labelIdx].Text = string.Format("{0} ({1})", Txt.RESOLUTION, EnumString.Text(otdrSettings.ResolutionMode));
                 }
@@ -483,7 +483,7 @@ namespace LinkWare
             //Pulse Width
             if (otdrSettings.PulseWidth != null && otdrSettings.PulseWidth.IsValid)
             {
-                if (otdrSettings.PulseWidthMode != OtdrSettings.OtdrMode.AUTO)
+                if (otdrSettings.PulseWidthMode != OtdrSettings.OtdrMode.Auto)
                 {
                     labels[labelIdx].Text = string.Format("{0} ({1})", Txt.PULSE_WIDTH, EnumString.Text(otdrSettings.PulseWidthMode));
                 }
@@ -501,7 +501,7 @@ namespace LinkWare
             // Averaging Time
             if (otdrSettings.AveragingTime != null && otdrSettings.AveragingTime.IsValid)
             {
-                if (otdrSettings.AveragingTimeMode != OtdrSettings.OtdrMode.AUTO)
+                if (otdrSettings.AveragingTimeMode != OtdrSettings.OtdrMode.Auto)
                 {
                     labels[labelIdx].Text = string.Format("{0} ({1})", Txt.AVERAGING_TIME, EnumString.Text(otdrSettings.AveragingTimeMode));
                 }
@@ -517,7 +517,7 @@ namespace LinkWare
             //Loss Threshold
             if (otdrSettings.LossThreshold != null && otdrSettings.LossThreshold.IsValid)
             {
-                if (otdrSettings.LossThresholdMode != OtdrSettings.OtdrMode.AUTO)
+                if (otdrSettings.LossThresholdMode != OtdrSettings.OtdrMode.Auto)
                 {
                     labels[labelIdx].Text = string.Format("{0} ({1})", Txt.LOSS_THRESH, EnumString.Text(otdrSettings.LossThresholdMode));
                 }
@@ -533,7 +533,7 @@ namespace LinkWare
             //End Threshold
             if (otdrSettings.EndThreshold != null && otdrSettings.EndThreshold.IsValid)
             {
-                if (otdrSettings.EndThresholdMode != OtdrSettings.OtdrMode.AUTO)
+                if (otdrSettings.EndThresholdMode != OtdrSettings.OtdrMode.Auto)
                 {
                     labels[labelIdx].Text = string.Format("{0} ({1})", Txt.END_THRESHOLD, EnumString.Text(otdrSettings.EndThresholdMode));
                 }

@@ -153,8 +153,8 @@ namespace LinkWare
             if (diff != null)
             {
                 this.labelCurMarkLengthValue.Text = DataString.Text(diff.Length, 1, UnitMgr.LengthUnits);
-                this.labelCurMarkLossValue.Text = DataString.Text(diff.Loss, 2, MeasUnits.dB);
-                this.labelCurMarkAttnCoefValue.Text = DataString.Text(diff.AttenuationCoefficient, 2, MeasUnits.dBKm);
+                this.labelCurMarkLossValue.Text = DataString.Text(diff.Loss, 2, MeasUnits.Db);
+                this.labelCurMarkAttnCoefValue.Text = DataString.Text(diff.AttenuationCoefficient, 2, MeasUnits.DbPerKm);
             }
             else
             {
@@ -650,7 +650,7 @@ namespace LinkWare
 
             // Create modification for undo.
             OtdrEventModification mod = new OtdrEventModification(
-                DateTime.Now, OtdrEventModification.ModType.Undo,
+                DateTime.Now, OtdrEventModification.ModType.UndoModification,
                 ev.Modification.OriginatingLocation,
                 tInfo.End, tInfo.Wavelength);
 
@@ -782,8 +782,7 @@ namespace LinkWare
                     title = TextLib.Txt.ADD_0DB_EVENT;
                     break;
 
-                case OtdrEventModification.ModType.Modify:
-                case OtdrEventModification.ModType.ModifyExclusive:
+                case OtdrEventModification.ModType.ChangeType:
                     title = TextLib.Txt.EDIT_EVENT;
                     break;
 

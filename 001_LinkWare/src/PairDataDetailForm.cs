@@ -92,7 +92,7 @@ namespace LinkWare
             // list and blanks the labels instead of showing the previous test's values.
             ClearDetailPanel();
 
-            if( testType == TestID.COAXIAL )
+            if( testType == TestID.Tdr )
             {
                 DisplayTdrDetail();
             }
@@ -112,7 +112,7 @@ namespace LinkWare
             }
 
             // Display name
-            labelXDetailName.Text = EnumString.Text( TestID.COAXIAL );
+            labelXDetailName.Text = EnumString.Text( TestID.Tdr );
 
             // Display limit
             SingleMeasurement sm = coax.Measurement;
@@ -163,11 +163,11 @@ namespace LinkWare
         void DisplayScalarDetail( TestIDScalar scalarType )
         {
             ScalarTest scalar = m_copperRes?.GetScalarTest( scalarType );
-            // Anomaly positions come only from the IMPEDANCE_AVERAGE results, and only when the
+            // Anomaly positions come only from the ImpedanceAnomalyM results, and only when the
             // impedance test is shown. For every other test testAnom is null and the third column
             // stays empty.
-            ScalarTest testAnom = ( m_copperRes != null && scalarType == TestIDScalar.IMPEDANCE ) 
-                ? m_copperRes.GetScalarTest( TestIDScalar.IMPEDANCE_AVERAGE ) : null;
+            ScalarTest testAnom = ( m_copperRes != null && scalarType == TestIDScalar.Impedance ) 
+                ? m_copperRes.GetScalarTest( TestIDScalar.ImpedanceAnomalyM ) : null;
             if( scalar == null ) {
                 return;
             }
@@ -177,7 +177,7 @@ namespace LinkWare
 
             // Display limit
             SingleMeasurement shortestMeas = scalar.GetWorstMarginMeasurement();
-            if( scalarType == TestIDScalar.LENGTH ) {
+            if( scalarType == TestIDScalar.LengthCopper ) {
                 shortestMeas = scalar.GetShortestLength(); // Displays shortest pair because it is determined by the shortest length
             }
             // With no measurement to highlight, this falls back to 0. Then only a pair whose ID
@@ -198,7 +198,7 @@ namespace LinkWare
                 // Fallback so the pair-label lookups below always have an object to index.
                 pairLabels = new TwistedPairLabels( scalarType ); // Doesn't happen
             }
-            pairLabels.ModifyPair( PairID.PAIR_AVG, Txt.AVG );
+            pairLabels.ModifyPair( PairID.PairAvg, Txt.AVG );
 
             // Display measured pair values
             m_pairStatus = new List<ResultStatus>();
@@ -216,10 +216,10 @@ namespace LinkWare
                     ListViewItem item = listViewDetail.Items.Add( pairTxt );
                     if( item != null )
                     {
-                        if( scalar.TestType == TestID.LENGTH && UnitMgr.LengthOptionIsFeet() )
+                        if( scalar.TestType == TestID.LengthCopper && UnitMgr.LengthOptionIsFeet() )
                         {
                             param.Value = UnitMgr.LengthValue( param.Value );
-                            param.Units = MeasUnits.FEET;
+                            param.Units = MeasUnits.Feet;
                             // In feet, values are shown with no decimals.
                             param.Precision = 0;
                         }
@@ -283,12 +283,11 @@ namespace LinkWare
         private void DisplayImpedAnomalyLabel(bool display )
         {
             string txt = Txt.ANOMALY_AT_PNT;
-            // Russian, Ukrainian and Hungarian use Txt.ANOM_PNT for this header. All other
+            // Russian and Hungarian use Txt.ANOM_PNT for this header. All other
             // languages keep Txt.ANOMALY_AT_PNT.
             switch( TxtLang.Language )
             {
                 case TxtLang.Lang.Russian:
-                case TxtLang.Lang.Ukrainian:
                 case TxtLang.Lang.Hungarian: {
                     txt = Txt.ANOM_PNT;
                 } break;
@@ -350,16 +349,16 @@ namespace LinkWare
                 }
 
                 // If we are doing feet, we need the limit in feet, and the units changed to feet
-                if( testType == TestID.LENGTH && UnitMgr.LengthOptionIsFeet() )
+                if( testType == TestID.LengthCopper && UnitMgr.LengthOptionIsFeet() )
                 {
                     hi.Value = UnitMgr.LengthValue( hi.Value );
-                    hi.Units = MeasUnits.FEET;
+                    hi.Units = MeasUnits.Feet;
                     hi.Precision = 0;
                     if( lo != null )
                     {
                         lo.Value = UnitMgr.LengthValue( lo.Value );
                         lo.Precision = 0;
-                        lo.Units = MeasUnits.FEET;
+                        lo.Units = MeasUnits.Feet;
                     }
                 }
 
@@ -394,7 +393,7 @@ namespace LinkWare
                 if( UnitMgr.LengthOptionIsFeet() )
                 {
                     meas.Value = UnitMgr.LengthValue( meas.Value );
-                    meas.Units = MeasUnits.FEET;
+                    meas.Units = MeasUnits.Feet;
                     meas.Precision = 0;
                 }
                 anom = DataString.Text( meas, true, false );

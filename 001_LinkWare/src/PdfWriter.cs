@@ -58,7 +58,7 @@ namespace LinkWare
             }
             catch (Exception ex) // unlikely, but happens.
             {
-                Err.Display(ErrorID.ReportFailure, ErrSeverity.Error, ex.Message, ex.Message);
+                Err.Display(ErrorID.FileWriteErr, ErrSeverity.NonFatal, ex.Message, ex.Message);
                 return false;
             }
             return true;
@@ -208,7 +208,7 @@ namespace LinkWare
             m_trackerPdfDoc = null;
 
             if (m_writeFailure)
-                Err.Display(ErrorID.ReportFailure, ErrSeverity.Error, m_errorMsg, "");
+                Err.Display(ErrorID.FileWriteErr, ErrSeverity.NonFatal, m_errorMsg, "");
 
             return !m_writeFailure;
         }

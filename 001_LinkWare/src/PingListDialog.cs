@@ -399,7 +399,7 @@ namespace LinkWare
 			{
 				// Nothing happens unless a tester is selected and returns a utility interface.
 				// Disconnect runs whether or not the user confirms the overwrite.
-				TesterConnectInfo tci = TesterSelect.SelectAttachedTester(m_tester, TesterType.TESTER, false);
+				TesterConnectInfo tci = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both, false);
 				ITester tester = (tci != null) ? TesterManager.ConnectToTester(tci) : null;
 				ITesterUtility testerUtility = (tester != null) ? tester.GetTesterUtilities() : null;
 				if (testerUtility != null)
@@ -431,7 +431,7 @@ namespace LinkWare
 				lv1.Items.Clear();
 				m_filePath = "";
 
-				TesterConnectInfo tci = TesterSelect.SelectAttachedTester(m_tester, TesterType.TESTER, false);
+				TesterConnectInfo tci = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both, false);
 				ITester tester = (tci != null) ? TesterManager.ConnectToTester(tci) : null;
 				ITesterUtility testerUtility = (tester != null) ? tester.GetTesterUtilities() : null;
 				if (testerUtility != null)

@@ -119,7 +119,7 @@ namespace LinkWare
             m_powerTest = pwr;
 
             // The starting units come from the same setting the formatting dialog edits.
-            m_powerUnits = MySettings.FiberPowerDbm ? MeasUnits.dBm : MeasUnits.Watt;
+            m_powerUnits = MySettings.FiberPowerDbm ? MeasUnits.Dbm : MeasUnits.Uw;
 			InitializeComponent();
 
             // Index 0 is the first value column (x=116) and index 1 is the second (x=200).
@@ -367,7 +367,7 @@ namespace LinkWare
             LightSrcType lightSrcType = singlePower.LightSource;
             // An unknown light source clears the label instead of keeping text from an earlier
             // display.
-            if (lightSrcType != LightSrcType.UnknownLightSrc)
+            if (lightSrcType != LightSrcType.None)
             {
                 String lsType = TextLib.Txt.LIGHT_SOURCE;     // Light Source
 
@@ -418,7 +418,7 @@ namespace LinkWare
 
             // This must use the same mapping as the constructor, or a first click could redraw
             // without any real change.
-            MeasUnits newPowerUnits = MySettings.FiberPowerDbm ? MeasUnits.dBm : MeasUnits.Watt;
+            MeasUnits newPowerUnits = MySettings.FiberPowerDbm ? MeasUnits.Dbm : MeasUnits.Uw;
             if ( this.m_powerUnits != newPowerUnits )
             {
                 this.m_powerUnits = newPowerUnits;

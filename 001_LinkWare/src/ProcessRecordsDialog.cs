@@ -326,7 +326,7 @@ namespace LinkWare
 			m_recProcessor.FindRecordsToProcess(m_taskMgr);
 			switch (m_recProcessor.ProcessState)
 			{
-				case RecordProcessor.State.SelectedRecs:
+				case RecordProcessor.State.OK:
 					m_state = State.Found;
 					UpdateUI();
 					return;
@@ -336,10 +336,10 @@ namespace LinkWare
 					return;
 				// Setting DialogResult on a modal form closes it, so these cases end the dialog
 				// without showing any buttons.
-				case RecordProcessor.State.Cancel:
+				case RecordProcessor.State.Canceled:
 					DialogResult = System.Windows.Forms.DialogResult.Cancel;
 					return;
-				case RecordProcessor.State.Processed:
+				case RecordProcessor.State.Done:
 					DialogResult = System.Windows.Forms.DialogResult.OK;
 					return;
 				case RecordProcessor.State.Error:
@@ -355,7 +355,7 @@ namespace LinkWare
 		{
 			RecordSelectDialog dlg = new RecordSelectDialog();
 			IRecordSelector iSelector = m_recProcessor.GetRecordSelector();
-			DialogResult dlgRes = dlg.ShowDialog(iSelector);
+			DialogResult dlgRes = dlg.ShowDialog(iSelector, null);
 			if (dlgRes == DialogResult.OK)
 				ProcessSelectedRecords();
 		}
@@ -384,31 +384,31 @@ namespace LinkWare
 		{
 			if (processedRecData != null)
 			{
-				ErrResponse errRes = ErrResponse.OK;
+				ErrResponse errRes = ErrResponse.Continue;
 
 				// show error condtion
 				ProcessedRecErr error = processedRecData.Error;
-				if ((error != null) && (error.Primary != ErrorID.None))
+				if ((error != null) && (error.Primary != ErrorID.NotSet))
 				{
 					// When there is a secondary ID, its text is appended to the fiber ID so the
 					// message names both.
-					if (error.Secondary == ErrorID.None)
+					if (error.Secondary == ErrorID.NotSet)
 					{
 						errRes = Err.Display(error.Primary
-									, ErrSeverity.Error
+									, ErrSeverity.NonFatal
 									, processedRecData.FiberID
 									, "");
 					}
 					else
 					{
 						errRes = Err.Display(error.Primary
-									, ErrSeverity.Error
+									, ErrSeverity.NonFatal
 									, string.Format("{0}: {1}", processedRecData.FiberID, EnumString.Text(error.Secondary))
 									, "");
 					}
 
 					// break the loop
-					return (errRes == ErrResponse.Cancel);
+					return (errRes == ErrResponse.Abort);
 				}
 				else
 				{
@@ -419,7 +419,7 @@ namespace LinkWare
 						{
 							string comment1 = processedRecData.FiberID;
 							string comment2 = "";
-							if (warning.Secondary != ErrorID.None)
+							if (warning.Secondary != ErrorID.NotSet)
 							{
 								comment2 = EnumString.Text(warning.Secondary);
 								comment1 += ": " + comment2;
@@ -433,7 +433,7 @@ namespace LinkWare
 										, alert);
 
 							// break the loop
-							if (errRes == ErrResponse.Cancel)
+							if (errRes == ErrResponse.Abort)
 								return true;
 						}
 					}

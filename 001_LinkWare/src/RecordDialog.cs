@@ -499,7 +499,7 @@ namespace LinkWare
 			m_findType = FindFuncs.Find(m_rec, m_resultBrief, m_findType, ref m_findPos);
 			// NONE means no further match. Position resets to 0 and FindAgain tells the caller the
 			// search ran out.
-			if (m_findType == FindFuncs.FindType.NONE)	//No more items, close dialog
+			if (m_findType == FindFuncs.FindType.None)	//No more items, close dialog
 			{
 				m_findPos = 0;	//Reset for next use
 				m_findAgain = true;

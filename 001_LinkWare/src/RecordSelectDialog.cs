@@ -183,39 +183,39 @@ namespace LinkWare
             // Levels with no case keep the node's default image.
             switch (data606Node.NodeID.Level)
             {
-                case Node606ALevel.Project:
-                case Node606ALevel.Site:
-                case Node606ALevel.Building:
-                case Node606ALevel.Floor:
-                case Node606ALevel.Closet:
+                case Node606ALevel.Folder1:
+                case Node606ALevel.Folder2:
+                case Node606ALevel.Folder3:
+                case Node606ALevel.Folder4:
+                case Node606ALevel.Folder5:
                     tvNode.ImageIndex = (int)TreeViewImageID.Folder;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Folder;
                     break;
-                case Node606ALevel.Room:
+                case Node606ALevel.Project:
                     tvNode.ImageIndex = (int)TreeViewImageID.Project;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Project;
                     break;
-                case Node606ALevel.Rack:
+                case Node606ALevel.Site:
                     tvNode.ImageIndex = (int)TreeViewImageID.Site;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Site;
                     break;
-                case Node606ALevel.Panel:
+                case Node606ALevel.Building:
                     tvNode.ImageIndex = (int)TreeViewImageID.Building;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Building;
                     break;
-                case Node606ALevel.Outlet:
+                case Node606ALevel.Floor:
                     tvNode.ImageIndex = (int)TreeViewImageID.Floor;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Floor;
                     break;
-                case Node606ALevel.Device:
+                case Node606ALevel.Room:
                     tvNode.ImageIndex = (int)TreeViewImageID.Room;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Room;
                     break;
-                case Node606ALevel.Port:
+                case Node606ALevel.Rack:
                     tvNode.ImageIndex = (int)TreeViewImageID.Rack;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Rack;
                     break;
-                case Node606ALevel.Link:
+                case Node606ALevel.Patch:
                     tvNode.ImageIndex = (int)TreeViewImageID.Patch;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Patch;
                     break;
@@ -453,10 +453,10 @@ namespace LinkWare
                     Node606A.SelectState tmpSelState = m_recSelector.GetNodeSelectState((Node606A)tvNode.Tag);
                     switch (tmpSelState)
                     {
-                        case Node606A.SelectState.Selected:
+                        case Node606A.SelectState.AllSelected:
                             tvNode.StateImageIndex = STATE_CHECKED;
                             break;
-                        case Node606A.SelectState.Mixed:
+                        case Node606A.SelectState.SomeSelected:
                             tvNode.StateImageIndex = STATE_MIXED;
                             break;
                         default:

@@ -62,19 +62,19 @@ namespace LinkWare
             // Info is the default, so any state that does not set Warn or Fail shows no icon and
             // black text.
             RegistrationMgr.StatusType msgType = RegistrationMgr.StatusType.Info;
-            // Message and cancel caption are reset first; an UNKNOWN state whose device read
+            // Message and cancel caption are reset first; a NotAttempted state whose device read
             // failed leaves the message empty and the buttons as they were.
             labelXMessage.Text = "";
             buttonCancel.Text = Txt.CANCEL;
 
             switch (m_registrationMgr.State.RegistrationRequestStatus)
             {
-                case RegistrationState.RegisterRequestStatus.UPTODATE:
+                case RegistrationState.RegisterRequestStatus.NoDevicesToRegister:
                     {
                         UpdateMessageAndButtons(Txt.PRODUCT_REGISTER_UPTODATE, Txt.OK);
                     }
                     break;
-                case RegistrationState.RegisterRequestStatus.WRITE_DEVICEINFO:
+                case RegistrationState.RegisterRequestStatus.Success:
                     if(m_registrationMgr.State.WriteRegInfoFailed)
                     {
                         UpdateMessageAndButtons(Txt.REG_INFO_WRITE_ERROR, Txt.SK_RETRY, true);
@@ -82,7 +82,7 @@ namespace LinkWare
                     }
                     else
                     {
-                        if (m_registrationMgr.State.WriteRegInfoStatus == RegistrationState.RegInfoWriteStatus.COMPLETED)
+                        if (m_registrationMgr.State.WriteRegInfoStatus == RegistrationState.RegInfoWriteStatus.RetrySuccess)
                         {
                             UpdateMessageAndButtons(Txt.REG_INFO_RETRY_WRITE_SUCCESS, Txt.OK);
                         }
@@ -96,7 +96,7 @@ namespace LinkWare
                         }
                     }
                     break;
-                case RegistrationState.RegisterRequestStatus.NOT_LOGGED_IN:
+                case RegistrationState.RegisterRequestStatus.AuthError:
                     UpdateMessageAndButtons(Txt.LOGIN_FAILED, Txt.SIGN_IN_REGISTER, true);
                     msgType = RegistrationMgr.StatusType.Warn;
                     
@@ -104,31 +104,31 @@ namespace LinkWare
                     // again.
                     MyAccountCredentials.ClearCache();
                     break;
-                case RegistrationState.RegisterRequestStatus.LOGIN_FAILED:
+                case RegistrationState.RegisterRequestStatus.ServiceError:
                     UpdateMessageAndButtons(Txt.PRODUCT_REGISTER_FAILED, Txt.SK_RETRY, true);                    
                     msgType = RegistrationMgr.StatusType.Fail;
                     break;
-                case RegistrationState.RegisterRequestStatus.DEVICE_INFO_PROCESS_ERROR:
+                case RegistrationState.RegisterRequestStatus.DeviceInfoError:
                     UpdateMessageAndButtons(Txt.DEVICE_INFO_PROCESS_ERROR, Txt.SK_RETRY, true);
                     msgType = RegistrationMgr.StatusType.Fail;
                     break;
-                case RegistrationState.RegisterRequestStatus.REGISTER_INFO_PREP_ERROR:
+                case RegistrationState.RegisterRequestStatus.BadRequestData:
                     UpdateMessageAndButtons(Txt.REGISTRATION_REQUEST_DATA_ERROR, Txt.SK_RETRY, true);
                     msgType = RegistrationMgr.StatusType.Fail;
                     break;
-                case RegistrationState.RegisterRequestStatus.REG_INFO_PROCESS_ERROR:
+                case RegistrationState.RegisterRequestStatus.BadResponseData:
                     UpdateMessageAndButtons(Txt.REGISTRATION_RESPONSE_DATA_ERROR, Txt.SK_RETRY, true);
                     msgType = RegistrationMgr.StatusType.Fail;
                     break;
-                case RegistrationState.RegisterRequestStatus.CONNECTION_FAILED:
+                case RegistrationState.RegisterRequestStatus.TimedOut:
                     UpdateMessageAndButtons(Txt.REG_SERVICE_NOT_RESPOND_NOT_REGD, Txt.SK_RETRY, true);
                     msgType = RegistrationMgr.StatusType.Warn;
                     break;
-                case RegistrationState.RegisterRequestStatus.REGINFO_REG_DEVINFO_NOT_FOUND:
+                case RegistrationState.RegisterRequestStatus.UserNotFound:
                     UpdateMessageAndButtons(Txt.REGISTRATION_ERR_USER_NOT_FOUND, Txt.SK_RETRY, true);
                     msgType = RegistrationMgr.StatusType.Fail;
                     break;
-                case RegistrationState.RegisterRequestStatus.UNKNOWN:
+                case RegistrationState.RegisterRequestStatus.NotAttempted:
                     {
                         if (m_registrationMgr.State.ReadDeviceInfoSuccess)
                         {
@@ -222,7 +222,7 @@ namespace LinkWare
                     }
                     else
                     {
-                        string regText = info.ErrorEnum == RegInfo.RegErrorCode.ProductNotFound ? Txt.DEVICE_NOT_IN_SYSTEM : Txt.DEVICE_REGISTER_ERROR;
+                        string regText = info.ErrorEnum == RegInfo.RegErrorCode.DeviceNotFound ? Txt.DEVICE_NOT_IN_SYSTEM : Txt.DEVICE_REGISTER_ERROR;
                         dataGridViewX1.Rows[row].Cells[2].Value = regText;
                         dataGridViewX1.Rows[row].DefaultCellStyle.ForeColor = Color.Red;
                     }

@@ -353,7 +353,7 @@ namespace LinkWare
                     // status of its own.
                     if (m_regState.ReadDeviceInfoNotAttempted)
                     {
-                        m_regState.UpdateDeviceInfoFromTester(null, RegistrationState.DeviceInfoReadStatus.Failed);
+                        m_regState.UpdateDeviceInfoFromTester(null, RegistrationState.DeviceInfoReadStatus.ReadError);
                     }
                 }
             }
@@ -370,13 +370,13 @@ namespace LinkWare
                     {
                         RegistrationState.RegInfoWriteStatus status = RegistrationState.RegInfoWriteStatus.Success;
                         // Propigate new device register status to tester
-                        status = m_tester.WriteRegInfo(m_regState.RegistrationInfo) ? RegistrationState.RegInfoWriteStatus.Success : RegistrationState.RegInfoWriteStatus.Failed;
+                        status = m_tester.WriteRegInfo(m_regState.RegistrationInfo) ? RegistrationState.RegInfoWriteStatus.Success : RegistrationState.RegInfoWriteStatus.WriteError;
 
                         // If an earlier write had failed, a later success is recorded as
                         // SuccessPartial rather than Success.
                         if (m_regState.WriteRegInfoFailed && status == RegistrationState.RegInfoWriteStatus.Success)
                         {   // Write is considered partial if there was information and now it was successfully written
-                            status = RegistrationState.RegInfoWriteStatus.SuccessPartial;
+                            status = RegistrationState.RegInfoWriteStatus.RetrySuccess;
                         }
                         m_regState.WroteRegInfoToTester(status);
                     }
@@ -388,7 +388,7 @@ namespace LinkWare
                     // recorded as Failed.
                     if (m_regState.WriteRegInfoStatus == RegistrationState.RegInfoWriteStatus.NotAttempted)
                     {
-                        m_regState.WriteRegInfoStatus = RegistrationState.RegInfoWriteStatus.Failed;
+                        m_regState.WriteRegInfoStatus = RegistrationState.RegInfoWriteStatus.WriteError;
                     }
                 }
             }
@@ -588,7 +588,7 @@ namespace LinkWare
                 json = JsonConvert.SerializeObject(serviceInfo, Formatting.Indented, new JsonConverter[] { dateConverter });
                 if (string.IsNullOrEmpty(json))
                 {
-                    regState.RegistrationRequestError = RegistrationState.RegisterRequestStatus.Failed;
+                    regState.RegistrationRequestError = RegistrationState.RegisterRequestStatus.BadRequestData;
                     return;
                 }
 
@@ -653,19 +653,19 @@ namespace LinkWare
                     return RegistrationState.RegisterRequestStatus.AuthError;
                 case HttpStatusCode.BadRequest:
                 case HttpStatusCode.MethodNotAllowed:
-                    return RegistrationState.RegisterRequestStatus.BadRequest;
+                    return RegistrationState.RegisterRequestStatus.BadRequestData;
                 case HttpStatusCode.NotFound:
-                    return RegistrationState.RegisterRequestStatus.NotFound;
+                    return RegistrationState.RegisterRequestStatus.UserNotFound;
                 case HttpStatusCode.GatewayTimeout:
-                    return RegistrationState.RegisterRequestStatus.Timeout;
+                    return RegistrationState.RegisterRequestStatus.TimedOut;
                 default:
                     // Any 5xx not listed above is a server error. Everything else, including
                     // unexpected 2xx/3xx, counts as a bad request.
                     if ((int)errorCode >= 500)
                     {
-                        return RegistrationState.RegisterRequestStatus.ServerError;
+                        return RegistrationState.RegisterRequestStatus.ServiceError;
                     }
-                    return RegistrationState.RegisterRequestStatus.BadRequest;
+                    return RegistrationState.RegisterRequestStatus.BadRequestData;
             }
         }
 
@@ -676,7 +676,7 @@ namespace LinkWare
             // out" is checked first.
             if (msg.ToLower().IndexOf("timed out") != -1)
             {
-                return RegistrationState.RegisterRequestStatus.Timeout;
+                return RegistrationState.RegisterRequestStatus.TimedOut;
             }
 
             // The first HttpStatusCode value of 400 or more whose digits appear anywhere in the
@@ -692,7 +692,7 @@ namespace LinkWare
 
             // Messages with no recognisable code, such as DNS or connection failures, are reported
             // as server errors.
-            return RegistrationState.RegisterRequestStatus.ServerError;
+            return RegistrationState.RegisterRequestStatus.ServiceError;
         }
     }
 }

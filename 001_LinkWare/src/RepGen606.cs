@@ -140,37 +140,37 @@ namespace LinkWare
                 case RepManager.ReportType.TelecomSpace:
                     {
                         //  max 8 vertical lines will fit on current admin only page
-                        return GetTreeItemCount(Tbl606.Level.eRoom) / 8 + 1;
+                        return GetTreeItemCount(Tbl606.Level.Room) / 8 + 1;
                     }
                 case RepManager.ReportType.TGBRecord:
                 case RepManager.ReportType.FirestopLocation:
                     {
                         //  max 10 vertical lines will fit on current admin only page
-                        return GetTreeItemCount(Tbl606.Level.eRoom) / 10 + 1;
+                        return GetTreeItemCount(Tbl606.Level.Room) / 10 + 1;
                     }
                 case RepManager.ReportType.TMGBRecord:
                     {
                         //  max 10 vertical lines will fit on current admin only page
-                        return GetTreeItemCount(Tbl606.Level.eBuilding) / 10 + 1;
+                        return GetTreeItemCount(Tbl606.Level.Building) / 10 + 1;
                     }
                 case RepManager.ReportType.BuildingRecord:
                     {
                         // Each building counts as five text lines, and each of its rooms as two
                         // more. The total is then divided at 56 lines per page. For example, 2
                         // buildings with 10 rooms give 10 + 20 = 30 lines, so 30/56 + 1 = 1 page.
-                        int text_line_ct = GetTreeItemCount(Tbl606.Level.eBuilding) * 5;
+                        int text_line_ct = GetTreeItemCount(Tbl606.Level.Building) * 5;
                         // Rooms are counted only when at least one building was found, so an empty
                         // selection stays at a single page.
                         if (text_line_ct > 0)
-                            text_line_ct += GetTreeItemCount(Tbl606.Level.eRoom) * 2;
+                            text_line_ct += GetTreeItemCount(Tbl606.Level.Room) * 2;
 
                         return text_line_ct / 56 + 1;
                     }
                 case RepManager.ReportType.SiteRecord:
                     {
-                        int text_line_ct = GetTreeItemCount(Tbl606.Level.eSite) * 5;
+                        int text_line_ct = GetTreeItemCount(Tbl606.Level.Site) * 5;
                         if (text_line_ct > 0)
-                            text_line_ct += GetTreeItemCount(Tbl606.Level.eBuilding) * 2;
+                            text_line_ct += GetTreeItemCount(Tbl606.Level.Building) * 2;
 
                         return text_line_ct / 56 + 1;
                     }
@@ -467,11 +467,11 @@ namespace LinkWare
                     rptTable2.Cell[rowIdx, 0].SetText(line);
                     DateTime testTime = recMeta.TestDate;
                     // A test date that was never set leaves the date cell empty. Records from the
-                    // eARR platform show the date only, and all others show the date and time
+                    // SimplifiberPro records show the date only, and all others show the date and time
                     // without seconds.
                     if (testTime != LwDataDate.DateTimeNotSet)
                     {
-                        line = TextLib.Txt.DATE_TIME_LABEL + " " + ((recMeta.Platform == ResultPlatform.eARR) ? LWDate.DateOnly(testTime) : LWDate.DateTimeNoSecString(testTime));
+                        line = TextLib.Txt.DATE_TIME_LABEL + " " + ((recMeta.Platform == ResultPlatform.SimplifiberPro) ? LWDate.DateOnly(testTime) : LWDate.DateTimeNoSecString(testTime));
                         rptTable2.Cell[rowIdx, 1].SetText(line);
                     }
                     line = UnitMgr.LengthUnitsParensString() + ": ";
@@ -642,11 +642,11 @@ namespace LinkWare
         RptGenResult Report606Page()
         {
             RptGenResult rptGenRes = RptGenResult.OK;
-            Tbl606.Level reportType = Tbl606.Level.eRoom;
+            Tbl606.Level reportType = Tbl606.Level.Room;
             if (m_repType == RepManager.ReportType.TMGBRecord || m_repType == RepManager.ReportType.BuildingRecord)
-                reportType = Tbl606.Level.eBuilding;
+                reportType = Tbl606.Level.Building;
             else if (m_repType == RepManager.ReportType.SiteRecord)
-                reportType = Tbl606.Level.eSite;
+                reportType = Tbl606.Level.Site;
 
             if (m_t606 != null && m_selectedHash != 0)
             {
@@ -903,8 +903,8 @@ namespace LinkWare
 
                 // Nodes that are not rooms are skipped and return true, so they never stop the
                 // page loop.
-                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.eUnknown;
-                if (level == Tbl606.Level.eRoom)
+                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.Number;
+                if (level == Tbl606.Level.Room)
                 {
                     Log.AddContextDetail(m_t606.name, level.ToString());
 
@@ -965,8 +965,8 @@ namespace LinkWare
                 rptGenRes = RptGenResult.OK;
                 bool genRes = true;
 
-                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.eUnknown;
-                if (level == Tbl606.Level.eRoom)
+                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.Number;
+                if (level == Tbl606.Level.Room)
                 {
                     Log.AddContextDetail(m_t606.name, level.ToString());
 
@@ -1021,8 +1021,8 @@ namespace LinkWare
                 rptGenRes = RptGenResult.OK;
                 bool genRes = true;
 
-                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.eUnknown;
-                if (level == Tbl606.Level.eBuilding)
+                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.Number;
+                if (level == Tbl606.Level.Building)
                 {
                     Log.AddContextDetail(m_t606.name, level.ToString());
 
@@ -1077,8 +1077,8 @@ namespace LinkWare
                 rptGenRes = RptGenResult.OK;
                 bool genRes = true;
 
-                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.eUnknown;
-                if (level == Tbl606.Level.eRoom)
+                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.Number;
+                if (level == Tbl606.Level.Room)
                 {
                     Log.AddContextDetail(m_t606.name, level.ToString());
 
@@ -1133,8 +1133,8 @@ namespace LinkWare
                 rptGenRes = RptGenResult.OK;
                 bool genRes = true;
 
-                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.eUnknown;
-                if (level == Tbl606.Level.eBuilding)
+                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.Number;
+                if (level == Tbl606.Level.Building)
                 {
                     Log.AddContextDetail(m_t606.name, level.ToString());
                     // Recursive606 moves the table cursor. The building node is found again
@@ -1142,7 +1142,7 @@ namespace LinkWare
                     // not from a room.
                     int savedHash = m_t606.hash;
                     List<Int32> hashList = new List<Int32>();
-                    Recursive606(1, m_t606.hash, Tbl606.Level.eRoom, Tbl606.Level.eBuilding, hashList);
+                    Recursive606(1, m_t606.hash, Tbl606.Level.Room, Tbl606.Level.Building, hashList);
                     m_t606.FindNode(savedHash);
 
                     int idx;
@@ -1282,15 +1282,15 @@ namespace LinkWare
                 rptGenRes = RptGenResult.OK;
                 bool genRes = true;
 
-                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.eUnknown;
-                if (level == Tbl606.Level.eSite)
+                Tbl606.Level level = (m_t606 != null) ? (Tbl606.Level)(m_t606.type) : Tbl606.Level.Number;
+                if (level == Tbl606.Level.Site)
                 {
                     Log.AddContextDetail(m_t606.name, level.ToString());
                     // The cursor is restored in the same way as in the building section, so that
                     // the header fields below are read from the site node.
                     int savedHash = m_t606.hash;
                     List<Int32> hashList = new List<Int32>();
-                    Recursive606(1, m_t606.hash, Tbl606.Level.eBuilding, Tbl606.Level.eSite, hashList);
+                    Recursive606(1, m_t606.hash, Tbl606.Level.Building, Tbl606.Level.Site, hashList);
                     m_t606.FindNode(savedHash);
 
                     int idx;

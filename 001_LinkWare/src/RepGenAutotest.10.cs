@@ -24,7 +24,7 @@ namespace LinkWare
 			if (worstMargin && msmt.LimitLo == null)
 				return false;
 			PairID pid = msmt.Pair;
-			if (pid != PairID.NA_TEST_1 && pairLabels != null) // do not show pair label for NA scalar test (with no pairs)
+			if (pid != PairID.NotSet && pairLabels != null) // do not show pair label for NA scalar test (with no pairs)
 			{
 				tbl.Cell[rows[0], col].OverrideDefaultFont(m_arialSmall);
 				tbl.Cell[rows[0], col].SetText(pairLabels[pid]);
@@ -37,7 +37,7 @@ namespace LinkWare
 
 			if (mp != null)
 			{
-				if( mp.Qualify == MeasParam.ValueQualify.NOT_APPLICABLE ) 
+				if( mp.Qualify == MeasParam.ValueQualify.TestNotRun ) 
 					tbl.Cell[rows[1], col].SetText(Txt.NOT_APPLICABLE_PNT);
 				else
 					tbl.Cell[rows[1], col].SetText(DataString.Text(mp));
@@ -84,9 +84,9 @@ namespace LinkWare
 		{
 			if (copperRes != null)
 			{
-				foreach (TestIDFrequency id in new TestIDFrequency[] { TestIDFrequency.ATTN_1, TestIDFrequency.NEXT_3, TestIDFrequency.PS_NEXT_3,
-					TestIDFrequency.ACR_F_3, TestIDFrequency.PS_ACR_F_3, TestIDFrequency.ELFE_3, TestIDFrequency.PS_ELFE_3,
-					TestIDFrequency.RETURN_LOSS_1, TestIDFrequency.RETURN_LOSS_2, TestIDFrequency.RETURN_LOSS_3 })
+				foreach (TestIDFrequency id in new TestIDFrequency[] { TestIDFrequency.InsertionLoss, TestIDFrequency.Next, TestIDFrequency.PsNext,
+					TestIDFrequency.AcrF, TestIDFrequency.PsAcrF,
+					TestIDFrequency.ReturnLoss })
 				{
 					FrequencyTest ft = copperRes.GetFrequencyTest(id);
 					if (ft != null)
@@ -146,31 +146,31 @@ namespace LinkWare
 				string remoteImageName = "";
 				switch (platform)
 				{
-					case ResultPlatform.DTX:
+					case ResultPlatform.Dtx:
 						mainBitmap = Resources.ulu;
 						remoteBitmap = Resources.ulusr;
 						mainImageName = "DtxMain";
 						remoteImageName = "DtxRemote";
 						break;
-					case ResultPlatform.DSP:
+					case ResultPlatform.DspGranite:
 						mainBitmap = Resources.dsp4x00;
 						remoteBitmap = Resources.dsp4x00sr;
 						mainImageName = "DspMain";
 						remoteImageName = "DspRemote";
 						break;
-					case ResultPlatform.OMNIAIQOMNI:
+					case ResultPlatform.OmniScanner:
 						mainBitmap = Resources.omni_big;
 						remoteBitmap = Resources.omni_big_sr;
 						mainImageName = "OmniMain";
 						remoteImageName = "OmniRemote";
 						break;
-					case ResultPlatform.PENTAScanner:
+					case ResultPlatform.PentaScanner:
 						mainBitmap = Resources.penta_big;
 						remoteBitmap = Resources.penta_big_rem;
 						mainImageName = "PentaMain";
 						remoteImageName = "PentaRemote";
 						break;
-					case ResultPlatform.DSX:
+					case ResultPlatform.Mantis:
 						mainBitmap = Resources.dsx;
 						// DSX is the only platform whose remote picture depends on the result;
 						// with no remote, the drawing shows the main tester only.
@@ -198,7 +198,7 @@ namespace LinkWare
 						tc.BrushForLengthText = m_blackTextBrush;
 						if (copperRes != null)
 						{
-							ScalarTest shortestLengthTest = copperRes.GetScalarTest(TestIDScalar.LENGTH_1);
+							ScalarTest shortestLengthTest = copperRes.GetScalarTest(TestIDScalar.LengthCopper);
 							if (shortestLengthTest != null)
 							{
 								// Length is measured per pair; the shortest pair is the one shown.
@@ -341,8 +341,8 @@ namespace LinkWare
 							switch (pt.Type)
 							{
 								case PingTest.PingType.Gateway:			name = Txt.GATEWAY; break;
-								case PingTest.PingType.Dns:					name = Txt.DNS_SERVER; break;
-								case PingTest.PingType.Dhcp:				name = Txt.DHCP_SERVER; break;
+								case PingTest.PingType.DnsServer:					name = Txt.DNS_SERVER; break;
+								case PingTest.PingType.DhcpServer:				name = Txt.DHCP_SERVER; break;
 							}
 							col = 0;
 							row = tbl.NewRow();
@@ -352,7 +352,7 @@ namespace LinkWare
 							row = tbl.NewRow();
 							tbl.Row[row].SetLineBorder(m_borderPen, false, true); // black line below
 							tbl.Cell[row, col++].SetText(string.Format(Txt.RECV, pt.Replies, pt.Requests) + " " + pt.PingPercentage());
-							tbl.Cell[row, col++].SetText(pt.Status == ResultStatus.OK ? Txt.GOOD : Txt.BAD); // there is no test result severity for this stage- use directly OK/BAD
+							tbl.Cell[row, col++].SetText(pt.Status == ResultStatus.Pass ? Txt.GOOD : Txt.BAD); // there is no test result severity for this stage- use directly OK/BAD
 							tbl.Cell[row, col++].SetText(DataString.Text(pt.RoundTripMax, 1));
 							tbl.Cell[row, col++].SetText(DataString.Text(pt.RoundTripMin, 1));
 							tbl.Cell[row, col++].SetText(DataString.Text(pt.RoundTripAvg, 1));
@@ -393,7 +393,7 @@ namespace LinkWare
 					tbl.Column[c].SetRightMargin(0.05f, ReportUnits.Inches);
 					int r = -1;
 					c = 0;
-					if (netTest.ConnectionSpeed != NetworkTest.Speed.NA)
+					if (netTest.ConnectionSpeed != NetworkTest.Speed.None)
 					{
 						r = tbl.NewRow();
 						tbl.Row[r].SetTopMargin(0.05f, ReportUnits.Inches);
@@ -426,7 +426,7 @@ namespace LinkWare
 										fullDuplexSupported += "/";
 									fullDuplexSupported += speed.ToString();
 									break;
-								case NetworkTest.ConnectStatus.Both:
+								case NetworkTest.ConnectStatus.BothDuplex:
 									if (halfDuplexSupported != "")
 										halfDuplexSupported += "/";
 									halfDuplexSupported += speed.ToString();
@@ -458,7 +458,7 @@ namespace LinkWare
 							tbl.NewRow();
 							r = tbl.NewRow();
 							tbl.Cell[r, 0].SetText(string.Format("{0}:", Txt.MDI_STAT));
-							string mdi = netTest.Mdi == NetworkTest.MDI.Mdi ? "MDI" : "MDI-X";
+							string mdi = netTest.Mdi == NetworkTest.MDI.Straight ? "MDI" : "MDI-X";
 							tbl.Cell[r, 1].SetText(mdi);
 							r = tbl.NewRow();
 							tbl.Cell[r, 0].SetText(string.Format("{0}:", Txt.PIN_REV));
@@ -482,7 +482,7 @@ namespace LinkWare
 					// When the speed block ran, r is 1 after the mask row. It then moves past a
 					// spacer row so PoE starts at row 4. When no speed block ran, r goes from -1
 					// to 0 and PoE starts at the top row.
-					if (!netTest.Fiber && netTest.PoeStatus != NetworkTest.PoeStat.NA)
+					if (!netTest.Fiber && netTest.PoeStatus != NetworkTest.PoeStat.NotTested)
 					{
 						r++;
 						if (r > 0)
@@ -500,19 +500,19 @@ namespace LinkWare
 						if (r == tbl.RowCount)
 							tbl.NewRow();
 						NetworkTest.PoePrs pairs = netTest.PoePairs;
-						if(netTest.PoeStatus == NetworkTest.PoeStat.NotPresent)
+						if(netTest.PoeStatus == NetworkTest.PoeStat.NotFound)
 						{
 							tbl.Cell[r, 2].SetText(Txt.POE_NOT_FOUND);
 							// With no PoE found, pairs is forced to NA so the pair and power rows
 							// are skipped.
-							pairs = NetworkTest.PoePrs.NA;
+							pairs = NetworkTest.PoePrs.None;
 						}
 						else
 						{
 							tbl.Cell[r, 2].SetText(Txt.POE);
 						}
 
-						if(pairs != NetworkTest.PoePrs.NA)
+						if(pairs != NetworkTest.PoePrs.None)
 						{
 							r++;
 							if (r == tbl.RowCount)
@@ -524,7 +524,7 @@ namespace LinkWare
 							if (r == tbl.RowCount)
 								tbl.NewRow();
 							tbl.Cell[r, 2].SetText(string.Format("{0}:", Txt.POE_POWER));
-							string power = netTest.PoeStatus == NetworkTest.PoeStat.Present_24V ? Txt.YES : Txt.NO;
+							string power = netTest.PoeStatus == NetworkTest.PoeStat.PowerGood ? Txt.YES : Txt.NO;
 							tbl.Cell[r, 3].SetText(power);
 						}
 					}

@@ -58,15 +58,15 @@ namespace LinkWare
                                 break;
                             case 42:
                                 Log.AddContextDetail("Otdr Bidir. Avg","Section");
-                                sectionRes = graphicalFiberRpt ? AddOtdrGraphical(TesterInterfaceBase.FiberEnd.Bidirectional, otdrPageHeaderDone, ref subTestRes) : AddOtdrText(TesterInterfaceBase.TestIDFiber.OTDRBidirAvg, otdrPageHeaderDone, ref subTestRes);
+                                sectionRes = graphicalFiberRpt ? AddOtdrGraphical(TesterInterfaceBase.FiberEnd.BidirAvg, otdrPageHeaderDone, ref subTestRes) : AddOtdrText(TesterInterfaceBase.TestIDFiber.OtdrBidirAvg, otdrPageHeaderDone, ref subTestRes);
                                 break;
                             case 24:
                                 Log.AddContextDetail("Otdr End1", "Section");
-                                sectionRes = graphicalFiberRpt ? AddOtdrGraphical(TesterInterfaceBase.FiberEnd.End1, otdrPageHeaderDone, ref subTestRes) : AddOtdrText(TesterInterfaceBase.TestIDFiber.OTDREnd1, otdrPageHeaderDone, ref subTestRes);
+                                sectionRes = graphicalFiberRpt ? AddOtdrGraphical(TesterInterfaceBase.FiberEnd.End1, otdrPageHeaderDone, ref subTestRes) : AddOtdrText(TesterInterfaceBase.TestIDFiber.OtdrEnd1, otdrPageHeaderDone, ref subTestRes);
                                 break;
                             case 25:
                                 Log.AddContextDetail("Otdr End2","Section");
-                                sectionRes = graphicalFiberRpt ? AddOtdrGraphical(TesterInterfaceBase.FiberEnd.End2, otdrPageHeaderDone, ref subTestRes) : AddOtdrText(TesterInterfaceBase.TestIDFiber.OTDREnd2, otdrPageHeaderDone, ref subTestRes);
+                                sectionRes = graphicalFiberRpt ? AddOtdrGraphical(TesterInterfaceBase.FiberEnd.End2, otdrPageHeaderDone, ref subTestRes) : AddOtdrText(TesterInterfaceBase.TestIDFiber.OtdrEnd2, otdrPageHeaderDone, ref subTestRes);
                                 break;
                             case 27:
                                 Log.AddContextDetail("ChannelMap", "Section");
@@ -90,27 +90,27 @@ namespace LinkWare
                                 // enabled. Otherwise both ends go to the text path, picking the
                                 // end from the section number.
                                 sectionRes = (graphicalFiberRpt && MySettings.FiberShowImages) ? AddEndfaceImages(ref subTestRes) :
-                                            ((curSection == 28) ? AddEndfaceImagesText(TesterInterfaceBase.TestID.EndfaceImages1, ref subTestRes) : AddEndfaceImagesText(TesterInterfaceBase.TestID.EndfaceImages2, ref subTestRes));
+                                            ((curSection == 28) ? AddEndfaceImagesText(TesterInterfaceBase.TestID.ImageEnd1, ref subTestRes) : AddEndfaceImagesText(TesterInterfaceBase.TestID.ImageEnd2, ref subTestRes));
                                 break;
                             case 20:
                                 Log.AddContextDetail("Loss End1", "Section");
-                                sectionRes = graphicalFiberRpt ? AddLossLength(TesterInterfaceBase.TestID.TierOneAndTierTwoLoss1, ref subTestRes) : 
-                                                                   AddLossLengthText(TesterInterfaceBase.TestID.TierOneAndTierTwoLoss1, ref subTestRes);
+                                sectionRes = graphicalFiberRpt ? AddLossLength(TesterInterfaceBase.TestID.LossEnd1, ref subTestRes) : 
+                                                                   AddLossLengthText(TesterInterfaceBase.TestID.LossEnd1, ref subTestRes);
                                 break;
                             case 21:
                                 Log.AddContextDetail("Loss End2", "Section");
-                                sectionRes = graphicalFiberRpt ? AddLossLength(TesterInterfaceBase.TestID.TierOneAndTierTwoLoss2, ref subTestRes) :
-                                                                    AddLossLengthText(TesterInterfaceBase.TestID.TierOneAndTierTwoLoss2, ref subTestRes); 
+                                sectionRes = graphicalFiberRpt ? AddLossLength(TesterInterfaceBase.TestID.LossEnd2, ref subTestRes) :
+                                                                    AddLossLengthText(TesterInterfaceBase.TestID.LossEnd2, ref subTestRes); 
                                 break;
                             case 61:
                                 Log.AddContextDetail("MpoLoss End1", "Section");
-                                sectionRes = graphicalFiberRpt ? AddMpoLossLength(TesterInterfaceBase.TestID.MpoLengthReflectance1, ref subTestRes) :
-                                                                    AddMpoLossLengthText(TesterInterfaceBase.TestID.MpoLengthReflectance1, ref subTestRes);
+                                sectionRes = graphicalFiberRpt ? AddMpoLossLength(TesterInterfaceBase.TestID.MpoLossEnd1, ref subTestRes) :
+                                                                    AddMpoLossLengthText(TesterInterfaceBase.TestID.MpoLossEnd1, ref subTestRes);
                                 break;
                             case 62:
                                 Log.AddContextDetail(" MpoLoss End2", "Section");
-                                sectionRes = graphicalFiberRpt ? AddMpoLossLength(TesterInterfaceBase.TestID.MpoLengthReflectance2, ref subTestRes) :
-                                                                    AddMpoLossLengthText(TesterInterfaceBase.TestID.MpoLengthReflectance2, ref subTestRes);
+                                sectionRes = graphicalFiberRpt ? AddMpoLossLength(TesterInterfaceBase.TestID.MpoLossEnd2, ref subTestRes) :
+                                                                    AddMpoLossLengthText(TesterInterfaceBase.TestID.MpoLossEnd2, ref subTestRes);
                                 break;
                             case 508:
                                 Log.AddContextDetail("Compliant Network Standards", "Section");
@@ -120,19 +120,19 @@ namespace LinkWare
                                 break;
                             case 509:
                                 Log.AddContextDetail("Compliant MPO Network Standards", "Section");
-                                sectionRes = AddCompliantMpoFibNetStds(ref subTestRes, graphicalFiberRpt, TesterInterfaceBase.TestID.MpoLengthReflectance1);
+                                sectionRes = AddCompliantMpoFibNetStds(ref subTestRes, graphicalFiberRpt, TesterInterfaceBase.TestID.MpoLossEnd1);
                                 break;
                             case 510:
                                 Log.AddContextDetail("Compliant MPO Network Standards", "Section");
-                                sectionRes = AddCompliantMpoFibNetStds(ref subTestRes, graphicalFiberRpt, TesterInterfaceBase.TestID.MpoLengthReflectance2);
+                                sectionRes = AddCompliantMpoFibNetStds(ref subTestRes, graphicalFiberRpt, TesterInterfaceBase.TestID.MpoLossEnd2);
                                 break;
                             case 22:
                                  Log.AddContextDetail("Power End1", "Section");
-                                 sectionRes = graphicalFiberRpt ? AddPower(TesterInterfaceBase.TestID.WlanPowerWmSm1, ref subTestRes) : AddPowerText(TesterInterfaceBase.TestID.WlanPowerWmSm1, ref subTestRes); 
+                                 sectionRes = graphicalFiberRpt ? AddPower(TesterInterfaceBase.TestID.PowerEnd1, ref subTestRes) : AddPowerText(TesterInterfaceBase.TestID.PowerEnd1, ref subTestRes); 
                                 break;
                             case 23:
                                 Log.AddContextDetail("Power End2", "Section");
-                                sectionRes = graphicalFiberRpt ? AddPower(TesterInterfaceBase.TestID.WlanPowerWmSm2, ref subTestRes) : AddPowerText(TesterInterfaceBase.TestID.WlanPowerWmSm2, ref subTestRes); 
+                                sectionRes = graphicalFiberRpt ? AddPower(TesterInterfaceBase.TestID.PowerEnd2, ref subTestRes) : AddPowerText(TesterInterfaceBase.TestID.PowerEnd2, ref subTestRes); 
                                 break;
                             case 515:
                                 // Handled by a separate MPO body routine, which returns straight
@@ -149,11 +149,11 @@ namespace LinkWare
                                 return (ReportGenerator.RptGenResult)rc;
                             case 30:
                                 Log.AddContextDetail("RTT End1","Section");
-                                sectionRes = graphicalFiberRpt ? AddRealTimeTraceGraphical(TesterInterfaceBase.FiberEnd.End1, ref subTestRes) : AddRealTimeTraceText(TesterInterfaceBase.TestIDFiber.RTTEnd1, ref subTestRes); 
+                                sectionRes = graphicalFiberRpt ? AddRealTimeTraceGraphical(TesterInterfaceBase.FiberEnd.End1, ref subTestRes) : AddRealTimeTraceText(TesterInterfaceBase.TestIDFiber.RealTimeTraceEnd1, ref subTestRes); 
                                 break;
                             case 31:
                                 Log.AddContextDetail("RTT End2","Section");
-                                sectionRes = graphicalFiberRpt ? AddRealTimeTraceGraphical(TesterInterfaceBase.FiberEnd.End2, ref subTestRes) : AddRealTimeTraceText(TesterInterfaceBase.TestIDFiber.RTTEnd2, ref subTestRes); 
+                                sectionRes = graphicalFiberRpt ? AddRealTimeTraceGraphical(TesterInterfaceBase.FiberEnd.End2, ref subTestRes) : AddRealTimeTraceText(TesterInterfaceBase.TestIDFiber.RealTimeTraceEnd2, ref subTestRes); 
                                 break;
                             case 18:
                                 Log.AddContextDetail("Fiber Network Test", "Section");
@@ -292,9 +292,9 @@ namespace LinkWare
                         TesterInterfaceBase.ResultStatus testStatus = testBrief.GetTestStatus();
                         // No status text is shown for untested or not-done results. Only fail,
                         // provisional fail and warning get a colour.
-                        if ((testStatus != TesterInterfaceBase.ResultStatus.NotDone) && (testStatus != TesterInterfaceBase.ResultStatus.NotTested))
+                        if ((testStatus != TesterInterfaceBase.ResultStatus.NotSet) && (testStatus != TesterInterfaceBase.ResultStatus.NotSet))
                         {
-                            if ((testStatus == TesterInterfaceBase.ResultStatus.Fail) || (testStatus == TesterInterfaceBase.ResultStatus.FailProvisional))
+                            if ((testStatus == TesterInterfaceBase.ResultStatus.Fail) || (testStatus == TesterInterfaceBase.ResultStatus.FailStar))
                             {
                                 tbl.Cell[0, 1].OverrideDefaultTextBrush(m_redBrush);
                             }
@@ -367,8 +367,8 @@ namespace LinkWare
             // MPO length/reflectance tests show a fixed name and a combined loss/length/polarity
             // status line instead of the test type and status. They also skip the date row further
             // down.
-            bool Tier2 = args.Brief != null && (args.Brief.TestType == TesterInterfaceBase.TestID.MpoLengthReflectance1 ||
-                                            args.Brief.TestType == TesterInterfaceBase.TestID.MpoLengthReflectance2);
+            bool Tier2 = args.Brief != null && (args.Brief.TestType == TesterInterfaceBase.TestID.MpoLossEnd1 ||
+                                            args.Brief.TestType == TesterInterfaceBase.TestID.MpoLossEnd2);
 
             if (Tier2)
             {
@@ -628,7 +628,7 @@ namespace LinkWare
             }
 
             TesterInterfaceBase.ResultBrief brief = m_testRec.GetBrief();
-            TesterInterfaceBase.TestBrief testHeader = (brief != null) ? brief[TesterInterfaceBase.TestID.OTDRBidirAvg] : null;
+            TesterInterfaceBase.TestBrief testHeader = (brief != null) ? brief[TesterInterfaceBase.TestID.OtdrBidirAvg] : null;
             if (testHeader == null)
             {
                 Log.ErrMsg("missing otdr brief...can not generate test header");
@@ -690,7 +690,7 @@ namespace LinkWare
                 // Block 2 spans columns 6-10.
                 tbl.Row[rowIdx].MergeCells(1, 5);
                 tbl.Cell[rowIdx, 1].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Center);
-                String wavelengthText = DataString.Text(avgTable.GetWavelength(0), 0, TesterInterfaceBase.MeasUnits.nm);
+                String wavelengthText = DataString.Text(avgTable.GetWavelength(0), 0, TesterInterfaceBase.MeasUnits.Nm);
                 Single nOfR = avgTable.GetIndexOfRefraction(0);
                 // The index of refraction is shown only when positive. For example, 1310 nm with n
                 // 1.4670 prints "1310 nm (n=1.4670)".
@@ -707,7 +707,7 @@ namespace LinkWare
                 {
                     tbl.Row[rowIdx].MergeCells(6, 5);
                     tbl.Cell[rowIdx, 6].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Center);
-                    String wavelengthText2 = DataString.Text(avgTable.GetWavelength(1), 0, TesterInterfaceBase.MeasUnits.nm);
+                    String wavelengthText2 = DataString.Text(avgTable.GetWavelength(1), 0, TesterInterfaceBase.MeasUnits.Nm);
                     Single nOfR2 = avgTable.GetIndexOfRefraction(1);
                     String nOfRText2 = nOfR2 > 0.0f ? DataString.Text(nOfR2, 4) : "";
                     if (!string.IsNullOrEmpty(nOfRText2))
@@ -737,7 +737,7 @@ namespace LinkWare
                 }
 
                 rowIdx = tbl.NewRow();
-                tbl.Cell[rowIdx, 0].SetText(Txt.LOSS_OVERALL + " (" + EnumString.Text(TesterInterfaceBase.MeasUnits.dB) + ")");
+                tbl.Cell[rowIdx, 0].SetText(Txt.LOSS_OVERALL + " (" + EnumString.Text(TesterInterfaceBase.MeasUnits.Db) + ")");
 
                 for(int wavelengthIdx = 0; wavelengthIdx < wavelengthCount; ++wavelengthIdx)
                 {
@@ -779,7 +779,7 @@ namespace LinkWare
                 // EVENT LOSS section
 
                 rowIdx = tbl.NewRow();
-                tbl.Cell[rowIdx, 0].SetText(Txt.EVENT_LOSS + " " + EnumString.Text(TesterInterfaceBase.MeasUnits.dB));
+                tbl.Cell[rowIdx, 0].SetText(Txt.EVENT_LOSS + " " + EnumString.Text(TesterInterfaceBase.MeasUnits.Db));
 
                 Boolean[] patchCordEventResults = new Boolean[2];
 

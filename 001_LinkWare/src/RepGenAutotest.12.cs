@@ -237,7 +237,7 @@ namespace LinkWare
         return result;
       }
 
-      bool hasEnd3 = (end != FiberEnd.End3) && otdrRes.HasOtdrTest(FiberEnd.End3);
+      bool hasEnd3 = (end != FiberEnd.BidirAvg) && otdrRes.HasOtdrTest(FiberEnd.BidirAvg);
       if (otdr.IsSpan)
       {
         testBrief = testBrief.Clone();
@@ -355,7 +355,7 @@ namespace LinkWare
           return 1;
       }
 
-      if (!m_otdrReportState.PlotsDisplayed && (end != FiberEnd.End3))
+      if (!m_otdrReportState.PlotsDisplayed && (end != FiberEnd.BidirAvg))
       {
         if (StartHorzStrip(0.1f, ReportUnits.Inches, ref res))
         {
@@ -376,7 +376,7 @@ namespace LinkWare
         }
       }
 
-      if ((end != FiberEnd.End3) && otdrRes.HasOtdrTest(FiberEnd.End3))
+      if ((end != FiberEnd.BidirAvg) && otdrRes.HasOtdrTest(FiberEnd.BidirAvg))
       {
         m_otdrReportState = null;
         return 1;   // skip the detailed pieces for 2-end tests
@@ -494,7 +494,7 @@ namespace LinkWare
       else
       {
         DataString.setValueInCell(ref tbl, ref row, col, null, DataString.OtdrCompTypeText(otdrTest));
-        if (otdrTest.CompensationType != OtdrTest.Compensation.None)
+        if (otdrTest.CompensationType != OtdrTest.Compensation.NoComp)
         {
           DataString.setOptionalInCell(ref tbl, ref row, col, null, DataString.OtdrLaunchFiberTypeText(otdrTest, true), Indent);
           DataString.setOptionalInCell(ref tbl, ref row, col, null, DataString.OtdrLaunchLengthText(otdrTest, true, false), Indent);
@@ -600,7 +600,7 @@ namespace LinkWare
           tbl.Row[row].MergeCells(col, 4);
           tbl.Cell[row, col].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Center);
           float wavelength = otdr.GetWavelength(iOtdrWvl);
-          tbl.Cell[row, col].SetText(DataString.Text(wavelength, 0, MeasUnits.nm));
+          tbl.Cell[row, col].SetText(DataString.Text(wavelength, 0, MeasUnits.Nm));
           col += 4;
         }
 
@@ -677,7 +677,7 @@ namespace LinkWare
         tbl.Row[row].MergeCells(0, 2);
         tbl.Row[row].SetTopMargin(0.05f, ReportUnits.Inches);
 
-        measStr = EnumString.Text(OtdrTest.OtdrMsmtType.TotalLength, otdr.IsSpan);
+        measStr = EnumString.Text(OtdrTest.OtdrMsmtType.Length, otdr.IsSpan);
         tbl.Cell[row, 0].SetText(string.Format("{0} ({1})", measStr, UnitMgr.LengthUnitsString()));
 
         ResultStatus status = OtdrMeasurementRow(tbl, row, otdr.GetOverallLengtheMeasurements(), true);
@@ -690,7 +690,7 @@ namespace LinkWare
         row = tbl.NewRow();
         tbl.Row[row].MergeCells(0, 2);
 
-        measStr = EnumString.Text(OtdrTest.OtdrMsmtType.TotalLoss, otdr.IsSpan);
+        measStr = EnumString.Text(OtdrTest.OtdrMsmtType.LossOverall, otdr.IsSpan);
         tbl.Cell[row, 0].SetText(string.Format("{0} (dB)", measStr));
 
         ResultStatus status = OtdrMeasurementRow(tbl, row, otdr.GetOverallLossMeasurements());
@@ -715,7 +715,7 @@ namespace LinkWare
         row = tbl.NewRow();
         tbl.Row[row].MergeCells(0, 2);
 
-        measStr = EnumString.Text(OtdrTest.OtdrMsmtType.AtttenCoeff, otdr.IsSpan);
+        measStr = EnumString.Text(OtdrTest.OtdrMsmtType.AttnCoeff, otdr.IsSpan);
         tbl.Cell[row, 0].SetText(string.Format("{0} (dB/km)", measStr));
 
         ResultStatus status = OtdrMeasurementRow(tbl, row, otdr.GetAttenCoeffMeasurements());
@@ -734,7 +734,7 @@ namespace LinkWare
     /// <returns>overall status for measurements</returns>
     private ResultStatus OtdrMeasurementRow(ReportTable tbl, int row, List<SingleMeasurement> msmts, bool isLength = false)
     {
-      ResultStatus overall = ResultStatus.NotTested;
+      ResultStatus overall = ResultStatus.NotSet;
       int col = 3;
       foreach (SingleMeasurement msmt in msmts)
       {
@@ -760,7 +760,7 @@ namespace LinkWare
           if (limStr != "")
           {
             tbl.Cell[row, col + 2].SetText(limStr);
-            if (lim.Qualify == MeasParam.ValueQualify.LessThan)
+            if (lim.Qualify == MeasParam.ValueQualify.MinLimit)
             {
               tbl.Cell[row, col + 3].SetText("*");
               if (m_otdrReportState != null)

@@ -124,9 +124,9 @@ namespace LinkWare
                 // different modes are each labelled correctly. A row whose filter matches nothing
                 // is skipped.
                 OtdrSettingsRow(tbl, Txt.PULSE_WIDTH, setList, iPW, gPW, ePW, false,
-                    OtdrSettings.OtdrMode.On);
+                    OtdrSettings.OtdrMode.Auto);
                 OtdrSettingsRow(tbl, Txt.PULSE_WIDTH, setList, iPW, gPW, ePW, false,
-                    OtdrSettings.OtdrMode.Off);
+                    OtdrSettings.OtdrMode.Manual);
                 SettingsParam iAT = delegate(OtdrSettings settings)
                 {
                     return settings.AveragingTime;
@@ -172,12 +172,12 @@ namespace LinkWare
         private void OtdrSettingsRow(ReportTable tbl, string settingName,
             List<OtdrSettings> settingsList, SettingsParam getSettingsParam,
             SettingsMode getSettingsMode, SettingsParamExtraText getExtraText,
-            bool lengthUnits, OtdrSettings.OtdrMode modeFilter = OtdrSettings.OtdrMode.None)
+            bool lengthUnits, OtdrSettings.OtdrMode modeFilter = OtdrSettings.OtdrMode.NotSet)
         {
             bool isSettingValid = false;
             List<MeasParam> paramList = new List<MeasParam>();
             List<string> extraText = new List<string>();
-            OtdrSettings.OtdrMode mode = OtdrSettings.OtdrMode.None;
+            OtdrSettings.OtdrMode mode = OtdrSettings.OtdrMode.NotSet;
             foreach (OtdrSettings oset in settingsList)
             {
                 MeasParam param = getSettingsParam(oset);
@@ -188,10 +188,10 @@ namespace LinkWare
                     // With no filter every valid value is kept. With a filter, a value is kept
                     // when its mode matches. A value whose mode is None is kept only under the On
                     // filter, so it shows in the On row and never in the Off row.
-                    if ((modeFilter == OtdrSettings.OtdrMode.None) ||
+                    if ((modeFilter == OtdrSettings.OtdrMode.NotSet) ||
                         (getSettingsMode(oset) == modeFilter) ||
-                        ((getSettingsMode(oset) == OtdrSettings.OtdrMode.None) &&
-                            (modeFilter == OtdrSettings.OtdrMode.On)))
+                        ((getSettingsMode(oset) == OtdrSettings.OtdrMode.NotSet) &&
+                            (modeFilter == OtdrSettings.OtdrMode.Auto)))
                     {
                         isSettingValid = true;
                         paramList.Add(param);
@@ -199,7 +199,7 @@ namespace LinkWare
                         // The first kept value that has a mode decides the mode suffix for the
                         // whole row. Later wavelengths with a different mode do not change the
                         // label.
-                        if (mode == OtdrSettings.OtdrMode.None)
+                        if (mode == OtdrSettings.OtdrMode.NotSet)
                             mode = getSettingsMode(oset);
                     }
                     else
@@ -221,7 +221,7 @@ namespace LinkWare
             if (isSettingValid)
             {
                 int r = tbl.NewRow();
-                if (mode != OtdrSettings.OtdrMode.None)
+                if (mode != OtdrSettings.OtdrMode.NotSet)
                     settingName += string.Format(" ({0})", EnumString.Text(mode));
                 tbl.Cell[r, 0].SetText(settingName);
                 int c = 1;
@@ -562,7 +562,7 @@ namespace LinkWare
             }
             ResultBrief brief = m_testRec.GetBrief();
             // A null brief gives a null result here, which is then handled by the check below.
-            TestBrief cmBrief = brief?[TestID.ChannelMapResult];
+            TestBrief cmBrief = brief?[TestID.ChannelMap];
             if (cmBrief == null)
             {
                 Log.ErrMsg("missing channelmap brief");
@@ -627,8 +627,8 @@ namespace LinkWare
                     return 1;
                 }
                 TestBrief[] fiBrief = new TestBrief[2];
-                fiBrief[0] = futureResultBrief[TestID.FiberImageResult];
-                fiBrief[1] = futureResultBrief[TestID.FiberImageRes2];
+                fiBrief[0] = futureResultBrief[TestID.ImageEnd1];
+                fiBrief[1] = futureResultBrief[TestID.ImageEnd2];
                 if ((fiBrief[0] == null) && (fiBrief[1] == null))
                 {
                     Log.ErrMsg("missing test brief");
@@ -641,8 +641,8 @@ namespace LinkWare
                 bool per_End = false;
                 if (iface != null)
                 {
-                    imageTest[0] = iface.GetImageTest(FiberEnd.One);
-                    imageTest[1] = iface.GetImageTest(FiberEnd.Two);
+                    imageTest[0] = iface.GetImageTest(FiberEnd.End1);
+                    imageTest[1] = iface.GetImageTest(FiberEnd.End2);
                     // End labels are only drawn when both ends have an image test. A single image
                     // is placed without a label.
                     per_End = ((imageTest[0] != null) && 
@@ -675,7 +675,7 @@ namespace LinkWare
                                 fargs.StatusIsNotGraded = true;
                             tbl = FiberTestHdrSide(fargs, true, tbl,
                                 true);
-                            if ((imageTest[i] != null) && (imageTest[i].Warning != FiberImageTest.WarningType.None))
+                            if ((imageTest[i] != null) && (imageTest[i].Warning != FiberImageTest.WarningType.NotSet))
                             {
                                 int r = tbl.NewRow();
                                 tbl.Row[r].DefaultTextBrush = m_redBrush;
@@ -798,7 +798,7 @@ namespace LinkWare
                 rptGenRes = ReportGenerator.RptGenResult.OK;
                 // Only Loss and Power are accepted. Any other test type is logged and marked as
                 // PartFailed, and the caller goes on.
-                if ((testType != TestID.Loss) && (testType != TestID.Power))
+                if ((testType != TestID.LossEnd1) && (testType != TestID.LossEnd2))
                 {
                     Log.ErrMsg(string.Format("Invalid loss/length test type specified: {0}",
                         testType.ToString()));
@@ -816,7 +816,7 @@ namespace LinkWare
                     return 1;
                 }
                 // Loss results are read from end one and Power results from end two.
-                FiberEnd testEnd = (testType == TestID.Loss)?FiberEnd.One : FiberEnd.Two;
+                FiberEnd testEnd = (testType == TestID.LossEnd1)?FiberEnd.End1 : FiberEnd.End2;
 
                 LossTest lossTest = ilp.GetLossTest(testEnd);
                 MultiFiberTest multiTest = ilp.GetMultiTest(testEnd);
@@ -847,7 +847,7 @@ namespace LinkWare
                         tbl.NewRow();
                         tbl.NewRow();
                         int r = tbl.NewRow();
-                        if (multiTest.TestPolarity != Polarity.NotSet)
+                        if (multiTest.TestPolarity != Polarity.None)
                             tbl.Cell[r, 0].SetText(string.Format("{0} {1}", Txt.POLARITY, EnumString.Text(multiTest.TestPolarity)));
                         // add reference date row if it is set
                         DateTime refDate = multiTest.ReferenceDate;
@@ -875,8 +875,8 @@ namespace LinkWare
                     // These flags are true when the other end also holds a loss test. With end two
                     // present on an end-one report the strip is indented less, at 0.05 inch
                     // instead of 0.2.
-                    bool hasEnd1OnEnd2 = ((testEnd == FiberEnd.One) && (ilp.HasLossTest(FiberEnd.Two)));
-                    bool hasEnd2OnEnd1 = ((testEnd == FiberEnd.Two) && (ilp.HasLossTest(FiberEnd.One)));
+                    bool hasEnd1OnEnd2 = ((testEnd == FiberEnd.End1) && (ilp.HasLossTest(FiberEnd.End2)));
+                    bool hasEnd2OnEnd1 = ((testEnd == FiberEnd.End2) && (ilp.HasLossTest(FiberEnd.End1)));
 
                     float indent = (hasEnd1OnEnd2) ? 0.05f : 0.2f;
                     if (StartHorzStrip(indent, ReportUnits.Inches, ref rptGenRes))
@@ -887,7 +887,7 @@ namespace LinkWare
                         // For end two, the Loss brief is passed so its header details are not
                         // printed twice.
                         fargs.BriefNotToDuplicate = hasEnd2OnEnd1? 
-                            brief?[TestID.Loss] : null;
+                            brief?[TestID.LossEnd1] : null;
                         fargs.IsFirstColumn = true;
                         // no separate statusResult in fargs is cleared
                         FiberTestHdrSide(fargs, true, null, 
@@ -895,7 +895,7 @@ namespace LinkWare
                         LossTest loss1;
                         // The end-one loss test is only passed when both ends exist, so the
                         // results for the two ends can be shown together.
-                        loss1 = (hasEnd2OnEnd1)? ilp.GetLossTest(FiberEnd.One) : null;
+                        loss1 = (hasEnd2OnEnd1)? ilp.GetLossTest(FiberEnd.End1) : null;
 
                         LossResults(lossTest, loss1);
                         ok = FinishTopHorzStrip(false, ref rptGenRes);

@@ -24,7 +24,7 @@ namespace LinkWare
 
                 // Only the two MPO loss types are accepted. Any other type marks the result
                 // PartFailed without drawing anything.
-                if (testType != TestID.MPO_LOSS && testType != TestID.MPO_LOSS_REF)
+                if (testType != TestID.MpoLossEnd1 && testType != TestID.MpoLossEnd2)
                 {
                     Log.ErrMsg($"Invalid loss/length test type specified: {testType.ToString()}");
                     rptGenRes = RptGenResult.PartFailed;
@@ -44,9 +44,9 @@ namespace LinkWare
                     return 1;
                 }
 
-                // The brief's test type takes precedence over the argument. MPO_LOSS selects end
+                // The brief's test type takes precedence over the argument. MpoLossEnd1 selects end
                 // A, and every other type selects end B.
-                var testEnd = (testBrief?.TestType ?? testType) == TestID.MPO_LOSS ? FiberEnd.A : FiberEnd.B;
+                var testEnd = (testBrief?.TestType ?? testType) == TestID.MpoLossEnd1 ? FiberEnd.End1 : FiberEnd.End2;
 
 
                 var mpoTest = mpoLossInterface?.GetMpoLossTest(testEnd);
@@ -398,9 +398,9 @@ namespace LinkWare
                     .Where(d => d.WaveLength.ToString() == wlStr);
 
                 // Determine status for this wavelength
-                string wlStatus = lossEntries.Any(d => d.Status == ResultStatus.FAIL)
+                string wlStatus = lossEntries.Any(d => d.Status == ResultStatus.Fail)
                     ? Txt.FAIL
-                    : lossEntries.Any(d => d.Status == ResultStatus.PASS)
+                    : lossEntries.Any(d => d.Status == ResultStatus.Pass)
                         ? Txt.PASS
                         : Txt.INFO;
 

@@ -61,10 +61,10 @@ public partial class RepGenAutotest : ReportGenerator {
         // The previous test's measurements get the current TestType (or Undefined) before the
         // comparison. This makes IsSameAs look at values, not at a change of test type. It changes
         // prevTest's objects in place.
-        prevProp.TestType = prop  == null ? TestID.Undefined : prop.TestType;
+        prevProp.TestType = prop  == null ? TestID.NotSet : prop.TestType;
       }
       if (prevLen != null) {
-        prevLen.TestType  = len   == null ? TestID.Undefined : len.TestType;
+        prevLen.TestType  = len   == null ? TestID.NotSet : len.TestType;
       }
 
       // The prop/length table is skipped only when both measurements exist and both match the
@@ -131,7 +131,7 @@ public partial class RepGenAutotest : ReportGenerator {
         tbl.Cell[curRowIdx, 0].SetText(string.Format("{0}{1} {2}: {3}", Txt.JUMPER_LEN, i+1, lenUnits, measStr));
       }
 
-      if (test.TestPolarity != Polarity.Undefined) {
+      if (test.TestPolarity != Polarity.None) {
         curRowIdx = tbl.NewRow();
         tbl.Cell[curRowIdx, 0].SetText(string.Format("{0} {1}", Txt.POLARITY, EnumString.Text(test.TestPolarity)));
       }
@@ -146,7 +146,7 @@ public partial class RepGenAutotest : ReportGenerator {
         tbl.Cell[curRowIdx, 0].SetText(string.Format("{0}: {1}", Txt.REFERENCE_DATE, LWDate.DateTimeString(refDate)));
       }
 
-      if (test.TestMethod != LossTest.Method.Undefined) {
+      if (test.TestMethod != LossTest.Method.None) {
         curRowIdx = tbl.NewRow();
         tbl.Row[curRowIdx].VerticalAlignment = ReportTableRow.VerticalAlign.Top;
         tbl.Cell[curRowIdx, 0].SetText(EnumString.Text(test.TestMethod));
@@ -298,7 +298,7 @@ public partial class RepGenAutotest : ReportGenerator {
         tbl.Cell[curRowIdx, 0].SetText(string.Format("{0}: {1}", Txt.REFERENCE_DATE, LWDate.DateTimeString(refDate)));
       }
 
-      if (test.TestMethod != MpoLossTest.Method.Undefined) {
+      if (test.TestMethod != MpoLossTest.Method.None) {
         curRowIdx = tbl.NewRow();
         tbl.Row[curRowIdx].VerticalAlignment = ReportTableRow.VerticalAlign.Top;
         tbl.Cell[curRowIdx, 0].SetText(EnumString.Text(test.TestMethod));
@@ -339,7 +339,7 @@ public partial class RepGenAutotest : ReportGenerator {
       }
 
       MpoLossTest.Mode configuration = test.TestConfig;
-      if (configuration != MpoLossTest.Mode.Undefined)
+      if (configuration != MpoLossTest.Mode.None)
       {
         curRowIdx = tbl.NewRow();
         // The configuration enum is formatted by its own name here, not through EnumString.
@@ -591,8 +591,8 @@ public partial class RepGenAutotest : ReportGenerator {
             tbl.Cell[row, 1].SetText(valStr);
 
             ResultStatus status = msmt.Status;
-            // Absent or Undefined status leaves the status cell empty; Fail is drawn in red.
-            if (status != ResultStatus.Absent && status != ResultStatus.Undefined) {
+            // A NotSet status leaves the status cell empty; Fail is drawn in red.
+            if (status != ResultStatus.NotSet) {
               tbl.Cell[row, 2].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
               if (status == ResultStatus.Fail) {
                 tbl.Cell[row, 2].OverrideDefaultTextBrush(m_redBrush);

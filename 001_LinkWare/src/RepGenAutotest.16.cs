@@ -66,11 +66,10 @@ namespace LinkWare
                             {
                                 switch (plist[i02].Status)
                                 {
-                                    case ResultStatus.Unknown:
-                                    case ResultStatus.NotTested:
-                                        // Unknown and NotTested are both printed as an upper-case
-                                        // NA, not as their own names.
-                                        tbl.Cell[nextRow, 2].SetText(string.Format(" {0}", EnumString.Text(ResultStatus.NA).ToUpperInvariant()));
+                                    case ResultStatus.NotSet:
+                                        // NotSet is printed as an upper-case
+                                        // NA, not as its own name.
+                                        tbl.Cell[nextRow, 2].SetText(string.Format(" {0}", EnumString.Text(ResultStatus.NotSet).ToUpperInvariant()));
                                         break;
                                     default:
                                         {
@@ -163,7 +162,7 @@ namespace LinkWare
                             s4wlCol = 2;
                             nextRow = refPwrRow;
                         }
-                        tbl.Cell[nextRow, s4wlCol].SetText(DataString.Text(wavelen, 0, MeasUnits.nm));
+                        tbl.Cell[nextRow, s4wlCol].SetText(DataString.Text(wavelen, 0, MeasUnits.Nm));
                         // Assumes the result row comes right after the header row. On the first
                         // pass NewRow below creates it; on the second pass it already exists.
                         nextRow++; //advance passed wavelength header
@@ -181,7 +180,7 @@ namespace LinkWare
                         // NA, and only then Pass. An empty list gives Pass, but the early return
                         // below follows right after.
                         var wavelengthStatus = statusList.Contains(ResultStatus.Fail) ? ResultStatus.Fail :
-                                (statusList.Contains(ResultStatus.Unknown) ? ResultStatus.NA : ResultStatus.Pass);
+                                (statusList.Contains(ResultStatus.NotSet) ? ResultStatus.NotSet : ResultStatus.Pass);
                         if (wavelengthStatus == ResultStatus.Fail)
                         {
                             tbl.Cell[nextRow, s4wlCol].OverrideDefaultTextBrush(m_redBrush);
@@ -247,7 +246,7 @@ namespace LinkWare
                             }
                             if (limitValue >= 0)
                             {
-                                var limit = new MeasParam(0, limitValue, MeasUnits.dB, 2);
+                                var limit = new MeasParam(0, limitValue, MeasUnits.Db, 2);
                                 tbl.Cell[nextRow, s4wlCol].SetText(DataString.Text(limit, false));
                             }
                             else
@@ -289,7 +288,7 @@ namespace LinkWare
                             tbl.Cell[nextRow, 0].SetText(string.Format("{0} {1}", TextLib.Txt.LIMIT_PNT, TextLib.Txt.PARENS_DB));
                             if (limitValue >= 0)
                             {
-                                var limit = new MeasParam(0, limitValue, MeasUnits.dB, 2);
+                                var limit = new MeasParam(0, limitValue, MeasUnits.Db, 2);
                                 tbl.Cell[nextRow, s4wlCol].SetText(DataString.Text(limit, false));
                             }
                             else
@@ -373,13 +372,13 @@ namespace LinkWare
             tbl.Cell[polRow, 1].SetText(EnumString.Text(test.ExpectedPolarity));
             polRow = tbl.NewRow();
             tbl.Cell[polRow, 0].SetText(TextLib.Txt.POLARITY);
-            // test is already known to be non-null here. NotTested is only a fallback value.
-            ResultStatus polStatus = test?.PolarityStatus ?? ResultStatus.NotTested;
+            // test is already known to be non-null here. NotSet is only a fallback value.
+            ResultStatus polStatus = test?.PolarityStatus ?? ResultStatus.NotSet;
             string polStatString = EnumString.Text(polStatus).ToUpperInvariant();
             // Unknown is printed as NA, and only Fail is drawn in red.
-            if (polStatus == ResultStatus.Unknown)
+            if (polStatus == ResultStatus.NotSet)
             {
-                polStatString = EnumString.Text(ResultStatus.NA).ToUpperInvariant();
+                polStatString = EnumString.Text(ResultStatus.NotSet).ToUpperInvariant();
             }
             if (polStatus == ResultStatus.Fail)
             {
@@ -643,14 +642,14 @@ namespace LinkWare
                 m_testRec?.GetBrief();
 
                 // Any test type other than the near-end test uses the far end.
-                TesterInterfaceBase.FiberEnd fiberSide = TesterInterfaceBase.FiberEnd.Far;
-                if (testType == TesterInterfaceBase.TestID.Far_MPO_Loss_Test)
+                TesterInterfaceBase.FiberEnd fiberSide = TesterInterfaceBase.FiberEnd.End2;
+                if (testType == TesterInterfaceBase.TestID.MpoLossEnd2)
                 {
-                    fiberSide = TesterInterfaceBase.FiberEnd.Far;
+                    fiberSide = TesterInterfaceBase.FiberEnd.End2;
                 }
-                else if (testType == TesterInterfaceBase.TestID.Near_MPO_Loss_Test)
+                else if (testType == TesterInterfaceBase.TestID.MpoLossEnd1)
                 {
-                    fiberSide = TesterInterfaceBase.FiberEnd.Near;
+                    fiberSide = TesterInterfaceBase.FiberEnd.End1;
                 }
 
                 MpoLossTest mpoLossTest = null;
@@ -672,14 +671,14 @@ namespace LinkWare
                 }
 
                 FiComplianceList reCertCompList = null;
-                if (testType == TesterInterfaceBase.TestID.Far_MPO_Loss_Test)
+                if (testType == TesterInterfaceBase.TestID.MpoLossEnd2)
                 {
-                    reCertCompList = ReCertMgr.GetMpoFiComplianceList(m_testRec, TesterInterfaceBase.FiberEnd.Far);
+                    reCertCompList = ReCertMgr.GetMpoFiComplianceList(m_testRec, TesterInterfaceBase.FiberEnd.End2);
                 }
 
-                if (testType == TesterInterfaceBase.TestID.Near_MPO_Loss_Test)
+                if (testType == TesterInterfaceBase.TestID.MpoLossEnd1)
                 {
-                    reCertCompList = ReCertMgr.GetMpoFiComplianceList(m_testRec, TesterInterfaceBase.FiberEnd.Near);
+                    reCertCompList = ReCertMgr.GetMpoFiComplianceList(m_testRec, TesterInterfaceBase.FiberEnd.End1);
                 }
 
                 if (reCertCompList != null && reCertCompList.stdList != null && reCertCompList.stdList.Count > 0)
@@ -748,7 +747,7 @@ namespace LinkWare
                             string footerText = "";
                             // The else pairs with the inner if. Any known core type other than
                             // singlemode gets the multimode text.
-                            if (reCertCompList.coreType != FiberCoreType.Unknown)
+                            if (reCertCompList.coreType != FiberCoreType.NotSet)
                                 if (reCertCompList.coreType == FiberCoreType.Singlemode)
                                     footerText = TextLib.Txt.FIB_APP_SM;
                                 else
@@ -869,7 +868,7 @@ namespace LinkWare
                         compTbl.Row[rowIdx].MergeCells(0, 3); // spans across 3 columns
 
                         string footerText = "";
-                        if (reCertCompList.coreType != FiberCoreType.Unknown)
+                        if (reCertCompList.coreType != FiberCoreType.NotSet)
                             if (reCertCompList.coreType == FiberCoreType.Singlemode)
                                 footerText = TextLib.Txt.FIB_APP_SM;
                             else

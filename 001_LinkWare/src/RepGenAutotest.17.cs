@@ -26,10 +26,10 @@ namespace LinkWare
 
                 // Any of these four scalar tests may be absent (null). Every later use checks for
                 // null before reading it.
-                ScalarTest balRes = copperRes.GetScalarTest(TestIDScalar.ChoicePointResistRes);
-                ScalarTest unbRes = copperRes.GetScalarTest(TestIDScalar.ChoicePointResistImp);
-                ScalarTest unbRes2P2P = copperRes.GetScalarTest(TestIDScalar.ChoicePointResistResp2p);
-                ScalarTest unbImp2P2P = copperRes.GetScalarTest(TestIDScalar.ChoicePointResistImpp2p);
+                ScalarTest balRes = copperRes.GetScalarTest(TestIDScalar.Resistance);
+                ScalarTest unbRes = copperRes.GetScalarTest(TestIDScalar.Impedance);
+                ScalarTest unbRes2P2P = copperRes.GetScalarTest(TestIDScalar.UnbalP2PRes);
+                ScalarTest unbImp2P2P = copperRes.GetScalarTest(TestIDScalar.UnbalP2PRes);
 
                 // The balanced resistance result is used only alongside the impedance result.
                 // Clearing it here turns off the extra anomaly column, its two header cells and
@@ -39,13 +39,13 @@ namespace LinkWare
                     balRes = null;
                 }
 
-                RptGenResult r = RptGenResult.OK;
+                RptGenResult res = RptGenResult.OK;
 
-                // StartHorzStrip reports its own outcome through r, so r is returned unchanged
+                // StartHorzStrip reports its own outcome through res, so res is returned unchanged
                 // when the strip cannot be started.
-                if (!StartHorzStrip(ref r))
+                if (!StartHorzStrip(ref res))
                 {
-                    return r;
+                    return res;
                 }
 
                 ReportTable table = m_page.NewTable(ReportPageStrip.Corner.TopLeft, true);
@@ -227,14 +227,14 @@ namespace LinkWare
 
                     // Now fill in the body of the table.
 
-                    ScalarTest chainRes = copperRes.GetScalarTest(TestIDScalar.Length);
-                    ScalarTest p2pRes = copperRes.GetScalarTest(TestIDScalar.ChoicePointPropDelay);
-                    ScalarTest pskewRes = copperRes.GetScalarTest(TestIDScalar.ChoicePointDelaySkew);
+                    ScalarTest chainRes = copperRes.GetScalarTest(TestIDScalar.LengthCopper);
+                    ScalarTest p2pRes = copperRes.GetScalarTest(TestIDScalar.PropDelay);
+                    ScalarTest pskewRes = copperRes.GetScalarTest(TestIDScalar.DelaySkew);
                     ScalarTest aFormerRes = copperRes.GetScalarTest(TestIDScalar.Aformer);
 
                     // Insertion loss is a frequency test rather than a scalar one, so it is filled
                     // in by the separate block after the scalar loop.
-                    FrequencyTest flTestRes = copperRes.GetFrequencyTest(TestIDFrequency.IL);
+                    FrequencyTest flTestRes = copperRes.GetFrequencyTest(TestIDFrequency.InsertionLoss);
                     ScalarTest scalarTestFromFl = unbRes;
                     if (unbRes == null && unbRes2P2P != null)
                     {
@@ -246,22 +246,22 @@ namespace LinkWare
                     SingleMeasurement chSm = (chainRes != null ? chainRes.GetShortestLength() : null);
                     // The unbalanced pair row is printed only when the shortest length belongs to
                     // that pair. With no length result it is never printed.
-                    bool shortEnough = (chSm != null ? chSm.Pair == PairID.UnbalancedPair : false);
+                    bool shortEnough = (chSm != null ? chSm.Pair == PairID.PairAvg : false);
 
-                    TwistedPairLabels pairLabels = copperRes.GetPairLabels(TestID.ScalarTest);
+                    TwistedPairLabels pairLabels = copperRes.GetPairLabels(TestID.LengthCopper);
                     if (pairLabels == null)
                     {
-                        pairLabels = new TwistedPairLabels(TestID.ScalarTest);
+                        pairLabels = new TwistedPairLabels(TestID.LengthCopper);
                     }
 
                     // The unbalanced pair row is labelled as an average in this table.
-                    pairLabels.ModifyPair(PairID.UnbalancedPair, Txt.AVG);
+                    pairLabels.ModifyPair(PairID.PairAvg, Txt.AVG);
 
                     foreach (PairID pair in TwistedPairs.ScalarTestPairs())
                     {
                         // This is a break, not a continue, so any pairs listed after the
                         // unbalanced pair are skipped as well.
-                        if (pair == PairID.UnbalancedPair && !shortEnough)
+                        if (pair == PairID.PairAvg && !shortEnough)
                         {
                             break;
                         }
@@ -288,7 +288,7 @@ namespace LinkWare
                             // A missing measurement counts as Failed. Its cells are then coloured
                             // red and show the failing status text, even though no value or limit
                             // is written.
-                            ResultStatus r2 = (sm != null ? sm.Status : ResultStatus.Failed);
+                            ResultStatus r2 = (sm != null ? sm.Status : ResultStatus.Fail);
                             MeasParam val = (sm != null ? sm.Measured : null);
                             MeasParam hi = (sm != null ? sm.LimitHi : null);
                             MeasParam lo = (sm != null ? sm.LimitLo : null);
@@ -324,7 +324,7 @@ namespace LinkWare
                                 table.Cell[rowThreeIdx, curCol + 1].OverrideDefaultTextBrush(m_redBrush);
                                 displayStatus = true;
                             }
-                            else if (r2 == ResultStatus.Warned)
+                            else if (r2 == ResultStatus.Warning)
                             {
                                 table.Cell[rowThreeIdx, curCol].OverrideDefaultTextBrush(m_blueBrush);
                                 table.Cell[rowThreeIdx, curCol + 1].OverrideDefaultTextBrush(m_blueBrush);
@@ -389,7 +389,7 @@ namespace LinkWare
                                 // s is non-empty only when lo or hi came from a measurement, so sm
                                 // is non-null here. When the unbalanced row is printed, length
                                 // limits are shown only on that row.
-                                if (sm.TestType != TestID.LocalLength || !shortEnough || sm.Pair == PairID.UnbalancedPair)
+                                if (sm.TestType != TestID.LengthCopper || !shortEnough || sm.Pair == PairID.PairAvg)
                                 {
                                     table.Cell[rowThreeIdx, curCol].SetText(s);
                                 }
@@ -420,11 +420,11 @@ namespace LinkWare
                             // If there is none, the opposite flag is tried, so a pair still shows
                             // a row when only the other kind exists.
                             SingleMeasurement sm = (flTestRes != null
-                                ? flTestRes.GetMeasurement(pair, CopperEnd.OneEnd, flFailure)
+                                ? flTestRes.GetMeasurement(pair, CopperEnd.Main, flFailure)
                                 : null);
                             if (sm == null && flTestRes != null)
                             {
-                                sm = flTestRes.GetMeasurement(pair, CopperEnd.OneEnd, !flFailure);
+                                sm = flTestRes.GetMeasurement(pair, CopperEnd.Main, !flFailure);
                             }
 
                             // With no insertion-loss measurement, the four insertion-loss cells
@@ -441,7 +441,7 @@ namespace LinkWare
                                     table.Cell[rowThreeIdx, curCol].OverrideDefaultTextBrush(m_redBrush);
                                     table.Cell[rowThreeIdx, curCol + 1].OverrideDefaultTextBrush(m_redBrush);
                                 }
-                                else if (r2 == ResultStatus.Warned)
+                                else if (r2 == ResultStatus.Warning)
                                 {
                                     table.Cell[rowThreeIdx, curCol].OverrideDefaultTextBrush(m_blueBrush);
                                     table.Cell[rowThreeIdx, curCol + 1].OverrideDefaultTextBrush(m_blueBrush);
@@ -522,17 +522,17 @@ namespace LinkWare
                         table.Cell[row, chainColIdx].SetText(Txt.OHMS);
                         table.Cell[row, chainColIdx + 2].SetText(Txt.LIMIT_PNT);
 
-                        TwistedPairLabels pairLabels = copperRes.GetPairLabels(TestID.ChoicePointResistResp2p);
+                        TwistedPairLabels pairLabels = copperRes.GetPairLabels(TestID.UnbalancedRes);
                         if (pairLabels == null)
                         {
-                            pairLabels = new TwistedPairLabels(TestID.ChoicePointResistResp2p);
+                            pairLabels = new TwistedPairLabels(TestID.UnbalancedRes);
                         }
 
                         foreach (PairID pair in TwistedPairs.ScalarTestPairs())
                         {
                             // Rows stop at the unbalanced pair, so only the pairs listed before it
                             // are printed.
-                            if (pair == PairID.UnbalancedPair)
+                            if (pair == PairID.PairAvg)
                             {
                                 break;
                             }
@@ -543,7 +543,7 @@ namespace LinkWare
                             SingleMeasurement sm = unbRes2P2P.GetMeasurement(pair);
                             // As in the main loop, a missing measurement is treated as Failed and
                             // coloured red.
-                            ResultStatus r = (sm != null ? sm.Status : ResultStatus.Failed);
+                            ResultStatus r = (sm != null ? sm.Status : ResultStatus.Fail);
                             MeasParam val = (sm != null ? sm.Measured : null);
                             MeasParam hi = (sm != null ? sm.LimitHi : null);
                             MeasParam lo = (sm != null ? sm.LimitLo : null);
@@ -555,7 +555,7 @@ namespace LinkWare
                                 table.Cell[row, curCol + 1].OverrideDefaultTextBrush(m_redBrush);
                                 displayStatus = true;
                             }
-                            else if (r == ResultStatus.Warned)
+                            else if (r == ResultStatus.Warning)
                             {
                                 table.Cell[row, curCol].OverrideDefaultTextBrush(m_blueBrush);
                                 table.Cell[row, curCol + 1].OverrideDefaultTextBrush(m_blueBrush);
@@ -626,17 +626,17 @@ namespace LinkWare
                         table.Cell[row, chainColIdx].SetText(Txt.OHMS);
                         table.Cell[row, chainColIdx + 2].SetText(Txt.LIMIT_PNT);
 
-                        TwistedPairLabels pairLabels = copperRes.GetPairLabels(TestID.ChoicePointResistImpp2p);
+                        TwistedPairLabels pairLabels = copperRes.GetPairLabels(TestID.UnbalP2PRes);
                         if (pairLabels == null)
                         {
-                            pairLabels = new TwistedPairLabels(TestID.ChoicePointResistImpp2p);
+                            pairLabels = new TwistedPairLabels(TestID.UnbalP2PRes);
                         }
 
                         // This table takes its pairs from GetPairIDTable(6) rather than
                         // ScalarTestPairs. It still stops at the unbalanced pair.
                         foreach (PairID pair in TwistedPairs.GetPairIDTable(6))
                         {
-                            if (pair == PairID.UnbalancedPair)
+                            if (pair == PairID.PairAvg)
                             {
                                 break;
                             }
@@ -645,7 +645,7 @@ namespace LinkWare
                             curCol = 0;
                             table.Cell[row, curCol++].SetText(pairLabels[pair]);
                             SingleMeasurement sm = unbImp2P2P.GetMeasurement(pair);
-                            ResultStatus r = (sm != null ? sm.Status : ResultStatus.Failed);
+                            ResultStatus r = (sm != null ? sm.Status : ResultStatus.Fail);
                             MeasParam val = (sm != null ? sm.Measured : null);
                             MeasParam hi = (sm != null ? sm.LimitHi : null);
                             MeasParam lo = (sm != null ? sm.LimitLo : null);
@@ -657,7 +657,7 @@ namespace LinkWare
                                 table.Cell[row, curCol + 1].OverrideDefaultTextBrush(m_redBrush);
                                 displayStatus = true;
                             }
-                            else if (r == ResultStatus.Warned)
+                            else if (r == ResultStatus.Warning)
                             {
                                 table.Cell[row, curCol].OverrideDefaultTextBrush(m_blueBrush);
                                 table.Cell[row, curCol + 1].OverrideDefaultTextBrush(m_blueBrush);
@@ -720,8 +720,8 @@ namespace LinkWare
 
                 // Both layouts close the strip here. Its result replaces the OK status set at the
                 // start.
-                r = FinishTopHorzStrip(true);
-                return r;
+                res = FinishTopHorzStrip(true);
+                return res;
             }
         }
     }

@@ -184,10 +184,10 @@ namespace LinkWare
                         // The order near/worst-margin, near/worst-value, far/worst-margin,
                         // far/worst-value must match the header order built above.
                         SingleMeasurement[] meas = new SingleMeasurement[] {
-                            test_res.GetMeasurement(pair_id, CopperEnd.Near, true),
-                            test_res.GetMeasurement(pair_id, CopperEnd.Near, false),
-                            test_res.GetMeasurement(pair_id, CopperEnd.Far, true),
-                            test_res.GetMeasurement(pair_id, CopperEnd.Far, false)
+                            test_res.GetMeasurement(pair_id, CopperEnd.Main, true),
+                            test_res.GetMeasurement(pair_id, CopperEnd.Main, false),
+                            test_res.GetMeasurement(pair_id, CopperEnd.Remote, true),
+                            test_res.GetMeasurement(pair_id, CopperEnd.Remote, false)
                         };
 
                         bool worstMarginSpecified = false;
@@ -207,7 +207,7 @@ namespace LinkWare
                                 worstMarginSpecified = true;
 
                             bool isFail = EnumMapper.IsFailing(meter.Status);
-                            bool isWarn = (meter.Status == ResultStatus.Warn);
+                            bool isWarn = (meter.Status == ResultStatus.Warning);
                             bool isStar = EnumMapper.IsStarStatus(meter.Status);
 
                             // m_star is only ever set here, never cleared, so a single starred
@@ -229,7 +229,7 @@ namespace LinkWare
 
                             MeasParam margin = meter.Margin;
                             if (margin != null) {
-                                if (margin.Qualify == MeasParam.ValueQualify.NotUsed) {
+                                if (margin.Qualify == MeasParam.ValueQualify.CantMeasure) {
                                     tbl.Cell[row, col].SetText(Txt.NOT_APPLICABLE_PNT);
                                 }
                                 else {
@@ -324,14 +324,14 @@ namespace LinkWare
                     Log.ErrMsg("missing Cable result");
                     return RptGenResult.PartFailed;
                 }
-                if (m_testRec.GetMetaData().Type == TestID.CableAutoTest.ToString()) {
+                if (m_testRec.GetMetaData().Type == TestID.Cable.ToString()) {
                     RptGenResult IQResult = AddCableTextWireMap(testBrif);
                     res = res.Update(IQResult);
                     IQResult = AddCableTextLength(testBrif);
                     res = res.Update(IQResult);
 
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.SWitchAutoTest.ToString()) {
+                else if (m_testRec.GetMetaData().Type == TestID.SwitchAndPoe.ToString()) {
                     // The number format is set on the brief before any switch section formats
                     // values.
                     testBrif.switchPoETest.NumberFormat = MySettings.NumberFormat;
@@ -349,7 +349,7 @@ namespace LinkWare
                     res = res.Update(IQResult);
 
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.TelcoAutoMtest.ToString()) {
+                else if (m_testRec.GetMetaData().Type == TestID.TelcoPassivePoe.ToString()) {
                     RptGenResult IQResult = ReportGenerator.RptGenResult.OK;
                     testBrif.telcoPassivePoeTest.NumberFormat = MySettings.NumberFormat;
                     // Telco info takes priority over passive PoE; when neither is present, the

@@ -226,9 +226,9 @@ namespace LinkWare
             var autoTestType = AutoTestReportType.NotSet;
 
             var metadata = m_testRec.GetMetaData();
-            // A null metadata gives MediaType.None. The later branches still read metadata.Type
+            // A null metadata gives MediaType.NotSet. The later branches still read metadata.Type
             // and metadata.Platform when media is None.
-            m_mediaType  = metadata?.Media ?? MediaType.None;
+            m_mediaType  = metadata?.Media ?? MediaType.NotSet;
 
             if (EnumMapper.IsCopper(m_mediaType))
             {
@@ -253,7 +253,7 @@ namespace LinkWare
 				// media get page 2 instead.
 				if (copper != null && copper.HasMediaTests())
 				{
-                    if (m_mediaType == MediaType.Copper)
+                    if (m_mediaType == MediaType.TwistedPair)
                     {
                         // Add the Top.
                         m_sections.Enqueue(0);
@@ -308,15 +308,15 @@ namespace LinkWare
                     {
                         m_sections.Enqueue(26);
                     }
-                    if( otdr.HasOtdrTest(FiberEnd.Both))
+                    if( otdr.HasOtdrTest(FiberEnd.BidirAvg))
                     {
                         m_sections.Enqueue(42);
                     }
-                    if (otdr.HasOtdrTest(FiberEnd.Local))
+                    if (otdr.HasOtdrTest(FiberEnd.End1))
                     {
                         m_sections.Enqueue(24);         // Otdr End1
                     }
-                    if (otdr.HasOtdrTest(FiberEnd.Remote))
+                    if (otdr.HasOtdrTest(FiberEnd.End2))
                     {
                         m_sections.Enqueue(25);         // Otdr End2
                     }
@@ -335,7 +335,7 @@ namespace LinkWare
                 bool HasMpoFiberImageResults = imageResultInterface != null && imageResultInterface.HasMpoFiberImage();
                 if (mpoLossInterface != null)
                 {
-                    foreach (FiberEnd fiber in new FiberEnd[] { FiberEnd.Local, FiberEnd.Remote })
+                    foreach (FiberEnd fiber in new FiberEnd[] { FiberEnd.End1, FiberEnd.End2 })
                     {
                         test = mpoLossInterface.GetMpoLossTest(fiber);
                         if (test != null)
@@ -343,8 +343,8 @@ namespace LinkWare
                             // For each end, the MPO loss page is queued first and its details page
                             // right after, 61 then 509 for Local and 62 then 510 for Remote, so
                             // each details page prints straight after its loss grid.
-                            m_sections.Enqueue(fiber == FiberEnd.Local ? 61 : 62);   // MPO LOSS PAGE
-                            m_sections.Enqueue(fiber == FiberEnd.Local ? 509 : 510);   // MPO DETAILS PAGE from MPO LOSS GRID
+                            m_sections.Enqueue(fiber == FiberEnd.End1 ? 61 : 62);   // MPO LOSS PAGE
+                            m_sections.Enqueue(fiber == FiberEnd.End1 ? 509 : 510);   // MPO DETAILS PAGE from MPO LOSS GRID
                         }
 
                         // A fiber details page from the image grid is queued once for each end
@@ -368,11 +368,11 @@ namespace LinkWare
                     IFiberImageResult imageInterface = m_testRec.GetFiberImageInterface();
                     if (imageInterface != null)
                     {
-                        if (imageInterface.HasImageTest(FiberEnd.Local))
+                        if (imageInterface.HasImageTest(FiberEnd.End1))
                         {
                             m_sections.Enqueue(28);   // ImageEnd1
                         }
-                        if (imageInterface.HasImageTest(FiberEnd.Remote))
+                        if (imageInterface.HasImageTest(FiberEnd.End2))
                         {
                             m_sections.Enqueue(29);   // ImageEnd2
                         }
@@ -383,11 +383,11 @@ namespace LinkWare
                 IFiberResult lossPowerInterface = m_testRec.GetFiberLossPowerInterface();
                 if (lossPowerInterface != null)
                 {
-                    if (lossPowerInterface.HasLossTest(FiberEnd.Local))
+                    if (lossPowerInterface.HasLossTest(FiberEnd.End1))
                     {
                         m_sections.Enqueue(20);     // Loss End1
                     }
-                    if (lossPowerInterface.HasLossTest(FiberEnd.Remote))
+                    if (lossPowerInterface.HasLossTest(FiberEnd.End2))
                     {
                         m_sections.Enqueue(21);     // Loss End2
                     }
@@ -399,16 +399,16 @@ namespace LinkWare
                         m_sections.Enqueue( 508 );
                     }
 
-                    if (lossPowerInterface.HasPowerTest(FiberEnd.Local))
+                    if (lossPowerInterface.HasPowerTest(FiberEnd.End1))
                     {
                         m_sections.Enqueue(22);     // Power End1
                     }
-                    if (lossPowerInterface.HasPowerTest(FiberEnd.Remote))
+                    if (lossPowerInterface.HasPowerTest(FiberEnd.End2))
                     {
                         m_sections.Enqueue(23);     // Power End2
                     }
 
-                    MultiFiberTest multi = lossPowerInterface.GetMultiTest(FiberEnd.Local);
+                    MultiFiberTest multi = lossPowerInterface.GetMultiTest(FiberEnd.End1);
                     if (multi != null)
                     {
                         // The multi-fiber test type value is queued as the section number itself,
@@ -416,7 +416,7 @@ namespace LinkWare
                         // numbers.
                         m_sections.Enqueue((int)multi.TestType);
                     }
-                    multi = lossPowerInterface.GetMultiTest(FiberEnd.Remote);
+                    multi = lossPowerInterface.GetMultiTest(FiberEnd.End2);
                     if (multi != null)
                     {
                         m_sections.Enqueue((int)multi.TestType);
@@ -426,11 +426,11 @@ namespace LinkWare
                 if (otdr != null)
                 {
                     // Enqueue all the possible Real-Time Otdr Results
-                    if (otdr.HasRealTimeOtdrTest(FiberEnd.Local))
+                    if (otdr.HasRealTimeOtdrTest(FiberEnd.End1))
                     {
                         m_sections.Enqueue(30);         // Real-Time Otdr Event Table End1
                     }
-                    if (otdr.HasRealTimeOtdrTest(FiberEnd.Remote))
+                    if (otdr.HasRealTimeOtdrTest(FiberEnd.End2))
                     {
                         m_sections.Enqueue(31);         // Real-Time Otdr Event Table End2
                     }
@@ -449,9 +449,9 @@ namespace LinkWare
                 // Add the traces next coz the other pages are useless if the traces aren't there
                 if (m_fullPageOtdr && autoTestType == AutoTestReportType.FiberGraphical && otdr != null)
                 {
-                    if (otdr.HasOtdrTest(FiberEnd.Local))
+                    if (otdr.HasOtdrTest(FiberEnd.End1))
                     {
-                        OtdrTest test1 = otdr.GetOtdrTest(FiberEnd.Local);
+                        OtdrTest test1 = otdr.GetOtdrTest(FiberEnd.End1);
                         m_sections.Enqueue(500);
                         if (test1.GetWavelengthCount() >= 2)
                         {
@@ -466,9 +466,9 @@ namespace LinkWare
                             m_sections.Enqueue(512);
                         }
                     }
-                    if (otdr.HasOtdrTest(FiberEnd.Remote))
+                    if (otdr.HasOtdrTest(FiberEnd.End2))
                     {
-                        OtdrTest test2 = otdr.GetOtdrTest(FiberEnd.Remote);
+                        OtdrTest test2 = otdr.GetOtdrTest(FiberEnd.End2);
                         m_sections.Enqueue(502);
                         if (test2.GetWavelengthCount() >= 2)
                         {
@@ -485,9 +485,9 @@ namespace LinkWare
                             m_sections.Enqueue(514);
                         }
                     }
-                    if (otdr.HasRealTimeOtdrTest(FiberEnd.Local))
+                    if (otdr.HasRealTimeOtdrTest(FiberEnd.End1))
                     {
-                        OtdrTest rt1 = otdr.GetRealTimeOtdrTest(FiberEnd.Local);
+                        OtdrTest rt1 = otdr.GetRealTimeOtdrTest(FiberEnd.End1);
                         m_sections.Enqueue(504);
                         // Real-time traces get a second page only when there are exactly two
                         // wavelengths.
@@ -496,9 +496,9 @@ namespace LinkWare
                             m_sections.Enqueue(505);
                         }
                     }
-                    if (otdr.HasRealTimeOtdrTest(FiberEnd.Remote))
+                    if (otdr.HasRealTimeOtdrTest(FiberEnd.End2))
                     {
-                        OtdrTest rt2 = otdr.GetRealTimeOtdrTest(FiberEnd.Remote);
+                        OtdrTest rt2 = otdr.GetRealTimeOtdrTest(FiberEnd.End2);
                         m_sections.Enqueue(506);
                         if (rt2.GetWavelengthCount() == 2)
                         {
@@ -524,8 +524,8 @@ namespace LinkWare
 
             }
             // For WifiTest and LinkIQ graph/text format will do, for now we just want the summary data
-            else if (m_mediaType == MediaType.None && metadata.Type != TestID.WifiConnect.ToString() &&
-                (metadata.Platform == ResultPlatform.ELROY || metadata.Platform == ResultPlatform.LINKIQ))
+            else if (m_mediaType == MediaType.NotSet && metadata.Type != TestID.WifiConnect.ToString() &&
+                (metadata.Platform == ResultPlatform.LinkIQDuo || metadata.Platform == ResultPlatform.LinkIQ))
             { 
                 if (MySettings.IsExportText)
                 {
@@ -548,7 +548,7 @@ namespace LinkWare
                 }
             }
             //LinkIQDuo(SFD)-URS_5.7.2.2.4: Wi-Fi traffic metrics test report type                 
-            else if (m_mediaType == MediaType.None && metadata.Platform == ResultPlatform.LINKIQ)
+            else if (m_mediaType == MediaType.NotSet && metadata.Platform == ResultPlatform.LinkIQ)
             {
                 autoTestType = AutoTestReportType.WifiTextSummary;
             }
@@ -564,8 +564,8 @@ namespace LinkWare
         private void PageSizeAndMargins(AutoTestReportType autoTestType, ResultPlatform resultPlatform)
         {
             // Set Report, 6.5 inch width.
-            if ((autoTestType == AutoTestReportType.CopperMini && resultPlatform != ResultPlatform.ELROY && resultPlatform != ResultPlatform.AIRCHECK_ONE2) ||
-                (autoTestType == AutoTestReportType.CopperMini && resultPlatform != ResultPlatform.LINKIQ && resultPlatform != ResultPlatform.AIRCHECK_ONE2))
+            if ((autoTestType == AutoTestReportType.CopperMini && resultPlatform != ResultPlatform.LinkIQDuo && resultPlatform != ResultPlatform.LinkIQDuo) ||
+                (autoTestType == AutoTestReportType.CopperMini && resultPlatform != ResultPlatform.LinkIQ && resultPlatform != ResultPlatform.LinkIQDuo))
             {
                 float pageHeight = 4.6f;
                 ICopperResult copper = m_testRec.GetCopperInterface();
@@ -583,8 +583,8 @@ namespace LinkWare
             }
             // Mini Else.
             else if (m_autoTestRptType == AutoTestReportType.CopperText || m_autoTestRptType == AutoTestReportType.ExportTxtReport ||
-            (resultPlatform == ResultPlatform.ELROY && m_autoTestRptType == AutoTestReportType.CopperMini) ||
-             resultPlatform == ResultPlatform.LINKIQ && m_autoTestRptType == AutoTestReportType.CopperMini)
+            (resultPlatform == ResultPlatform.LinkIQDuo && m_autoTestRptType == AutoTestReportType.CopperMini) ||
+             resultPlatform == ResultPlatform.LinkIQ && m_autoTestRptType == AutoTestReportType.CopperMini)
 
             {
                 m_page.SetBottomMargin(0.1f, ReportUnits.Inches);
@@ -599,7 +599,7 @@ namespace LinkWare
         private void GraphicalPageHeader()
         {
             RecordMetaData metaData = this.m_testRec != null ? this.m_testRec.GetMetaData() : null;
-            ResultStatus status = metaData != null ? metaData.Status : ResultStatus.Unknown;
+            ResultStatus status = metaData != null ? metaData.Status : ResultStatus.NotSet;
             
             Image icon    = null;
             string cornerIconName = "";
@@ -615,15 +615,15 @@ namespace LinkWare
                 icon = Resources.fail_big;
                 cornerIconName = "FailIcon";
             }
-            else if (status == ResultStatus.Warn)
+            else if (status == ResultStatus.Warning)
             {
                 icon = Resources.warn_big;
                 cornerIconName = "WarnIcon";
             }
 
-            // ELROY reports never show the big status icon, but the corner icon name is still
+            // LinkIQDuo reports never show the big status icon, but the corner icon name is still
             // passed on.
-            if (metaData.Platform == ResultPlatform.ELROY)
+            if (metaData.Platform == ResultPlatform.LinkIQDuo)
             {
                 icon = null;
             }
@@ -658,14 +658,14 @@ namespace LinkWare
 
                 float availWidth = this.m_page.AvailableWidth();
 
-                // The logo shows on graphical reports that have a logo, and on ELROY or
+                // The logo shows on graphical reports that have a logo, and on LinkIQDuo or
                 // text-format LinkIQ reports. Because && binds tighter than ||, the text-format
                 // test applies only to LinkIQ.
                 if ((AutoTestReportExtension.IsGraphical(this.m_autoTestRptType)
                     && this.m_valtevikLogo != null)
                     ||
-                    (meta.Platform == ResultPlatform.ELROY ||
-                    meta.Platform == ResultPlatform.LINKIQ
+                    (meta.Platform == ResultPlatform.LinkIQDuo ||
+                    meta.Platform == ResultPlatform.LinkIQ
                     && AutoTestReportExtension.IsText(this.m_autoTestRptType))
                 )
                 {

@@ -230,7 +230,7 @@ namespace LinkWare
             rptGenRes = RptGenResult.OK;
 
             var resultBrief = m_testRec.GetBrief();
-            var testBrief = resultBrief != null ? resultBrief[TestID.OtdrBidirAvgTableTest] : null;
+            var testBrief = resultBrief != null ? resultBrief[TestID.OtdrBidirAvgTable] : null;
             // A missing brief is reported as a partial failure and returns 1, so the caller moves
             // on instead of retrying on a new page.
             if (testBrief == null)
@@ -260,10 +260,10 @@ namespace LinkWare
                 int col = tbl.NewColumn();
                 int row = tbl.NewRow();
                 tbl.Cell[row, col].OverrideDefaultFont(m_arialBold);
-                tbl.Cell[row, col].SetText(EnumString.Text(TestID.OtdrBidirAvgTableTest));
+                tbl.Cell[row, col].SetText(EnumString.Text(TestID.OtdrBidirAvgTable));
 
                 var status = testBrief.GetTestStatus();
-                if (status != ResultStatus.Aborted && status != ResultStatus.Skip)
+                if (status != ResultStatus.Invalid && status != ResultStatus.NotSet)
                 {
                     col = 0;
                     row = tbl.NewRow();
@@ -363,7 +363,7 @@ namespace LinkWare
                     tbl.Row[row].MergeCells(col, 5);
                     tbl.Cell[row, col].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Center);
 
-                    var waveStr = DataString.Text(otdrBidirAvgTable.GetWavelength(i), 0, MeasUnits.Nanometers);
+                    var waveStr = DataString.Text(otdrBidirAvgTable.GetWavelength(i), 0, MeasUnits.Nm);
                     var iOR = otdrBidirAvgTable.GetIndexOfRefraction(i);
                     // The refraction index is shown only when it is a real positive number.
                     // Otherwise only the wavelength is printed.
@@ -598,7 +598,7 @@ namespace LinkWare
 
                             tbl.Row[row].MergeCells(col, 4);
                             tbl.Cell[row, col].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Center);
-                            tbl.Cell[row, col].SetText(DataString.Text(otrWavData.Wavelength, 0, MeasUnits.Nanometers));
+                            tbl.Cell[row, col].SetText(DataString.Text(otrWavData.Wavelength, 0, MeasUnits.Nm));
 
                             col = col + 4;
                         }
@@ -646,19 +646,19 @@ namespace LinkWare
                                     case 0:     // Overall length
                                         overallLenMms = otdrTest.HasValidOverallLength ? otdrTest.GetOverallLengtheMeasurements() : null;
                                         overallLenSpan = true;
-                                        metricFmt = String.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.OverallLength, isSpan), UnitMgr.LengthUnitsString());
+                                        metricFmt = String.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.Length, isSpan), UnitMgr.LengthUnitsString());
                                         break;
 
                                     case 1:     // Overall loss
                                         overallLenMms = otdrTest.HasValidOverallLoss ? otdrTest.GetOverallLossMeasurements() : null;
                                         overallLenSpan = false;
-                                        metricFmt = String.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.OverallLoss, isSpan), EnumString.Text(MeasUnits.Db));
+                                        metricFmt = String.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.LossOverall, isSpan), EnumString.Text(MeasUnits.Db));
                                         break;
 
                                     case 2:     // Overall attenuation coefficient
                                         overallLenMms = otdrTest.HasValidAttenCoeff ? otdrTest.GetAttenCoeffMeasurements() : null;
                                         overallLenSpan = false;
-                                        metricFmt = String.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.AttenuationCoefficient, isSpan), EnumString.Text(MeasUnits.DbPerKm));
+                                        metricFmt = String.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.AttnCoeff, isSpan), EnumString.Text(MeasUnits.DbPerKm));
                                         break;
 
                                     case 3:     // Overall ORL
@@ -677,8 +677,8 @@ namespace LinkWare
 
                                     // The status shown is the worst one among the non-null
                                     // measurements. A lower ResultStatus value counts as worse. If
-                                    // every entry is null, Skip is shown.
-                                    var worstRes = ResultStatus.Skip;
+                                    // every entry is null, NotSet is shown.
+                                    var worstRes = ResultStatus.NotSet;
                                     foreach (var msmt in overallLenMms)
                                     {
                                         if (msmt != null && msmt.Status < worstRes)

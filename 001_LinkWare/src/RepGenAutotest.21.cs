@@ -115,7 +115,7 @@ namespace LinkWare
 
                 for (int i=0; i < avgCount; i++)
                 {
-                  ResultStatus status = ResultStatus.Undefined;
+                  ResultStatus status = ResultStatus.NotSet;
                   MeasParam    limit  = null;
 
                   // The column still moves on for a null measurement. This keeps the later values,
@@ -132,7 +132,7 @@ namespace LinkWare
                             {
                               // The status and limit come only from the third entry of each group.
                               // If that entry is null, the limit cell stays blank and the status
-                              // prints as Undefined.
+                              // prints as NotSet.
                               status = msmts[j].Status;
                               limit  = msmts[j].LimitHi;
                             }
@@ -147,7 +147,7 @@ namespace LinkWare
                     {
                       // Failed is shown in red. Any other failing-or-warning status is shown in
                       // blue.
-                      Brush b = (status == ResultStatus.Failed) ? m_redBrush : m_blueBrush;
+                      Brush b = (status == ResultStatus.Fail) ? m_redBrush : m_blueBrush;
                       tbl.Cell[row, col].OverrideDefaultTextBrush(b);
                     }
                    tbl.Cell[row, col++].SetText(EnumString.Text(status));  // add text
@@ -192,7 +192,7 @@ namespace LinkWare
 
                   if (EnumMapper.IsFailingOrWarning(stat))  
                     {
-                      Brush b = (stat == ResultStatus.Failed) ? m_redBrush : m_blueBrush;
+                      Brush b = (stat == ResultStatus.Fail) ? m_redBrush : m_blueBrush;
                       tbl.Cell[row, col  ].OverrideDefaultTextBrush(b);
                       tbl.Cell[row, col+1].OverrideDefaultTextBrush(b);
                       // Status text appears only for a failure or warning, in the column right
@@ -212,7 +212,7 @@ namespace LinkWare
                       tbl.Cell[row, col].SetText(DataString.Text(limit));
                       // A typical limit is marked with " *". The state flag records that at least
                       // one was shown, presumably so a footnote can explain the marker.
-                      if (limit.Qualify == MeasParam.ValueQualify.Typical)
+                      if (limit.Qualify == MeasParam.ValueQualify.MinLimit)
                       {
                        tbl.Cell[row, col+1].SetText(" *");
                        if (m_otdrReportState != null)
@@ -623,7 +623,7 @@ namespace LinkWare
             }
 
           IFiberImageResult iif    = m_testRec.GetFiberImageInterface();
-          FiberImageTest set       = (iif != null) ? iif.GetImageTest((testType == TestID.FiberImageA) ? FiberEnd.A : FiberEnd.B) : null;
+          FiberImageTest set       = (iif != null) ? iif.GetImageTest((testType == TestID.ImageEnd1) ? FiberEnd.End1 : FiberEnd.End2) : null;
 
           bool result = true;
           RptGenResult localStatus = RptGenResult.OK;
@@ -643,7 +643,7 @@ namespace LinkWare
               ReportTable imageTbl = FiberTestHdrSide(hdrInput, false, null, true);   // extra col margin=true
             
               // sanity check 
-              if (imageTbl != null && set != null && set.Warning != FiberImageTest.WarningType.NoProblem)
+              if (imageTbl != null && set != null && set.Warning != FiberImageTest.WarningType.NotSet)
                 {
                   int row = imageTbl.NewRow();
                   imageTbl.Row[row].DefaultTextBrush = m_redBrush;
@@ -690,7 +690,7 @@ namespace LinkWare
 
           IFiberResult plexorRec = m_testRec as IFiberResult;
           // LossLength reads fiber end A. Any other test ID reads end B.
-          FiberEnd end           = (testType == TestID.LossLength) ? FiberEnd.A : FiberEnd.B;
+          FiberEnd end           = (testType == TestID.LossEnd1) ? FiberEnd.End1 : FiberEnd.End2;
           LossTest loss          = (plexorRec != null) ? plexorRec.GetLossTest(end) : null;
           MultiFiberTest multi   = (plexorRec != null) ? plexorRec.GetMultiTest(end) : null;
 
@@ -718,7 +718,7 @@ namespace LinkWare
 
               // new row for polarity
               int row = tbl.NewRow();
-              if (multi.TestPolarity != Polarity.Off)
+              if (multi.TestPolarity != Polarity.None)
               {
                 tbl.Cell[row, 0].SetText(
                   string.Format("{0} {1}", Txt.POLARITY, EnumString.Text(multi.TestPolarity))
@@ -828,7 +828,7 @@ namespace LinkWare
                   );
                 colNum++;
               }
-              if (loss.TestMethod != LossTest.Method.NoMethod)
+              if (loss.TestMethod != LossTest.Method.None)
               {
                 tbl.Cell[rowNum, colNum].SetText(EnumString.Text(loss.TestMethod));
                 colNum++;
@@ -909,7 +909,7 @@ namespace LinkWare
                 colNum = 0;
               }
 
-              if (loss.TestPolarity != Polarity.Off)
+              if (loss.TestPolarity != Polarity.None)
               {
                 tbl.Cell[rowNum, colNum].SetText(
                   string.Format("{0} {1}", Txt.POLARITY, EnumString.Text(loss.TestPolarity))

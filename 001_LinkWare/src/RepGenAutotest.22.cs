@@ -46,9 +46,9 @@ namespace LinkWare
 
             // Get the result record information
             IMpoLossResult mpoLossRec = m_testRec.GetMpoLossInterface();
-            // Only MPO_LOSS_A selects the A end. Every other test ID, not just MPO_LOSS_B, selects
+            // Only MpoLossEnd1 selects the A end. Every other test ID, not just MpoLossEnd2, selects
             // the B end.
-            FiberEnd fiberEnd = (testType == TestID.MPO_LOSS_A) ? FiberEnd.A_END : FiberEnd.B_END;
+            FiberEnd fiberEnd = (testType == TestID.MpoLossEnd1) ? FiberEnd.End1 : FiberEnd.End2;
             MpoLossTest test = mpoLossRec != null ? mpoLossRec.GetMpoLossTest(fiberEnd) : null;
             MultiFiberTest multiTest = mpoLossRec?.GetMultiTest(fiberEnd);
 
@@ -75,7 +75,7 @@ namespace LinkWare
                     // Row n is always the next empty row. The polarity line takes a row only when
                     // polarity is set, so the reference date moves up when polarity is absent.
                     int n = tbl.NewRow();
-                    if (multiTest.TestPolarity != Polarity.NOT_SET)
+                    if (multiTest.TestPolarity != Polarity.None)
                     {
                         tbl.Cell[n, 0].SetText(String.Format("{0} {1}", Txt.POLARITY, EnumString.Text(multiTest.TestPolarity)));
                         n = tbl.NewRow();
@@ -185,7 +185,7 @@ namespace LinkWare
                         col++;
                     }
 
-                    if (test.TestMethod != MpoLossTest.Method.NOT_SET)
+                    if (test.TestMethod != MpoLossTest.Method.None)
                     {
                         tbl.Cell[row, col].SetText(EnumString.Text(test.TestMethod));
                         col++;
@@ -261,7 +261,7 @@ namespace LinkWare
                         col = 0;
                     }
 
-                    if (test.TestPolarity != Polarity.NOT_SET)
+                    if (test.TestPolarity != Polarity.None)
                     {
                         tbl.Cell[row, col].SetText(String.Format("{0} {1}", Txt.POLARITY, EnumString.Text(test.TestPolarity)));
                         col++;
@@ -524,7 +524,7 @@ namespace LinkWare
                                 tbl.Cell[row, col].SetText(Txt.FIBER + " " + fiberNum.ToString());
                             }
 
-                            tbl.Cell[row, wcol].SetText(DataString.Text((double)wavelen, 0, MeasUnits.NM));
+                            tbl.Cell[row, wcol].SetText(DataString.Text((double)wavelen, 0, MeasUnits.Nm));
                             // Loss rows for each wavelength: wavelength, result status, loss,
                             // limit and margin (only when the limit is known), a blank row, then
                             // the reference. Power rows: wavelength then power.
@@ -539,7 +539,7 @@ namespace LinkWare
                                 }
 
                                 ResultStatus stat = pmsmt[wlNum].Status;
-                                if (stat == ResultStatus.FAIL)
+                                if (stat == ResultStatus.Fail)
                                 {
                                     tbl.Cell[row, wcol].OverrideDefaultTextBrush(m_redBrush);
                                 }
@@ -646,7 +646,7 @@ namespace LinkWare
             {
                 rptGenRes = RptGenResult.OK;
                 // Other test IDs are logged and skipped, without a PartFailed status.
-                if (testType != TestID.POWERA && testType != TestID.POWERB)
+                if (testType != TestID.PowerEnd1 && testType != TestID.PowerEnd2)
                 {
                     Log.ErrMsg(String.Format("Invalid power test type: {0}", testType));
                     return 1;
@@ -671,7 +671,7 @@ namespace LinkWare
 
                 // Get the result record information
                 IFiberResult fiberResultRec = m_testRec as IFiberResult;
-                FiberEnd fiberEnd = (testType == TestID.POWERA) ? FiberEnd.A_END : FiberEnd.B_END;
+                FiberEnd fiberEnd = (testType == TestID.PowerEnd1) ? FiberEnd.End1 : FiberEnd.End2;
                 PowerTest test = (fiberResultRec) != null ? fiberResultRec.GetPowerTest(fiberEnd) : null;
                 MultiFiberTest multiTest = fiberResultRec?.GetMultiTest(fiberEnd);
 
@@ -692,7 +692,7 @@ namespace LinkWare
                         tbl.NewColumn(6f, ReportUnits.Inches);
                         tbl.Column[0].DefaultTextFont = m_arialSmall;
                         int n = tbl.NewRow();
-                        if (multiTest.TestPolarity != Polarity.NOT_SET)
+                        if (multiTest.TestPolarity != Polarity.None)
                         {
                             tbl.Cell[n, 0].SetText(String.Format("{0} {1}", Txt.POLARITY, EnumString.Text(multiTest.TestPolarity)));
                             n = tbl.NewRow();
@@ -787,7 +787,7 @@ namespace LinkWare
 
                     // The launch, tail and date details apply only when a compensation type is
                     // set.
-                    if (otdrTest.CompensationType != OtdrTest.Compensation.NOT_SET)
+                    if (otdrTest.CompensationType != OtdrTest.Compensation.NoComp)
                     {
                         string s = DataString.OtdrLaunchFiberTypeText(otdrTest, true);
                         if (s != "")
@@ -916,16 +916,16 @@ namespace LinkWare
                     // The status row is added only for a status that was actually tested.
                     // Otherwise the following items fall back to the row and column they held
                     // before.
-                    if (status != ResultStatus.TEST_NOT_SET && status != ResultStatus.NOT_TESTED)
+                    if (status != ResultStatus.NotSet)
                     {
                         col = 0;
                         row = tbl.NewRow();
                         tbl.Cell[row, col].OverrideDefaultFont(m_arialBold);
-                        if (status == ResultStatus.FAIL || status == ResultStatus.INVALID)
+                        if (status == ResultStatus.Fail || status == ResultStatus.Invalid)
                         {
                             tbl.Cell[row, col].OverrideDefaultTextBrush(m_redBrush);
                         }
-                        else if (status == ResultStatus.NONE)
+                        else if (status == ResultStatus.NotSet)
                         {
                             tbl.Cell[row, col].OverrideDefaultTextBrush(m_blueBrush);
                         }

@@ -19,7 +19,7 @@ namespace LinkWare
         /// <summary>
         /// Builds the record header strip and picks one of four layouts. Fiber report types always
         /// take the fiber header, whatever the platform. Arroyo copper graphical, text and mini
-        /// reports share the text-style header with Linknoise. Only the remaining Arroyo
+        /// reports share the text-style header with LinkIQ. Only the remaining Arroyo
         /// "WifiConnect" records reach the Wi-Fi header, and everything else falls back to the
         /// copper header.
         /// </summary>
@@ -64,11 +64,11 @@ namespace LinkWare
                 {
                     GraphicalFiberPageHeader(table, metaData, brief);
                 }
-                else if(metaData.Platform == ResultPlatform.Linknoise || (metaData.Platform == ResultPlatform.Arroyo && (m_autoTestRptType.IsGraphical() || m_autoTestRptType == AutoTestReportType.CopperText || m_autoTestRptType== AutoTestReportType.CopperMini)))
+                else if(metaData.Platform == ResultPlatform.LinkIQ || (metaData.Platform == ResultPlatform.LinkIQDuo && (m_autoTestRptType.IsGraphical() || m_autoTestRptType == AutoTestReportType.CopperText || m_autoTestRptType== AutoTestReportType.CopperMini)))
                 {
                     TxtReportHeaderPage(table, metaData, brief);
                 }
-                else if(metaData.Platform== ResultPlatform.Arroyo && metaData.Type == "WifiConnect")
+                else if(metaData.Platform== ResultPlatform.LinkIQDuo && metaData.Type == "WifiConnect")
                 {
                     WifiTesterInfoHeaderPage(table, metaData, brief);
                 }
@@ -108,7 +108,7 @@ namespace LinkWare
                 {
                     tblresult.Column[i].SetRightMargin(3, ReportUnits.Characters);
                 }
-            }else if(metaData.Platform== ResultPlatform.Arroyo && m_autoTestRptType == AutoTestReportType.WifiTextSummary)
+            }else if(metaData.Platform== ResultPlatform.LinkIQDuo && m_autoTestRptType == AutoTestReportType.WifiTextSummary)
             {
                 for (int i = 0; i < tblresult.ColumnCount; i++)
                 {
@@ -132,7 +132,7 @@ namespace LinkWare
             tblresult.Row[0].DefaultTextFonts=fonts;           
             tblresult.Cell[0, 0].SetText(string.Format("{0}: {1}", Txt.REPORT_CABLE_ID_LABEL, cableID));
             tblresult.Cell[0, 1].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Right);
-            if (metaData.Platform == ResultPlatform.Arroyo && m_autoTestRptType == AutoTestReportType.WifiTextSummary)
+            if (metaData.Platform == ResultPlatform.LinkIQDuo && m_autoTestRptType == AutoTestReportType.WifiTextSummary)
             {
                 // The Arroyo Wi-Fi text summary shows a not-applicable text in place of a
                 // pass/fail status.
@@ -259,16 +259,16 @@ namespace LinkWare
 
                     // Show overall test result
                     ResultStatus result3 = metaData.Status;
-                    // Warning and AdvisoryFail are shown as Fail. Limit is shown as Pass unless
+                    // Warning and FailAcceptable are shown as Fail. PassStar is shown as Pass unless
                     // the pass-star setting is on.
                     if (EnumMapper.IsSetAndValid(result3))
                     {
-                        if (result3 == ResultStatus.Warning || result3 == ResultStatus.AdvisoryFail)
+                        if (result3 == ResultStatus.Warning || result3 == ResultStatus.FailAcceptable)
                         {
                             result3 = ResultStatus.Fail;
                         }
 
-                        if (!MySettings.SumShowPassStar && result3 == ResultStatus.Limit)
+                        if (!MySettings.SumShowPassStar && result3 == ResultStatus.PassStar)
                         {
                             result3 = ResultStatus.Pass;
                         }
@@ -282,23 +282,23 @@ namespace LinkWare
                                 table.Cell[0, 1].SetText(Txt.PASS);
                                 table.Cell[0, 1].SetText(Txt.PASS);
                                 break;
-                            case ResultStatus.Limit:
-                            case ResultStatus.Advisory:
-                            case ResultStatus.Aborted:
+                            case ResultStatus.PassStar:
+                            case ResultStatus.Warning:
+                            case ResultStatus.Invalid:
                                 table.Cell[row, 1].OverrideDefaultTextBrush(m_blueBrush);
                                 table.Cell[0, 1].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Right);
                                 table.Cell[0, 1].SetText(result3.ToString().ToUpper());
                                 break;
                             case ResultStatus.Fail:
-                            case ResultStatus.AdvisoryFail:
+                            case ResultStatus.FailAcceptable:
                                 table.Cell[row, 1].OverrideDefaultTextBrush(m_redBrush);
                                 table.Cell[0, 1].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Right);
                                 table.Cell[0, 1].SetText(Txt.FAIL);
                                 break;
-                            case ResultStatus.Inconclusive:
+                            case ResultStatus.Info:
                                 table.Cell[row, 1].OverrideDefaultTextBrush(m_blackTextBrush);
                                 table.Cell[0, 1].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Right);
-                                // An Inconclusive status is printed only for Media tests, and
+                                // An Info status is printed only for Media tests, and
                                 // other tests leave the cell blank.
                                 table.Cell[0, 1].SetText(metaData.Type == TestID.Media.ToString() ? result3.ToString().ToUpper() : string.Empty);
                                 break;
@@ -372,9 +372,9 @@ namespace LinkWare
             string formatDate = string.Empty;
             if (Dt != LwDataDate.DateTimeNotSet)
             {
-                // Datacom results show only the date, while other platforms show the date and
+                // SimplifiberPro results show only the date, while other platforms show the date and
                 // time.
-                if(metaData.Platform==ResultPlatform.Datacom)
+                if(metaData.Platform==ResultPlatform.SimplifiberPro)
                     formatDate = LWDate.DateOnly(Dt);
                 else
                     formatDate = LWDate.DateTimeString(Dt);

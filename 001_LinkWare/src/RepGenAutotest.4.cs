@@ -43,7 +43,7 @@ namespace LinkWare
                     tbl.Column[i].SetRightMargin(3.0f, ReportUnits.Characters);
                 }
             }
-            else if (metaData.Platform == ResultPlatform.ADV && (AutoTestReportExtension.IsGraphical(m_autoTestRptType) || m_autoTestRptType == AutoTestReportType.CopperText) || metaData.Platform == ResultPlatform.Arroyo)
+            else if (metaData.Platform == ResultPlatform.LinkIQ && (AutoTestReportExtension.IsGraphical(m_autoTestRptType) || m_autoTestRptType == AutoTestReportType.CopperText) || metaData.Platform == ResultPlatform.LinkIQDuo)
             {
                 // Graphical or copper-text reports on these platforms get inch margins instead;
                 // other printed reports keep the table defaults.
@@ -58,18 +58,18 @@ namespace LinkWare
             // title
             string strTitle = metaData != null ? metaData.GetCableID() : string.Empty;
 
-            // RETAIN shows as UNKNOWN, and NOTFINISHED or MEMORYFAIL show as INCOMPLETE, so the
-            // header only ever prints the reduced set of states.
-            ResultStatus status = metaData != null ? metaData.Status : ResultStatus.INVALID;
+            // NotSet and Invalid are printed as they are; the
+            // header prints the record status.
+            ResultStatus status = metaData != null ? metaData.Status : ResultStatus.Invalid;
 
-            if (status == ResultStatus.RETAIN)
+            if (status == ResultStatus.NotSet)
             {
-                status = ResultStatus.UNKNOWN;
+                status = ResultStatus.NotSet;
             }
 
-            if ((status == ResultStatus.NOTFINISHED) || (status == ResultStatus.MEMORYFAIL))
+            if (status == ResultStatus.Invalid)
             {
-                status = ResultStatus.INCOMPLETE;
+                status = ResultStatus.Invalid;
             }
 
             // Row 0 gets this list of fonts, biggest first, so the title can drop to a smaller
@@ -93,13 +93,13 @@ namespace LinkWare
             string vTstatus = string.Empty.PadLeft(5) + EnumString.Text(status);
             // Telephone-line and switch tests print "not applicable" in place of a pass/fail
             // status on these platforms.
-            if (metaData.Platform == ResultPlatform.ADV || ((metaData.Platform == ResultPlatform.Arroyo) && (AutoTestReportExtension.IsGraphical(m_autoTestRptType) || m_autoTestRptType == AutoTestReportType.CopperText)))
+            if (metaData.Platform == ResultPlatform.LinkIQ || ((metaData.Platform == ResultPlatform.LinkIQDuo) && (AutoTestReportExtension.IsGraphical(m_autoTestRptType) || m_autoTestRptType == AutoTestReportType.CopperText)))
             {
-                if (metaData.Type == TestID.Telco.ToString())
+                if (metaData.Type == TestID.TelcoPassivePoe.ToString())
                 {
                     vTstatus = TextLib.Txt.ARROYO_TESTSUMMARY + TextLib.Txt.NOT_APPLICABLE_PNT;
                 }
-                else if (metaData.Type == TestID.Switch.ToString())
+                else if (metaData.Type == TestID.SwitchAndPoe.ToString())
                 {
                     vTstatus = TextLib.Txt.ARROYO_TESTSUMMARY + TextLib.Txt.NOT_APPLICABLE_PNT;
                 }
@@ -246,7 +246,7 @@ namespace LinkWare
                 tbl.Cell[iRow, iCol].SetText(string.Format("{0} {1}", TextLib.Txt.ARROYO_TESTLIMIT + ": ", strTestLimit));
 
             }
-            else if (metaData.Type == TestID.Switch.ToString())
+            else if (metaData.Type == TestID.SwitchAndPoe.ToString())
             {
                 if (briefCable == null || (briefCable != null && briefCable.switchPoETest == null))
                 {
@@ -411,7 +411,7 @@ namespace LinkWare
                     tbl.Cell[itr++, iCol + 1].SetText(string.Format("{0} {1} {2}", string.Empty.PadLeft(11), TextLib.Txt.NETMASK_PREFIX_LENGTH + ": ", netmaskPrefixLengthIPv6));
                 }
             }
-            else if (metaData.Type == TestID.Telco.ToString())
+            else if (metaData.Type == TestID.TelcoPassivePoe.ToString())
             {
                 if (briefCable == null || (briefCable != null && briefCable.telcoPassivePoeTest == null))
                 {
@@ -491,16 +491,16 @@ namespace LinkWare
             string strTitle = (metaData != null ? metaData.GetCableID() : "");
 
             // Status, to be Right side of Title
-            ResultStatus status = metaData != null ? metaData.Status : ResultStatus.INVALID;
+            ResultStatus status = metaData != null ? metaData.Status : ResultStatus.Invalid;
 
-            if (status == ResultStatus.RETAIN)
+            if (status == ResultStatus.NotSet)
             {
-                status = ResultStatus.UNKNOWN;
+                status = ResultStatus.NotSet;
             }
 
-            if ((status == ResultStatus.NOTFINISHED) || (status == ResultStatus.MEMORYFAIL))
+            if (status == ResultStatus.Invalid)
             {
-                status = ResultStatus.INCOMPLETE;
+                status = ResultStatus.Invalid;
             }
 
             string _status = "";
@@ -547,17 +547,17 @@ namespace LinkWare
 
             if (!isGraph)
             {
-                // Text layouts colour the status: UNKNOWN is green, and INCOMPLETE or FAIL is red.
+                // Text layouts colour the status: NotSet is green, and Invalid or Fail is red.
                 // Graphical layouts keep the default brush.
-                if (status == ResultStatus.UNKNOWN)
+                if (status == ResultStatus.NotSet)
                 {
                     tbl.Cell[0, colNum].OverrideDefaultTextBrush(m_greenBrush);
                 }
-                else if (status == ResultStatus.INCOMPLETE || status == ResultStatus.FAIL)
+                else if (status == ResultStatus.Invalid || status == ResultStatus.Fail)
                 {
                     tbl.Cell[0, colNum].OverrideDefaultTextBrush(m_redBrush);
                 }
-                else if (status == ResultStatus.FAIL && !mini)
+                else if (status == ResultStatus.Fail && !mini)
                 {
                     tbl.Cell[0, colNum].OverrideDefaultTextBrush(m_blueBrush);
                 }
@@ -590,7 +590,7 @@ namespace LinkWare
                         int testType = (int)m_sections.Dequeue();
                         switch (testType)
                         {
-                            case (int)(TestID.Wiremap_NEXT):
+                            case 0:    // section queued first: wire map and NEXT
                                 {
                                     if (copperGraphical)
                                     {
@@ -604,7 +604,7 @@ namespace LinkWare
                                     break;
                                 }
 
-                            case (int)(TestID.Length_Delay):
+                            case 1:    // extra twisted pair tests: length and delay
                                 {
                                     if (copperGraphical)
                                     {
@@ -618,7 +618,7 @@ namespace LinkWare
                                     break;
                                 }
 
-                            case (int)(TestID.Network_Tests):
+                            case 3:    // network tests
                                 {
                                     // A return of 0 means the network test did not fit on the
                                     // page, and that is reported to the caller as a fit problem.
@@ -630,7 +630,7 @@ namespace LinkWare
                                     break;
                                 }
 
-                            case (int)(TestID.Coax_Length_Delay):
+                            case 2:    // coax length and delay
                                 {
                                     rptResult = CoaxMediaTests(copperGraphical);
                                     break;
@@ -642,9 +642,9 @@ namespace LinkWare
             }
 
             //V2 addd other type report
-            else if (((m_mediaType == MediaType.UNKNOWN) &&
-               (((RecordSummary)m_testRec.GetMetaData()).Platform == ResultPlatform.ADV)) ||
-                (((RecordSummary)m_testRec.GetMetaData()).Platform == ResultPlatform.Arroyo))
+            else if (((m_mediaType == MediaType.NotSet) &&
+               (((RecordSummary)m_testRec.GetMetaData()).Platform == ResultPlatform.LinkIQ)) ||
+                (((RecordSummary)m_testRec.GetMetaData()).Platform == ResultPlatform.LinkIQDuo))
             {
                 // Text export takes priority over the copper format setting. A format that is not
                 // in the list adds no body.

@@ -28,7 +28,7 @@ namespace LinkWare
                     return rslt;
 
                 //= Autotest's Copper Mini Report      
-                if (resultPlatform != ResultPlatform.LinkIQCopper && resultPlatform != ResultPlatform.LinkIQCopperFiber)
+                if (resultPlatform != ResultPlatform.LinkIQ && resultPlatform != ResultPlatform.LinkIQDuo)
                 {
                     ReportTable tbl;
                     tbl = m_page.NewTable(ReportPageStrip.Corner.TopLeft, true);
@@ -68,7 +68,7 @@ namespace LinkWare
                                 {
                                     // Front end tests
                                     bool coaxTests = (section == CopperSections.MediaCoaxTests);
-                                    var frontend = brief[TestID.FrontEnd];
+                                    var frontend = brief[TestID.WireMap];
                                     // The wire map row is skipped for coax sections. The empty row
                                     // after it separates it from the scalar tests.
                                     if (frontend != null && !coaxTests)
@@ -95,7 +95,7 @@ namespace LinkWare
                                                 break;
                                             case (1):                   // Unbalanced P2P resistance
                                                 tstLst = new List<TestID>();
-                                                tstLst.Add(TestID.TDRPercentAnomaly);
+                                                tstLst.Add(TestID.Tdr);
                                                 break;
                                             case (2):                   // frequency tests
                                                 tstLst = TestRecord.GetFrequencyTests();
@@ -133,10 +133,10 @@ namespace LinkWare
                                                         row = tbl.NewRow();
 
                                                         // check the test type and get appropriate unit string
-                                                        bool isDistanceTest = (testId == TestID.Distance);
+                                                        bool isDistanceTest = (testId == TestID.LengthCopper);
 
                                                         string testNm = EnumString.Text(testId);
-                                                        if (testId == TestID.Pair2PairResistanceUnbal)
+                                                        if (testId == TestID.UnbalP2PRes)
                                                             testNm = TextLib.Txt.UNBALANCED_P2P_RES_SHORT;
                                                         string unitStr = isDistanceTest ? UnitMgr.LengthUnitsString() : EnumString.Text(meas.Units);
 
@@ -167,15 +167,15 @@ namespace LinkWare
                                                         MeasParam measValue = isDistanceTest ? UnitMgr.LengthParam(meas.Measured) : meas.Measured;
                                                         if (measValue != null)
                                                         {
-                                                            // Overrange shows as OVR, while the Ovr qualifier
+                                                            // OverRange shows as OVR, while the OverRange qualifier
                                                             // prints the value normally but suppresses the
                                                             // margin below.
-                                                            if (measValue.Qualify == MeasParam.ValueQualify.Overrange)
+                                                            if (measValue.Qualify == MeasParam.ValueQualify.OverRange)
                                                                 tbl.Cell[row, colValue].SetText("OVR");
                                                             else
                                                                 tbl.Cell[row, colValue].SetText(DataString.Text(measValue));
 
-                                                            ovr = (measValue.Qualify == MeasParam.ValueQualify.Ovr);
+                                                            ovr = (measValue.Qualify == MeasParam.ValueQualify.OverRange);
                                                             invalid = (measValue.Qualify == MeasParam.ValueQualify.Invalid);
                                                         }
 
@@ -203,7 +203,7 @@ namespace LinkWare
                                                                 margin = UnitMgr.LengthParam(margin);
                                                             }
 
-                                                            if (margin.Qualify == MeasParam.ValueQualify.Overrange)
+                                                            if (margin.Qualify == MeasParam.ValueQualify.OverRange)
                                                             {
                                                                 tbl.Cell[row, colMargin].SetText(TextLib.Txt.NOT_APPLICABLE_PNT);
                                                             }
@@ -225,18 +225,18 @@ namespace LinkWare
                                                         // Best-effort fail counts as a plain fail.
                                                         // Best-effort pass and not tested are shown as not
                                                         // applicable.
-                                                        if (status == ResultStatus.FAIL_BEST_EFFORT)
+                                                        if (status == ResultStatus.FailAcceptable)
                                                         {
-                                                            status = ResultStatus.FAIL;
+                                                            status = ResultStatus.Fail;
                                                         }
                                                         // everything else is treated is a non-result (or not applicable)
-                                                        else if (status == ResultStatus.NOTTESTED || status == ResultStatus.PASS_BEST_EFFORT)
+                                                        else if (status == ResultStatus.NotSet || status == ResultStatus.PassAcceptable)
                                                         {
-                                                            status = ResultStatus.NA;
+                                                            status = ResultStatus.NotSet;
                                                         }
 
                                                         // only report status on frequency margin renderings
-                                                        if (calc == true && status != ResultStatus.NOISE && status != ResultStatus.ATTN)
+                                                        if (calc == true && status != ResultStatus.Info)
                                                         {
                                                             if (EnumMapper.IsFailingOrWarning(status))
                                                                 tbl.Cell[row, colStatus].OverrideDefaultTextBrush(m_redBrush);
@@ -524,7 +524,7 @@ namespace LinkWare
 
                     // First get the Peak Magnitude at impedance mismatch and anomaly
                     int row = -1;
-                    TestBrief testBrief = brief[TestID.CharacteristicImpedancePair2Pair];
+                    TestBrief testBrief = brief[TestID.Impedance];
                     if (testBrief != null)
                     {
                         row = tbl.NewRow();
@@ -532,7 +532,7 @@ namespace LinkWare
                         AddScalarTestCoax(tbl, row, testBrief, testNm, false);
 
                         // Maybe output the mag at the anomaly
-                        TestBrief tdrBrief = brief[TestID.DistanceAnomaly];
+                        TestBrief tdrBrief = brief[TestID.ImpedanceAnomalyM];
                         if (tdrBrief != null)
                         {
                             row = tbl.NewRow();
@@ -542,7 +542,7 @@ namespace LinkWare
                     }
 
                     // If there is distance from the front end test then add its row
-                    testBrief = brief[TestID.Distance];
+                    testBrief = brief[TestID.LengthCopper];
                     if (testBrief != null)
                     {
                         row = tbl.NewRow();
@@ -551,7 +551,7 @@ namespace LinkWare
                     }
 
                     // Propogation delay
-                    testBrief = brief[TestID.LengthDiffPair2Pair];
+                    testBrief = brief[TestID.PropDelay];
                     if (testBrief != null)
                     {
                         row = tbl.NewRow();
@@ -560,7 +560,7 @@ namespace LinkWare
                     }
 
                     // Unbalance Pair 2 Pair
-                    testBrief = brief[TestID.Pair2PairResistance];
+                    testBrief = brief[TestID.Resistance];
                     if (testBrief != null)
                     {
                         row = tbl.NewRow();
@@ -569,7 +569,7 @@ namespace LinkWare
                     }
 
                     // TDR Percent Anomaly
-                    testBrief = brief[TestID.TDRPercentAnomaly];
+                    testBrief = brief[TestID.Tdr];
                     if (testBrief != null)
                     {
                         // The extra empty row separates the TDR row from the scalar rows above it.
@@ -582,7 +582,7 @@ namespace LinkWare
                     
 
                     // The Insertion Loss (Media test)
-                    testBrief = brief[TestID.IncrInsertLoss1];
+                    testBrief = brief[TestID.InsertionLoss];
                     if (testBrief != null)
                     {
                         tbl.NewRow();
@@ -606,23 +606,23 @@ namespace LinkWare
                     {
                         ReportGenerator.RptGenResult plotRslt = ReportGenerator.RptGenResult.OK;
 
-                        if (copperInterface.HasPlotData(TestID.TDRPercentAnomaly, CopperEnd.Local))
+                        if (copperInterface.HasPlotData(TestID.Tdr, CopperEnd.Main))
                         {
                             if (StartHorzStrip(ref plotRslt))
                             {
-                                AddCopperPlot(TestID.TDRPercentAnomaly, CopperEnd.Local, copperInterface);
+                                AddCopperPlot(TestID.Tdr, CopperEnd.Main, copperInterface);
                                 plotRslt = FinishTopHorzStrip(true);
                             }
 
                             rslt = rslt.Update(plotRslt);
                         }
 
-                        if (copperInterface.HasPlotData(TestID.IncrInsertLoss1, CopperEnd.Local))
+                        if (copperInterface.HasPlotData(TestID.InsertionLoss, CopperEnd.Main))
                         {
                             plotRslt = ReportGenerator.RptGenResult.OK;
                             if (StartHorzStrip(ref plotRslt))
                             {
-                                AddCopperPlot(TestID.IncrInsertLoss1, CopperEnd.Local, copperInterface);
+                                AddCopperPlot(TestID.InsertionLoss, CopperEnd.Main, copperInterface);
                                 plotRslt = FinishTopHorzStrip(true);
                             }
 

@@ -179,15 +179,15 @@ namespace LinkWare
         }
         // The metadata type string selects the detail loader. Any other type draws nothing and
         // still returns OK.
-        if (m_testRec.GetMetaData().Type == TesterInterfaceBase.TestID.ArrowCableTest.ToString())
+        if (m_testRec.GetMetaData().Type == TesterInterfaceBase.TestID.Cable.ToString())
         {
           LoadCableTestDetails(brief, result);
         }
-        else if (m_testRec.GetMetaData().Type == TesterInterfaceBase.TestID.ArrowSwitchTest.ToString())
+        else if (m_testRec.GetMetaData().Type == TesterInterfaceBase.TestID.SwitchAndPoe.ToString())
         {
           LoadSwitchTestDetails(brief, result);
         }
-        else if (m_testRec.GetMetaData().Type == TesterInterfaceBase.TestID.DSPTest.ToString())
+        else if (m_testRec.GetMetaData().Type == TesterInterfaceBase.TestID.TelcoPassivePoe.ToString())
         {
           LoadTelcoTestDetails(brief, result);
         }

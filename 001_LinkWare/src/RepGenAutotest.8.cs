@@ -450,7 +450,7 @@ namespace LinkWare
                     // The wiremap test is displayed by showing the enhanced image, if available,
                     // otherwise the basic text form is drawn.
                     wiremapRes = (copperRes == null ? null : copperRes.GetWireMapTest());
-                    TestBrief wireBrief = resultBrief == null ? null : resultBrief[TestID.WiremapSummary];
+                    TestBrief wireBrief = resultBrief == null ? null : resultBrief[TestID.WireMap];
 
                     // The image is only requested when the enhanced wiremap setting is on;
                     // otherwise the text form is always used.
@@ -472,7 +472,7 @@ namespace LinkWare
                     if (!imageWiremap)
                     {
                         var wmText = copperRes == null ? null : copperRes.GetWireMapText();
-                        ResultStatus wiremapStatus = (wireBrief == null ? ResultStatus.Unknown : wireBrief.GetTestStatus());
+                        ResultStatus wiremapStatus = (wireBrief == null ? ResultStatus.NotSet : wireBrief.GetTestStatus());
                         // wiremapRes is dereferenced here without a null check, so this branch
                         // relies on the copper result giving back a wiremap test.
                         var adapterID = wiremapRes.Brief.Tester1.ModelID;
@@ -601,19 +601,19 @@ namespace LinkWare
                     AddFrequencyExtraTests(resultBrief, copperRes);
                     result = FinishLeftVertStrip();
                 }
-                RptGenResult subResult = AddCopperPlotTest(TestID.AttFar, copperRes);
+                RptGenResult subResult = AddCopperPlotTest(TestID.InsertionLoss, copperRes);
                 result = result.Update(subResult);
 
                 subResult = AddCopperPlotTest(TestID.NoiseFar, copperRes);
                 result = result.Update(subResult);
 
-                subResult = AddCopperPlotTest(TestID.AcrFar, copperRes);
+                subResult = AddCopperPlotTest(TestID.AcrF, copperRes);
                 result = result.Update(subResult);
 
                 subResult = AddCopperPlotTest(TestID.PsNext, copperRes);
                 result = result.Update(subResult);
 
-                subResult = AddCopperPlotTest(TestID.Rl, copperRes);
+                subResult = AddCopperPlotTest(TestID.ReturnLoss, copperRes);
                 result = result.Update(subResult);
 
                 subResult = AddCopperMiscTextAtBottom(copperRes);
@@ -682,7 +682,7 @@ namespace LinkWare
                         gph.ImageData = m_wiremapImage;
                         gph.SetSize(new System.Drawing.SizeF(1.75f, 1.3f), ReportUnits.Inches);
                     }
-                    AddCopperPlot(TestID.ComboNearEnd, CopperEnd.Pair12, copperRes);
+                    AddCopperPlot(TestID.Next, CopperEnd.Main, copperRes);
                     result = FinishTopHorzStrip(true);
                 }
                 return result;
@@ -816,23 +816,23 @@ namespace LinkWare
                 RptGenResult result = RptGenResult.OK;
                 if ((copperRes != null) && (m_page != null))
                 {
-                    TestID testType = TestID.None;
+                    TestID testType = TestID.NotSet;
                     // The setting values map to test IDs as follows: 0 is wiremap, 1 to 7 are the
                     // plot tests, and any other value leaves None, which is logged and reported as
                     // a part failure.
                     switch (plotType)
                     {
-                        case 1: testType = TestID.ComboFarEnd; break;
+                        case 1: testType = TestID.AcrF; break;
                         case 5: testType = TestID.LengthDiff; break;
-                        case 2: testType = TestID.PsacrNear; break;
-                        case 3: testType = TestID.DelayDiff; break;
+                        case 2: testType = TestID.PsAcrN; break;
+                        case 3: testType = TestID.DelaySkew; break;
                         case 4: testType = TestID.PsanextNear; break;
                         case 6: testType = TestID.PropDelay; break;
                         case 7: testType = TestID.PsachrNear; break;
-                        case 0: testType = TestID.Wiremap; break;
+                        case 0: testType = TestID.WireMap; break;
                     }
 
-                    if (testType == TestID.None)
+                    if (testType == TestID.NotSet)
                     {
                         Log.ErrMsg("Plot test type not specified");
                         return RptGenResult.PartFailed;
@@ -841,16 +841,16 @@ namespace LinkWare
                     if (StartHorzStrip(0.05f, ReportUnits.Inches, ref result))
                     {
                         // A wiremap "plot" is paired with the near-end combo plot, because a
-                        // wiremap has no Pair45 variant.
-                        if (testType == TestID.Wiremap)
+                        // wiremap has no Remote variant.
+                        if (testType == TestID.WireMap)
                         {
-                            AddCopperPlot(testType, CopperEnd.Pair12, copperRes);
-                            AddCopperPlot(TestID.ComboNearEnd, CopperEnd.Pair12, copperRes);
+                            AddCopperPlot(testType, CopperEnd.Main, copperRes);
+                            AddCopperPlot(TestID.Next, CopperEnd.Main, copperRes);
                         }
                         else
                         {
-                            AddCopperPlot(testType, CopperEnd.Pair12, copperRes);
-                            AddCopperPlot(testType, CopperEnd.Pair45, copperRes);
+                            AddCopperPlot(testType, CopperEnd.Main, copperRes);
+                            AddCopperPlot(testType, CopperEnd.Remote, copperRes);
                         }
                         result = FinishTopHorzStrip(true);
                     }
@@ -875,7 +875,7 @@ namespace LinkWare
                 RptGenResult result = RptGenResult.OK;
                 if ((copperRes != null) && (m_page != null))
                 {              
-                    if (testType == TestID.None)
+                    if (testType == TestID.NotSet)
                     {
                         Log.ErrMsg("Plot test type not specified");
                         return RptGenResult.PartFailed;
@@ -883,15 +883,15 @@ namespace LinkWare
 
                     if (StartHorzStrip(0.05f, ReportUnits.Inches, ref result))
                     {
-                        if (testType == TestID.Wiremap)
+                        if (testType == TestID.WireMap)
                         {
-                            AddCopperPlot(testType, CopperEnd.Pair12, copperRes);
-                            AddCopperPlot(TestID.ComboNearEnd, CopperEnd.Pair12, copperRes);
+                            AddCopperPlot(testType, CopperEnd.Main, copperRes);
+                            AddCopperPlot(TestID.Next, CopperEnd.Main, copperRes);
                         }
                         else
                         {
-                            AddCopperPlot(testType, CopperEnd.Pair12, copperRes);
-                            AddCopperPlot(testType, CopperEnd.Pair45, copperRes);
+                            AddCopperPlot(testType, CopperEnd.Main, copperRes);
+                            AddCopperPlot(testType, CopperEnd.Remote, copperRes);
                         }
                         result = FinishTopHorzStrip(true);
                     }

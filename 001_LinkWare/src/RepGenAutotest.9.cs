@@ -38,7 +38,7 @@ namespace LinkWare
 			writer.GraphingTools = m_graphTools;
 			// These plots can hold thousands of points in a strip only a few inches wide, so the
 			// writer reduces them at high resolution.
-			if(testType == TesterInterfaceBase.TestID.PropDelayPlot || testType == TesterInterfaceBase.TestID.PropDelaySkewPlot)
+			if(testType == TesterInterfaceBase.TestID.PropDelay || testType == TesterInterfaceBase.TestID.DelaySkew)
 			{
 				// improve the quality of prop delay and prop delay skew plots, because
 				// in a 6.6-inch horizontal strip, even if we made 2 plots that each
@@ -77,7 +77,7 @@ namespace LinkWare
 			
 			testRow = table.NewRow();
 			table.Cell[testRow, 0].OverrideDefaultFont(m_arialBold);
-			if(status != TesterInterfaceBase.ResultStatus.Passed)
+			if(status != TesterInterfaceBase.ResultStatus.Pass)
 			{
 				table.Cell[testRow, 0].OverrideDefaultTextBrush(m_redBrush);
 			}
@@ -142,9 +142,9 @@ namespace LinkWare
 			TesterInterfaceBase.TwistedPairLabels pairLabels = null;
 
 			int row = table.NewRow();
-			TesterInterfaceBase.TestBrief brief = briefs[TesterInterfaceBase.TestID.Length];
+			TesterInterfaceBase.TestBrief brief = briefs[TesterInterfaceBase.TestID.LengthCopper];
 			string desc = String.Format("{0} ({1})", Txt.LEN_CHOICE_PNT, UnitMgr.LengthUnitsString()); 
-			pairLabels = copperRes?.GetPairLabels(TesterInterfaceBase.TestID.Length);
+			pairLabels = copperRes?.GetPairLabels(TesterInterfaceBase.TestID.LengthCopper);
 			AddScalarTestTwp(table, row, brief, desc, true, pairLabels);
 
 			row = table.NewRow();
@@ -168,21 +168,21 @@ namespace LinkWare
 			pairLabels = copperRes.GetPairLabels(TesterInterfaceBase.TestID.Resistance);
 			AddScalarTestTwp(table, row, brief, desc, false, pairLabels);
 
-			TesterInterfaceBase.TestBrief balancedResBrief = briefs[TesterInterfaceBase.TestID.Balres];
+			TesterInterfaceBase.TestBrief balancedResBrief = briefs[TesterInterfaceBase.TestID.UnbalancedRes];
 			if(balancedResBrief != null)
 			{
 				row = table.NewRow();
 				desc = String.Format("{0} ({1})", Txt.UNBALANCED_RES_SHORT, Txt.OHMS);
-				pairLabels = copperRes.GetPairLabels(TesterInterfaceBase.TestID.Balres);
+				pairLabels = copperRes.GetPairLabels(TesterInterfaceBase.TestID.UnbalancedRes);
 				AddScalarTestTwp(table, row, balancedResBrief, desc, false, pairLabels);
 			}
 
-			TesterInterfaceBase.TestBrief balResP2PBrief = briefs[TesterInterfaceBase.TestID.BalresP2P];
+			TesterInterfaceBase.TestBrief balResP2PBrief = briefs[TesterInterfaceBase.TestID.UnbalP2PRes];
 			if(balResP2PBrief != null)
 			{
 				row = table.NewRow();
 				desc = String.Format("{0} ({1})", Txt.UNBALANCED_P2P_RES_SHORT, Txt.OHMS);
-				pairLabels = copperRes.GetPairLabels(TesterInterfaceBase.TestID.BalresP2P);
+				pairLabels = copperRes.GetPairLabels(TesterInterfaceBase.TestID.UnbalP2PRes);
 				AddScalarTestTwp(table, row, balResP2PBrief, desc, false, pairLabels);
 			}
 
@@ -196,12 +196,12 @@ namespace LinkWare
 				desc = String.Format("{0} ({1})", Txt.IMP_CHOICE_PNT, Txt.OHMS);
 				pairLabels = copperRes.GetPairLabels(TesterInterfaceBase.TestID.Impedance);
 				AddScalarTestTwp(table, row, impedanceBrief, desc, false, pairLabels);
-				TesterInterfaceBase.TestBrief anomalyBrief = briefs[TesterInterfaceBase.TestID.Anomaly];
+				TesterInterfaceBase.TestBrief anomalyBrief = briefs[TesterInterfaceBase.TestID.ImpedanceAnomalyM];
 				++row;
 				if(anomalyBrief != null)
 				{
 					desc = String.Format("{0} ({1})", Txt.ANOMALY_AT_PNT, UnitMgr.LengthUnitsString());
-					pairLabels = copperRes.GetPairLabels(TesterInterfaceBase.TestID.Anomaly);
+					pairLabels = copperRes.GetPairLabels(TesterInterfaceBase.TestID.ImpedanceAnomalyM);
 					AddScalarTestTwp(table, row, anomalyBrief, desc, true, pairLabels);
 				}
 				else
@@ -335,7 +335,7 @@ namespace LinkWare
 						}
 					}
 					TesterInterfaceBase.PairID pairId = msmt.Pair;
-					if(pairId != TesterInterfaceBase.PairID.NoPair && pairLabels != null)
+					if(pairId != TesterInterfaceBase.PairID.NotSet && pairLabels != null)
 					{
 						tbl.Cell[row, 1].SetText(String.Format("[{0} {1}]", Txt.PAIR_PNT, pairLabels[pairId]));
 					}
@@ -350,7 +350,7 @@ namespace LinkWare
 						if(TesterInterfaceBase.EnumMapper.IsFailingOrWarning(msmt.Status))
 						{
 							// test failed or warning, so measurement is in red (or blue for warning)
-							SolidBrush drawBrush = (msmt.Status == TesterInterfaceBase.ResultStatus.Failed) ? m_redBrush : m_blueBrush;
+							SolidBrush drawBrush = (msmt.Status == TesterInterfaceBase.ResultStatus.Fail) ? m_redBrush : m_blueBrush;
 							tbl.Cell[row, 2].OverrideDefaultTextBrush(drawBrush);
 							tbl.Cell[row, 3].OverrideDefaultTextBrush(drawBrush);
 							showExplanation = true;
@@ -461,7 +461,7 @@ namespace LinkWare
 				// The pair tag is repeated on the frequency and limit rows so each row names the
 				// pair it came from; it is empty when the pair is unknown.
 				string prefix = "";
-				if(pairId != TesterInterfaceBase.PairID.NoPair && pairLabels != null)
+				if(pairId != TesterInterfaceBase.PairID.NotSet && pairLabels != null)
 				{
 					prefix = String.Format("[{0} {1}]", Txt.PAIR_PNT, pairLabels[pairId]);
 					tbl.Cell[row,1].SetText(prefix);
@@ -528,9 +528,9 @@ namespace LinkWare
 			bool topLabelsAdded = false;
 			TesterInterfaceBase.TwistedPairLabels[] pairLabels = new TesterInterfaceBase.TwistedPairLabels[]{null, null};
 			TesterInterfaceBase.TestID[] testIds = 
-				{	TesterInterfaceBase.TestID.NextPair, TesterInterfaceBase.TestID.NextPs, 
-					TesterInterfaceBase.TestID.Rl, TesterInterfaceBase.TestID.RlPs, 
-					TesterInterfaceBase.TestID.FextPair, TesterInterfaceBase.TestID.FextPs
+				{	TesterInterfaceBase.TestID.Next, TesterInterfaceBase.TestID.PsNext, 
+					TesterInterfaceBase.TestID.ReturnLoss, TesterInterfaceBase.TestID.RlPs, 
+					TesterInterfaceBase.TestID.AcrF, TesterInterfaceBase.TestID.PsAcrF
 				};
 			TesterInterfaceBase.TestBrief brief = null;
 			TesterInterfaceBase.TestBrief briefPs = null;
@@ -573,8 +573,8 @@ namespace LinkWare
 			TesterInterfaceBase.TestID[] testIds = 
 			{
 				TesterInterfaceBase.TestID.EqualLevelFextPair, TesterInterfaceBase.TestID.EqualLevelFextPs,
-				TesterInterfaceBase.TestID.LclGround, TesterInterfaceBase.TestID.LclLine,
-				TesterInterfaceBase.TestID.ELTCTL
+				TesterInterfaceBase.TestID.Tcl, TesterInterfaceBase.TestID.Tctl,
+				TesterInterfaceBase.TestID.ElTctl
 			};
 			foreach(TesterInterfaceBase.TestID testId in testIds)
 			{
@@ -595,7 +595,7 @@ namespace LinkWare
 			List<string> complianceList = null;
 			// The standards list is only shown for a passing record or one with warnings;
 			// otherwise nothing is added.
-			if(metaData.Status == TesterInterfaceBase.ResultStatus.Passed || metaData.Status == TesterInterfaceBase.ResultStatus.Warning)
+			if(metaData.Status == TesterInterfaceBase.ResultStatus.Pass || metaData.Status == TesterInterfaceBase.ResultStatus.Warning)
 			{
 				complianceList = LinkWareData.ReCertMgr.GetCopperComplianceList(metaData.TestLimit);
 			}
@@ -755,7 +755,7 @@ namespace LinkWare
 			int row = table.NewRow();
 			table.Row[0].SetLineBorder(m_borderPen, true, true);
 			TesterInterfaceBase.ResultStatus status = 
-				(brief != null) ? brief.GetTestStatus() : TesterInterfaceBase.ResultStatus.NotApplicable;
+				(brief != null) ? brief.GetTestStatus() : TesterInterfaceBase.ResultStatus.NotSet;
 			// Take the lower of the two statuses so the pair and power-sum tests share one
 			// heading, which relies on the ResultStatus ordering placing the more severe results
 			// lower.
@@ -763,15 +763,15 @@ namespace LinkWare
 			{
 				status = briefPs.GetTestStatus();
 			}
-			// A warning is shown as a pass in the heading, while Informative and Undefined are
+			// A warning is shown as a pass in the heading, while Info and NotSet are
 			// shown as a failure, so the heading only ever reads pass, fail or not applicable.
 			if(status == TesterInterfaceBase.ResultStatus.Warning)
 			{
-				status = TesterInterfaceBase.ResultStatus.Passed;
+				status = TesterInterfaceBase.ResultStatus.Pass;
 			}
-			else if(status == TesterInterfaceBase.ResultStatus.Informative || status == TesterInterfaceBase.ResultStatus.Undefined)
+			else if(status == TesterInterfaceBase.ResultStatus.Info || status == TesterInterfaceBase.ResultStatus.NotSet)
 			{
-				status = TesterInterfaceBase.ResultStatus.Failed;
+				status = TesterInterfaceBase.ResultStatus.Fail;
 			}
 			if(TesterInterfaceBase.EnumMapper.IsFailing(status))
 			{

@@ -76,7 +76,7 @@ namespace LinkWare
 			m_launchPen.DashStyle = DashStyle.Dot;
 
 			m_configOptions = new ReportConfigOptions();
-			m_mediaType = MediaType.eTypeCu;
+			m_mediaType = MediaType.TwistedPair;
 			m_sections = new Queue<int>(2);
 			m_printCalDate = false;
 			m_star = false;
@@ -369,7 +369,7 @@ namespace LinkWare
                 // because they are drawn from brief data rather than a serialized result. The
                 // Platform access still dereferences recMetaData even when the null test on its
                 // left was false.
-                if ((!m_testRec.HasSerializedResult() || m_testRec.DeserializeError || (recMetaData != null && recMetaData.BriefDeserializeError)) && recMetaData.Platform != ResultPlatform.Linkiq)
+                if ((!m_testRec.HasSerializedResult() || m_testRec.DeserializeError || (recMetaData != null && recMetaData.BriefDeserializeError)) && recMetaData.Platform != ResultPlatform.LinkIQ)
 				{
 					Log.ErrMsg("Unable to find result data");
 					RepGenExpandedSummary summaryReport = new RepGenExpandedSummary(null);
@@ -404,9 +404,9 @@ namespace LinkWare
             // if one of the graphical reports
             if ( m_autoTestRptType.IsGraphical() )
 			{
-                if (rmd.Platform == ResultPlatform.Versiv2 || rmd.Platform == ResultPlatform.Linkiq)
+                if (rmd.Platform == ResultPlatform.LinkIQDuo || rmd.Platform == ResultPlatform.LinkIQ)
                 {
-                    // On Versiv2 and LinkIQ, the mini copper report draws its record header and
+                    // On LinkIQDuo and LinkIQ, the mini copper report draws its record header and
                     // footer before the border and then returns early. This branch re-enables
                     // record fetching because a mini report is a single page.
                     if (m_autoTestRptType == AutoTestReportType.CopperMini)
@@ -506,7 +506,7 @@ namespace LinkWare
                 // LinkIQ copper text reports use the graphical-style record header and border. All
                 // other text reports use the plain text header, and they get a footer only when
                 // the output is not a Text or Xml file.
-                if (rmd.Platform == ResultPlatform.Linkiq && m_autoTestRptType == AutoTestReportType.CopperText
+                if (rmd.Platform == ResultPlatform.LinkIQ && m_autoTestRptType == AutoTestReportType.CopperText
                     && m_autoTestRptType != AutoTestReportType.ExportTxtReport)
                 {
                     resultStatus = GraphicalTextRecordHeader();

@@ -32,7 +32,7 @@ namespace LinkWare
             m_blackDashedPen = new Pen(Color.Black, 0f);
             m_blackDashedPen.DashStyle = DashStyle.Dot;
 
-            m_headroomTestID = TestID.None;
+            m_headroomTestID = TestID.NotSet;
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace LinkWare
                 // Assign the columns we need for the header information
                 int col = 0;
                 // LinkIQ records get three wider 2.45" columns. Other platforms use 2.05/2.1/2.1".
-                if (metaData != null && metaData.Platform != ResultPlatform.LinkIq) //Portrait
+                if (metaData != null && metaData.Platform != ResultPlatform.LinkIQ) //Portrait
                 {
                     col = tbl.NewColumn(2.05f, ReportUnits.Inches); // CablID
                     tbl.Column[col].TruncateTripleDot = true;
@@ -325,27 +325,27 @@ namespace LinkWare
                 tbl.Cell[row, 0].SetText(string.Format("{0}: {1}", Txt.REPORT_CABLE_ID_LABEL, cableID));
 
                 ResultStatus overallStatus = metaData.Status;
-                if (metaData.Platform == ResultPlatform.LinkIq)
+                if (metaData.Platform == ResultPlatform.LinkIQ)
                 {
                     // For LinkIQ copper and fiber records, the header shows Unknown instead of the
                     // stored status. Matching is done by comparing the Type string with the enum
                     // member's name.
-                    overallStatus = metaData.Type == TestID.Copper_LinkIq.ToString() ? ResultStatus.Unknown :
-                        metaData.Type == TestID.Fiber_LinkIq.ToString() ? ResultStatus.Unknown : metaData.Status;
+                    overallStatus = metaData.Type == TestID.Cable.ToString() ? ResultStatus.NotSet :
+                        metaData.Type == TestID.Fiber_LinkIq.ToString() ? ResultStatus.NotSet : metaData.Status;
                 }
 
                 if (EnumMapper.IsSetAndValid(overallStatus))
                 {
-                    // Processed and FailAutoTerminated are both shown as a plain Fail. After this
-                    // mapping, the only statuses the switch still colours come from the other
+                    // Fail is shown as a plain Fail. The
+                    // switch colours the statuses that remain from its
                     // cases.
-                    if (overallStatus == ResultStatus.Processed || overallStatus == ResultStatus.FailAutoTerminated)
+                    if (overallStatus == ResultStatus.Fail)
                         overallStatus = ResultStatus.Fail;
 
-                    // With the pass star switched off, Pass is shown as PassNoMessage, which takes
-                    // the green brush instead of blue.
+                    // Pass, with the pass star switched off or on, takes
+                    // the green brush.
                     if (MySettings.SumShowPassStar == false && overallStatus == ResultStatus.Pass)
-                        overallStatus = ResultStatus.PassNoMessage;
+                        overallStatus = ResultStatus.Pass;
 
                     // Row 0 spans columns 0 to 2 because of the merge above. The status is
                     // right-aligned in cell 2, and col still holds 2 from the last NewColumn, so
@@ -353,21 +353,19 @@ namespace LinkWare
                     tbl.Cell[row, 2].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Right);
                     switch (overallStatus)
                     {
-                        case ResultStatus.PassNoMessage:
+                        case ResultStatus.Pass:
                             tbl.Cell[row, col].OverrideDefaultTextBrush(m_greenBrush);
                             break;
 
                         case ResultStatus.Warning:
-                        case ResultStatus.Pass:
-                        case ResultStatus.CheckLimit:
+                        case ResultStatus.PassStar:
                             tbl.Cell[row, col].OverrideDefaultTextBrush(m_blueBrush);
                             break;
 
                         case ResultStatus.Fail:
-                        case ResultStatus.FailAutoTerminated:
                             tbl.Cell[row, col].OverrideDefaultTextBrush(m_redBrush);
                             break;
-                        case ResultStatus.Unknown:
+                        case ResultStatus.NotSet:
                             tbl.Cell[row, col].OverrideDefaultTextBrush(m_blackTextBrush);
                             break;
                     }
@@ -375,7 +373,7 @@ namespace LinkWare
                 }
                 // The cable type, test limit and headroom row appears only for non-LinkIQ records.
                 // Columns are filled left to right, skipping any that are empty.
-                if (metaData != null && metaData.Platform != ResultPlatform.LinkIq) //Portrait --Begin
+                if (metaData != null && metaData.Platform != ResultPlatform.LinkIQ) //Portrait --Begin
                 {
                     // Now the second line, cable type and test type
                     row = tbl.NewRow();
@@ -439,17 +437,17 @@ namespace LinkWare
                 {
                     row = tbl.NewRow();
                     nextRow = false;                    // Next line will go to next row
-                    // Records from the TestTool platform show the date only. Others show date and
+                    // Records from the SimplifiberPro platform show the date only. Others show date and
                     // time without seconds.
-                    string text = (metaData.Platform == ResultPlatform.TestTool) ? LWDate.DateOnly(testDate) : LWDate.DateTimeNoSecString(testDate);
+                    string text = (metaData.Platform == ResultPlatform.SimplifiberPro) ? LWDate.DateOnly(testDate) : LWDate.DateTimeNoSecString(testDate);
                     tbl.Cell[row, col].SetText(text);
                     col++;
                 }
 
                 // The model row appears only when the brief names a main tester model.
                 ResultBrief brief = (m_testRec != null) ? m_testRec.GetBrief() : null; ;
-                TesterModel model = (brief != null) ? brief.ModelMain : TesterModel.None;
-                if (model != TesterModel.None)
+                TesterModel model = (brief != null) ? brief.ModelMain : TesterModel.NotSet;
+                if (model != TesterModel.NotSet)
                 {
                     if (nextRow)
                     {
@@ -460,7 +458,7 @@ namespace LinkWare
 
                     // Serial number of the tester
                     string serialNumberText = string.Empty;
-                    if (metaData != null && metaData.Platform == ResultPlatform.LinkIq)
+                    if (metaData != null && metaData.Platform == ResultPlatform.LinkIQ)
                     {
                         // LinkIQ serial numbers come from the first brief entry. Sources are tried
                         // in order: cable test, telco/passive PoE, then switch PoE. If none has
@@ -611,7 +609,7 @@ namespace LinkWare
                 #endregion
 
                 #region LinkIq
-                else if(metaData != null && metaData.Platform == ResultPlatform.LinkIq)
+                else if(metaData != null && metaData.Platform == ResultPlatform.LinkIQ)
                 {
                     col = tbl.NewColumn(1.8f, ReportUnits.Inches);
                     tbl.Column[col].SetRightMargin(0.05f, ReportUnits.Inches);
@@ -716,25 +714,22 @@ namespace LinkWare
                 // DC loop resistance and propagation delay are done below.
                 TestID[] testIDArray =
                 {
-                    TestID.NEXT,
-                    TestID.AttenuationCopper,
+                    TestID.Next,
+                    TestID.InsertionLoss,
                     TestID.AttenuationDb,
-                    TestID.PSNEXT,
+                    TestID.PsNext,
                     TestID.NextDb,
-                    TestID.ACR,
+                    TestID.AcrN,
                     TestID.ACRdB,
-                    TestID.PSACR,
+                    TestID.PsAcrN,
                     TestID.ACRdb,
-                    TestID.ACR_F,
+                    TestID.AcrF,
                     TestID.ACR_FDb,
-                    TestID.PowerSum_ACR_F,
-                    TestID.TCL,
-                    TestID.Length,
-                    TestID.ELFEXT,
+                    TestID.PsAcrF,
+                    TestID.Tcl,
+                    TestID.LengthCopper,
                     TestID.FextDb,
-                    TestID.PSELFEXT,
                     TestID.PsFextDb,
-                    TestID.PSACR_F,
                     TestID.PsAcrFDb,
                     TestID.ReturnLoss
                 };
@@ -757,7 +752,7 @@ namespace LinkWare
 
                         // Always give the test type name and primary units (ohms, db, m)
                         MeasUnits msmtUnits = measurement.Units;
-                        if (testID == TestID.Length)
+                        if (testID == TestID.LengthCopper)
                         {
                             // The length measurement BRIEF is always in meters, need to adjust the UNITS if we display in feet
                             msmtUnits = (UnitMgr.LengthOptionIsMeters() == true) ? MeasUnits.Meters : MeasUnits.Feet;
@@ -769,7 +764,7 @@ namespace LinkWare
                         // Second column available for pair, ACR, etc. description
                         string secondCol = "";
                         PairID pairID = measurement.Pair;
-                        if (pairID != PairID.None)
+                        if (pairID != PairID.NotSet)
                         {
                             TwistedPairLabels pairLabs = (cop != null) ? cop.GetPairLabels(testID) : null;
                             if (pairLabs == null)
@@ -810,14 +805,14 @@ namespace LinkWare
                         string measVal = "";
                         if (paramVal != (MeasParam)null)
                         {
-                            if(testID == TestID.Length)
+                            if(testID == TestID.LengthCopper)
                             {
                                 // The length is always set to meters in briefs.  For feet output we need to convert.
                                 paramVal = UnitMgr.LengthParam(measurement.Measured);
                             }
 
                             // An overloaded measurement shows OVR instead of a number.
-                            measVal = (paramVal.Qualify == MeasParam.ValueQualify.Overload) ? "OVR" : DataString.Text(paramVal, false);
+                            measVal = (paramVal.Qualify == MeasParam.ValueQualify.OverRange) ? "OVR" : DataString.Text(paramVal, false);
                         }
 
                         tbl.Cell[row, col].SetText(measVal);
@@ -833,8 +828,8 @@ namespace LinkWare
                         {
                             // Length limits are converted from meters before formatting, just like
                             // the measured value.
-                            bool isLenLim = (testID == TestID.Length);
-                            if (testID == TestID.Length)
+                            bool isLenLim = (testID == TestID.LengthCopper);
+                            if (testID == TestID.LengthCopper)
                             {
                                 // The length is always set to meters in briefs.  For feet output we need to convert.
                                 lim2 = UnitMgr.LengthParam(lim2);
@@ -875,7 +870,7 @@ namespace LinkWare
                                 MeasParam marg = measurement.Margin;
                                 if (marg != (MeasParam)null)
                                 {
-                                    if (testID == TestID.Length)
+                                    if (testID == TestID.LengthCopper)
                                     {
                                         // The margin is in meters, convert for display.
                                         marg = UnitMgr.LengthParam(measurement.Margin);
@@ -891,11 +886,11 @@ namespace LinkWare
                 }
 
                 // DC Loop Resistance - Very simple, only pass/fail
-                TestBrief testBrief15 = brief[TestID.DcLoopRes];
+                TestBrief testBrief15 = brief[TestID.Resistance];
                 if (testBrief15 != null)
                 {
                     int row = tbl.NewRow();
-                    tbl.Cell[row, 0].SetText(EnumString.Text(TestID.DcLoopRes));
+                    tbl.Cell[row, 0].SetText(EnumString.Text(TestID.Resistance));
 
                     ResultStatus status = testBrief15.GetTestStatus();
                     // DC loop resistance has no value or limit. Only a Fail status gets red text.
@@ -963,18 +958,18 @@ namespace LinkWare
 
                 // Check if it's ANSI paper, standardization for multifiber tables
                 MultiFiberConfigMgr MultiFiberConfig = null;
-                if (((RecordMetaData)metaData).Platform == ResultPlatform.FTViewANSI)
+                if (((RecordMetaData)metaData).Platform == ResultPlatform.MultiFiberPro)
                 {
-                    testBrief = brief[TestID.MultimodeLoss] ?? brief[TestID.LossToPort_End1];
+                    testBrief = brief[TestID.MultimodeLoss] ?? brief[TestID.LossEnd1];
                     if (testBrief != null)
                     {
                         // Only exactly 12 or 24 worst measurements are treated as a multifiber
-                        // layout. Fibers whose measured value is SourceTooWeak are recorded as
+                        // layout. Fibers whose measured value is TestNotRun are recorded as
                         // missing, using a 1-based fiber number (i + 1). The multimode/singlemode
                         // flag is decided from the 1300 or 1550 nm wavelength.
                         if(testBrief.WorstMeasurements.Count ==12 || testBrief.WorstMeasurements.Count == 24)
                         {
-                            MultiFiberConfig = new MultiFiberConfigMgr(ResultPlatform.FTViewANSI);
+                            MultiFiberConfig = new MultiFiberConfigMgr(ResultPlatform.MultiFiberPro);
                             for(int i = 0; i < testBrief.WorstMeasurements.Count; i++)
                             {
                                 var measurementL = testBrief.WorstMeasurements[i];
@@ -982,7 +977,7 @@ namespace LinkWare
                                 {
                                     var paramVal = measurementL.Measured;
                                     int wave = (int)measurementL.Wavelength;
-                                    if(paramVal.Qualify == MeasParam.ValueQualify.SourceTooWeak)
+                                    if(paramVal.Qualify == MeasParam.ValueQualify.TestNotRun)
                                     {
                                         MultiFiberConfig.AddMissingFiber(i + 1, wave == 1300 || wave == 1550 ? 1 : 0);//0=Multimode & 1=SingleMode
                                     }
@@ -1135,8 +1130,8 @@ namespace LinkWare
                                     notLength = true;
                                     break;
 
-                                case (int)LossTest.MsmtType.Delay:
-                                    measDesc = string.Format("{0} (ns)", EnumString.Text(LossTest.MsmtType.Delay));
+                                case (int)LossTest.MsmtType.PropDelay:
+                                    measDesc = string.Format("{0} (ns)", EnumString.Text(LossTest.MsmtType.PropDelay));
                                     break;
                             }
 
@@ -1205,7 +1200,7 @@ namespace LinkWare
 
 
                 // FC5000 ref method simple rows, no substance, simple results (Pass|Fail|Not Run)
-                foreach (TestID testID in new TestID[] { TestID.ReferenceLossMethodA, TestID.ReferenceLossMethodB })
+                foreach (TestID testID in new TestID[] { TestID.MpoLossEnd1, TestID.MpoLossEnd2 })
                 {
                     testBrief = brief[testID];
                     if (testBrief != null)
@@ -1215,7 +1210,7 @@ namespace LinkWare
                         if(lossCord != null)
                         {
                             // Method A reads the End1 loss test and method B reads End2.
-                            lossTest= (testID == TestID.ReferenceLossMethodA) ?
+                            lossTest= (testID == TestID.MpoLossEnd1) ?
                                         lossCord.GetMpoLossTest(FiberEnd.End1) : lossCord.GetMpoLossTest(FiberEnd.End2);
                         }
 
@@ -1272,7 +1267,7 @@ namespace LinkWare
                             switch (numMsmtsOfType)
                             {
                                 case 1:
-                                    if (testID == TestID.ReferenceLossMethodA && testBrief.TestType == TestID.MultimodeLimit)  // W14645
+                                    if (testID == TestID.MpoLossEnd1 && testBrief.TestType == TestID.MultimodeLimit)  // W14645
                                     {
                                         // Fix the name for multimode using a "simple" limit for TIA491 verification. W14645
                                         firstCol = EnumString.Text(TestID.MultimodeLimit);
@@ -1362,10 +1357,10 @@ namespace LinkWare
                                     break;
                                 }
                             }
-                            // Any failing fiber fails the row. Otherwise PassNoMessage is used,
+                            // Any failing fiber fails the row. Otherwise Pass is used,
                             // which is neither failing nor warning, so the status cell stays
                             // empty.
-                            ResultStatus rowStatus =  isAnyFail ? ResultStatus.Fail : ResultStatus.PassNoMessage;
+                            ResultStatus rowStatus =  isAnyFail ? ResultStatus.Fail : ResultStatus.Pass;
                             if (EnumMapper.IsFailingOrWarning(rowStatus))
                             {
                                 SolidBrush brush = (EnumMapper.IsFailing(rowStatus)) ? m_redBrush : m_blueBrush;
@@ -1448,7 +1443,7 @@ namespace LinkWare
                             numMsmtsOfType++;
                             int row = tbl.NewRow();
 
-                            string measDesc = string.Format("{0} (ns)", EnumString.Text(LossTest.MsmtType.Delay));
+                            string measDesc = string.Format("{0} (ns)", EnumString.Text(LossTest.MsmtType.PropDelay));
                             tbl.Cell[row, 1].SetText(measDesc);
 
                             SingleMeasurement propDelayMeasuremnet = lossTest.PropDelay;
@@ -1487,7 +1482,7 @@ namespace LinkWare
                 bool isOTDRspan = metaData.IsOtdrSpan;
 
                 // W18330  OTDR dynamic rows
-                TestID[] testIDs = new TestID[] { TestID.OTDR_Length, TestID.OTDR_Loss_End1, TestID.OTDR_Loss_End2, TestID.OTDR_WDRL };
+                TestID[] testIDs = new TestID[] { TestID.OTDR_Length, TestID.OtdrEnd1, TestID.OtdrEnd2, TestID.OTDR_WDRL };
 
                 SingleMeasurement unusualEventMeasurement = null;
                 int unusualEventDistance = 0;
@@ -1498,10 +1493,10 @@ namespace LinkWare
                     testBrief = brief[testIDs[sectionCounter]];
                     if (testBrief != null)
                     {
-                        // The first of OTDR_Length or OTDR_Loss_End1 that has a brief claims the
+                        // The first of OTDR_Length or OtdrEnd1 that has a brief claims the
                         // section, and every later section is skipped. If section 0 exists, 1 to 3
                         // are dropped. If only 1 exists, 2 and 3 are dropped. Only when neither
-                        // exists are OTDR_Loss_End2 and OTDR_WDRL both output.
+                        // exists are OtdrEnd2 and OTDR_WDRL both output.
                         if (isFinalOTDRmsmts == false && (sectionCounter == 0 || sectionCounter == 1))
                         {
                             isFinalOTDRmsmts = true;
@@ -1578,12 +1573,10 @@ namespace LinkWare
                             string measDesc = "";
                             switch (measurement.MeasurementType)
                             {
-                                case (int)OtdrTest.OtdrMsmtType.SummaryWorstSplice:
-                                case (int)OtdrTest.OtdrMsmtType.SummaryWavelength:
-                                case (int)OtdrTest.OtdrMsmtType.SummaryLoss:
-                                case (int)OtdrTest.OtdrMsmtType.SummaryReflectance:
-                                case (int)OtdrTest.OtdrMsmtType.SummaryReturnLoss:
-                                case (int)OtdrTest.OtdrMsmtType.SummaryResolution:
+                                case (int)OtdrTest.OtdrMsmtType.LossEvent:
+                                case (int)OtdrTest.OtdrMsmtType.LossOverall:
+                                case (int)OtdrTest.OtdrMsmtType.Reflectance:
+                                case (int)OtdrTest.OtdrMsmtType.Orl:
                                     OtdrTest.OtdrMsmtType otdrMsmtType = (OtdrTest.OtdrMsmtType)measurement.MeasurementType;
                                     measDesc = string.Format("{0} ({1})", EnumString.Text(otdrMsmtType, isOTDRspan), EnumString.Text(measurement.Units));
                                     float wave = measurement.Wavelength;
@@ -1595,8 +1588,8 @@ namespace LinkWare
                                     }
                                     break;
 
-                                case (int)OtdrTest.OtdrMsmtType.SummaryLength:
-                                    measDesc = string.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.SummaryLength, isOTDRspan), 
+                                case (int)OtdrTest.OtdrMsmtType.Length:
+                                    measDesc = string.Format("{0} ({1})", EnumString.Text(OtdrTest.OtdrMsmtType.Length, isOTDRspan), 
                                                                           UnitMgr.LengthUnitsString());
                                     notLength = true;
                                     break;
@@ -1696,14 +1689,14 @@ namespace LinkWare
                             else if(otdrTest != null)
                             {
                                 // Special fail cases that don't result in traditional OTDR warnings W15616
-                                OtdrTest.OtdrWarnings otdrWarning = (otdrTest != null) ? otdrTest.GetWarning(0) : OtdrTest.OtdrWarnings.None;
+                                OtdrTest.OtdrWarnings otdrWarning = (otdrTest != null) ? otdrTest.GetWarning(0) : OtdrTest.OtdrWarnings.NotSet;
 
                                 // When a test has no ordinary warnings, unusual-event failures are
                                 // checked instead. The measurement and distance refs carry over
                                 // from one section to the next. The brief's own status decides
                                 // whether the result is a failure or a caution.
                                 otdrTest.EvaluateForUnusualEventFailures(out unusualEventMeasurement, out otdrWarning, out unusualEventDistance);
-                                if (otdrWarning != OtdrTest.OtdrWarnings.None)
+                                if (otdrWarning != OtdrTest.OtdrWarnings.NotSet)
                                 {
                                     if(status == ResultStatus.Fail)
                                     {
@@ -1722,11 +1715,11 @@ namespace LinkWare
 
                 // The End1 end-face image is preferred. End2 is used only when End1 has no brief,
                 // and only one of them is output.
-                TestID testID15 = TestID.End_Face_Image_Test_End1;
+                TestID testID15 = TestID.ImageEnd1;
                 testBrief = brief[testID15];
                 if (testBrief == null)
                 {
-                    testID15 = TestID.End_Face_Image_Test_End2;
+                    testID15 = TestID.ImageEnd2;
                     testBrief = brief[testID15];
                 }
                 if (testBrief != null)
@@ -1754,7 +1747,7 @@ namespace LinkWare
                         if (measVal == (MeasParam)null)
                         {
                             // W13994
-                            measVal = UnitMgr.LengthParam(measurement.GetParam(SingleMeasurement.ParamID.PrimaryValue) as MeasParam);
+                            measVal = UnitMgr.LengthParam(measurement.GetParam(SingleMeasurement.ParamID.MeasValue) as MeasParam);
                         }
                         tbl.Cell[row, 0].SetText(EnumString.Text(testID15));
                         tbl.Cell[row, 1].SetText((UnitMgr.LengthOptionIsFeet()) ? Txt.LENGTH_PARENS_FT : Txt.LENGTH_PARENS_M);
@@ -1801,7 +1794,7 @@ namespace LinkWare
                         // Only ConnectionCheck_End1 reads the End1 image test. Every other ID in
                         // this list reads End2's.
                         FiberImageTest imgTest = (fiberImageResult != null) ? fiberImageResult.GetImageTest((testID == TestID.ConnectionCheck_End1) ? FiberEnd.End1 : FiberEnd.End2) : null;
-                        if (imgTest != null && imgTest.Warning != FiberImageTest.WarningType.None)
+                        if (imgTest != null && imgTest.Warning != FiberImageTest.WarningType.NotSet)
                         {
                             warnings.Add(EnumString.Text(imgTest.Warning));
                         }
@@ -1809,7 +1802,7 @@ namespace LinkWare
                 }
 
                 // Fiber to port section - MM has three resolution levels, SM only two
-                foreach (TestID testID in new TestID[] { TestID.LossToPort_End1, TestID.LossToPort_End2 })
+                foreach (TestID testID in new TestID[] { TestID.LossEnd1, TestID.LossEnd2 })
                 {
                     testBrief = brief[testID];
                     if (testBrief != null)

@@ -54,7 +54,7 @@ namespace LinkWare
 				// page; once placed it is never added twice.
 				if (m_presenter.HasImageEnd1 && m_mpoCompsiteImagesAdded != ImagesAddedState.IMAGE1)
 				{
-					if (AddCompositeImageContent(config, FiberEnd.END_1))
+					if (AddCompositeImageContent(config, FiberEnd.End1))
 					{
 						m_mpoCompsiteImagesAdded = ImagesAddedState.IMAGE1;
 					}
@@ -62,7 +62,7 @@ namespace LinkWare
 
 				// End 2 is tried even when End 1 has just failed on this page; the state only
 				// reaches DONE when End 2 fits or does not exist.
-				if (!m_presenter.HasImageEnd2 || AddCompositeImageContent(config, FiberEnd.END_2))
+				if (!m_presenter.HasImageEnd2 || AddCompositeImageContent(config, FiberEnd.End2))
 				{
 					m_mpoCompsiteImagesAdded = ImagesAddedState.DONE;
 				}
@@ -124,7 +124,7 @@ namespace LinkWare
 			const int strip1IndThTwo = 12;
 			const int partialRowsofPage = 1;
 
-			ReportPresenterMpoCompositeImage presenter = end == FiberEnd.END_1 ? m_presenter.CompositeImageEnd1 : m_presenter.CompositeImageEnd2;
+			ReportPresenterMpoCompositeImage presenter = end == FiberEnd.End1 ? m_presenter.CompositeImageEnd1 : m_presenter.CompositeImageEnd2;
 			if (!presenter.Valid) return true;				
 			if (!StartRowOnReportPage(0.05f)) return false;
 			//Labelling for Composite image Horizontal section
@@ -193,7 +193,7 @@ namespace LinkWare
 					// Single-fiber tests show the first fiber's images at the wider single-end
 					// width instead of a composite image.
 					ReportConfigMpoImage.FiberImageRowElements images = config.IndividualFiberImageRow(m_presenter.SingleImage[0].AspectRatio, end);
-					if (end == FiberEnd.END_1)
+					if (end == FiberEnd.End1)
 					{
 						AddImageEnd1(ref images);
 					}
@@ -278,7 +278,7 @@ namespace LinkWare
 					int col = 0;
 					if (this.m_presenter.HasImageEnd1)
 					{
-						if(this.m_presenter.ShowImagesWithOverlays(FiberEnd.END_1, fiberIndex))
+						if(this.m_presenter.ShowImagesWithOverlays(FiberEnd.End1, fiberIndex))
 							imageTypeTable.Cell[row, col].SetText(this.m_presenter.ImageWithDefectsText);			//Inspection End image1 labelling
 						++col;
 						imageTypeTable.Cell[row, col].SetText(this.m_presenter.ImageRawText);		//Inspection End image2 labelling
@@ -292,7 +292,7 @@ namespace LinkWare
 					}
 					if (this.m_presenter.HasImageEnd2)
 					{
-						if (this.m_presenter.ShowImagesWithOverlays(FiberEnd.END_2, fiberIndex))
+						if (this.m_presenter.ShowImagesWithOverlays(FiberEnd.End2, fiberIndex))
 							imageTypeTable.Cell[row, col].SetText(this.m_presenter.ImageWithDefectsText);			//Inspection End image1 labelling
 						++col;
 						imageTypeTable.Cell[row, col].SetText(this.m_presenter.ImageRawText);	//Inspection End image2 labelling
@@ -311,7 +311,7 @@ namespace LinkWare
 				}
 				if (this.StartRowOnReportPage(0.2f))
 				{
-					ReportConfigMpoImage.FiberImageRowElements imageItems = config.IndividualFiberImageRow(this.m_presenter.SingleImage[fiberIndex].AspectRatio, FiberEnd.NONE);
+					ReportConfigMpoImage.FiberImageRowElements imageItems = config.IndividualFiberImageRow(this.m_presenter.SingleImage[fiberIndex].AspectRatio, FiberEnd.None);
 					if (this.m_presenter.HasImageEnd1)
 					{
 						this.AddImageEnd1(ref imageItems, fiberIndex);
@@ -338,14 +338,14 @@ namespace LinkWare
 		private void AddImageEnd1(ref ReportConfigMpoImage.FiberImageRowElements images, int fibIdx = 0)
 		{
 			// The overlay image is set only when overlays are shown; the raw image is always set.
-			if (m_presenter.ShowImagesWithOverlays(FiberEnd.END_1, fibIdx))
+			if (m_presenter.ShowImagesWithOverlays(FiberEnd.End1, fibIdx))
 				images.End1ImageWithOverlays.ImageItem = m_presenter.SingleImage[fibIdx].End1ImageWithOverlays(m_presenter.ShowDefects, m_presenter.ShowRings, m_presenter.ShowGrid);
 			images.End1ImageRaw.ImageItem = m_presenter.SingleImage[fibIdx].End1Image;
 		}
 
 		private void AddImageEnd2(ref ReportConfigMpoImage.FiberImageRowElements images, int fibIdx = 0)
 		{
-			if (m_presenter.ShowImagesWithOverlays(FiberEnd.END_2, fibIdx))
+			if (m_presenter.ShowImagesWithOverlays(FiberEnd.End2, fibIdx))
 				images.End2ImageWithOverlays.ImageItem = m_presenter.SingleImage[fibIdx].End2ImageWithOverlays(m_presenter.ShowDefects, m_presenter.ShowRings, m_presenter.ShowGrid);
 			images.End2ImageRaw.ImageItem = m_presenter.SingleImage[fibIdx].End2Image;
 		}

@@ -509,8 +509,8 @@ namespace LinkWare
 				// counters, so the counters can add up to less than m_recordCount.
 				if (status != ResultStatus.NotSet)
 				{
-					// TermOK and Informational are shown and counted as Pass.
-					if (status == ResultStatus.TermOK || status == ResultStatus.Informational)
+					// Info is shown and counted as Pass.
+					if (status == ResultStatus.Pass || status == ResultStatus.Info)
 					{
 						status = ResultStatus.Pass;
 					}
@@ -519,7 +519,7 @@ namespace LinkWare
 					// property of this class.
 					if (!MySettings.SumShowPassStar && (status == ResultStatus.PassStar))
 					{
-						status = ResultStatus.PassNoStar;
+						status = ResultStatus.Pass;
 					}
 
 					if (EnumMapper.IsFailing(status))
@@ -536,7 +536,7 @@ namespace LinkWare
 
 						m_passCount++;
 					}
-					else if (status == ResultStatus.Warn)
+					else if (status == ResultStatus.Warning)
 					{
 						// A fiber warning is coloured blue and a copper warning red.
 						tbl.Cell[row, col].OverrideDefaultTextBrush(metaData.IsFiber() ? m_blueBrush : m_redBrush);
@@ -556,36 +556,36 @@ namespace LinkWare
 				col++;
 				ResultBrief brief = m_testRec != null ? m_testRec.GetBrief() : null;
 
-				// For Wired and Wireless records the test limit is built from the test type. Types
+				// For LinkIQ and LinkIQDuo records the test limit is built from the test type. Types
 				// that match no branch leave cell holding the status text from the column before.
-				if (metaData != null && metaData.Platform == ResultPlatform.Wired)
+				if (metaData != null && metaData.Platform == ResultPlatform.LinkIQ)
 				{
 					// Only the first entry of the brief is used.
 					TestBrief briefData = brief != null ? brief[0] : null;
 
-					if (metaData.Type == TestID.CableType.ToString())
+					if (metaData.Type == TestID.Cable.ToString())
 					{
 						cell = briefData != null && briefData.cableTest != null ? briefData.cableTest.GetTesterInfomation("Rate", true) : string.Empty;
 					}
-					else if (metaData.Type == TestID.ConnectPoE.ToString() || metaData.Type == TestID.PassivePoE.ToString())
+					else if (metaData.Type == TestID.SwitchAndPoe.ToString() || metaData.Type == TestID.TelcoPassivePoe.ToString())
 					{
-						cell = metaData.Type == TestID.ConnectPoE.ToString() ? "Switch/PoE" : metaData.Type == TestID.PassivePoE.ToString() ? "Telco/Passive PoE" : string.Empty;
+						cell = metaData.Type == TestID.SwitchAndPoe.ToString() ? "Switch/PoE" : metaData.Type == TestID.TelcoPassivePoe.ToString() ? "Telco/Passive PoE" : string.Empty;
 					}
 				}
-				else if (metaData != null && metaData.Platform == ResultPlatform.Wireless)
+				else if (metaData != null && metaData.Platform == ResultPlatform.LinkIQDuo)
 				{
 					TestBrief briefData = brief != null ? brief[0] : null;
 					if (briefData != null && metaData.Type == "WifiConnect")
 					{
 						cell = "Wi-Fi Connect";
 					}
-					else if (metaData.Type == TestID.CableType.ToString())
+					else if (metaData.Type == TestID.Cable.ToString())
 					{
 						cell = briefData != null && briefData.cableTest != null ? briefData.cableTest.GetTesterInfomation("Rate", true) : string.Empty;
 					}
-					else if (metaData.Type == TestID.ConnectPoE.ToString() || metaData.Type == TestID.PassivePoE.ToString())
+					else if (metaData.Type == TestID.SwitchAndPoe.ToString() || metaData.Type == TestID.TelcoPassivePoe.ToString())
 					{
-						cell = metaData.Type == TestID.ConnectPoE.ToString() ? "Switch/PoE" : metaData.Type == TestID.PassivePoE.ToString() ? "Telco/Passive PoE" : string.Empty;
+						cell = metaData.Type == TestID.SwitchAndPoe.ToString() ? "Switch/PoE" : metaData.Type == TestID.TelcoPassivePoe.ToString() ? "Telco/Passive PoE" : string.Empty;
 					}
 				}
 				else
@@ -651,9 +651,9 @@ namespace LinkWare
 				DateTime testDate = metaData.TestDate;
 				if (testDate != LwDataDate.DateTimeNotSet)
 				{
-					// IdentiFiber records show the date only. All other platforms show the date
+					// SimplifiberPro records show the date only. All other platforms show the date
 					// and time without seconds.
-					cell = metaData.Platform == ResultPlatform.IdentiFiber ? LWDate.DateOnly(testDate) : LWDate.DateTimeNoSecString(testDate);
+					cell = metaData.Platform == ResultPlatform.SimplifiberPro ? LWDate.DateOnly(testDate) : LWDate.DateTimeNoSecString(testDate);
 					tbl.Cell[row, col].SetText(cell);
 					tbl.Cell[row, col].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
 				}
@@ -668,8 +668,8 @@ namespace LinkWare
 					// next page, so without this rollback it would be counted twice.
 					tbl.RemoveLastRow();
 
-					// The status used here is the one after remapping (TermOK or Informational to
-					// Pass, PassStar to PassNoStar), so each decrement hits the same counter its
+					// The status used here is the one after remapping (Info to
+					// Pass, PassStar to Pass), so each decrement hits the same counter its
 					// increment did.
 					if (status != ResultStatus.NotSet)
 					{
@@ -681,7 +681,7 @@ namespace LinkWare
 						{
 							m_passCount--;
 						}
-						else if (status == ResultStatus.Warn)
+						else if (status == ResultStatus.Warning)
 						{
 							m_warnCount--;
 						}
@@ -746,7 +746,7 @@ namespace LinkWare
 					tbl.Cell[row, col].SetText(Txt.TOTAL_LENGTH);
 					col++;
 
-					MeasUnits units = UnitMgr.LengthOptionIsMeters() ? MeasUnits.m : MeasUnits.ft;
+					MeasUnits units = UnitMgr.LengthOptionIsMeters() ? MeasUnits.Meters : MeasUnits.Feet;
 					cell = DataString.Text(m_lengthTotal, m_lengthPrecision, units);
 					tbl.Cell[row, col].SetText(cell);
 				}

@@ -582,7 +582,7 @@ namespace LinkWare
                     catch (IOException ex)
                     {
                         m_aborted = true;
-                        Err.Display(ErrorID.ERR_UNABLE_OPEN_FILE_FOR_WRITING, ErrSeverity.ERROR, ex.Message, ex.Message);
+                        Err.Display(ErrorID.FileOpenErr, ErrSeverity.NonFatal, ex.Message, ex.Message);
                     }
                     catch (Exception ex)
                     {
@@ -597,7 +597,7 @@ namespace LinkWare
 
                         string internalMsg = string.Format("Exception caught: {0}",
                             ex.Message);
-                        if (Err.Display(ErrorID.ERR_INTERNAL_SOFTWARE, ErrSeverity.WARNING, richMsg, internalMsg) == ErrResponse.CANCEL)
+                        if (Err.Display(ErrorID.InternalErr, ErrSeverity.Warning, richMsg, internalMsg) == ErrResponse.Abort)
                             m_aborted = true;
                     }
                     finally
@@ -627,8 +627,8 @@ namespace LinkWare
                                 {
                                     string stuckMsg = string.Format("Progress stalled. Same page reprinted. {0}: {1}, {2}, {3}",
                                         curPro.PrimaryDesc, curPro.Primary, curPro.SecondaryDesc, curPro.Secondary);
-                                    if (Err.Display(ErrorID.ERR_INFINITE_LOOP, ErrSeverity.CRITICAL,
-                                        Txt.ERROR_INTERNAL, stuckMsg) == ErrResponse.CANCEL)
+                                    if (Err.Display(ErrorID.ReportProgressFail, ErrSeverity.FatalRetry,
+                                        Txt.ERROR_INTERNAL, stuckMsg) == ErrResponse.Abort)
                                         m_aborted = true;
                                 }
 

@@ -98,7 +98,7 @@ namespace LinkWare
 		public void MpoSetStatusCell(ref ReportTable table, ResultStatus statusEnum, string status)
 		{
 			table.Cell[0, 0].OverrideDefaultFont(m_configOptions.TitleBoldFont);				
-			table.Cell[0, 0].OverrideDefaultTextBrush(EnumMapper.IsFailing(statusEnum) ? m_configOptions.RedBrush : (statusEnum == ResultStatus.PASS ? m_configOptions.GreenBrush : m_configOptions.BlackBrush));
+			table.Cell[0, 0].OverrideDefaultTextBrush(EnumMapper.IsFailing(statusEnum) ? m_configOptions.RedBrush : (statusEnum == ResultStatus.Pass ? m_configOptions.GreenBrush : m_configOptions.BlackBrush));
 			table.Cell[0, 0].SetText(status);
 		}
 
@@ -180,11 +180,11 @@ namespace LinkWare
 			//Test Name
 			table.Cell[0, 0].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Right);
 			//Status
-			if((int)end1Status == 0 || end1Status == ResultStatus.FIBER_BROKEN)
+			if((int)end1Status == 0 || end1Status == ResultStatus.Fail)
 			{
 				table.Cell[0, 1].OverrideDefaultTextBrush(m_configOptions.RedBrush);
 			}
-			else if(end1Status == ResultStatus.PASS)
+			else if(end1Status == ResultStatus.Pass)
 			{
 				table.Cell[0, 1].OverrideDefaultTextBrush(m_configOptions.GreenBrush);
 			}
@@ -195,11 +195,11 @@ namespace LinkWare
             //Test Name
             table.Cell[0, 2].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Right);
 			//Status
-			if ((int)end2Status == 0 || end2Status == ResultStatus.FIBER_BROKEN)
+			if ((int)end2Status == 0 || end2Status == ResultStatus.Fail)
 			{
 				table.Cell[0, 3].OverrideDefaultTextBrush(m_configOptions.RedBrush);
 			}
-			else if (end2Status == ResultStatus.PASS)
+			else if (end2Status == ResultStatus.Pass)
 			{
 				table.Cell[0, 3].OverrideDefaultTextBrush(m_configOptions.GreenBrush);
 			}
@@ -242,26 +242,26 @@ namespace LinkWare
 		/// End1WithDefects04Raw Blank_or_End2WithDefects15Raw
 		/// Blank_or_End2WithDefects26Raw Blank_or_End2WithDefects37Raw
 		/// </summary>
-		public FiberImageRowElements IndividualFiberImageRow(float aspectRatio, FiberEnd end = FiberEnd.NONE)
+		public FiberImageRowElements IndividualFiberImageRow(float aspectRatio, FiberEnd end = FiberEnd.None)
 		{
 			FiberImageRowElements elements = new FiberImageRowElements();
 			// Both ends drawn side by side use 1.2 inches per image; a single end uses 1.75
 			// inches.
-			float width = (end == FiberEnd.NONE ? ImageEndWdith : SingleImageEndWdith);
+			float width = (end == FiberEnd.None ? ImageEndWdith : SingleImageEndWdith);
 			
 			//1.End1 Elem1 and Elem3
 			m_page.SetOpenStripElementSpacing(Raw_DefectImageSpacing, ReportUnits.Inches);
 
 			// Passing END_1 creates only End 1 images and END_2 only End 2 images; the other pair
 			// stays null and must not be set.
-			if (end != FiberEnd.END_2)
+			if (end != FiberEnd.End2)
 			{
 				elements.End1ImageWithOverlays = m_page.NewImage(null, ReportPageStrip.Corner.TopLeft, true);
 				elements.End1ImageRaw = m_page.NewImage(null, ReportPageStrip.Corner.TopLeft, true);
 				elements.End1ImageWithOverlays.SetImageRenderWidth(width, aspectRatio, ReportUnits.Inches);
 				elements.End1ImageRaw.SetImageRenderWidth(width, aspectRatio, ReportUnits.Inches);
 			}
-			if (end != FiberEnd.END_1)
+			if (end != FiberEnd.End1)
 			{
 				// 2.End2 Elem2 and Elem4
 				elements.End2ImageWithOverlays = m_page.NewImage(null, ReportPageStrip.Corner.TopLeft, true);
@@ -271,7 +271,7 @@ namespace LinkWare
 			}
 			// With both ends drawn, the End 2 pair is set 1.5 inches further right to separate it
 			// from End 1.
-			if (end == FiberEnd.NONE)
+			if (end == FiberEnd.None)
 			{
 				elements.End2ImageWithOverlays.SetLeftMarginInches(End1_End2_Spacing);
 			}

@@ -821,7 +821,7 @@ namespace LinkWare
                 // intialize data members for this report page.
                 if (m_recData == null)
                 {
-                    Err.DisplayInternalErrorLater(ErrSeverity.Emergency,
+                    Err.DisplayInternalErrorLater(ErrSeverity.FatalNoRetry,
                             "missing bidirectional otdr averaging data");
                     Err.DisplayLastError();
                     m_tbl = null;

@@ -67,7 +67,7 @@ namespace LinkWare
                 // make sure we have data
                 if (m_mergeDataArray == null)
                 {
-                    Err.DisplayInternalErrorLater(ErrSeverity.FATAL, "missing merge data");
+                    Err.DisplayInternalErrorLater(ErrSeverity.FatalNoRetry, "missing merge data");
                     Err.DisplayLastError();
                     return false;
                 }
@@ -140,6 +140,18 @@ namespace LinkWare
             }
         }
 
+        // True when a record of the group that is not a merged record is a duplicate or a base record.
+        static bool AreNonMergedDuplicatesOrBaseRecords(MergeData mergeData)
+        {
+            for (int i = 0; i < mergeData.RecordCount; i++)
+            {
+                RecMergeInfo ri = mergeData.GetRecordMergeInfo(i);
+                if (ri != null && !ri.IsMergedRecord && (ri.IsDuplicateRecord || ri.IsBaseRecord))
+                    return true;
+            }
+            return false;
+        }
+
         bool GenerateRecordDetail(MergeData mergeData, ref ReportGenerator.RptGenResult res)
         {
             using (Log.StartContext("Generating Record Report Data"))
@@ -199,7 +211,7 @@ namespace LinkWare
                     tbl.Cell[row, col].SetText(Txt.TAB_DETAIL);
                 }
 
-                bool mergeable = mergeData.MergeState == MergeData.State.MERGE_OK;
+                bool mergeable = mergeData.MergeState == MergeData.State.AllTestsMerged;
 
                 // now for the test data
                 bool done = true;
@@ -208,8 +220,8 @@ namespace LinkWare
                 int numPasses = (m_processingMergedTests ? 2 : 1);  // 2 passes when processing merged tests: in first pass, add what was merged;
                                                                     //     the second pass will add errors and warnings for tests not a part of the merge - mainly duplicates
                 bool someTestsMerged = false;
-                TestIDFiber[] validTestTypes = { TestIDFiber.Loss1, TestIDFiber.Loss2, TestIDFiber.Loss3, TestIDFiber.OTDR1, TestIDFiber.OTDR2,
-                                                 TestIDFiber.MPO1, TestIDFiber.MPO2,TestIDFiber.InspectionSummary, TestIDFiber.DirectionalLoss1, TestIDFiber.DirectionalLoss2,
+                TestIDFiber[] validTestTypes = { TestIDFiber.LossEnd1, TestIDFiber.LossEnd2, TestIDFiber.Loss3, TestIDFiber.OtdrEnd1, TestIDFiber.OtdrEnd2,
+                                                 TestIDFiber.MpoLossEnd1, TestIDFiber.MpoLossEnd2,TestIDFiber.InspectionSummary, TestIDFiber.DirectionalLoss1, TestIDFiber.DirectionalLoss2,
                                                  TestIDFiber.DirectionalLoss3, TestIDFiber.DirectionalLoss4, TestIDFiber.DirectionalLoss5, TestIDFiber.DirectionalLoss6,
                                                  TestIDFiber.DirectionalLoss7, TestIDFiber.DirectionalLoss8, TestIDFiber.DirectionalLoss9, TestIDFiber.DirectionalLoss10 };
                 // Two passes while merged tests are being processed: the first lists what was
@@ -434,8 +446,8 @@ namespace LinkWare
                         }
 
                         // an incomplete merge is shown in blue
-                        if (mergeData.MergeState == MergeData.State.NOT_MERGED_PARAM_MATCH ||
-                            mergeData.MergeState == MergeData.State.NOT_MERGED_INCOMPLETE)
+                        if (mergeData.MergeState == MergeData.State.AllTestsMergedWithWarnings ||
+                            mergeData.MergeState == MergeData.State.SomeTestsNotMerged)
                         {
                             tbl.Cell[row, 2].OverrideDefaultTextBrush(m_blueBrush);
                         }
@@ -462,7 +474,7 @@ namespace LinkWare
                     // by commas.
                     foreach (Node606AID lvl in location.NodeLevels())
                     {
-                        if (lvl.Level != Node606ALevel.GLOBAL)
+                        if (lvl.Level != Node606ALevel.Root)
                         {
                             if (!first)
                             {
@@ -482,11 +494,11 @@ namespace LinkWare
                     List<TestMergeInfo.Issue> mergeIssues = mergeData.GetIssueList();
                     if (mergeIssues != null)
                     {
-                        bool nonMergedTestDuplicatesOrRefRecordTest = mergeData.AreNonMergedDuplicatesOrBaseRecords();
+                        bool nonMergedTestDuplicatesOrRefRecordTest = AreNonMergedDuplicatesOrBaseRecords(mergeData);
                         // A list holding only MULTIPLE_TESTS is not shown unless there are
                         // non-merged duplicates or reference-record tests. The list is assumed
                         // non-empty, since element 0 is read whenever Count is not above 1.
-                        if ((mergeIssues.Count > 1 || mergeIssues[0] != TestMergeInfo.Issue.MULTIPLE_TESTS) || nonMergedTestDuplicatesOrRefRecordTest)
+                        if ((mergeIssues.Count > 1 || mergeIssues[0] != TestMergeInfo.Issue.DuplicateTest) || nonMergedTestDuplicatesOrRefRecordTest)
                         {
                             Brush mergeIssueBrush = (mergeData.Error != null) ? m_redBrush : m_blueBrush;
                             string mergeIssueType = (mergeData.Error != null) ? Txt.MERGE_ERRORS : Txt.MERGE_WARNINGS;
@@ -499,7 +511,7 @@ namespace LinkWare
                             {
                                 // MULTIPLE_TESTS lines are added only under the same condition
                                 // that allows the section to be shown at all.
-                                if ((issue != TestMergeInfo.Issue.MULTIPLE_TESTS) || nonMergedTestDuplicatesOrRefRecordTest)
+                                if ((issue != TestMergeInfo.Issue.DuplicateTest) || nonMergedTestDuplicatesOrRefRecordTest)
                                 {
                                     String issueText = GetIssueText(issue);
                                     row = tbl.NewRow();
@@ -563,7 +575,7 @@ namespace LinkWare
             {
                 tbl.Cell[row, col].SetText(Txt.MERGE_DUPLICATE_TEST);
             }
-            else if ((issues != null) && !testInfo.IsFromDuplicateOrBaseRec && (testInfo.TestType != TestIDFiber.Loss1))
+            else if ((issues != null) && !testInfo.IsFromDuplicateOrBaseRec && (testInfo.TestType != TestIDFiber.LossEnd1))
             {
                 // column 4
                 String errors = "";
@@ -688,7 +700,7 @@ namespace LinkWare
                     {
                         switch (issue)
                         {
-                            case TestMergeInfo.Issue.LIMIT:
+                            case TestMergeInfo.Issue.InconsistentLimit:
                                 if (rowUsed)
                                 {
                                     row = tbl.NewRow();
@@ -698,7 +710,7 @@ namespace LinkWare
                                 rowUsed = true;
                                 break;
 
-                            case TestMergeInfo.Issue.TESTER:
+                            case TestMergeInfo.Issue.InconsistentModel:
                                 if (rowUsed)
                                 {
                                     row = tbl.NewRow();
@@ -709,7 +721,7 @@ namespace LinkWare
                                 rowUsed = true;
                                 break;
 
-                            case TestMergeInfo.Issue.MODULE:
+                            case TestMergeInfo.Issue.InconsistentModule:
                                 if (rowUsed)
                                 {
                                     row = tbl.NewRow();
@@ -819,25 +831,25 @@ namespace LinkWare
             issueParamText2 = "";
             switch (issue)
             {
-                case TestMergeInfo.Issue.CORE_SIZE:
+                case TestMergeInfo.Issue.InconsistentCoreSize:
                 {
-                    issueParamText1 = DataString.Text(testInfo.CoreSize, 1, MeasUnits.MICRON);
+                    issueParamText1 = DataString.Text(testInfo.CoreSize, 1, MeasUnits.Um);
                     break;
                 }
 
-                case TestMergeInfo.Issue.MODE:
+                case TestMergeInfo.Issue.InconsistentFiberMode:
                 {
                     issueParamText1 = EnumString.Text(testInfo.FiberMode);
                     break;
                 }
                 
-                case TestMergeInfo.Issue.ENDFACE_INCONSISTENT:
+                case TestMergeInfo.Issue.InconsistentEndface:
                 {
                     issueParamText1 = Txt.MERGED_INCONSISTENT_ENDFACE;
                     break;
                 }
 
-                case TestMergeInfo.Issue.FILTER:
+                case TestMergeInfo.Issue.InconsistentEndName:
                 {
                     // End 1 goes into the first text when it is present; otherwise End 2 moves
                     // into the first text so the second is never filled on its own.
@@ -856,13 +868,13 @@ namespace LinkWare
                     break;
                 }
                 
-                case TestMergeInfo.Issue.FIBER_TYPE:
+                case TestMergeInfo.Issue.InconsistentFiberType:
                 {
                     issueParamText1 = testInfo.FiberType;
                     break;
                 }
 
-                case TestMergeInfo.Issue.REFRACT1:
+                case TestMergeInfo.Issue.InconsistentIR:
                 {
                     float IR1 = testInfo.IndexOfRefraction1;
                     float IR2 = testInfo.IndexOfRefraction2;
@@ -904,31 +916,31 @@ namespace LinkWare
                     break;
                 }
 
-                case TestMergeInfo.Issue.LENGTH:
+                case TestMergeInfo.Issue.InconsistentLength:
                 {
                     issueParamText1 = DataString.Text(testInfo.Length, true);
                     break;
                 }
                 
-                case TestMergeInfo.Issue.MODAL_BW:
+                case TestMergeInfo.Issue.InconsistentModalBW:
                 {
-                    issueParamText1 = DataString.Text(testInfo.ModalBW, 0, MeasUnits.MHZ_KM);
+                    issueParamText1 = DataString.Text(testInfo.ModalBW, 0, MeasUnits.MHzkm);
                     break;
                 }
 
-                case TestMergeInfo.Issue.TESTER:
+                case TestMergeInfo.Issue.InconsistentModel:
                 {
                     issueParamText1 = EnumString.Text(testInfo.Tester);
                     break;
                 }
 
-                case TestMergeInfo.Issue.MODULE:
+                case TestMergeInfo.Issue.InconsistentModule:
                 {
                     issueParamText1 = testInfo.Module;
                     break;
                 }
 
-                case TestMergeInfo.Issue.LIMIT:
+                case TestMergeInfo.Issue.InconsistentLimit:
                 {
                     issueParamText1 = testInfo.Limit;
                     break;

@@ -67,7 +67,7 @@ namespace LinkWare
         /// </summary>
         public ResultStatus Status
         {
-            get { return Valid ? m_mpoTest.Status : ResultStatus.NoData; }
+            get { return Valid ? m_mpoTest.Status : ResultStatus.NotSet; }
         }
 
         /// <summary>

@@ -142,23 +142,23 @@ namespace LinkWare
         }
 
         /// <summary>
-        /// Result of end 1. ResultStatus will be 'NotTested' if no image
+        /// Result of end 1. ResultStatus will be 'NotSet' if no image
         /// </summary>
         public ResultStatus StatusEnd1
         {
-            get { return null == m_end1Image ? ResultStatus.NotTested : m_end1Image.Status; }
+            get { return null == m_end1Image ? ResultStatus.NotSet : m_end1Image.Status; }
         }
 
         /// <summary>
-        /// Result of end 2. ResultStatus will be 'NotTested' if no image
+        /// Result of end 2. ResultStatus will be 'NotSet' if no image
         /// </summary>
         public ResultStatus StatusEnd2
         {
-            get { return null == m_end2Image ? ResultStatus.NotTested : m_end2Image.Status; }
+            get { return null == m_end2Image ? ResultStatus.NotSet : m_end2Image.Status; }
         }
 
         /// <summary>
-        /// Which ever end is worst result overall status, or NotTested if both ends documented
+        /// Which ever end is worst result overall status, or NotSet if both ends documented
         /// </summary>
         public ResultStatus Status
         {
@@ -214,7 +214,7 @@ namespace LinkWare
         {
             get 
             {
-                // Null when Status is neither failing nor passing, e.g. NotTested; callers must
+                // Null when Status is neither failing nor passing, e.g. NotSet; callers must
                 // handle a missing image.
                 return TesterInterfaceBase.EnumMapper.IsFailing(Status) ? LinkWare.Properties.Resources.fail_big : TesterInterfaceBase.EnumMapper.IsPassing(Status) ? LinkWare.Properties.Resources.pass_big : null;
             }

@@ -327,7 +327,7 @@ namespace LinkWare
                 // spinning.
                 if (m_rptWriter == null)
                 {
-                    Err.DisplayInternalErrorLater(ErrSeverity.Severe, "missing report writer");
+                    Err.DisplayInternalErrorLater(ErrSeverity.NonFatal, "missing report writer");
                     Err.DisplayLastError();
                     m_currentIdx = RecordCount();
                     return m_currentIdx;

@@ -436,7 +436,7 @@ namespace LinkWare
                     Log.ErrMsg("previous open strip not added to page first");
                     return false;
                 }
-                if (orientation == ReportPageStrip.Orientation.NotSpecified)
+                if (orientation == ReportPageStrip.Orientation.NotSet)
                 {
                     Log.ErrMsg("orientation not specified");
                     return false;
@@ -570,7 +570,7 @@ namespace LinkWare
                 {
                     // A strip with no orientation is laid out as horizontal. StartStrip never
                     // creates one, but this keeps the switch complete.
-                    case ReportPageStrip.Orientation.NotSpecified:
+                    case ReportPageStrip.Orientation.NotSet:
                     case ReportPageStrip.Orientation.Horizontal:
                         {
                             if (stripAnchor == Side.Top)
@@ -809,7 +809,7 @@ namespace LinkWare
             if (m_openStrip == null) return null;
 
             // A container with no orientation falls back to vertical.
-            if (orientation == ReportPageStrip.Orientation.NotSpecified) 
+            if (orientation == ReportPageStrip.Orientation.NotSet) 
                 orientation = ReportPageStrip.Orientation.Vertical;
 
             ReportPageStrip container = new ReportPageStrip(orientation,

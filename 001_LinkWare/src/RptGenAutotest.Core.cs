@@ -25,7 +25,7 @@ namespace LinkWare
       {
         rptGenRes = RptGenResult.OK;
 
-        if (testID != TestID.FLH && testID != TestID.TSL) {
+        if (testID != TestID.PowerEnd1 && testID != TestID.PowerEnd2) {
           Log.ErrMsg(string.Format("Invalid power test type: {0}", testID));
           return 1;
         }
@@ -39,7 +39,7 @@ namespace LinkWare
 
         // FLH maps to end A and TSL to end B; the multi-fiber and single power lookups below both
         // use this end.
-        FiberEnd testEnd = (testID == TestID.FLH) ? FiberEnd.A : FiberEnd.B;
+        FiberEnd testEnd = (testID == TestID.PowerEnd1) ? FiberEnd.End1 : FiberEnd.End2;
         TestBrief brief = resultBrief[testID];
         if (brief == null) {
           Log.ErrMsg("missing test brief");
@@ -82,7 +82,7 @@ namespace LinkWare
             int row = tbl.NewRow();
 
             // The polarity row stays blank when polarity is NotSet.
-            if (multifiberTest.TestPolarity != Polarity.NotSet) {
+            if (multifiberTest.TestPolarity != Polarity.None) {
               tbl.Cell[row, 0].SetText(string.Format("{0} {1}", Txt.POLARITY, EnumString.Text(multifiberTest.TestPolarity)));
             }
 
@@ -100,7 +100,7 @@ namespace LinkWare
 
           // End B gets the larger gap only when an end A table is also present, so the second
           // direction's table sits clearly below the first.
-          float spacingInches = (testEnd == FiberEnd.B) && fiberLossPower.HasPowerTest(FiberEnd.A)
+          float spacingInches = (testEnd == FiberEnd.End2) && fiberLossPower.HasPowerTest(FiberEnd.End1)
             ? 0.3f // If both directions, leave extra space under the 1st table
             : 0.05f;
 
@@ -177,7 +177,7 @@ namespace LinkWare
               tbl.NewRow();
               tbl.Row[row].SetTopMargin(0.05f, ReportUnits.Inches);
             }
-            tbl.Cell[row, col].SetText(DataString.Text(wl, 0, MeasUnits.Nanometers));
+            tbl.Cell[row, col].SetText(DataString.Text(wl, 0, MeasUnits.Nm));
             row++;
 
             // power
@@ -269,7 +269,7 @@ namespace LinkWare
       }
 
       // polarity
-      if(powerTest.TestPolarity != Polarity.NotSet)
+      if(powerTest.TestPolarity != Polarity.None)
       {
         // Polarity is appended after both charts and becomes the last row.
         row = tbl.NewRow();
@@ -297,7 +297,7 @@ namespace LinkWare
         case FiberExtraSections.FullPageRttEnd1WL2:
         case FiberExtraSections.FullPageOtdrEnd1WL3:
         case FiberExtraSections.FullPageOtdrEnd1WL4:
-          testEnd = FiberEnd.A;
+          testEnd = FiberEnd.End1;
           break;
         case FiberExtraSections.FullPageOtdrEnd2WL1:
         case FiberExtraSections.FullPageOtdrEnd2WL2:
@@ -305,7 +305,7 @@ namespace LinkWare
         case FiberExtraSections.FullPageRttEnd2WL2:
         case FiberExtraSections.FullPageOtdrEnd2WL3:
         case FiberExtraSections.FullPageOtdrEnd2WL4:
-          testEnd = FiberEnd.B;
+          testEnd = FiberEnd.End2;
           break;
       }
       return testEnd;
@@ -461,7 +461,7 @@ namespace LinkWare
 
           }
           else {
-            if ((meta.Platform == ResultPlatform.Copper) && (m_autoTestRptType == AutoTestReportType.ExportTxtReport)) {
+            if ((meta.Platform == ResultPlatform.LinkIQ) && (m_autoTestRptType == AutoTestReportType.ExportTxtReport)) {
               TxtReportHeaderPage(tbl, meta, brief);
             }
             else {
@@ -692,7 +692,7 @@ namespace LinkWare
           // Test Result
           row = tbl.NewRow();
           tbl.Cell[row, 0].OverrideDefaultFont(m_arialBold);
-          if (status == ResultStatus.Failed) 
+          if (status == ResultStatus.Fail) 
             tbl.Cell[row, 0].OverrideDefaultTextBrush(m_redBrush);
           tbl.Cell[row, 0].SetText(EnumString.Text(status));
 

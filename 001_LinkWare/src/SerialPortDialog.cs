@@ -27,7 +27,7 @@ namespace LinkWare
 		/// Order matters: the cbTest item index and the stored SerialPortTest setting both index
 		/// this array, so reordering it changes which tester a saved setting refers to.
 		/// </summary>
-		private static ResultPlatform[] m_testers = new ResultPlatform[]{ResultPlatform.Artesyn, ResultPlatform.DecibelTeceQC, ResultPlatform.Psinet, ResultPlatform.AvProTeceGQ, ResultPlatform.VeexGeneric};
+		private static ResultPlatform[] m_testers = new ResultPlatform[]{ResultPlatform.Dtx, ResultPlatform.OptiFiber, ResultPlatform.DspGranite, ResultPlatform.OmniScanner, ResultPlatform.Certifiber};
 
 		public SerialPortDialog()
 		{
@@ -63,9 +63,9 @@ namespace LinkWare
 			if (spd<0 || spd>2)
 				spd = 0;
 			SerialSpeed connspeed = (SerialSpeed)spd;
-			if (connspeed == SerialSpeed.Fast)
+			if (connspeed == SerialSpeed.fast)
 				rbFast.Checked = true;
-			else if (connspeed == SerialSpeed.Medium)
+			else if (connspeed == SerialSpeed.medium)
 				rbMedium.Checked = true;
 			else 
 				rbSlow.Checked = true;
@@ -92,11 +92,11 @@ namespace LinkWare
 		private TesterInterfaceBase.Communication.SerialSpeed GetSpeed()
 		{
 			if (rbFast.Checked)
-				return SerialSpeed.Fast;
+				return SerialSpeed.fast;
 			if (rbMedium.Checked)
-				return SerialSpeed.Medium;
+				return SerialSpeed.medium;
 			else 
-				return SerialSpeed.Slow;
+				return SerialSpeed.slow;
 		}
 
 		//Returns selected serial port

@@ -52,21 +52,21 @@ namespace LinkWare
 		{
 			switch (type)
 			{
-				case SetupType.STOREPLOT:
+				case SetupType.StorePlotData:
 					return TextLib.Txt.STOREPLOT;
-				case SetupType.ReportStorage:
+				case SetupType.ResultLocation:
 					return TextLib.Txt.RES_STORE_LOC;
-				case SetupType.NoiseTone:
+				case SetupType.AudibleTone:
 					return TextLib.Txt.AUD_TONE;
-				case SetupType.PowerLineFreq:
+				case SetupType.PowerFreq:
 					return TextLib.Txt.POW_LINE_FREQ;
-				case SetupType.DateFormat:
+				case SetupType.DateFmt:
 					return TextLib.Txt.DATE_FMT;
-				case SetupType.TimeFormat:
+				case SetupType.TimeFmt:
 					return TextLib.Txt.TIME_FMT;
-				case SetupType.NUMFORMAT:
+				case SetupType.NumberFmt:
 					return TextLib.Txt.NUM_FMT;
-				case SetupType.LENGTH_UNITS:
+				case SetupType.LenUnits:
 					return TextLib.Txt.LENGTH_UNITS;
 				case SetupType.AutoIncrement:
 					return TextLib.Txt.AUTO_INC;
@@ -76,19 +76,19 @@ namespace LinkWare
 					return TextLib.Txt.END_ID;
 				case SetupType.Language:
 					return TextLib.Txt.LANGUAGE;
-				case SetupType.PowerOffTimeout:
+				case SetupType.PowerDownTime:
 					return TextLib.Txt.POW_DOWN_TIMEOUT;
-				case SetupType.LightOffTimeout:
+				case SetupType.BacklightTime:
 					return TextLib.Txt.BACKLIGHT_TIMEOUT;
 				case SetupType.IpAssignment:
 					return TextLib.Txt.IP_ASSIGN;
 				case SetupType.IpAddress:
 					return TextLib.Txt.IP_ADDR;
-				case SetupType.IpSubnet:
+				case SetupType.Mask:
 					return TextLib.Txt.SUB_MASK;
-				case SetupType.IpGateway:
+				case SetupType.Gateway:
 					return TextLib.Txt.GATEWAY;
-				case SetupType.IpDns:
+				case SetupType.DnsServer:
 					return TextLib.Txt.DNS_SERVER;
 				case SetupType.Company:
 					return TextLib.Txt.COMPANY;
@@ -96,15 +96,15 @@ namespace LinkWare
 					return TextLib.Txt.SITE;
 				case SetupType.Operator:
 					return TextLib.Txt.OPERATOR;
-				case SetupType.IpDns1:
+				case SetupType.DnsServer1:
 					// The numbered DNS fields reuse the single DNS label with the index appended
 					// and no separator, e.g. label + "2".
 					return TextLib.Txt.DNS_SERVER + "1";
-				case SetupType.IpDns2:
+				case SetupType.DnsServer2:
 					return TextLib.Txt.DNS_SERVER + "2";
-				case SetupType.IpDns3:
+				case SetupType.DnsServer3:
 					return TextLib.Txt.DNS_SERVER + "3";
-				case SetupType.IpDns4:
+				case SetupType.DnsServer4:
 					return TextLib.Txt.DNS_SERVER + "4";
 			}
 			return "";
@@ -158,32 +158,32 @@ namespace LinkWare
 		/// </summary>
 		private static SetupString[] theStrings = new SetupString[]
 		{
-			new SetupString(SetupType.STOREPLOT           , (int)StoreDataSetting.AUTO                , "NO"                , null),
-			new SetupString(SetupType.STOREPLOT           , (int)StoreDataSetting.MANUAL              , "STANDARD"          , null),
-			new SetupString(SetupType.STOREPLOT           , (int)StoreDataSetting.SCREEN_SHOT         , "EXTENDED"          , null),
-			new SetupString(SetupType.STOREPLOT           , (int)StoreDataSetting.SCREEN_SHOT_DISABLE , "DISABLE_PNT"       , null),
-			new SetupString(SetupType.STOREPLOT           , (int)StoreDataSetting.SCREEN_SHOT_ENABLE  , "ENABLE_PNT"        , null),
-			new SetupString(SetupType.ReportStorage       , (int)TesterReportStorage.INTERNAL_MEMORY  , "INT_MEM"           , null),
-			new SetupString(SetupType.ReportStorage       , (int)TesterReportStorage.MEMORY_CARD      , "MEM_CARD"          , null),
-			new SetupString(SetupType.NoiseTone           , (int)NoiseToneSetting.OFF                 , "NO"                , null),
-			new SetupString(SetupType.NoiseTone           , (int)NoiseToneSetting.ON                  , "YES"               , null),
+			new SetupString(SetupType.StorePlotData           , (int)StoreDataSetting.AUTO                , "NO"                , null),
+			new SetupString(SetupType.StorePlotData           , (int)StoreDataSetting.MANUAL              , "STANDARD"          , null),
+			new SetupString(SetupType.StorePlotData           , (int)StoreDataSetting.SCREEN_SHOT         , "EXTENDED"          , null),
+			new SetupString(SetupType.StorePlotData           , (int)StoreDataSetting.SCREEN_SHOT_DISABLE , "DISABLE_PNT"       , null),
+			new SetupString(SetupType.StorePlotData           , (int)StoreDataSetting.SCREEN_SHOT_ENABLE  , "ENABLE_PNT"        , null),
+			new SetupString(SetupType.ResultLocation       , (int)TesterReportStorage.INTERNAL_MEMORY  , "INT_MEM"           , null),
+			new SetupString(SetupType.ResultLocation       , (int)TesterReportStorage.MEMORY_CARD      , "MEM_CARD"          , null),
+			new SetupString(SetupType.AudibleTone           , (int)NoiseToneSetting.OFF                 , "NO"                , null),
+			new SetupString(SetupType.AudibleTone           , (int)NoiseToneSetting.ON                  , "YES"               , null),
 			new SetupString(SetupType.AutoIncrement       , (int)AutoIncrementSetting.DISABLED        , "DISABLE_PNT"       , null),
 			new SetupString(SetupType.AutoIncrement       , (int)AutoIncrementSetting.ENABLED         , "ENABLE_PNT"        , null),
 			new SetupString(SetupType.AutoIncrement       , (int)AutoIncrementSetting.SEQUENCE        , "SEQUENCE"          , null),
-			new SetupString(SetupType.PowerLineFreq       , (int)PowerLineFreqSetting._60_HZ          , null                , "60 Hz"             ),
-			new SetupString(SetupType.PowerLineFreq       , (int)PowerLineFreqSetting._50_HZ          , null                , "50 Hz"             ),
-			new SetupString(SetupType.DateFormat          , (int)DateFormatSetting.MM_DD_YYYY         , null                , "01/31/1999"        ),
-			new SetupString(SetupType.DateFormat          , (int)DateFormatSetting.DD_MM_YYYY         , null                , "31/01/1999"        ),
-			new SetupString(SetupType.DateFormat          , (int)DateFormatSetting.DD_MM_DOT_YYYY     , null                , "31.01.1999"        ),
-			new SetupString(SetupType.DateFormat          , (int)DateFormatSetting.DD_MM_WITH_DASH_YYYY,null                , "31-01-1999"        ),
-			new SetupString(SetupType.DateFormat          , (int)DateFormatSetting.YYYY_MM_DD         , null                , "1999/01/31"        ),
-			new SetupString(SetupType.DateFormat          , (int)DateFormatSetting.YYYY_DASH_MM_DASH_DD,null                , "1999-01-31"        ),
-			new SetupString(SetupType.TimeFormat          , (int)TimeFormatSetting._12_HOUR           , null                , "12:00:00 am"       ),
-			new SetupString(SetupType.TimeFormat          , (int)TimeFormatSetting._24_HOUR           , null                , "24:00:00"          ),
-			new SetupString(SetupType.NUMFORMAT           , (int)NumberFormatSetting.RADIX_PT         , null                , "00.0"              ),
-			new SetupString(SetupType.NUMFORMAT           , (int)NumberFormatSetting.RADIX_COMMA      , null                , "00,0"              ),
-			new SetupString(SetupType.LENGTH_UNITS        , (int)LengthUnitsSetting.FEET              , "FEET_PNT"          , null                ),
-			new SetupString(SetupType.LENGTH_UNITS        , (int)LengthUnitsSetting.METERS            , "METERS_PAREN_PNT"  , null                ),
+			new SetupString(SetupType.PowerFreq       , (int)PowerLineFreqSetting._60_HZ          , null                , "60 Hz"             ),
+			new SetupString(SetupType.PowerFreq       , (int)PowerLineFreqSetting._50_HZ          , null                , "50 Hz"             ),
+			new SetupString(SetupType.DateFmt          , (int)DateFormatSetting.MM_DD_YYYY         , null                , "01/31/1999"        ),
+			new SetupString(SetupType.DateFmt          , (int)DateFormatSetting.DD_MM_YYYY         , null                , "31/01/1999"        ),
+			new SetupString(SetupType.DateFmt          , (int)DateFormatSetting.DD_MM_DOT_YYYY     , null                , "31.01.1999"        ),
+			new SetupString(SetupType.DateFmt          , (int)DateFormatSetting.DD_MM_WITH_DASH_YYYY,null                , "31-01-1999"        ),
+			new SetupString(SetupType.DateFmt          , (int)DateFormatSetting.YYYY_MM_DD         , null                , "1999/01/31"        ),
+			new SetupString(SetupType.DateFmt          , (int)DateFormatSetting.YYYY_DASH_MM_DASH_DD,null                , "1999-01-31"        ),
+			new SetupString(SetupType.TimeFmt          , (int)TimeFormatSetting._12_HOUR           , null                , "12:00:00 am"       ),
+			new SetupString(SetupType.TimeFmt          , (int)TimeFormatSetting._24_HOUR           , null                , "24:00:00"          ),
+			new SetupString(SetupType.NumberFmt           , (int)NumberFormatSetting.RADIX_PT         , null                , "00.0"              ),
+			new SetupString(SetupType.NumberFmt           , (int)NumberFormatSetting.RADIX_COMMA      , null                , "00,0"              ),
+			new SetupString(SetupType.LenUnits        , (int)LengthUnitsSetting.FEET              , "FEET_PNT"          , null                ),
+			new SetupString(SetupType.LenUnits        , (int)LengthUnitsSetting.METERS            , "METERS_PAREN_PNT"  , null                ),
 			new SetupString(SetupType.Language            , (int)LanguageSetting.CZECH                , "MLANG_CZECH"       , null                ),
 			new SetupString(SetupType.Language            , (int)LanguageSetting.ENGLISH              , "MLANG_ENGLISH"     , null                ),
 			new SetupString(SetupType.Language            , (int)LanguageSetting.FRENCH               , "MLANG_FRENCH"      , null                ),
@@ -200,15 +200,15 @@ namespace LinkWare
 			new SetupString(SetupType.Language            , (int)LanguageSetting.SWEDISH              , "MLANG_SWEDISH"     , null                ),
 			new SetupString(SetupType.Language            , (int)LanguageSetting.TRADITIONAL_CHINESE  , "MLANG_TCHINESE"    , null                ),
 			new SetupString(SetupType.Language            , (int)LanguageSetting.THAI                 , "MLANG_THAI"        , null                ),
-			new SetupString(SetupType.PowerOffTimeout     , (int)TesterPowerOffTimeoutSetting.NONE    , "NONETEXT_PNT"      , null                ),
-			new SetupString(SetupType.PowerOffTimeout     , (int)TesterPowerOffTimeoutSetting._10     , "MINUTE_10"         , null                ),
-			new SetupString(SetupType.PowerOffTimeout     , (int)TesterPowerOffTimeoutSetting._20     , "MINUTE_20"         , null                ),
-			new SetupString(SetupType.PowerOffTimeout     , (int)TesterPowerOffTimeoutSetting._30     , "MINUTE_30"         , null                ),
-			new SetupString(SetupType.LightOffTimeout     , (int)TesterLightOffTimeoutSetting.NONE    , "NONETEXT_PNT"      , null                ),
-			new SetupString(SetupType.LightOffTimeout     , (int)TesterLightOffTimeoutSetting._1      , "MINUTE_1"          , null                ),
-			new SetupString(SetupType.LightOffTimeout     , (int)TesterLightOffTimeoutSetting._5      , "MINUTE_5"          , null                ),
-			new SetupString(SetupType.LightOffTimeout     , (int)TesterLightOffTimeoutSetting._10     , "MINUTE_10"         , null                ),
-			new SetupString(SetupType.LightOffTimeout     , (int)TesterLightOffTimeoutSetting._15     , "MINUTE_15"         , null                ),
+			new SetupString(SetupType.PowerDownTime     , (int)TesterPowerOffTimeoutSetting.NONE    , "NONETEXT_PNT"      , null                ),
+			new SetupString(SetupType.PowerDownTime     , (int)TesterPowerOffTimeoutSetting._10     , "MINUTE_10"         , null                ),
+			new SetupString(SetupType.PowerDownTime     , (int)TesterPowerOffTimeoutSetting._20     , "MINUTE_20"         , null                ),
+			new SetupString(SetupType.PowerDownTime     , (int)TesterPowerOffTimeoutSetting._30     , "MINUTE_30"         , null                ),
+			new SetupString(SetupType.BacklightTime     , (int)TesterLightOffTimeoutSetting.NONE    , "NONETEXT_PNT"      , null                ),
+			new SetupString(SetupType.BacklightTime     , (int)TesterLightOffTimeoutSetting._1      , "MINUTE_1"          , null                ),
+			new SetupString(SetupType.BacklightTime     , (int)TesterLightOffTimeoutSetting._5      , "MINUTE_5"          , null                ),
+			new SetupString(SetupType.BacklightTime     , (int)TesterLightOffTimeoutSetting._10     , "MINUTE_10"         , null                ),
+			new SetupString(SetupType.BacklightTime     , (int)TesterLightOffTimeoutSetting._15     , "MINUTE_15"         , null                ),
 			new SetupString(SetupType.IpAssignment        , (int)TesterIpAssignmentSetting.STATIC_IP  , "STATIC"            , null                ),
 			new SetupString(SetupType.IpAssignment        , (int)TesterIpAssignmentSetting.DHCP       , "DHCP"              , null                ),
 		};

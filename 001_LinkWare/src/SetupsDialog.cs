@@ -308,7 +308,7 @@ namespace LinkWare
                 {
                     if (m_setups.HasType(info.type))
                     {
-                        if (info.format == SetupItemFormat.EnumNoIcons)
+                        if (info.format == SetupItemFormat.Enum)
                         {
                             DevComponents.AdvTree.Node topNode = new DevComponents.AdvTree.Node();
                             topNode.Text = SetupUtils.GetTypeName(info.type);
@@ -353,7 +353,7 @@ namespace LinkWare
                             topNode.Text = SetupUtils.GetTypeName(info.type);
                             // The top node is tagged EthernetIp whatever info.type is. The hosted
                             // control and the child node carry info.type.
-                            topNode.Tag = SetupType.EthernetIp;//Ethernet IP
+                            topNode.Tag = SetupType.IpAddress;//Ethernet IP
                             tree1.Nodes.Add(topNode);
                            
                             string strAddr = m_setups.GetSettingString(info.type, 0);
@@ -373,7 +373,7 @@ namespace LinkWare
                             node.HostedControl = address;
                             topNode.Nodes.Add(node);
                         }
-                        if (info.format == SetupItemFormat.StringList)
+                        if (info.format == SetupItemFormat.String)
                         {
                             DevComponents.AdvTree.Node topNode = new DevComponents.AdvTree.Node();
                             topNode.Text = SetupUtils.GetTypeName(info.type);
@@ -439,7 +439,7 @@ namespace LinkWare
             {
                 using (ErrMgr.StartFunction("Reading setup info from Tester of Type " + m_tester.ToString(), null))
                 {
-                    TesterConnectInfo connect = TesterSelect.SelectAttachedTester(m_tester, TesterType.NA, false);
+                    TesterConnectInfo connect = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both, false);
                     ITester tester = (connect != null ? TesterManager.ConnectToTester(connect) : null);
                     ITesterUtility tu = (tester != null ? tester.GetTesterUtilities() : null);
                     if (tu != null)
@@ -490,7 +490,7 @@ namespace LinkWare
             {
                 using (ErrMgr.StartFunction("Writing setup info from Tester of Type " + m_tester.ToString(), null))
                 {
-                    TesterConnectInfo connect = TesterSelect.SelectAttachedTester(m_tester, TesterType.NA, false);
+                    TesterConnectInfo connect = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both, false);
                     ITester tester = (connect != null ? TesterManager.ConnectToTester(connect) : null);
                     ITesterUtility tu = (tester != null ? tester.GetTesterUtilities() : null);
                     if (tu!= null)
@@ -635,7 +635,7 @@ namespace LinkWare
             {
                 foreach (SetupTypeInfo info in m_infoItems)//For Each item in List
                 {
-                    if (m_setups.HasType(info.type) && info.format == SetupItemFormat.StringList && info.items > 1)
+                    if (m_setups.HasType(info.type) && info.format == SetupItemFormat.String && info.items > 1)
                     {
                         bool foundset = false;
                         for (int index = info.items - 1; index >= 0; index--)//Work from end up to find first blank
@@ -675,9 +675,9 @@ namespace LinkWare
         private void SetupsDialog_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
             // Platforms other than these three show no help topic.
-            if (m_tester == ResultPlatform.Datatrax)
+            if (m_tester == ResultPlatform.Dtx)
                 LwHelp.ShowTopic(LwHelpTopic.SetupsDtx);
-            else if (m_tester == ResultPlatform.DSP)
+            else if (m_tester == ResultPlatform.DspGranite)
                 LwHelp.ShowTopic(LwHelpTopic.SetupsDsp);
             else if (m_tester == ResultPlatform.Mantis)
                 LwHelp.ShowTopic(LwHelpTopic.SetupsMantis);

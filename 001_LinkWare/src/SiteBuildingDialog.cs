@@ -127,8 +127,8 @@ namespace LinkWare {
 
       private void SiteBuildingDialog_HelpRequested(object sender, System.Windows.Forms.HelpEventArgs hlpevent) {
          LwHelp.ShowTopic(m_node.ImageIndex - 3 == 7 ?
-            LwHelpTopic.CONFIGURATION_SITE_PROP :
-            LwHelpTopic.CONFIGURATION_BUILDING_PROP);
+            LwHelpTopic.SiteProp :
+            LwHelpTopic.BuildingProp);
       }
 
 		/// <summary>

@@ -11,13 +11,13 @@ namespace LinkWare
         {
             switch (status)
             {
-                case ResultStatus.FAIL_RED:
-                case ResultStatus.FAIL_PAIR:
-                case ResultStatus.WARNING:
+                case ResultStatus.Fail:
+                case ResultStatus.FailStar:
+                case ResultStatus.Warning:
                     return System.Drawing.Color.Red;
-                case ResultStatus.LIMIT:
-                case ResultStatus.LENGTH_LIMIT:
-                case ResultStatus.VISUAL_LIMIT:
+                case ResultStatus.PassStar:
+                case ResultStatus.PassAcceptable:
+                case ResultStatus.FailAcceptable:
                     return System.Drawing.Color.Blue;
 
                 default:
@@ -28,7 +28,7 @@ namespace LinkWare
         //================================================================================
         public static System.Drawing.Color RedBlack(ResultStatus status)
         {
-            if (status == ResultStatus.FAIL_RED || status == ResultStatus.FAIL_PAIR || status == ResultStatus.WARNING)
+            if (status == ResultStatus.Fail || status == ResultStatus.FailStar || status == ResultStatus.Warning)
             {
                 return System.Drawing.Color.Red;
             }
@@ -41,15 +41,15 @@ namespace LinkWare
         {
             switch (status)
             {
-                case ResultStatus.FAIL_RED:
-                case ResultStatus.FAIL_PAIR:
-                case ResultStatus.WARNING:
+                case ResultStatus.Fail:
+                case ResultStatus.FailStar:
+                case ResultStatus.Warning:
                     return System.Drawing.Color.Red;
-                case ResultStatus.LIMIT:
-                case ResultStatus.LENGTH_LIMIT:
-                case ResultStatus.VISUAL_LIMIT:
+                case ResultStatus.PassStar:
+                case ResultStatus.PassAcceptable:
+                case ResultStatus.FailAcceptable:
                     return System.Drawing.Color.Blue;
-                case ResultStatus.NONE:
+                case ResultStatus.Pass:
                     return System.Drawing.Color.Green;
 
                 default:

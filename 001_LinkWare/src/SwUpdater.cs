@@ -229,11 +229,11 @@ namespace LinkWare
         {
             switch (tester)
             {
-                case ResultPlatform.DTX:  return GetSwPackage("DTX",      currentVersion);
-                case ResultPlatform.Linkr:return GetSwPackage("OptiFiber",currentVersion);
-                case ResultPlatform.VERSIV:return GetSwPackage(context=="v2"? "Versiv2" : "Versiv", currentVersion);
-                case ResultPlatform.MICRO:
-                case ResultPlatform.MICRO_DUO:return GetSwPackage("LinkIQ",   currentVersion);
+                case ResultPlatform.Dtx:  return GetSwPackage("DTX",      currentVersion);
+                case ResultPlatform.OptiFiber:return GetSwPackage("OptiFiber",currentVersion);
+                case ResultPlatform.Mantis:return GetSwPackage(context=="v2"? "Versiv2" : "Versiv", currentVersion);
+                case ResultPlatform.LinkIQ:
+                case ResultPlatform.LinkIQDuo:return GetSwPackage("LinkIQ",   currentVersion);
                 default:
                     break;
             }
@@ -251,7 +251,7 @@ namespace LinkWare
 
             string jsonUrl = MySettings.SwListAltUrl;
             if (string.IsNullOrEmpty(jsonUrl))
-                jsonUrl = UrlMgr.ZallerelSwVersionsList;
+                jsonUrl = UrlMgr.LopezSwVersionsList;
 
             string filePath = Path.GetTempPath() + "CD92WM95BJ97VC00.nosj";
 

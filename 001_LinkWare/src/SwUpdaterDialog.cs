@@ -427,7 +427,7 @@ namespace LinkWare
             {
                 switch (tester)
                 {
-                    case ResultPlatform.Viavi:
+                    case ResultPlatform.Mantis:
                         MantisSwUpdate msu = new MantisSwUpdate();
                         msu.UpdateFile = m_updateInfo.TempUpdatePath;
                         msu.Utility = util;
@@ -435,14 +435,14 @@ namespace LinkWare
                         updateDone = true;
                         break;
 
-                    case ResultPlatform.DTX:
+                    case ResultPlatform.Dtx:
                         DtxSwUpdate dsu = new DtxSwUpdate();
                         dsu.UpdateFile = m_updateInfo.TempUpdatePath;
                         dsu.Utility = util;
                         dsu.Update();
                         updateDone = true;
                         break;
-                    case ResultPlatform.Arroyo:
+                    case ResultPlatform.OptiFiber:
                         OFSwUpdate of = new OFSwUpdate();
                         of.UpdateFile = m_updateInfo.TempUpdatePath;
                         of.Utility = util;

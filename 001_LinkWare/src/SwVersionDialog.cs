@@ -49,7 +49,7 @@ namespace LinkWare
 			// Load sw info
 			using (ErrMgr.StartFunction("Reading sw verion info from Tester of Type " + m_tester.ToString()))
 			{
-				TesterConnectInfo testerConnectInfo = TesterSelect.SelectAttachedTester(m_tester, TesterType.Tester, false);
+				TesterConnectInfo testerConnectInfo = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both, false);
 				ITester testerInterface = null;
 				if (testerConnectInfo != null)
 					testerInterface = TesterManager.ConnectToTester(testerConnectInfo);
@@ -154,15 +154,15 @@ namespace LinkWare
 		}
 		private void SwVersionDialog_HelpRequested(object sender, HelpEventArgs hlpevent)
 		{
-			if (m_tester == ResultPlatform.DTX)
+			if (m_tester == ResultPlatform.Dtx)
 			{
                 LwHelp.ShowTopic(LwHelpTopic.SwVersionDtx);
             }
-			else if (m_tester == ResultPlatform.DSP)
+			else if (m_tester == ResultPlatform.DspGranite)
 			{
                 LwHelp.ShowTopic(LwHelpTopic.SwVersionDsp);
 			}
-			else if (m_tester == ResultPlatform.VERSIV)
+			else if (m_tester == ResultPlatform.Mantis)
 			{
                 LwHelp.ShowTopic(LwHelpTopic.SwVersionMantis);
 			}

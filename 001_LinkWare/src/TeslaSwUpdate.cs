@@ -53,7 +53,7 @@ namespace LinkWare {
       MainForm mf = LinkWareApp.MF;
       if ( mf != null ) mf.Cursor = Cursors.WaitCursor;
 
-      TesterConnectInfo info = TesterSelect.SelectAttachedTester( ResultPlatform.WINTESLA, TesterType.XFR7000 , false );
+      TesterConnectInfo info = TesterSelect.SelectAttachedTester( ResultPlatform.Tesla, TesterType.Both , false );
       var tester = info == null ? null : TesterManager.ConnectToTester( info );
       // A cancelled selection or a failed connection returns false after the cursor is restored.
       if( tester == null ) {
@@ -128,13 +128,13 @@ namespace LinkWare {
 
           // Any status not listed here counts as success.
           switch ( s ) {
-            case UpdateStat.FAIL:   MyMessageBox.Show( TextLib.Txt.FAIL_WRITE, LinkWareApp.Name ); break;
+            case UpdateStat.FailedWritting:   MyMessageBox.Show( TextLib.Txt.FAIL_WRITE, LinkWareApp.Name ); break;
             // "(1)" marks data the tester rejected; "(2)" marks an empty file.
-            case UpdateStat.INVALID_FILE: MyMessageBox.Show( TextLib.Txt.BAD_DATA_FILE + " (1)", LinkWareApp.Name ); break;
-            case UpdateStat.NO_CHANGE: MyMessageBox.Show( TextLib.Txt.SWU_NOT_NEEDED, LinkWareApp.Name ); break;
-            case UpdateStat.TESTER_BUSY: MyMessageBox.Show( TextLib.Txt.TESTER_BUSY, LinkWareApp.Name ); break;
-            case UpdateStat.NO_FILE: MyMessageBox.Show( TextLib.Txt.SWU_MISSING, LinkWareApp.Name ); break;
-            case UpdateStat.LOW_BATTERY: MyMessageBox.Show( TextLib.Txt.SWU_LOW_BAT, LinkWareApp.Name ); break;
+            case UpdateStat.BadFile: MyMessageBox.Show( TextLib.Txt.BAD_DATA_FILE + " (1)", LinkWareApp.Name ); break;
+            case UpdateStat.NotNeeded: MyMessageBox.Show( TextLib.Txt.SWU_NOT_NEEDED, LinkWareApp.Name ); break;
+            case UpdateStat.Busy: MyMessageBox.Show( TextLib.Txt.TESTER_BUSY, LinkWareApp.Name ); break;
+            case UpdateStat.NoFile: MyMessageBox.Show( TextLib.Txt.SWU_MISSING, LinkWareApp.Name ); break;
+            case UpdateStat.BatteryLow: MyMessageBox.Show( TextLib.Txt.SWU_LOW_BAT, LinkWareApp.Name ); break;
             default: r = true; break;
           }
         }

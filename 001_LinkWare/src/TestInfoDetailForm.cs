@@ -70,15 +70,15 @@ namespace LinkWare
 
             // LinkIQ results fill the labels through a separate slot layout and return. None of
             // the code below runs for them.
-            bool isLinkIQ = (m_recMetaData.Platform == ResultPlatform.linkiqsmallform ||
-                      m_recMetaData.Platform == ResultPlatform.linkiqlargeform) ? true : false;
+            bool isLinkIQ = (m_recMetaData.Platform == ResultPlatform.LinkIQ ||
+                      m_recMetaData.Platform == ResultPlatform.LinkIQDuo) ? true : false;
 
             if (isLinkIQ)
             {
-                var isCableResult = m_recMetaData.Type == TestID.cable.ToString();
-                var isSwitchResult = m_recMetaData.Type == TestID.switchpoe.ToString();
-                var isTelcoResult = m_recMetaData.Type == TestID.telco.ToString();
-                var isWifiResult = m_recMetaData.Type == TestID.wificonnectpass.ToString();
+                var isCableResult = m_recMetaData.Type == TestID.Cable.ToString();
+                var isSwitchResult = m_recMetaData.Type == TestID.SwitchAndPoe.ToString();
+                var isTelcoResult = m_recMetaData.Type == TestID.TelcoPassivePoe.ToString();
+                var isWifiResult = m_recMetaData.Type == TestID.WifiConnect.ToString();
                 UpdateLinkIQTesterInformation(isCableResult, isSwitchResult, isTelcoResult, isWifiResult);
                 return;
             }
@@ -128,8 +128,8 @@ namespace LinkWare
             if (TesterInterfaceBase.LwDataDate.DateTimeNotSet != m_testMetaData.TestTime)
             {
                 string testEvent;
-                // Optima results show the date without the time.
-                if (m_recMetaData.Platform == ResultPlatform.optima)
+                // SimplifiberPro results show the date without the time.
+                if (m_recMetaData.Platform == ResultPlatform.SimplifiberPro)
                 {
                     testEvent = LWDate.DateOnly(m_testMetaData.TestTime);
                 }
@@ -207,9 +207,9 @@ namespace LinkWare
 
             //-----------------------------------------------------------------------------------------------------------------
             txtIndex = 0;
-            // Media rows restart at slot 0 of lblMediaInfo. MediaType.None skips media, cable type
+            // Media rows restart at slot 0 of lblMediaInfo. MediaType.NotSet skips media, cable type
             // and NVP rows, but the end names below are still shown from slot 0.
-            if (m_testMetaData.CableInfo.Media != MediaType.None)
+            if (m_testMetaData.CableInfo.Media != MediaType.NotSet)
             {
                 lblMediaInfo[txtIndex].Text = string.Format("{0}: {1}", Txt.MEDIA_TYPE, EnumString.Text(m_testMetaData.CableInfo.Media));
                 txtIndex++;
@@ -222,8 +222,8 @@ namespace LinkWare
 
                 switch (m_testMetaData.CableInfo.Media)
                 {
-                    case MediaType.CopperUTP:
-                    case MediaType.CopperSTP:
+                    case MediaType.TwistedPair:
+                    case MediaType.Coax:
                         float nvpAsFloat = m_testMetaData.CableInfo.NVP;
                         // NaN means no NVP was stored. The value is shown with no decimals plus
                         // "%".

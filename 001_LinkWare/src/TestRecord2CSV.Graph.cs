@@ -48,9 +48,9 @@ namespace LinkWare
             ResultStatus status = md.Status; 
             // Statuses are reduced to pass or fail for this report: bad adapter and not tested
             // count as fail, and limit counts as pass.
-            if (status == ResultStatus.BadAdpter
-                || status == ResultStatus.NotTested) status = ResultStatus.Fail;
-            if (status == ResultStatus.Limit) status = ResultStatus.Pass;
+            if (status == ResultStatus.Invalid
+                || status == ResultStatus.NotSet) status = ResultStatus.Fail;
+            if (status == ResultStatus.PassStar) status = ResultStatus.Pass;
             oneLine = oneLine + OutputString(EnumString.Text(status)) + "\r\n";
 
             oneLine += OutputString(Txt.HEADROOM);

@@ -73,11 +73,11 @@ namespace LinkWare
                 ResultStatus stat = rm.Status;
                 // Marginal and warning outcomes collapse to plain Pass or Fail, so the summary
                 // shows only the main result.
-                if (stat == ResultStatus.PassMarginal || stat == ResultStatus.PassWarning)
+                if (stat == ResultStatus.PassStar)
                 {
                     stat = ResultStatus.Pass;
                 }
-                if (stat == ResultStatus.FailMarginal)
+                if (stat == ResultStatus.FailStar)
                 {
                     stat = ResultStatus.Fail;
                 }
@@ -88,7 +88,7 @@ namespace LinkWare
                 ResultBrief rb = m_rec.GetBrief();
                 // The headroom row takes the brief's copper headroom measurement, requested with
                 // NEXT as the test id.
-                SingleMeasurement worst = (rb != null) ? rb.GetCopperHeadroomMsmt(TestID.NEXT) : null;
+                SingleMeasurement worst = (rb != null) ? rb.GetCopperHeadroomMsmt(TestID.Next) : null;
                 if (worst != null)
                 {
                     res += OutputString(worst.Margin.ConvertToString());
@@ -138,14 +138,14 @@ namespace LinkWare
                 res += OutputString("Record Type");
                 res += OutputString((rm.HorizontalRecord) ? "Horizontal" : "Backbone") + "\r\n";
                 res += OutputString("Wiremap Result");
-                TestBrief tb = (rb != null) ? rb[TestID.Wiremap] : null;
+                TestBrief tb = (rb != null) ? rb[TestID.WireMap] : null;
                 if (tb != null)
                 {
                     res += OutputString(EnumString.Text(tb.GetTestStatus()));
                 }
                 res += "\r\n";
                 res += OutputString("Length");
-                tb = (rb != null) ? rb[TestID.Length] : null;
+                tb = (rb != null) ? rb[TestID.LengthCopper] : null;
                 SingleMeasurement msmt = (tb != null) ? tb.GetWorstMeasurement() : null;
                 if (msmt != null)
                 {
@@ -156,7 +156,7 @@ namespace LinkWare
                 res += OutputString("Units");
                 res += OutputString(UnitMgr.LengthOptionIsMeters() ? "m" : TextLib.Txt.FT) + "\r\n";
                 res += OutputString("Prop. Delay");
-                tb = (rb != null) ? rb[TestID.Delay] : null;
+                tb = (rb != null) ? rb[TestID.PropDelay] : null;
                 msmt = (tb != null) ? tb.GetWorstMeasurement() : null;
                 if (msmt != null)
                 {
@@ -164,7 +164,7 @@ namespace LinkWare
                 }
                 res += "\r\n";
                 res += OutputString("Delay Skew");
-                tb = (rb != null) ? rb[TestID.Skew] : null;
+                tb = (rb != null) ? rb[TestID.DelaySkew] : null;
                 msmt = (tb != null) ? tb.GetWorstMeasurement() : null;
                 if (msmt != null)
                 {
@@ -173,11 +173,11 @@ namespace LinkWare
                 res += "\r\n";
 
                 res += OutputString("IL Margin");
-                tb = (rb != null) ? rb[TestID.IL] : null;
+                tb = (rb != null) ? rb[TestID.InsertionLoss] : null;
                 // Tests without a limit have no margin, so their row ends with only the label. A
                 // failing insertion loss reports the worst value's margin instead of the smallest
                 // margin.
-                if (tb != null && tb.GetTestStatus() != ResultStatus.NoLimit)
+                if (tb != null && tb.GetTestStatus() != ResultStatus.NotSet)
                 {
                     if (tb.GetTestStatus() == ResultStatus.Fail)
                     {
@@ -195,8 +195,8 @@ namespace LinkWare
                 res += "\r\n";
 
                 res += OutputString("NEXT Margin");
-                tb = (rb != null) ? rb[TestID.NEXT] : null;
-                if (tb != null && tb.GetTestStatus() != ResultStatus.NoLimit)
+                tb = (rb != null) ? rb[TestID.Next] : null;
+                if (tb != null && tb.GetTestStatus() != ResultStatus.NotSet)
                 {
                     msmt = (tb != null) ? tb.GetWorstMarginMeasurement(0) : null;
                     if (msmt != null)
@@ -208,7 +208,7 @@ namespace LinkWare
 
                 res += OutputString("RL Margin");
                 tb = (rb != null) ? rb[TestID.ReturnLoss] : null;
-                if (tb != null && tb.GetTestStatus() != ResultStatus.NoLimit)
+                if (tb != null && tb.GetTestStatus() != ResultStatus.NotSet)
                 {
                     msmt = (tb != null) ? tb.GetWorstMarginMeasurement(0) : null;
                     if (msmt != null)
@@ -219,8 +219,8 @@ namespace LinkWare
                 res += "\r\n";
 
                 res += OutputString("ACR-N Margin");
-                tb = (rb != null) ? rb[TestID.ACRN] : null;
-                if (tb != null && tb.GetTestStatus() != ResultStatus.NoLimit)
+                tb = (rb != null) ? rb[TestID.AcrN] : null;
+                if (tb != null && tb.GetTestStatus() != ResultStatus.NotSet)
                 {
                     msmt = (tb != null) ? tb.GetWorstMarginMeasurement(0) : null;
                     if (msmt != null)
@@ -231,8 +231,8 @@ namespace LinkWare
                 res += "\r\n";
 
                 res += OutputString("ACR-F Margin");
-                tb = (rb != null) ? rb[TestID.ACRF] : null;
-                if (tb != null && tb.GetTestStatus() != ResultStatus.NoLimit)
+                tb = (rb != null) ? rb[TestID.AcrF] : null;
+                if (tb != null && tb.GetTestStatus() != ResultStatus.NotSet)
                 {
                     msmt = (tb != null) ? tb.GetWorstMarginMeasurement(0) : null;
                     if (msmt != null)
@@ -243,8 +243,8 @@ namespace LinkWare
                 res += "\r\n";
 
                 res += OutputString("PS NEXT Margin");
-                tb = (rb != null) ? rb[TestID.PSNEXT] : null;
-                if (tb != null && tb.GetTestStatus() != ResultStatus.NoLimit)
+                tb = (rb != null) ? rb[TestID.PsNext] : null;
+                if (tb != null && tb.GetTestStatus() != ResultStatus.NotSet)
                 {
                     msmt = (tb != null) ? tb.GetWorstMarginMeasurement(0) : null;
                     if (msmt != null)
@@ -255,8 +255,8 @@ namespace LinkWare
                 res += "\r\n";
 
                 res += OutputString("PS ACR-N Margin");
-                tb = (rb != null) ? rb[TestID.PSACRN] : null;
-                if (tb != null && tb.GetTestStatus() != ResultStatus.NoLimit)
+                tb = (rb != null) ? rb[TestID.PsAcrN] : null;
+                if (tb != null && tb.GetTestStatus() != ResultStatus.NotSet)
                 {
                     msmt = (tb != null) ? tb.GetWorstMarginMeasurement(0) : null;
                     if (msmt != null)
@@ -267,8 +267,8 @@ namespace LinkWare
                 res += "\r\n";
 
                 res += OutputString("PS ACR-F Margin");
-                tb = (rb != null) ? rb[TestID.PSACRF] : null;
-                if (tb != null && tb.GetTestStatus() != ResultStatus.NoLimit)
+                tb = (rb != null) ? rb[TestID.PsAcrF] : null;
+                if (tb != null && tb.GetTestStatus() != ResultStatus.NotSet)
                 {
                     msmt = (tb != null) ? tb.GetWorstMarginMeasurement(0) : null;
                     if (msmt != null)
@@ -301,10 +301,10 @@ namespace LinkWare
                 // If any one of these four tests is present, all four column groups are added. The
                 // same flag widens the header, so FrequencyHeader and this list must change
                 // together.
-                bool hasExtra = m_cuRes.HasFrequencyTest(TestIDFrequency.TCL) || 
-                                m_cuRes.HasFrequencyTest(TestIDFrequency.CDNEXT) ||
-                                m_cuRes.HasFrequencyTest(TestIDFrequency.CMRL) ||
-                                m_cuRes.HasFrequencyTest(TestIDFrequency.ELTCTL);
+                bool hasExtra = m_cuRes.HasFrequencyTest(TestIDFrequency.Tcl) || 
+                                m_cuRes.HasFrequencyTest(TestIDFrequency.CdNext) ||
+                                m_cuRes.HasFrequencyTest(TestIDFrequency.CmRl) ||
+                                m_cuRes.HasFrequencyTest(TestIDFrequency.ElTctl);
 
                 
                 res = FrequencyHeader(hasExtra);
@@ -312,20 +312,20 @@ namespace LinkWare
                 // This order must match the header groups: NEXT, ACR-N, RL, PS NEXT, PS ACR-N,
                 // ACR-F, PS ACR-F, then the optional four. Insertion loss comes first and has no
                 // remote group.
-                TestID[] backbone = new TestID[]{TestID.NEXT,TestID.ACRN,TestID.ReturnLoss,
-                                                 TestID.PSNEXT,TestID.PSACRN,TestID.ACRF,TestID.PSACRF};
+                TestID[] backbone = new TestID[]{TestID.Next,TestID.AcrN,TestID.ReturnLoss,
+                                                 TestID.PsNext,TestID.PsAcrN,TestID.AcrF,TestID.PsAcrF};
                 if (hasExtra)
                 {
-                    backbone = new TestID[]{TestID.NEXT,TestID.ACRN,TestID.ReturnLoss,TestID.PSNEXT,TestID.PSACRN,TestID.ACRF,TestID.PSACRF,
-                                            TestID.TCL, TestID.CDNEXT, TestID.CMRL, TestID.ELTCTL};
+                    backbone = new TestID[]{TestID.Next,TestID.AcrN,TestID.ReturnLoss,TestID.PsNext,TestID.PsAcrN,TestID.AcrF,TestID.PsAcrF,
+                                            TestID.Tcl, TestID.CdNext, TestID.CmRl, TestID.ElTctl};
                 }
 
                 List<SeriesMeasurement> curves = new List<SeriesMeasurement>();
 
-                PlotDataTp plot = m_cuRes.GetPlotDataTp(TestID.IL, CopperEnd.Main);
+                PlotDataTp plot = m_cuRes.GetPlotDataTp(TestID.InsertionLoss, CopperEnd.Main);
                 if (plot != null)
                 {
-                    curves.Add(plot.GetLimitCurve(PairID.None));
+                    curves.Add(plot.GetLimitCurve(PairID.NotSet));
                     foreach (PairID pair in plot.Pairs)
                     {
                         curves.Add(plot.GetPairCurve(pair));
@@ -347,7 +347,7 @@ namespace LinkWare
                     plot = m_cuRes.GetPlotDataTp(test, CopperEnd.Main);
                     if (plot != null)
                     {
-                        curves.Add(plot.GetLimitCurve(PairID.None));
+                        curves.Add(plot.GetLimitCurve(PairID.NotSet));
                         foreach (PairID pair in plot.Pairs)
                         {
                             curves.Add(plot.GetPairCurve(pair));
@@ -441,24 +441,24 @@ namespace LinkWare
             string[] pairIL = new string[4];
             string[] pairNEXT = new string[6];
             string[] pairACRF = new string[12];
-            TwistedPairLabels labels = m_cuRes.GetPairLabels(TestID.IL);
+            TwistedPairLabels labels = m_cuRes.GetPairLabels(TestID.InsertionLoss);
             for (int i = 0; i < 4; i++)
             {
-                // PairID values from G12 are taken as four consecutive enum members, and from P12
+                // PairID values from Pair12 are taken as four consecutive enum members, and from Pair12_36
                 // as twelve. Reordering the enum would shift these labels.
-                pairIL[i] = "\"" + labels[PairID.G12 + i] + "\"";
+                pairIL[i] = "\"" + labels[PairID.Pair12 + i] + "\"";
             }
-            labels = m_cuRes.GetPairLabels(TestID.NEXT);
-            pairNEXT[0] = "\"" + labels[PairID.P12] + "\"";
-            pairNEXT[1] = "\"" + labels[PairID.P13] + "\"";
-            pairNEXT[2] = "\"" + labels[PairID.P14] + "\"";
-            pairNEXT[3] = "\"" + labels[PairID.P23] + "\"";
-            pairNEXT[4] = "\"" + labels[PairID.P24] + "\"";
-            pairNEXT[5] = "\"" + labels[PairID.P34] + "\"";
-            labels = m_cuRes.GetPairLabels(TestID.ACRF);
+            labels = m_cuRes.GetPairLabels(TestID.Next);
+            pairNEXT[0] = "\"" + labels[PairID.Pair12_36] + "\"";
+            pairNEXT[1] = "\"" + labels[PairID.Pair12_45] + "\"";
+            pairNEXT[2] = "\"" + labels[PairID.Pair12_78] + "\"";
+            pairNEXT[3] = "\"" + labels[PairID.Pair36_45] + "\"";
+            pairNEXT[4] = "\"" + labels[PairID.Pair36_78] + "\"";
+            pairNEXT[5] = "\"" + labels[PairID.Pair45_78] + "\"";
+            labels = m_cuRes.GetPairLabels(TestID.AcrF);
             for (int i = 0; i < 12; i++)
             {
-                pairACRF[i] = "\"" + labels[PairID.P12 + i] + "\"";
+                pairACRF[i] = "\"" + labels[PairID.Pair12_36 + i] + "\"";
             }
 
             // The first row names each group in its first column, then pads with separators up to
@@ -780,7 +780,7 @@ namespace LinkWare
                 int longest = 0;
                 SeriesMeasurement[] hdtdr = new SeriesMeasurement[4];
                 SeriesMeasurement window = null;
-                PlotDataTp plot = m_cuRes.GetPlotDataTp(TestID.HDTDR, CopperEnd.Main);
+                PlotDataTp plot = m_cuRes.GetPlotDataTp(TestID.Tdr, CopperEnd.Main);
                 if (plot != null)
                 {
                     // HDTDR and HDTDX plots are converted to feet when the length option is feet,
@@ -815,7 +815,7 @@ namespace LinkWare
                 int lengthLongest = 0;
                 SeriesMeasurement[] hdtdx = new SeriesMeasurement[6];
                 SeriesMeasurement lengthWindow = null;
-                plot = m_cuRes.GetPlotDataTp(TestID.HDTDX, CopperEnd.Main);
+                plot = m_cuRes.GetPlotDataTp(TestID.Tdx, CopperEnd.Main);
                 if (plot != null)
                 {
                     if (UnitMgr.LengthOptionIsFeet())
@@ -905,18 +905,18 @@ namespace LinkWare
             string[] hdtdx = new string[6];
             // HDTDR columns reuse the insertion loss pair labels and HDTDX columns reuse the NEXT
             // pair-combination labels.
-            TwistedPairLabels labels = m_cuRes.GetPairLabels(TestID.IL);
+            TwistedPairLabels labels = m_cuRes.GetPairLabels(TestID.InsertionLoss);
             for (int i = 0; i < 4; i++)
             {
-                hdtdr[i] = "\"" + labels[PairID.G12 + i] + "\"";
+                hdtdr[i] = "\"" + labels[PairID.Pair12 + i] + "\"";
             }
-            labels = m_cuRes.GetPairLabels(TestID.NEXT);
-            hdtdx[0] = "\"" + labels[PairID.P12] + "\"";
-            hdtdx[1] = "\"" + labels[PairID.P13] + "\"";
-            hdtdx[2] = "\"" + labels[PairID.P14] + "\"";
-            hdtdx[3] = "\"" + labels[PairID.P23] + "\"";
-            hdtdx[4] = "\"" + labels[PairID.P24] + "\"";
-            hdtdx[5] = "\"" + labels[PairID.P34] + "\"";
+            labels = m_cuRes.GetPairLabels(TestID.Next);
+            hdtdx[0] = "\"" + labels[PairID.Pair12_36] + "\"";
+            hdtdx[1] = "\"" + labels[PairID.Pair12_45] + "\"";
+            hdtdx[2] = "\"" + labels[PairID.Pair12_78] + "\"";
+            hdtdx[3] = "\"" + labels[PairID.Pair36_45] + "\"";
+            hdtdx[4] = "\"" + labels[PairID.Pair36_78] + "\"";
+            hdtdx[5] = "\"" + labels[PairID.Pair45_78] + "\"";
 
             string res = "";
             res += m_sep.ToString();

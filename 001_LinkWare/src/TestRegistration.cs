@@ -113,13 +113,13 @@ namespace LinkWare
                     break;
 
                 case Scenario.TesterNotConnected:
-                    readTesterConfig.ReadStatus = RegistrationState.DeviceInfoReadStatus.NotConnected;
+                    readTesterConfig.ReadStatus = RegistrationState.DeviceInfoReadStatus.TesterNotConnected;
                     // Reads fail twice with NotConnected, then the third read succeeds.
                     readTesterConfig.ReadFailCount = 2;
                     break;
 
                 case Scenario.TesterReadError:
-                    readTesterConfig.ReadStatus = RegistrationState.DeviceInfoReadStatus.Error;
+                    readTesterConfig.ReadStatus = RegistrationState.DeviceInfoReadStatus.ReadError;
                     break;
 
                 case Scenario.TesterDeserializationError:
@@ -149,31 +149,31 @@ namespace LinkWare
                     break;
 
                 case Scenario.ServiceTimeOut:
-                    registerConfig.RegisterStatus = RegistrationState.RegisterRequestStatus.Timeout;
+                    registerConfig.RegisterStatus = RegistrationState.RegisterRequestStatus.TimedOut;
                     // Timeout fails once with a 4 s simulated delay; later calls succeed.
                     registerConfig.RegisterFailCount = 1;
                     break;
 
                 case Scenario.ServiceError:
-                    registerConfig.RegisterStatus = RegistrationState.RegisterRequestStatus.Error;
+                    registerConfig.RegisterStatus = RegistrationState.RegisterRequestStatus.ServiceError;
                     // With the default fail count of 0, RegisterDevices never takes the failure
                     // branch, so this status only travels with the success results.
                     break;
 
                 case Scenario.UnrecognizedRequestData:
-                    registerConfig.RegisterStatus = RegistrationState.RegisterRequestStatus.UnrecognizedRequestData;
+                    registerConfig.RegisterStatus = RegistrationState.RegisterRequestStatus.BadRequestData;
                     break;
 
                 case Scenario.UnrecognizedResponseData:
-                    registerConfig.RegisterStatus = RegistrationState.RegisterRequestStatus.UnrecognizedResponseData;
+                    registerConfig.RegisterStatus = RegistrationState.RegisterRequestStatus.BadResponseData;
                     break;
 
                 case Scenario.TesterWriteError:
-                    writeTesterConfig.WriteStatus = RegistrationState.RegInfoWriteStatus.Error;
+                    writeTesterConfig.WriteStatus = RegistrationState.RegInfoWriteStatus.WriteError;
                     break;
 
                 case Scenario.TesterWriteNotConnected:
-                    writeTesterConfig.WriteStatus = RegistrationState.RegInfoWriteStatus.NotConnected;
+                    writeTesterConfig.WriteStatus = RegistrationState.RegInfoWriteStatus.TesterNotConnected;
                     // One write fails, then the retry succeeds, as the scenario text says.
                     writeTesterConfig.WriteFailCount = 1;
                     break;
@@ -410,7 +410,7 @@ namespace LinkWare
             {
                 // Bad JSON leaves the device list null, so ReadRegInfo falls back to generating
                 // devices with this Error status.
-                m_readStatus = RegistrationState.DeviceInfoReadStatus.Error;
+                m_readStatus = RegistrationState.DeviceInfoReadStatus.ReadError;
             }
         }
 
@@ -470,7 +470,7 @@ namespace LinkWare
             if (m_writeStatus != RegistrationState.RegInfoWriteStatus.Success)
             {
                 // Unknown always fails and ignores the fail count.
-                if (m_writeStatus == RegistrationState.RegInfoWriteStatus.Unknown)
+                if (m_writeStatus == RegistrationState.RegInfoWriteStatus.NotAttempted)
                 {
                     return false;
                 }
@@ -507,7 +507,7 @@ namespace LinkWare
                     }
 
                     // simulate time to make database request to cloud service
-                    if(m_regStatus == RegistrationState.RegisterRequestStatus.Timeout)
+                    if(m_regStatus == RegistrationState.RegisterRequestStatus.TimedOut)
                     {
                         System.Threading.Thread.Sleep(4000);
                     }
@@ -518,7 +518,7 @@ namespace LinkWare
                 DeviceInfo[] unregisteredDevices = regState.DeviceInfoUnregistered;
                 if (unregisteredDevices == null || unregisteredDevices.Length == 0)
                 {
-                    regState.UpdateRegInfoFromService(regInfoList, RegistrationState.RegisterRequestStatus.NoDevices);
+                    regState.UpdateRegInfoFromService(regInfoList, RegistrationState.RegisterRequestStatus.NoDevicesToRegister);
                 }
                 else
                 {
@@ -533,11 +533,11 @@ namespace LinkWare
                         if (regErrorCount <= 0)
                         {
                             regInfoList[i].Product_RegistrationDate = DateTime.Now;
-                            regInfoList[i].ErrorEnum = RegInfo.RegErrorCode.None;
+                            regInfoList[i].ErrorEnum = RegInfo.RegErrorCode.Success;
                         }
                         else
                         {
-                            regInfoList[i].ErrorEnum = RegInfo.RegErrorCode.MachineIdDuplicate;
+                            regInfoList[i].ErrorEnum = RegInfo.RegErrorCode.OtherError;
                             --regErrorCount;
                         }
                     }

@@ -59,11 +59,11 @@ namespace LinkWare
 			// The stored model overrides the DTX default set in the designer. Any value other than
 			// DTX or OPTIFIBER selects Mantis.
 			int n = MySettings.FileUtilTesterType;
-			if (n == (int)ResultPlatform.DTX)
+			if (n == (int)ResultPlatform.Dtx)
 			{
 				rbDTX.Checked = true;
 			}
-			else if (n == (int)ResultPlatform.OPTIFIBER)
+			else if (n == (int)ResultPlatform.OptiFiber)
 			{
 				rbOptiFiber.Checked = true;
 			}
@@ -180,20 +180,20 @@ namespace LinkWare
 		{
 			if (m_connected == false)
 			{
-				m_tester = ResultPlatform.DTX;
+				m_tester = ResultPlatform.Dtx;
 				// DTX is the fallback when neither of the other buttons is checked.
 				if (rbOptiFiber.Checked)
 				{
-					m_tester = ResultPlatform.OPTIFIBER;
+					m_tester = ResultPlatform.OptiFiber;
 				}
 				if (rbMantis.Checked)
 				{
-					m_tester = ResultPlatform.MANTIS;
+					m_tester = ResultPlatform.Mantis;
 				}
 
                 // m_connected and the saved model change only if all three steps return non-null.
                 // A failure leaves the dialog disconnected.
-                m_testerInfo = TesterSelect.SelectAttachedTester(m_tester, TesterType.SCANNER, false);
+                m_testerInfo = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both, false);
                 if (m_testerInfo != null)
 				{
 					m_iTester = LinkWareData.TesterManager.ConnectToTester(m_testerInfo);

@@ -117,7 +117,7 @@ namespace LinkWare
 
     public static class TesterSelect
     {
-        public static ITester GetTester(ResultPlatform testerPlatform, TesterType testerType = TesterType.Normal)
+        public static ITester GetTester(ResultPlatform testerPlatform, TesterType testerType = TesterType.Both)
         {
             // Returns null both when no tester is found and when the user cancels the dialog.
             TesterConnectInfo info = SelectAttachedTester(testerPlatform, testerType);
@@ -127,7 +127,7 @@ namespace LinkWare
             return LinkWareData.TesterManager.ConnectToTester(info);
         }
 
-        public static IImporter GetImporter(ResultPlatform testerPlatform, TesterType testerType = TesterType.Normal)
+        public static IImporter GetImporter(ResultPlatform testerPlatform, TesterType testerType = TesterType.Both)
         {
             ITester tester = GetTester(testerPlatform, testerType);
             if (tester == null)
@@ -135,7 +135,7 @@ namespace LinkWare
             return tester.GetImporter();
         }
 
-        public static ITesterUtility GetTesterUtilities(ResultPlatform testerPlatform, TesterType testerType = TesterType.Normal)
+        public static ITesterUtility GetTesterUtilities(ResultPlatform testerPlatform, TesterType testerType = TesterType.Both)
         {
             ITester tester = GetTester(testerPlatform, testerType);
             if (tester == null)
@@ -143,7 +143,7 @@ namespace LinkWare
             return tester.GetTesterUtilities();
         }
 
-        public static ITesterProjectSetup GetProjectSetupUtility(ResultPlatform testerPlatform, TesterType testerType = TesterType.Normal)
+        public static ITesterProjectSetup GetProjectSetupUtility(ResultPlatform testerPlatform, TesterType testerType = TesterType.Both)
         {
             ITester tester = GetTester(testerPlatform, testerType);
             if (tester == null)
@@ -195,12 +195,12 @@ namespace LinkWare
             string deviceUserPass = string.Empty;
             if(MySettings.lstDeviceCredentials.Count > 0)
             {
-                // When several entries match, the last one wins. Both VersivHoneywell and
-                // VersivSSH names feed the SSH credential. Either string stays empty when nothing
+                // When several entries match, the last one wins. Both LinkIQ and
+                // LinkIQDuo names feed the SSH credential. Either string stays empty when nothing
                 // matches.
                 foreach(MySettings.DeviceCredentials crd in MySettings.lstDeviceCredentials)
                 {
-                    if (crd.DeviceName == ResultPlatform.VersivHoneywell.ToString() || crd.DeviceName == ResultPlatform.VersivSSH.ToString())
+                    if (crd.DeviceName == ResultPlatform.LinkIQ.ToString() || crd.DeviceName == ResultPlatform.LinkIQDuo.ToString())
                         deviceSshUserPass = crd.GetFormattedCrds();
                     if(crd.DeviceName == "Versiv")
                         deviceUserPass = crd.GetFormattedCrds();
@@ -214,9 +214,9 @@ namespace LinkWare
                 {
                     string platformText;
                     // The model is preferred, then the platform, then a generic label.
-                    if( connectInfo.Model != TesterModel.Unknown )
+                    if( connectInfo.Model != TesterModel.NotSet )
                         platformText = EnumString.Text( connectInfo.Model );
-                    else if( connectInfo.Platform != ResultPlatform.NotInitialized )
+                    else if( connectInfo.Platform != ResultPlatform.NotSet )
                         platformText = EnumString.Text( connectInfo.Platform );
                     else
                         platformText = TextLib.Txt.TESTER;
@@ -251,7 +251,7 @@ namespace LinkWare
             else if (!isSSH)
             {
                 string testerPlatform = EnumString.Text(tester);
-                if (tester == ResultPlatform.Sim70)
+                if (tester == ResultPlatform.Mantis)
                     MyMessageBox.Show(testerPlatform + ": " + TextLib.Txt.NOT_CONNECTED_TO_VPN, LinkWareApp.Name);
                 else if (tester == ResultPlatform.Tesla)
                     MyMessageBox.Show(TextLib.Txt.TESLA_CANNOT_CONNECT, LinkWareApp.Name);
@@ -280,7 +280,7 @@ namespace LinkWare
             {
                 foreach (MySettings.DeviceCredentials crd in MySettings.lstDeviceCredentials)
                 {
-                    if (crd.DeviceName == ResultPlatform.VersivHoneywell.ToString() || crd.DeviceName == ResultPlatform.VersivSSH.ToString())
+                    if (crd.DeviceName == ResultPlatform.LinkIQ.ToString() || crd.DeviceName == ResultPlatform.LinkIQDuo.ToString())
                         deviceSshUserPass = crd.GetFormattedCrds();
                     if (crd.DeviceName == "Versiv")
                         deviceUserPass = crd.GetFormattedCrds();

@@ -64,23 +64,22 @@ namespace LinkWare
             {
                 case RecTbl.SortStatus.Pass:
                     return ResultStatus.Pass;
-                case RecTbl.SortStatus.Limit:
-                    return ResultStatus.Limit;
-                case RecTbl.SortStatus.NoLimit:
-                    return ResultStatus.NoLimit;
+                case RecTbl.SortStatus.PassStar:
+                    return ResultStatus.PassStar;
+                case RecTbl.SortStatus.Warning:
+                    return ResultStatus.Warning;
                 case RecTbl.SortStatus.Fail:
                     return ResultStatus.Fail;
-                case RecTbl.SortStatus.BadAdpt:
-                    return ResultStatus.BadAdpter;
-                case RecTbl.SortStatus.NotTest:
-                    // NotTest is reported as Wi-Fi information, the same as WifiInformation.
-                    return ResultStatus.WifiInformation;
-                case RecTbl.SortStatus.Comment:
-                    return ResultStatus.Comment;
-                case RecTbl.SortStatus.WifiInformation:
-                    return ResultStatus.WifiInformation;
+                case RecTbl.SortStatus.Invalid:
+                    return ResultStatus.Invalid;
+                case RecTbl.SortStatus.FailStar:
+                    return ResultStatus.FailStar;
+                case RecTbl.SortStatus.PassAcceptable:
+                    return ResultStatus.PassAcceptable;
+                case RecTbl.SortStatus.Info:
+                    return ResultStatus.Info;
                 default:
-                    return ResultStatus.Unknown;
+                    return ResultStatus.NotSet;
             }
         }
 

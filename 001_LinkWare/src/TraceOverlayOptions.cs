@@ -158,7 +158,7 @@ namespace LinkWare {
             // example, ends [B, A] with wavelengths [1310, 1550] on B give B and 1310. With no
             // ends, FiberA is used; with no wavelengths, 0 is used.
             List<TesterInterfaceBase.FiberEnd> eEndList = m_dataDescription.EndList;
-            m_end = eEndList != null && eEndList.Count > 0 ?  eEndList[0] : TesterInterfaceBase.FiberEnd.FiberA;
+            m_end = eEndList != null && eEndList.Count > 0 ?  eEndList[0] : TesterInterfaceBase.FiberEnd.End1;
 
             List<int> wavelengthList = m_dataDescription.WavelengthList(m_end);
             m_wavelength = (wavelengthList != null && wavelengthList.Count > 0) ? wavelengthList[0] : 0;

@@ -291,7 +291,7 @@ namespace LinkWare
 
             // Wavelengths are looked up only for end A or B; any other end gives null, and the
             // list is left empty.
-            if (options.End == TesterInterfaceBase.FiberEnd.A || options.End == TesterInterfaceBase.FiberEnd.B)
+            if (options.End == TesterInterfaceBase.FiberEnd.End1 || options.End == TesterInterfaceBase.FiberEnd.End2)
             {
                 if (options.IsOverlayMultipleFibers)
                 {

@@ -257,7 +257,7 @@ namespace LinkWare
 
                 // A flipped trace with an unknown end has its span location recorded against end
                 // A.
-                FiberEnd locationEnd =  (ActiveTrace.End == FiberEnd.Unknown && ActiveTrace.IsFlipped) ? FiberEnd.A : ActiveTrace.End;
+                FiberEnd locationEnd =  (ActiveTrace.End == FiberEnd.None && ActiveTrace.IsFlipped) ? FiberEnd.End1 : ActiveTrace.End;
                 var spanLocation = new OtdrSpanLocation(startMsmt, stopMsmt, locationEnd);
 
                 // When the fiber has no span yet, a new one is used so the location can be checked

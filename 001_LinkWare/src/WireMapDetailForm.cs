@@ -50,7 +50,7 @@ namespace LinkWare
 						info = Txt.BAD_PATCH_PNT + "\r\n";
 
 					PairID splitPair = wireMapTest.SplitPair;
-					if(splitPair != PairID.NONE)
+					if(splitPair != PairID.NotSet)
 					{
 						string caption = Txt.SPLIT_PAIRS_LABEL_PNT + ": " + TwistedPairs.PairIdText(splitPair);
 						info += caption;

@@ -266,19 +266,19 @@ namespace LinkWare
             // and time.
             dat["DateTime"] = meta.Platform == ResultPlatform.PentaScanner ? LWDate.DateOnly(meta.TestDate) : LWDate.DateTimeString(meta.TestDate);
             ResultStatus stat = meta.Status;
-            // Warning and ConnectionSucceeded both show as Pass in the summary.
-            if (stat == ResultStatus.Warning || stat == ResultStatus.ConnectionSucceeded)
+            // Warning shows as Pass in the summary.
+            if (stat == ResultStatus.Warning || stat == ResultStatus.Pass)
             {
                 // always pass who cares
                 stat = ResultStatus.Pass;
             }
             // The star on a marginal pass is kept in the summary only when the setting asks for
-            // it. Otherwise it is shown as PassFail. The detail file always drops the star; see
+            // it. Otherwise it is shown as Pass. The detail file always drops the star; see
             // AddCableInfo.
-            if (!MySettings.SumShowPassStar && stat == ResultStatus.PassMarginal)
+            if (!MySettings.SumShowPassStar && stat == ResultStatus.PassStar)
             {
                 // Test summaries want star suppressed
-                stat = ResultStatus.PassFail;
+                stat = ResultStatus.Pass;
             }
             dat["PassFail"] = EnumString.Text(stat);
             dat["Standard"] = meta.TestLimit;
@@ -294,7 +294,7 @@ namespace LinkWare
 
             // Arroyo records carry no headroom data, so all three headroom fields are N/A and the
             // media is a fixed twisted-pair label.
-            if (meta.Platform == ResultPlatform.Arroyo)
+            if (meta.Platform == ResultPlatform.LinkIQ)
             {
                 // do not have headroom information
                 dat["HeadroomNEXT"] = Txt.NOT_APPLICABLE_PNT;
@@ -311,7 +311,7 @@ namespace LinkWare
                 if (brief != null)
                 {
                     // Add NEXT headroom
-                    SingleMeasurement msmt = brief.GetCopperHeadroomMsmt(TestID.NEXT);   // use gross NEXT
+                    SingleMeasurement msmt = brief.GetCopperHeadroomMsmt(TestID.Next);   // use gross NEXT
                     MeasParam hrParam = msmt?.Margin;
                     dat["HeadroomNEXT"] = DataString.Text(hrParam, true);
 
@@ -393,7 +393,7 @@ namespace LinkWare
                 // A record that is none of twisted pair, coax or fiber, and is not from Arroyo,
                 // gets an empty TestData element.
                 RecordMetaData meta = m_testRec == null ? null : m_testRec.GetMetaData();
-                if (meta != null && meta.Platform == ResultPlatform.Arroyo)
+                if (meta != null && meta.Platform == ResultPlatform.LinkIQ)
                 {
                     AddLinkIQRec(xmlTestRoot);
                 }
@@ -432,7 +432,7 @@ namespace LinkWare
 
 
             RecordMetaData record = m_testRec.GetMetaData();
-            if (record != null && record.Platform == ResultPlatform.Arroyo)
+            if (record != null && record.Platform == ResultPlatform.LinkIQ)
             {
                 // Arroyo records carry no headroom, so the header always gets N/A.
                 AddChildElement(parent, Txt.HEADROOM, Txt.NOT_APPLICABLE_PNT);
@@ -520,7 +520,7 @@ namespace LinkWare
             string cableType = meta.CableType;
             // An Arroyo record with no cable type shows N/A. Other platforms write whatever the
             // metadata holds, even an empty string.
-            if (meta.Platform == ResultPlatform.Arroyo && string.IsNullOrEmpty(cableType))
+            if (meta.Platform == ResultPlatform.LinkIQ && string.IsNullOrEmpty(cableType))
             {
                 AddChildElement(cableElem, "CableType", Txt.NOT_APPLICABLE_PNT);
             }
@@ -545,7 +545,7 @@ namespace LinkWare
             {
                 media = "Fiber";
             }
-            else if (meta.Platform == ResultPlatform.Arroyo)
+            else if (meta.Platform == ResultPlatform.LinkIQ)
             {
                 media = "CopperType";
             }
@@ -554,16 +554,16 @@ namespace LinkWare
 
             // PASS/FAIL
             ResultStatus stat = meta.Status;
-            if (stat == ResultStatus.Warning || stat == ResultStatus.ConnectionSucceeded)
+            if (stat == ResultStatus.Warning || stat == ResultStatus.Pass)
             {
                 // always pass who cares
                 stat = ResultStatus.Pass;
             }
             // Unlike the summary, the detail always drops the star, whatever the summary star
             // setting is. The margin warning is reported separately through MarginWarning.
-            if (stat == ResultStatus.PassMarginal)
+            if (stat == ResultStatus.PassStar)
             {
-                stat = ResultStatus.PassFail;
+                stat = ResultStatus.Pass;
             }
             AddChildElement(cablingElem, "PassFail", EnumString.Text(stat));
 
@@ -576,7 +576,7 @@ namespace LinkWare
             AddChildElement(cablingElem, "Time", time);
 
             // NVP Section
-            if (meta.Platform == ResultPlatform.Arroyo)
+            if (meta.Platform == ResultPlatform.LinkIQ)
             {
                 // Returning here also skips the length, standard and TestType elements that
                 // follow, so an Arroyo record without a brief has a shorter CablingUnderTest.
@@ -591,11 +591,11 @@ namespace LinkWare
                 {
                     nvp = brief.cableTest.GetTesterInfomation("NVP", true);
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Switch.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
                 {
                     nvp = brief.switchPoETest.GetTesterInfomation("NVP");
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Telco.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.TelcoPassivePoe.ToString())
                 {
                     nvp = brief.telcoPassivePoeTest.GetTesterInfomation("NVP");
 
@@ -626,12 +626,12 @@ namespace LinkWare
                     wirecolorValue = brief.cableTest.GetTesterInfomation("WireColor", true);
 
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Switch.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
                 {
                     wirecolorValue = brief.switchPoETest.GetTesterInfomation("WireColor");
 
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Telco.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.TelcoPassivePoe.ToString())
                 {
                     wirecolorValue = brief.telcoPassivePoeTest.GetTesterInfomation("WireColor");
 
@@ -649,12 +649,12 @@ namespace LinkWare
                     @as = brief.cableTest.GetTesterInfomation("testLimit", true);
 
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Switch.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
                 {
                     @as = brief.switchPoETest.GetTesterInfomation("testLimit");
 
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Telco.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.TelcoPassivePoe.ToString())
                 {
                     @as = brief.telcoPassivePoeTest.GetTesterInfomation("testLimit");
                 }
@@ -701,7 +701,7 @@ namespace LinkWare
             AddChildElement(standardElem, "Version", meta.LimitDbVersion);
 
             // Add Test Type
-            if (m_testRec.GetMetaData().Platform == ResultPlatform.Arroyo)
+            if (m_testRec.GetMetaData().Platform == ResultPlatform.LinkIQ)
             {
                 AddChildElement(cablingElem, "TestType", m_testRec.GetMetaData().Type);
             }
@@ -728,7 +728,7 @@ namespace LinkWare
             }
             // Slot 0 is the main tester and slot 1 the remote. The Arroyo branch uses only slot 0.
             Tester[] equipments = { brief.TesterMain, brief.TesterRemote };
-            if (m_testRec.GetMetaData().Platform == ResultPlatform.Arroyo)
+            if (m_testRec.GetMetaData().Platform == ResultPlatform.LinkIQ)
             {
                 if (m_testRec.GetMetaData().Brief[0] == null)
                     return;
@@ -744,12 +744,12 @@ namespace LinkWare
                     serialNumber = testBrief.cableTest.GetTesterInfomation("Serial Number", true);
 
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Switch.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
                 {
                     serialNumber = testBrief.switchPoETest.GetTesterInfomation("Serial Number");
 
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Telco.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.TelcoPassivePoe.ToString())
                 {
                     serialNumber = testBrief.telcoPassivePoeTest.GetTesterInfomation("Serial Number");
 
@@ -766,12 +766,12 @@ namespace LinkWare
                 {
                     softwareVersion = testBrief.cableTest.GetTesterInfomation("sw_version", true);
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Switch.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
                 {
                     softwareVersion = testBrief.switchPoETest.GetTesterInfomation("sw_version");
 
                 }
-                else if (m_testRec.GetMetaData().Type == TestID.Telco.ToString())
+                else if (m_testRec.GetMetaData().Type == TestID.TelcoPassivePoe.ToString())
                 {
                     softwareVersion = testBrief.telcoPassivePoeTest.GetTesterInfomation("sw_version");
                 }
@@ -1069,29 +1069,29 @@ namespace LinkWare
             string tag = "";
             switch (scalarTest.TestType)
             {
-                case TestID.Length:
+                case TestID.LengthCopper:
                     tag = "Length";
                     testTypeName = "ResultType7";
                     break;
-                case TestID.Delay:
+                case TestID.PropDelay:
                     tag = "PropDelay";
                     break;
-                case TestID.Skew:
+                case TestID.DelaySkew:
                     tag = "DelaySkew";
                     break;
-                case TestID.DcLoopRes:
+                case TestID.Resistance:
                     tag = "DCLoopResistance";
                     break;
-                case TestID.DCUnbalResAB:
+                case TestID.UnbalancedRes:
                     tag = "DCUnbalancedResistance";
                     break;
-                case TestID.DCUnbalResPP:
+                case TestID.UnbalP2PRes:
                     tag = "DCUnbalancedP2PResistance";
                     break;
                 case TestID.Impedance:
                     tag = "Impedance";
                     break;
-                case TestID.HighDensityTDR:
+                case TestID.Tdr:
                     tag = "HDTDR";
                     break;
                 // Scalar tests without a tag here are not written at all, not even as an empty
@@ -1116,7 +1116,7 @@ namespace LinkWare
             MeasParam limitParam = scalarTest.LimitLo;
             // Length limits are converted to the user's length units, matching the converted
             // measured values below.
-            if (scalarTest.TestType == TestID.Length)
+            if (scalarTest.TestType == TestID.LengthCopper)
             {
                 // a length test
                 limitParam2 = UnitMgr.LengthParam(scalarTest.LimitHi);
@@ -1156,7 +1156,7 @@ namespace LinkWare
             {
                 SingleMeasurement msmt = scalarTest.GetMeasurement(pair);
                 MeasParam param = msmt?.Measured;
-                if (scalarTest.TestType == TestID.Length)
+                if (scalarTest.TestType == TestID.LengthCopper)
                 {
                     param = msmt == null ? null : UnitMgr.LengthParam(msmt.Measured);   // use generic length units
                 }
@@ -1166,7 +1166,7 @@ namespace LinkWare
                     XmlElement xmlScalarRes = AddChildElement(xmlResult, testTypeName);
                     // The HDTDR pseudo pair uses the tag "Pair" and all real pairs use
                     // "PairNumber", matching the coax TDR layout.
-                    string pairTag = (pair == PairID.HighDensityTDR) ? "Pair" : "PairNumber";
+                    string pairTag = (pair == PairID.COAX) ? "Pair" : "PairNumber";
                     AddChildElement(xmlScalarRes, pairTag, EnumMapper.PairNumber(pair, true).ToString());
                     AddChildElement(xmlScalarRes, "PairName", pairText[pair]);
                     // Rows take their own measurement status, except that when the test has no
@@ -1187,7 +1187,7 @@ namespace LinkWare
             // Coax TDR always has exactly one conductor, so pair count, pair number and pair name
             // are fixed.
             AddChildElement(xmlTdrCoax, "PairCount", "1");
-            AddChildElement(xmlTdrCoax, "Title", EnumString.Text(TestID.HighDensityTDR));
+            AddChildElement(xmlTdrCoax, "Title", EnumString.Text(TestID.Tdr));
             AddChildElement(xmlTdrCoax, "Type", "Scalar");
             string passFail = "N/A";
             MeasParam tdrParam = null;
@@ -1240,27 +1240,27 @@ namespace LinkWare
                     tag = "InsertionLoss";
                     testTypeName = "ResultType4";
                     break;
-                case TestID.NEXT:
+                case TestID.Next:
                     tag = "NEXT";
                     testTypeName = "ResultType6";
                     break;
-                case TestID.PSNEXT:
+                case TestID.PsNext:
                     tag = "PSNEXT";
                     testTypeName = "ResultType5";
                     break;
-                case TestID.ACR:
+                case TestID.AcrN:
                     tag = "ACR";
                     testTypeName = "ResultType6";
                     break;
-                case TestID.PSACR:
+                case TestID.PsAcrN:
                     tag = "PSACR";
                     testTypeName = "ResultType5";
                     break;
-                case TestID.ELFEXT:
+                case TestID.AcrF:
                     tag = "ELFEXT";
                     testTypeName = "ResultType6";
                     break;
-                case TestID.PSELFEXT:
+                case TestID.PsAcrF:
                     tag = "PSELFEXT";
                     testTypeName = "ResultType5";
                     break;
@@ -1268,19 +1268,19 @@ namespace LinkWare
                     tag = "ReturnLoss";
                     testTypeName = "ResultType2";
                     break;
-                case TestID.TCL:
+                case TestID.Tcl:
                     tag = "TCL";
                     testTypeName = "ResultType5";
                     break;
-                case TestID.CDNEXT:
+                case TestID.CdNext:
                     tag = "CDNEXT";
                     testTypeName = "ResultType6";
                     break;
-                case TestID.CalcDiffMode:              
+                case TestID.CmRl:              
                     tag = "CMRL";
                     testTypeName = "ResultType5";
                     break;
-                case TestID.CalcPSCalcDiffMode:        
+                case TestID.ElTctl:        
                     tag = "ELTCTL";
                     testTypeName = "ResultType5";
                     break;
@@ -1309,7 +1309,7 @@ namespace LinkWare
             }
 
             // Now procedure about loop 0 and 1, which stands for base and remote for NEXT, and other, but for coax it only has one measurment -gross insertion loss
-            CopperEnd[] ends = { CopperEnd.End1, CopperEnd.End2 };
+            CopperEnd[] ends = { CopperEnd.Main, CopperEnd.Remote };
             // End1 and End2 are the two ends of the link. An end with neither a margin-worst nor a
             // worst measurement gets no element.
             foreach (CopperEnd copperEnd in ends)
@@ -1319,7 +1319,7 @@ namespace LinkWare
                     XmlElement xmlEnd = (isCoax) ? xmlResult : AddChildElement(xmlResult, EnumString.Text(copperEnd));
                     // For coax only End1 is written, because its rows go straight into the test
                     // element and a second end would duplicate them.
-                    if (!isCoax || copperEnd != CopperEnd.End2)
+                    if (!isCoax || copperEnd != CopperEnd.Remote)
                     {
                         // Process 6 pairs List
                         foreach (PairID pair in freqTest.Pairs)
@@ -1410,17 +1410,17 @@ namespace LinkWare
             NetworkTest.Speed speed = netTest.ConnectionSpeed;
             // An unknown speed means no link was made. Connection details and the MDI and polarity
             // fields are then left out, but PoE and ping results are still written.
-            if (speed != NetworkTest.Speed.Unknown)
+            if (speed != NetworkTest.Speed.None)
             {
                 NetworkTest.ConnectStatus conn = netTest.ConnectionStatus;
                 string connType = "";
                 // Statuses other than Half, Full and FullPoeA leave the duplex part empty, giving
                 // text such as "100 Mbit - ".
-                if (conn == NetworkTest.ConnectStatus.Half)
+                if (conn == NetworkTest.ConnectStatus.HalfDuplex)
                 {
                     connType = Txt.HALF_DUPLEX;
                 }
-                else if (conn == NetworkTest.ConnectStatus.Full || conn == NetworkTest.ConnectStatus.FullPoeA)
+                else if (conn == NetworkTest.ConnectStatus.FullDuplex)
                 {
                     connType = Txt.FULL_DUPLEX;
                 }
@@ -1464,27 +1464,27 @@ namespace LinkWare
             {
                 // Get the power pairs value
                 NetworkTest.PoePrs power = netTest.PoePairs;
-                if (netTest.PoeStatus == NetworkTest.PoeStat.NoPower)
+                if (netTest.PoeStatus == NetworkTest.PoeStat.NotFound)
                 {
                     // A NoPower PoE status overrides whatever pair value was stored, so the
                     // PoeTests element is left out.
-                    power = NetworkTest.PoePrs.NoPower; // force to None
+                    power = NetworkTest.PoePrs.None; // force to None
                 }
-                if (power != NetworkTest.PoePrs.NoPower)
+                if (power != NetworkTest.PoePrs.None)
                 {
                     XmlElement xmlPower = AddChildElement(xmlNetwork, "PoeTests");
                     // Any powered pair value other than Pr12_36 is labelled "45-78".
-                    string pairName = (power == NetworkTest.PoePrs.Pr12_36) ? "12-36" : "45-78";
+                    string pairName = (power == NetworkTest.PoePrs.Pairs12_36) ? "12-36" : "45-78";
                     AddChildElement(xmlPower, "PairName", pairName);
-                    string power_string = (netTest.PoeStatus == NetworkTest.PoeStat.AdequatePower) ? "Yes" : "No";
+                    string power_string = (netTest.PoeStatus == NetworkTest.PoeStat.PowerGood) ? "Yes" : "No";
                     AddChildElement(xmlPower, "AdequatePower", power_string);
 
                 }
-                if (speed != NetworkTest.Speed.Unknown)
+                if (speed != NetworkTest.Speed.None)
                 {
-                    string mdi = (netTest.Mdi == NetworkTest.MDI.MDI) ? "MDI" : "MDI-X";
+                    string mdi = (netTest.Mdi == NetworkTest.MDI.Straight) ? "MDI" : "MDI-X";
                     AddChildElement(xmlNetwork, "MdiCrossoverStatus", mdi);
-                    string polarity = (netTest.Polarity == NetworkTest.Polar.Reverse) ? "Yes" : "No";
+                    string polarity = (netTest.Polarity == NetworkTest.Polar.Reversed) ? "Yes" : "No";
                     AddChildElement(xmlNetwork, "PinReversal", polarity);
                 }
             }
@@ -1498,11 +1498,11 @@ namespace LinkWare
                 {
                     nameStr = Txt.GATEWAY;
                 }
-                else if (pingTest.Type == PingTest.PingType.Dns)
+                else if (pingTest.Type == PingTest.PingType.DnsServer)
                 {
                     nameStr = Txt.DNS_SERVER;
                 }
-                else if (pingTest.Type == PingTest.PingType.Dhcp)
+                else if (pingTest.Type == PingTest.PingType.DhcpServer)
                 {
                     nameStr = Txt.DHCP_SERVER;
                 }
@@ -1519,9 +1519,9 @@ namespace LinkWare
                 }
                 string recvStr = $"{recvCount} of {sendCount} ({recvPerc})";
                 AddChildElement(xmlPing, "Received", recvStr);
-                // For ping tests PassFail is the pass value. Every other status is reported as
+                // For ping tests Pass is the pass value. Every other status is reported as
                 // bad.
-                string statStr = (pingTest.Status == ResultStatus.PassFail) ? Txt.GOOD : Txt.BAD;
+                string statStr = (pingTest.Status == ResultStatus.Pass) ? Txt.GOOD : Txt.BAD;
                 AddChildElement(xmlPing, "Status", statStr);
                 AddChildElement(xmlPing, "RoundTripMax", DataString.Text((double)pingTest.RoundTripMax, 1));
                 AddChildElement(xmlPing, "RoundTripMin", DataString.Text((double)pingTest.RoundTripMin, 1));
@@ -1542,7 +1542,7 @@ namespace LinkWare
             IOtdrResult otdrRec = m_testRec as IOtdrResult;
             if (otdrRec != null)
             {
-                OtdrTest otdrTest = otdrRec.GetOtdrTest(FiberEnd.Bidirectional);
+                OtdrTest otdrTest = otdrRec.GetOtdrTest(FiberEnd.BidirAvg);
                 OtdrBidirAvgTest otdrBidirTest = otdrRec.GetOtdrBidirAvgTable();
                 // A bidirectional OTDR test takes precedence. The averaged bidirectional table is
                 // written only when no bidirectional test exists.
@@ -1727,7 +1727,7 @@ namespace LinkWare
             AddOtdrTestParams(otdrTest, xmlOtdr);
 
             OtdrBulkheadQuality portQuality = otdrTest.BulkheadQuality;
-            if (portQuality != null && portQuality.Grade != OtdrBulkheadQuality.BulkheadGrade.NotSet)
+            if (portQuality != null && portQuality.Grade != OtdrBulkheadQuality.BulkheadGrade.Ungraded)
             {
                 AddChildElement(xmlOtdr, "PortQuality", EnumString.Text(portQuality.Grade));
             }
@@ -1774,7 +1774,7 @@ namespace LinkWare
             AddChildElement(parentElement, "Compensation", DataString.OtdrCompTypeText(otdrTest));
             // Launch and tail fiber details exist only when compensation is in use. Each one is
             // written only if its text is not empty.
-            if (otdrTest.CompensationType != OtdrTest.Compensation.NoCompensation)
+            if (otdrTest.CompensationType != OtdrTest.Compensation.NoComp)
             {
                 string str = DataString.OtdrLaunchFiberTypeText(otdrTest, false);
                 if (str != "")
@@ -1922,7 +1922,7 @@ namespace LinkWare
             for (int index = 0; index < otdrTest.GetWavelengthCount(); ++index)
             {
                 string iorValue = DataString.Text((double)otdrTest.GetIndexOfRefraction(index), 6);
-                string wavelenStr = DataString.Text((double)otdrTest.GetWavelength(index), 0, MeasUnits.WavelengthNm);
+                string wavelenStr = DataString.Text((double)otdrTest.GetWavelength(index), 0, MeasUnits.Nm);
                 XmlElement itemList = AddChildElement(xmlOverall, "Item");
                 AddChildElement(itemList, "Name", $"n ({wavelenStr})");
                 AddChildElement(itemList, "Value", iorValue);
@@ -1975,7 +1975,7 @@ namespace LinkWare
                     if (!isDel)
                     {
                         // Skip deleted wavelengths
-                        string wavelenStr = DataString.Text((double)evt.Wavelength, 0, MeasUnits.WavelengthNm);
+                        string wavelenStr = DataString.Text((double)evt.Wavelength, 0, MeasUnits.Nm);
                         AddChildElement(xmlEvent, "Wavelength", wavelenStr);
                     }
                     XmlElement xmlMeasure = AddChildElement(xmlEvent, "Event");
@@ -2133,7 +2133,7 @@ namespace LinkWare
 
             XmlElement xmlSubTest;
             // Add ReferenceMethod element
-            if (lossTest.TestMethod != LossTest.Method.NotAvailable)
+            if (lossTest.TestMethod != LossTest.Method.None)
             {
                 AddChildElement(xmlLspm, "ReferenceMethod", EnumString.Text(lossTest.TestMethod));
             }
@@ -2156,14 +2156,14 @@ namespace LinkWare
                 AddChildElement(xmlSubTest, "Units", units);
             }
 
-            if (lossTest.TestPolarity != Polarity.NotSet)
+            if (lossTest.TestPolarity != Polarity.None)
             {
                 AddChildElement(xmlLspm, "Polarity", EnumString.Text(lossTest.TestPolarity));
             }
 
             // A reverse power loss test measures from End2. That is reported as "End1-2", and
             // every other loss test as "End2-1".
-            End direction = lossTest.TestType == TestID.ReversePowerLoss ? End.End2 : End.End1;
+            End direction = lossTest.TestType == TestID.LossEnd2 ? End.End2 : End.End1;
             string dirString;
             int msmtCount = lossTest.WavelengthCount;
             for (int msmtLp = 0; msmtLp < msmtCount; ++msmtLp)
@@ -2176,11 +2176,11 @@ namespace LinkWare
                     string wavelenStr = $"{(int)lossTest.GetWavelength(msmtLp)} nm";
                     // Only VCSEL and edge-emitting sources get a prefix. Other sources show only
                     // the wavelength, for example "1300 nm".
-                    if (msmt.LightSource == LightSrcType.VcselEndFace)
+                    if (msmt.LightSource == LightSrcType.VcSel)
                     {
                         wavelenStr = $"VCSEL {wavelenStr}";
                     }
-                    else if (msmt.LightSource == LightSrcType.EdgeEmitting)
+                    else if (msmt.LightSource == LightSrcType.Fp)
                     {
                         wavelenStr = $"FP {wavelenStr}";
                     }
@@ -2397,7 +2397,7 @@ namespace LinkWare
                     AddChildElement(xmlLspm, "ReferenceDate", LWDate.DateTimeString(refDate));
                 }
             }
-            if (multiTest.TestPolarity != Polarity.NotSet)
+            if (multiTest.TestPolarity != Polarity.None)
             {
                 AddChildElement(xmlLspm, "Polarity", EnumString.Text(multiTest.TestPolarity));
             }
@@ -2649,7 +2649,7 @@ namespace LinkWare
                 XmlElement xmlWireMap = AddChildElement(parentElement, "Wiremap");
                 AddChildElement(xmlWireMap, "Status", testBrief.cableTest.GetTesterInfomation("Wire Map", true));
             }
-            else if (m_testRec.GetMetaData().Type == TestID.Switch.ToString())
+            else if (m_testRec.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
             {
                 // The number format is set on the shared test object before any values are read
                 // from it, so it affects every value below.
@@ -2705,7 +2705,7 @@ namespace LinkWare
                 XmlElement xmlIpAddress = AddChildElement(parentElement, "IpAddress");
                 AddIpInformation(xmlIpAddress, testBrief);
             }
-            else if (m_testRec.GetMetaData().Type == TestID.Telco.ToString())
+            else if (m_testRec.GetMetaData().Type == TestID.TelcoPassivePoe.ToString())
             {
                 AddChildElement(parentElement, "_variantType", "TelcoAndPassivePoeTestResult");
                 XmlElement xmlOverallStatus = AddChildElement(parentElement, "OverallStatus");

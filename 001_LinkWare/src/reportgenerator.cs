@@ -302,14 +302,14 @@ namespace LinkWare
                     // When errors are hidden, the response is Cancel. No dialog appears and the
                     // record ends as PageFailed.
                     response = m_showDeserializationErrors ?
-                               Err.Display(ErrorID.RecordTooNew, ErrSeverity.Ignorable, cableID, cableID + ": Result Too New") :
-                               ErrResponse.Cancel;
+                               Err.Display(ErrorID.ResultTooNew, ErrSeverity.Warning, cableID, cableID + ": Result Too New") :
+                               ErrResponse.Abort;
                 }
                 else
                 {
                     response = m_showDeserializationErrors ?
-                               Err.Display(ErrorID.RecordCorrupt, ErrSeverity.Ignorable, cableID, cableID + ": Result Corrupt") :
-                               ErrResponse.Cancel;
+                               Err.Display(ErrorID.ResultBad, ErrSeverity.Warning, cableID, cableID + ": Result Corrupt") :
+                               ErrResponse.Abort;
                 }
 
                 // If user chose to abort the report generation then return that error
@@ -761,7 +761,7 @@ namespace LinkWare
 
             if (rptGenRes == ReportGenerator.RptGenResult.FitProblems)
             {
-                errId = ErrorID.ReportFitProblems;
+                errId = ErrorID.ReportNoFit;
             }
             else if (rptGenRes == ReportGenerator.RptGenResult.PartFailed)
             {
@@ -769,11 +769,11 @@ namespace LinkWare
                 // to print part of it, but the rest of it got cut off.  This is a violation
                 // of the rules of not supporting Überlänge so we are seeing if this ever
                 // happens
-                errId = ErrorID.ReportFitCompletelyFailed;
+                errId = ErrorID.ReportPartFail;
             }
             else if (rptGenRes == ReportGenerator.RptGenResult.PageFailed)
             {
-                errId = ErrorID.ReportPageFailed;
+                errId = ErrorID.ReportPageFail;
             }
 
             if (errId != 0)

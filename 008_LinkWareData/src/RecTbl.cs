@@ -741,6 +741,11 @@ namespace LinkWareData
             Fail = 6,
             PassAcceptable = 7,
             Info = 8,
+            // Record-list row states the list colours by; no test status maps to them.
+            Unread = 9,
+            Queued = 10,
+            Processed = 11,
+            MpoImage = 12,
 
         }
 

@@ -129,6 +129,9 @@ namespace TesterInterfaceBase
                 case TestID.Summary:
                     return TestIDCategory.Summary;
 
+                case TestID.MpoLossSummary:
+                    return TestIDCategory.MpoLossSummary;
+
                 default:
                     return TestIDCategory.NotSet;
 
@@ -400,7 +403,7 @@ namespace TesterInterfaceBase
         /// Only Invalid and NotSet are rejected. Any other status, including Fail and Warning,
         /// counts as set and valid.
         /// </summary>
-        public static bool IsSetAndValid(ResultStatus status)
+        public static bool IsSetAndValid(this ResultStatus status)
         {
             if (status == ResultStatus.Invalid)
                 return false;
@@ -439,7 +442,7 @@ namespace TesterInterfaceBase
                 return false;
         }
 
-        public static bool IsFailing(ResultStatus status)
+        public static bool IsFailing(this ResultStatus status)
         {
             if (status == ResultStatus.Fail)
                 return true;

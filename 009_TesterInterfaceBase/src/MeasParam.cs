@@ -35,7 +35,8 @@ namespace TesterInterfaceBase
             MinLimit,
             TestNotRun,
             TooShort,
-            ManualEntry
+            ManualEntry,
+            TestCoupler // fiber of a multi-fiber test used as the test coupler, not measured
         }
         // Validity of a value in the step in order from lowest to greatest precedent.
         // The later a state appears in the list the more chance the result was influenced by other conditions

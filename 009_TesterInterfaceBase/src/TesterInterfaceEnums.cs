@@ -438,7 +438,25 @@ namespace TesterInterfaceBase
         AutoSequence,
         verifyport,
         get_rxlevels,
-        poe_dlpc
+        poe_dlpc,
+
+        // Test ids that 001's reports and dialogs name and that no member above means; no record
+        // of the testers in this build gives them.
+        ACR_FDb, ACRdB, ACRdb, Aformer, AttenuationDb, BEST_REF, CalcDiffMode_Arroyo, CalcPSDiffMode,
+        ConnectionCheck_End1, ConnectionCheck_End2, CopperLengthDiff, CopperPoeDetect, CopperPoePortCheck, CopperT568,
+        Copper_CrossTalk, Copper_Rx, Copper_Rx1G, Copper_Tx, EqualLevelFextPair, EqualLevelFextPs, FIBER_POLARITY, FIM,
+        FIMKey, FextDb, FiberAutoStopLoss, FiberAutoStopLossLength, FiberAutoStopOpticalPower, FiberAutoStopRlLength,
+        FiberPMDAuto, FiberRL, FiberRLLength, Fiber_LinkIq, IECStandardizedQualityGrade_End1,
+        IECStandardizedQualityGrade_End2, INSPECTION, LMargin, LengthDiff, LossThreshold, MODAL_BAND, MPO_LINK,
+        MarginModem1, Media, MultimodeLimit, MultimodeLoss, SinglemodeLoss, NOT_POWER, NextDb, NoiseFar,
+        OTDRFiberLength, OTDRFiberLoss, OTDR_Length, OTDR_WDRL, OpticalID, OtdrFiberType, OtdrSmFaultFIMap,
+        Overall454to1, POF_COR_RESULTS, POF_EXT_RESULTS, PowerMeter, PsAcrFDb, PsFextDb, PsachrNear, PsanextNear,
+        Reflectance, RlPs, SCR_IL_DIFFERENTIAL, SCR_LENGTH_DIFFERENTIAL, SCR_SETTING, TEST_CONFIGURATION, Txc,
+        VISUAL_INSPECT, AlPxTalk, AlPxTalkPL, CouplingLoss, CouplingLossPct, OtsPxTalk, Pair12XFext, Pair12XNear,
+        Pair36XNear, Pair45XNear, Pair78XNear, PairXpFext, PairXpNear, ResNxTalkPL, ResPxTalkPL, SystemSetupLoss,
+        SystemSetupLossPct, MinCouplingLossPct, MinCouplingLossTot, WideBandNoise, DirectionalLoss1, DirectionalLoss2,
+        DirectionalLoss3, DirectionalLoss4, DirectionalLoss5, DirectionalLoss6, DirectionalLoss7, DirectionalLoss8,
+        DirectionalLoss9, DirectionalLoss10, InspectionSummary, Loss3, MpoLossSummary
     }
 
     /// <summary>
@@ -478,7 +496,10 @@ namespace TesterInterfaceBase
 
         // Overall certified result. Cat 'RECCERT' or 'SIPQ').
         Summary,
-        MpoLossEnd1
+        MpoLossEnd1,
+
+        // Summary of the MPO loss tests of both ends (TestID.MpoLossSummary)
+        MpoLossSummary
     }
 
     public enum TestIDScalar
@@ -497,6 +518,10 @@ namespace TesterInterfaceBase
 
         UnbalancedRes = TestID.UnbalancedRes,
         UnbalP2PRes = TestID.UnbalP2PRes,
+
+        // named by 001's copper reports
+        Aformer = TestID.Aformer, MinCouplingLossPct = TestID.MinCouplingLossPct,
+        MinCouplingLossTot = TestID.MinCouplingLossTot, WideBandNoise = TestID.WideBandNoise
     }
 
     public enum TestIDFrequency
@@ -520,7 +545,15 @@ namespace TesterInterfaceBase
         Tctl = TestID.Tctl,
         CmRl = TestID.CmRl,
         ElTctl = TestID.ElTctl,
-        CdFext = TestID.CdFext
+        CdFext = TestID.CdFext,
+
+        // named by 001's copper reports
+        AlPxTalk = TestID.AlPxTalk, AlPxTalkPL = TestID.AlPxTalkPL, CouplingLoss = TestID.CouplingLoss,
+        CouplingLossPct = TestID.CouplingLossPct, OtsPxTalk = TestID.OtsPxTalk, Pair12XFext = TestID.Pair12XFext,
+        Pair12XNear = TestID.Pair12XNear, Pair36XNear = TestID.Pair36XNear, Pair45XNear = TestID.Pair45XNear,
+        Pair78XNear = TestID.Pair78XNear, PairXpFext = TestID.PairXpFext, PairXpNear = TestID.PairXpNear,
+        ResNxTalkPL = TestID.ResNxTalkPL, ResPxTalkPL = TestID.ResPxTalkPL, SystemSetupLoss = TestID.SystemSetupLoss,
+        SystemSetupLossPct = TestID.SystemSetupLossPct
     }
 
     public enum TestIDFiber
@@ -563,6 +596,14 @@ namespace TesterInterfaceBase
 
         MpoLossEnd1 = TestID.MpoLossEnd1,
         MpoLossEnd2 = TestID.MpoLossEnd2,
+
+        // named by 001's fiber merge report
+        DirectionalLoss1 = TestID.DirectionalLoss1, DirectionalLoss2 = TestID.DirectionalLoss2,
+        DirectionalLoss3 = TestID.DirectionalLoss3, DirectionalLoss4 = TestID.DirectionalLoss4,
+        DirectionalLoss5 = TestID.DirectionalLoss5, DirectionalLoss6 = TestID.DirectionalLoss6,
+        DirectionalLoss7 = TestID.DirectionalLoss7, DirectionalLoss8 = TestID.DirectionalLoss8,
+        DirectionalLoss9 = TestID.DirectionalLoss9, DirectionalLoss10 = TestID.DirectionalLoss10,
+        InspectionSummary = TestID.InspectionSummary, Loss3 = TestID.Loss3
     }
 
     /// <summary>

@@ -170,44 +170,43 @@ namespace LinkWare.CustomControls
             tvNode.Tag = data606Node;
             tvParentNode.Nodes.Add(tvNode);
 
-            // Enum names here do not match the levels they serve. Each level takes the image one
-            // slot after Folder in level order, e.g. Space uses Project (2) and Port uses Patch
-            // (8).
+            // The five folder levels share the Folder image; every other level takes the image
+            // of the same name.
             switch (data606Node.NodeID.Level)
             {
-                case Node606ALevel.Org: //Organization
-                case Node606ALevel.SubOrg: //Country
-                case Node606ALevel.Site: //site
-                case Node606ALevel.Building: //building
-                case Node606ALevel.Floor: //floor
+                case Node606ALevel.Folder1:
+                case Node606ALevel.Folder2:
+                case Node606ALevel.Folder3:
+                case Node606ALevel.Folder4:
+                case Node606ALevel.Folder5:
                     tvNode.ImageIndex = (int)TreeViewImageID.Folder;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Folder;
                     break;
-                case Node606ALevel.Space: //space
+                case Node606ALevel.Project:
                     tvNode.ImageIndex = (int)TreeViewImageID.Project;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Project;
                     break;
-                case Node606ALevel.Room: //room
+                case Node606ALevel.Site:
                     tvNode.ImageIndex = (int)TreeViewImageID.Site;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Site;
                     break;
-                case Node606ALevel.Zone: //zone
+                case Node606ALevel.Building:
                     tvNode.ImageIndex = (int)TreeViewImageID.Building;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Building;
                     break;
-                case Node606ALevel.Pod://pod
+                case Node606ALevel.Floor:
                     tvNode.ImageIndex = (int)TreeViewImageID.Floor;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Floor;
                     break;
-                case Node606ALevel.Rack://rack
+                case Node606ALevel.Room:
                     tvNode.ImageIndex = (int)TreeViewImageID.Room;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Room;
                     break;
-                case Node606ALevel.Patch://patch
+                case Node606ALevel.Rack:
                     tvNode.ImageIndex = (int)TreeViewImageID.Rack;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Rack;
                     break;
-                case Node606ALevel.Port:
+                case Node606ALevel.Patch:
                     tvNode.ImageIndex = (int)TreeViewImageID.Patch;
                     tvNode.SelectedImageIndex = (int)TreeViewImageID.Patch;
                     break;

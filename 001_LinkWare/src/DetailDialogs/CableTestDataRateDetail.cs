@@ -109,7 +109,7 @@ namespace LinkWare.DetailDialogs
 							// rows keep three cells. On that row the failed color then overrides
 							// the color set from its own status.
 							ls.Items[i].SubItems.Add(reason);
-							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Failed);
+							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Fail);
 						}
 					}
 
@@ -132,7 +132,7 @@ namespace LinkWare.DetailDialogs
 					    if (!string.IsNullOrEmpty(reason) &&  !string.IsNullOrEmpty(selected))
 						{
 							ls.Items[i].SubItems.Add(reason);
-							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Failed);
+							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Fail);
 						}
 					}
 
@@ -155,7 +155,7 @@ namespace LinkWare.DetailDialogs
 					    if (!string.IsNullOrEmpty(reason) && !string.IsNullOrEmpty(selected))
 						{
 							ls.Items[i].SubItems.Add(reason);
-							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Failed);
+							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Fail);
 						}
 					}
 
@@ -180,7 +180,7 @@ namespace LinkWare.DetailDialogs
 					    if (!string.IsNullOrEmpty(reason) && !string.IsNullOrEmpty(selected))
 						{
 							ls.Items[i].SubItems.Add(reason);
-							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Failed);
+							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Fail);
 						}
 					}
 
@@ -202,7 +202,7 @@ namespace LinkWare.DetailDialogs
 					    if (!string.IsNullOrEmpty(reason) && !string.IsNullOrEmpty(selected))
 						{
 							ls.Items[i].SubItems.Add(reason);
-							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Failed);
+							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Fail);
 						}
 					}
 
@@ -224,7 +224,7 @@ namespace LinkWare.DetailDialogs
 					    if (!string.IsNullOrEmpty(reason) && !string.IsNullOrEmpty(selected))
 						{
 							ls.Items[i].SubItems.Add(reason);
-							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Failed);
+							ls.Items[i].ForeColor = StatusColor.RedBlueBlack(TesterInterfaceBase.ResultStatus.Fail);
 						}
 					}
 				}// end of for loop

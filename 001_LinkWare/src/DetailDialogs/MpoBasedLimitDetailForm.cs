@@ -54,7 +54,7 @@ namespace LinkWare.DetailDialogs
             // With one wavelength the label names it and the selector buttons are hidden.
             if (m_limitDetailList.Count == 1)
             {
-                lblWL.Text = DataString.Text(m_limitDetailList[0].Wavelength, 0, MeasUnits.WAVELENGTH);
+                lblWL.Text = DataString.Text(m_limitDetailList[0].Wavelength, 0, MeasUnits.Nm);
                 radioButtonWL1310.Visible = false;
                 radioButtonWL1550.Visible = false;
                 PopulateTable(m_limitDetailList[0]);
@@ -62,8 +62,8 @@ namespace LinkWare.DetailDialogs
             else
             {
                 lblWL.Text = "";
-                radioButtonWL1310.Text = DataString.Text(m_limitDetailList[0].Wavelength, 0, MeasUnits.WAVELENGTH);
-                radioButtonWL1550.Text = DataString.Text(m_limitDetailList[1].Wavelength, 0, MeasUnits.WAVELENGTH);
+                radioButtonWL1310.Text = DataString.Text(m_limitDetailList[0].Wavelength, 0, MeasUnits.Nm);
+                radioButtonWL1550.Text = DataString.Text(m_limitDetailList[1].Wavelength, 0, MeasUnits.Nm);
                 // Setting Checked raises CheckedChanged, which fills the table, so no direct
                 // PopulateTable call is made here.
                 radioButtonWL1310.Checked = true;
@@ -81,7 +81,7 @@ namespace LinkWare.DetailDialogs
             if (limitDetail == null) return;
             string connsMultiply = string.Format(TextLib.Txt.ADAPTERS_FMT, limitDetail.Connectors);
             string spliceMultiply = string.Format(TextLib.Txt.SPLICES_FMT, limitDetail.Splices);
-            string lengthMultiply = DataString.Text(limitDetail.LengthKm, 4, MeasUnits.LENGTH_KM);
+            string lengthMultiply = DataString.Text(limitDetail.LengthKm, 4, MeasUnits.Km);
             AddTableRow(TextLib.Txt.ADAPTER_LOSS, limitDetail.LossPerConnector, connsMultiply, limitDetail.TestConnectorLoss, limitDetail.ConnectorLoss);
             // Only adapters carry an added constant, the test connector loss; splices and length
             // have none.

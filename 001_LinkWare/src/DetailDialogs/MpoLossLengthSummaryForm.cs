@@ -198,10 +198,10 @@ namespace LinkWare.DetailDialogs
 
                 // INFO and NA measurements show the text INFO for length. For delay, the same
                 // cases leave the status blank.
-                if (m.Status != ResultStatus.INFO && m.Status != ResultStatus.NA)
+                if (m.Status != ResultStatus.Info && m.Status != ResultStatus.NotSet)
                 {
                     lblLengthStatus.Text = EnumString.Text(m.Status);
-                    if (m.Status == ResultStatus.FAIL)
+                    if (m.Status == ResultStatus.Fail)
                         lblLengthStatus.ForeColor = Color.Red;
                 }
                 else
@@ -231,10 +231,10 @@ namespace LinkWare.DetailDialogs
                 else
                     lblDelayLim.Text = "";
 
-                if (m.Status != ResultStatus.INFO && m.Status != ResultStatus.NA)
+                if (m.Status != ResultStatus.Info && m.Status != ResultStatus.NotSet)
                 {
                     lblDelayStatus.Text = EnumString.Text(m.Status);
-                    if (m.Status == ResultStatus.FAIL)
+                    if (m.Status == ResultStatus.Fail)
                         lblDelayStatus.ForeColor = Color.Red;
                 }
                 else
@@ -291,7 +291,7 @@ namespace LinkWare.DetailDialogs
                 // among FAIL rows. Failing that, the most negative loss. Failing that, the largest
                 // non-negative loss. For example, FAIL rows at 1.2 and 2.5 dB show 2.5. With no
                 // FAIL rows, losses of -0.3 and -0.1 show -0.3.
-                var validData = effData.Where(d => d.Status == ResultStatus.FAIL && d.LossValue > 0).ToList();
+                var validData = effData.Where(d => d.Status == ResultStatus.Fail && d.LossValue > 0).ToList();
                 if (validData.Any())
                 {
                     effectiveWorsetLossData = validData.OrderByDescending(d => d.LossValue).FirstOrDefault();
@@ -330,14 +330,14 @@ namespace LinkWare.DetailDialogs
             // Status precedence is FAIL, then WARNING, then PASS. Any FAIL row fails the
             // wavelength. Otherwise an INFO row shows as WARNING. NA or other statuses alone show
             // as PASS.
-            var wlStatus = wlStatuses.Contains(ResultStatus.FAIL) ? ResultStatus.FAIL : (wlStatuses.Contains(ResultStatus.INFO) ? ResultStatus.WARNING : ResultStatus.PASS);
+            var wlStatus = wlStatuses.Contains(ResultStatus.Fail) ? ResultStatus.Fail : (wlStatuses.Contains(ResultStatus.Info) ? ResultStatus.Warning : ResultStatus.Pass);
             lblStat.Text = EnumString.Text(wlStatus);
-            if (wlStatus == ResultStatus.FAIL)
+            if (wlStatus == ResultStatus.Fail)
                 lblStat.ForeColor = Color.Red;
 
             if (!Double.IsNaN(testedLoss))
             {
-                var meas = new MeasParam(ParamID.NONE, testedLoss, MeasUnits.dB, 2);
+                var meas = new MeasParam((int)SingleMeasurement.ParamID.NotSet, testedLoss, MeasUnits.Db, 2);
                 lblMeas.Text = DataString.Text(meas, false);
             }
             else
@@ -351,7 +351,7 @@ namespace LinkWare.DetailDialogs
             float limitVal = effData.Where(d => Math.Abs(d.Wavelength - wavelength) < 0.1f && d.LimitValue > 0).FirstOrDefault()?.LimitValue ?? 0f;
             if (limitVal >= 0)
             {
-                var limit = new MeasParam(ParamID.NONE, limitVal, MeasUnits.dB, 2);
+                var limit = new MeasParam((int)SingleMeasurement.ParamID.NotSet, limitVal, MeasUnits.Db, 2);
                 lblLimHi.Text = DataString.Text(limit, false);
             }
             else
@@ -361,7 +361,7 @@ namespace LinkWare.DetailDialogs
 
             if (!Double.IsNaN(margin))
             {
-                var meas = new MeasParam(ParamID.NONE, margin, MeasUnits.dB, 2);
+                var meas = new MeasParam((int)SingleMeasurement.ParamID.NotSet, margin, MeasUnits.Db, 2);
                 lblMargHi.Text = DataString.Text(meas, false);
                 if (margin < 0)
                 {
@@ -449,7 +449,7 @@ namespace LinkWare.DetailDialogs
 
             //Reference Method...
             var method = m_mpolossTest.TestMethod;
-            if (method != MpoLossTest.Method.NA)
+            if (method != MpoLossTest.Method.None)
             {
                 lblTxt[idxCnt].Text = Txt.REFERENCE_METHOD;
                 lblTxt[idxCnt].Visible = true;
@@ -459,7 +459,7 @@ namespace LinkWare.DetailDialogs
 
             //Configuration...
             var mode = m_mpolossTest.TestConfig;
-            if (mode != MpoLossTest.Mode.NA)
+            if (mode != MpoLossTest.Mode.None)
             {
                 lblTxt[idxCnt].Text = Txt.CONFIGURATION;
                 lblTxt[idxCnt].Visible = true;
@@ -518,7 +518,7 @@ namespace LinkWare.DetailDialogs
             var msmt = wl1Msmt != null ? wl1Msmt : wl2Msmt;
             // The date row needs the LossRefDate parameter to be present, not just the
             // measurement.
-            if (msmt != null && msmt[SingleMeasurement.ParamID.LossRefDate] != null)
+            if (msmt != null && msmt[SingleMeasurement.ParamID.LossReferenceDate] != null)
             {
                 lblTxt[idxCnt].Text = Txt.REFERENCE_DATE;
                 lblTxt[idxCnt].Visible = true;
@@ -595,7 +595,7 @@ namespace LinkWare.DetailDialogs
                 lblTxt[idxCnt].Text = Txt.POLARITY;
                 lblTxt[idxCnt].Visible = true;
                 lblVals[idxCnt].Text = observed;
-                if (polStatus == ResultStatus.FAIL)
+                if (polStatus == ResultStatus.Fail)
                     lblVals[idxCnt].ForeColor = Color.Red;
                 idxCnt++;
             }

@@ -294,12 +294,12 @@ namespace LinkWare.DetailDialogs
                     if (count == 0)
                     {
                         pingResult = "-";
-                        color = (StatusColor.RedBlueBlack(ResultStatus.Passed));
+                        color = (StatusColor.RedBlueBlack(ResultStatus.Pass));
                     }
                     else
                     {
                         pingResult = TextLib.Txt.GOOD;
-                        color = (StatusColor.RedBlueBlack(ResultStatus.Passed));
+                        color = (StatusColor.RedBlueBlack(ResultStatus.Pass));
                     }
 
                     break;
@@ -314,12 +314,12 @@ namespace LinkWare.DetailDialogs
                 case "redirectreceived":
                 case "dhcpunavailable":
                     pingResult = SwitchPoETest.GetLocalizedPingResult(tempResult);
-                    color = (StatusColor.RedBlueBlack(ResultStatus.Aborted));
+                    color = (StatusColor.RedBlueBlack(ResultStatus.Fail));
                     break;
                 // Any error text not listed above is shown as the generic ERROR.
                 default:
                     pingResult = TextLib.Txt.ERROR;
-                    color = (StatusColor.RedBlueBlack(ResultStatus.Aborted));
+                    color = (StatusColor.RedBlueBlack(ResultStatus.Fail));
                     break;
             }
 
@@ -427,11 +427,11 @@ namespace LinkWare.DetailDialogs
         {
             if (SwitchPoETest.IsPingReturned(pingResult))
             {
-                lvItem.ForeColor = StatusColor.RedBlueBlack(ResultStatus.Passed);
+                lvItem.ForeColor = StatusColor.RedBlueBlack(ResultStatus.Pass);
             }
             else
             {
-                lvItem.ForeColor = StatusColor.RedBlueBlack(ResultStatus.Aborted);
+                lvItem.ForeColor = StatusColor.RedBlueBlack(ResultStatus.Fail);
             }
         }
 

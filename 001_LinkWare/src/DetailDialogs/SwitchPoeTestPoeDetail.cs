@@ -297,14 +297,14 @@ namespace LinkWare.DetailDialogs
                 // Test types other than these three leave the list and diagram empty.
                 switch (m_testInfo.TestType)
                 {
-                    case TestID.SwitchPoE_Single:
+                    case TestID.PoeSummary:
                         this.group.Text = TextLib.Txt.ARROYO_SINGLE;
                         string[] poeStatus = { "statusSingle", "hwClassIdSingle", "hwStatusSingle", "watsAtPd", "voltsminimum", "voltsUnderLoad", "SWClassIdSingle", "SWStatusSingle", "watsAtPdSw", "voltsminimumSw", "voltsUnderLoadSw" };
                         // Empty entries mark rows shown without a unit.
                         string[] units = { string.Empty, string.Empty, string.Empty, "watsAtUnit", "voltsminimumUnit", "voltsUnderLoadUnit",  string.Empty, string.Empty,  "watsAtUnitSw", "voltsminimumUnitSw", "voltsUnderLoadUnitSw" };
                         LoadListView(x, labels, poeStatus, units, "poePairsSvgSingle");
                         break;
-                    case TestID.SwitchPoE_DualA:
+                    case TestID.PoeDualA:
                         this.group.Text = TextLib.Txt.ARROYO_DUALALABEL;
                         string[] poeStatusA =
                         {
@@ -324,7 +324,7 @@ namespace LinkWare.DetailDialogs
                             "voltsUnderLoadUnitDualA", string.Empty, string.Empty, "watsAtUnitSwDualA", "voltsminimumUnitSwDualA", "voltsUnderLoadUnitSwDualA"};
                         LoadListView(x, labels, poeStatusA,unitsA, "poePairsSvgDualA");
                         break;
-                    case TestID.SwitchPoE_DualB:
+                    case TestID.PoeDualB:
                         this.group.Text = TextLib.Txt.ARROYO_DUALBLABEL;
 
                         string[] poeStatusB =

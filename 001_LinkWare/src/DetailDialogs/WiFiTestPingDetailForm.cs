@@ -313,11 +313,11 @@ namespace LinkWare.DetailDialogs
             // colour.
             if (WifiConnectTest.IsPingReturned(pingResult))
             {
-                lvItem.ForeColor = StatusColor.RedBlueBlack(ResultStatus.SUCCESS);
+                lvItem.ForeColor = StatusColor.RedBlueBlack(ResultStatus.Pass);
             }
             else
             {
-                lvItem.ForeColor = StatusColor.RedBlueBlack(ResultStatus.FAILURE);
+                lvItem.ForeColor = StatusColor.RedBlueBlack(ResultStatus.Fail);
             }
         }
 
@@ -352,12 +352,12 @@ namespace LinkWare.DetailDialogs
                     if (responseCount == 0)
                     {
                         result = "-";
-                        foreColor = StatusColor.RedBlueBlack(ResultStatus.SUCCESS);
+                        foreColor = StatusColor.RedBlueBlack(ResultStatus.Pass);
                     }
                     else
                     {
                         result = Txt.GOOD;
-                        foreColor = StatusColor.RedBlueBlack(ResultStatus.SUCCESS);
+                        foreColor = StatusColor.RedBlueBlack(ResultStatus.Pass);
                     }
                     break;
 
@@ -372,14 +372,14 @@ namespace LinkWare.DetailDialogs
                 case "redirectreceived":
                 case "dhcpunavailable":
                     result = WifiConnectTest.GetLocalizedPingResult(firstError);
-                    foreColor = StatusColor.RedBlueBlack(ResultStatus.FAILURE);
+                    foreColor = StatusColor.RedBlueBlack(ResultStatus.Fail);
                     break;
 
                 // An error code not listed above still counts as a failure, but it shows the
                 // generic error text.
                 default:
                     result = Txt.ERROR;
-                    foreColor = StatusColor.RedBlueBlack(ResultStatus.FAILURE);
+                    foreColor = StatusColor.RedBlueBlack(ResultStatus.Fail);
                     break;
             }
 

@@ -166,7 +166,7 @@ namespace LinkWare
                             // A length is shown only when the measurement is qualified as OK; a
                             // missing or unqualified value shows the not-applicable text instead
                             // of a number.
-                            return ((rec.CableLength != null) && (rec.CableLength.Qualify == MeasParam.ValueQualify.OK)) ? 
+                            return ((rec.CableLength != null) && (rec.CableLength.Qualify == MeasParam.ValueQualify.Good)) ? 
                                 UnitMgr.LengthString(rec.CableLength.Value) : TextLib.Txt.NOT_APPLICABLE_PNT;
                     }
                 }
@@ -321,19 +321,19 @@ namespace LinkWare
                         // The sort field is static on ImportRecInfo, so it affects every
                         // comparison of these records until it is set again, and it must be set
                         // before Array.Sort runs CompareRecords.
-                        ImportRecInfo.SortField = ImportRecInfo.SortByField.SORT_BY_CABLE_ID;
+                        ImportRecInfo.SortField = ImportRecInfo.SortByField.CableID;
                         break;
 
                     case DATE_TIME_COL:
-                        ImportRecInfo.SortField = ImportRecInfo.SortByField.SORT_BY_DATE_BEGIN;
+                        ImportRecInfo.SortField = ImportRecInfo.SortByField.TestDate;
                         break;
 
                     case TEST_STATUS_COL:
-                        ImportRecInfo.SortField = ImportRecInfo.SortByField.SORT_BY_STATUS;
+                        ImportRecInfo.SortField = ImportRecInfo.SortByField.TestStatus;
                         break;
 
                     case LENGTH_COL:
-                        ImportRecInfo.SortField = ImportRecInfo.SortByField.SORT_BY_CABLE_LENGTH;
+                        ImportRecInfo.SortField = ImportRecInfo.SortByField.Length;
                         break;
 
                     default:
@@ -355,10 +355,10 @@ namespace LinkWare
         /// <returns>The selection state</returns>
         public Node606A.SelectState GetNodeSelectState(Node606A node)
         {
-            // A node with no usable records reports Unselected rather than Partial.
+            // A node with no usable records reports NoneSelected rather than SomeSelected.
             if ((node == null) || (node.RecordList == null) || 
                 (node.RecordList.Count == 0) || (m_recordCatalog == null))
-                return Node606A.SelectState.Unselected;
+                return Node606A.SelectState.NoneSelected;
 
             bool initValSet = false;
             bool lastChildSelState = false;
@@ -367,7 +367,7 @@ namespace LinkWare
                 if ((recIdx >= 0) && (recIdx < m_recordCatalog.RecordCount) && (m_recordCatalog[recIdx] != null))
                 {
                     // The first valid record sets the reference state; any later valid record that
-                    // differs makes the node Partial at once. Invalid indices are skipped and do
+                    // differs makes the node SomeSelected at once. Invalid indices are skipped and do
                     // not count either way.
                     if (initValSet == false)
                     {
@@ -375,12 +375,12 @@ namespace LinkWare
                         initValSet = true;
                     }
                     else if (m_recordCatalog[recIdx].Selected != lastChildSelState)
-                        return Node606A.SelectState.Partial;
+                        return Node606A.SelectState.SomeSelected;
                 }
             }
             // If no record was valid, lastChildSelState stays false and the node reports
             // Unselected.
-            return (lastChildSelState) ? Node606A.SelectState.Selected : Node606A.SelectState.Unselected;
+            return (lastChildSelState) ? Node606A.SelectState.AllSelected : Node606A.SelectState.NoneSelected;
         }
         /// <summary>
         /// Refer to interface IRecordSelector.

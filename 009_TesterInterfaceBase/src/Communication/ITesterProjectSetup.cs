@@ -17,7 +17,8 @@ namespace TesterInterfaceBase.Communication
         Corrupt,
         DownloadFailure,
         UploadFailure,
-        Unknown
+        Unknown,
+        ProjSetupConvertedGuid
     }
 
     public interface ITesterProjectSetup

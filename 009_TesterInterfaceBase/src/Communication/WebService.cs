@@ -20,7 +20,8 @@ namespace TesterInterfaceBase.Communication
             InvalidUserPassword,
             UnauthorizedAcct,
             Canceled,
-            DisabledOrLockedOut
+            DisabledOrLockedOut,
+            ResultImportPartialFailure
         }
     }
 }
