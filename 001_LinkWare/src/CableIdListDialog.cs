@@ -552,7 +552,7 @@ namespace LinkWare
 				using (ErrMgr.StartFunction("Writing cable id list to Tester of Type " + m_tester, null))
 				{
 					// Nothing happens if no tester is chosen or no connection is made.
-					TesterConnectInfo tci = TesterSelect.SelectAttachedTester(m_tester);
+					TesterConnectInfo tci = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both);
 					ITester t = (tci != null) ? TesterManager.ConnectToTester(tci) : null;
 					ITesterUtility tu = (t != null) ? t.GetTesterUtilities() : null;
 					if (tu != null)
@@ -739,7 +739,7 @@ namespace LinkWare
 			{
 				using (ErrMgr.StartFunction("Deleting cable id list on Tester of Type " + m_tester, null))
 				{
-					TesterConnectInfo tci = TesterSelect.SelectAttachedTester(m_tester);
+					TesterConnectInfo tci = TesterSelect.SelectAttachedTester(m_tester, TesterType.Both);
 					ITester t = (tci != null) ? TesterManager.ConnectToTester(tci) : null;
 					ITesterUtility tu = (t != null) ? t.GetTesterUtilities() : null;
 					if (tu != null)

@@ -62,7 +62,7 @@ namespace LinkWare
             {
                 // A null at any step (no tester chosen, no connection or no utility) ends the
                 // click silently; Disconnect runs only when a utility was obtained.
-                TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx);
+                TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx, TesterType.Both);
                 ITester tester = ci != null ? TesterManager.ConnectToTester(ci) : null;
                 ITesterUtility utility = tester != null ? tester.GetTesterUtilities() : null;
                 if (utility != null)
@@ -116,7 +116,7 @@ namespace LinkWare
                 initDir  = MySettings.DtxCustomPath;
             }
 
-            TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx);
+            TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx, TesterType.Both);
             ITester tester = ci != null ? TesterManager.ConnectToTester(ci) : null;
             ITesterUtility utility = tester != null ? tester.GetTesterUtilities() : null;
             if (utility != null)
@@ -193,7 +193,7 @@ namespace LinkWare
                 typeName = Txt.CUST_FILE;
             }
 
-            TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx);
+            TesterConnectInfo ci = TesterSelect.SelectAttachedTester(ResultPlatform.Dtx, TesterType.Both);
             ITester tester = ci != null ? TesterManager.ConnectToTester(ci) : null;
             ITesterUtility utility = tester != null ? tester.GetTesterUtilities() : null;
 

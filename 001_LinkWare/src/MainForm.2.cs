@@ -410,7 +410,7 @@ namespace LinkWare
 
                                         this.Cursor = Cursors.WaitCursor;
 
-                                        Progress prog = m_reportManager.Progress;
+                                        ReportGenerator.Progress prog = m_reportManager.Progress;
 
                                         int recCurrIndex = 1;
 
@@ -750,7 +750,7 @@ namespace LinkWare
 
                                     // The file is opened only when Finish reports success. Usage
                                     // is logged either way.
-                                    if (csv.Finish())
+                                    if (csv.Finish(false))
                                     {
                                         // Open up the text file in a viewer:
                                         System.Diagnostics.Process.Start(saveDlg.FileName);
@@ -869,7 +869,7 @@ namespace LinkWare
                         TestRecord rec = lwFile.UpdateCurrentRecord(recIndex);
                         if (rec.GetMetaData().Platform != ResultPlatform.LinkIQ && rec.GetMetaData().Platform != ResultPlatform.LinkIQDuo)
                         {
-                            TestBrief brief = rec.GetBrief();
+                            ResultBrief brief = rec.GetBrief();
                             IOtdrResult otdr = rec != null ? rec.GetOtdrInterface() : null;
                             RecordMetaData meta = rec != null ? rec.GetMetaData() : null;
                             string id = meta != null ? meta.GetCableID() : "";
@@ -881,7 +881,7 @@ namespace LinkWare
                                 for (int side = 0; side < 2; ++side)
                                 {
                                     FiberEnd fiberSide = side == 0 ? FiberEnd.End1 : FiberEnd.End2;
-                                    OtdrPlotData plot = otdr.GetOtdrPlotData(fiberSide);
+                                    OtdrPlotData plot = otdr.GetOtdrPlotData(fiberSide, false);
                                     string strBase = side == 0 ? "End1" : "End2";
                                     ResultTest test = otdr.GetOtdrTest(fiberSide);
 
@@ -893,7 +893,7 @@ namespace LinkWare
                                         for (int iWavelength = 0; iWavelength < 3; ++iWavelength)
                                         {
                                             string file = ToolBox.GetValidFilename(id);
-                                            Wavelength wl = plot.GetWavelength(iWavelength);
+                                            float wl = plot.GetWavelength(iWavelength);
                                             if (wl != 0)
                                             {
                                                 string part = select.Path + "\\" + file + "_" + strBase + "_" + ((int)wl).ToString()+"nm";

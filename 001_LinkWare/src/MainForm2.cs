@@ -770,7 +770,7 @@ namespace LinkWare
                         if ((sp != null) && (sp.NeedsUpdate()))
                         {
                             SwUpdaterDialog dlg = new SwUpdaterDialog(sp);
-                            if (dlg.SwUpdate(activeOnly: false))
+                            if (dlg.SwUpdate(false, false))
                             {
                                 // As in ImportFromTester, a successful automatic update ends the
                                 // import. Declining the update while auto update is off also ends
@@ -918,7 +918,7 @@ namespace LinkWare
                     CloudResultImporter importer = CloudSyncMgr.StartCloudImport(
                         new CloudSyncService(), 
                         form.Rec,                 
-                        handler: this);   
+                        ui: this);   
 
                     // Update status on account menu button
                     InitSignInMenu();
@@ -1078,7 +1078,7 @@ namespace LinkWare
                         if (sp != null && sp.NeedsUpdate())
                         {
                             SwUpdaterDialog dlg = new SwUpdaterDialog(sp);
-                            if (dlg.SwUpdate(activeOnly: false))
+                            if (dlg.SwUpdate(false, false))
                             {
                                 // When AutoUpdateNew is "1" the tester is updated. A successful
                                 // update ends the import, since the tester is disconnected. If the
@@ -1107,7 +1107,7 @@ namespace LinkWare
                 else if (sp != null && sp.NeedsUpdate())
                 {
                     SwUpdaterDialog dlg = new SwUpdaterDialog(sp);
-                    if (dlg.SwUpdate(activeOnly: false))
+                    if (dlg.SwUpdate(false, false))
                     {
                         if (sp.AutoUpdateNew == "1") // user enabled auto software update in settings
                         {

@@ -76,7 +76,7 @@ namespace LinkWare
 				this.listViewEx2.Items.Clear();
 				// Rows are added in enumeration order, so row positions line up with TraceIndex
 				// for UpdateTraceListItem.
-				foreach(var tn in fiSelected)
+				foreach(OtdrTraceInfo tn in fiSelected)
 				{
 					ListViewItem item = this.listViewEx2.Items.Add(tn.TraceName(false));
 					item.ToolTipText = TraceListToolTip(tn);
@@ -155,7 +155,7 @@ namespace LinkWare
 			// A null fiber is ignored.
 			if(fi != null)
 			{
-				foreach(var ti in fi)
+				foreach(OtdrTraceInfo ti in fi)
 				{
 					UpdateTraceOnGraph(ti);
 				}
@@ -191,7 +191,7 @@ namespace LinkWare
 		{
 			if(fi != null)
 			{
-				foreach(var ti in fi)
+				foreach(OtdrTraceInfo ti in fi)
 				{
 					if(ti != null && m_graph.IsTraceDisplayed(ti.Trace))
 					{
@@ -436,7 +436,7 @@ namespace LinkWare
 				if(GraphMarker.IsTraceSpanMarker(m_draggingMarker.MarkerType))
 				{
 					// Span markers are located with span precision
-					PointDouble loc = GetMouseLocation();
+					double loc = GetMouseLocation();
 					m_stateMgr.UpdateMarkerLocation(m_draggingMarker.MarkerType, new LocationInfo(loc, SpanPrecision), true);
 				}
 				else

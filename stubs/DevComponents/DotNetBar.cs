@@ -205,7 +205,7 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>Holds the form's dock sites and images; the shortcut keys of the items are handled by their bars.</summary>
+    /// <summary>Holds the form's dock sites, images and shortcut list; the items' own shortcut keys are dispatched by their bars.</summary>
     public class DotNetBarManager : Component
     {
         public DotNetBarManager(IContainer container) { container?.Add(this); }
