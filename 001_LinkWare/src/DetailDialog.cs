@@ -661,7 +661,7 @@ namespace LinkWare
             switch (TesterInterfaceBase.EnumMapper.TestTypeToCategory(testID))
             {
                 case TestIDCategory.CopperScalar:
-                    res = ((ICopperResult)m_testRec).GetScalarTest(testID);
+                    res = ((ICopperResult)m_testRec).GetScalarTest((TestIDScalar)testID);
                     break;
                 case TestIDCategory.CopperFrequency:
                     res = ((ICopperResult)m_testRec).GetFrequencyTest((TestIDFrequency)testID);

@@ -233,7 +233,7 @@ namespace LinkWare
             };
             TesterConnectInfo testerInfo = null;
             bool isDolphin = false;
-            ITester iTester = FastTesterUtil(platformPriority, out testerInfo, out isDolphin, TesterType.Both);
+            ITester iTester = FastTesterUtil(platformPriority, ref testerInfo, ref isDolphin, TesterType.Both);
             // Unlock PIN protected tester.
             bool res = UnlockTesterWithPin(iTester, testerInfo);
             // The connection is used only for the PIN check and is closed whatever the result. If

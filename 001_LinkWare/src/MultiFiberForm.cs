@@ -410,7 +410,7 @@ namespace LinkWare
                     // The trailing "*" ties the length to the "* manual entry" footnote set below.
                     // Both are filled only when a length was passed.
                     lblLength.Text = string.Format("{0}:  {1} *", UnitMgr.LengthUnitsParensString(),
-                                        UnitMgr.LengthString(m_length, UnitMgr.LengthOptionIsMeters(), abbreviate: false));
+                                        UnitMgr.LengthString(m_length, UnitMgr.LengthOptionIsMeters(), false));
                     lblManualEntry.Text = "* " + Txt.MANUAL_ENTRY;
                 }
 
@@ -449,12 +449,12 @@ namespace LinkWare
                         if (m != null)
                         {
                             MeasParam param = m.MarginHi;
-                            l.Items[fiber].SubItems.Add(param != null ? DataString.Text(param, clip: true) : "");
+                            l.Items[fiber].SubItems.Add(param != null ? DataString.Text(param, true, true) : "");
                             param = m.Measured;
-                            l.Items[fiber].SubItems.Add(param != null ? DataString.Text(param, clip: true) : "");
+                            l.Items[fiber].SubItems.Add(param != null ? DataString.Text(param, true, true) : "");
                             param = m.LimitHi;
-                            l.Items[fiber].SubItems.Add(param != null ? DataString.Text(param, clip: true) : "");
-                            l.Items[fiber].SubItems.Add(DataString.Text(m.LossReference, clip: true));
+                            l.Items[fiber].SubItems.Add(param != null ? DataString.Text(param, true, true) : "");
+                            l.Items[fiber].SubItems.Add(DataString.Text(m.LossReference, true, true));
 
                             // Fibers that failed their limit are shown in red.
                             if (m.Status == ResultStatus.Fail)
@@ -505,7 +505,7 @@ namespace LinkWare
                             // was built. A null conversion leaves the cell empty.
                             sm = PowerTest.ConvertMeasurement(sm, m_powerUnits);
                             MeasParam param = sm != null ? sm.Measured : null;
-                            l.Items[fiber].SubItems.Add(param != null ? DataString.Text(param, clip: true, details: false) : "");
+                            l.Items[fiber].SubItems.Add(param != null ? DataString.Text(param, true, true) : "");
                         }
                     }
                 }

@@ -192,11 +192,11 @@ namespace LinkWare
             // Just needed to modify the pair labels to accommodate the four pair option to say "Average" to report the
             // pair average instead of "Pair 5". If pair average in multi-pair results ever displayed a name for it we
             // could just remove this.
-            TwistedPairLabels pairLabels = m_copperRes.GetPairLabels( scalarType );
+            TwistedPairLabels pairLabels = m_copperRes.GetPairLabels( (TestID)scalarType );
             if( pairLabels == null )
             {
                 // Fallback so the pair-label lookups below always have an object to index.
-                pairLabels = new TwistedPairLabels( scalarType ); // Doesn't happen
+                pairLabels = new TwistedPairLabels( (TestID)scalarType ); // Doesn't happen
             }
             pairLabels.ModifyPair( PairID.PairAvg, Txt.AVG );
 
@@ -258,6 +258,61 @@ namespace LinkWare
                 hiItem.Selected = true;
                 hiItem.EnsureVisible();
             }
+        }
+
+        /// <summary>
+        /// One summary row per scalar test (its worst-margin pair, the shortest pair for length),
+        /// then the coax test; each Tag holds the boxed TestID that the detail panel shows.
+        /// </summary>
+        private void PairDataDetailForm_Load( object sender, EventArgs e )
+        {
+            Localize();
+            if( m_copperRes == null ) {
+                return;
+            }
+            foreach( TestIDScalar testType in Enum.GetValues( typeof( TestIDScalar ) ) )
+            {
+                if( testType == TestIDScalar.NotSet || testType == TestIDScalar.ImpedanceAnomalyM || !m_copperRes.HasScalarTest( testType ) ) {
+                    continue;
+                }
+                ScalarTest scalar = m_copperRes.GetScalarTest( testType );
+                SingleMeasurement sm = ( testType == TestIDScalar.LengthCopper ) ? scalar?.GetShortestLength() : scalar?.GetWorstMarginMeasurement();
+                if( sm == null ) {
+                    continue;
+                }
+                MeasParam meas = null;
+                if( sm.Measured != null )
+                {
+                    meas = new MeasParam();
+                    meas.Load( sm.Measured );
+                    if( testType == TestIDScalar.LengthCopper && UnitMgr.LengthOptionIsFeet() )
+                    {
+                        meas.Value = UnitMgr.LengthValue( meas.Value );
+                        meas.Units = MeasUnits.Feet;
+                        meas.Precision = 0;
+                    }
+                }
+                TwistedPairLabels pairLabels = m_copperRes.GetPairLabels( (TestID)testType );
+                AddSummaryRow( (TestID)testType, pairLabels != null ? pairLabels[ sm.Pair ] : "", meas, LimitText( scalar.TestType, sm, false ), scalar.Status );
+            }
+            SingleMeasurement coax = m_copperRes.HasTdrCoaxTest() ? m_copperRes.GetTdrCoaxTest()?.Measurement : null;
+            if( coax != null ) {
+                AddSummaryRow( TestID.Tdr, "coax", coax.Measured, LimitText( TestID.Tdr, coax, false ), coax.Status );
+            }
+            if( listViewSummary.Items.Count > 0 ) {
+                listViewSummary.Items[ 0 ].Selected = true;
+            }
+        }
+
+        private void AddSummaryRow( TestID testType, string pair, MeasParam meas, string limit, ResultStatus status )
+        {
+            ListViewItem item = listViewSummary.Items.Add( EnumString.Text( testType ) );
+            item.Tag = (int)testType;
+            item.SubItems.Add( pair );
+            item.SubItems.Add( meas != null ? DataString.Text( meas, true, false ) : "" );
+            item.SubItems.Add( limit );
+            item.SubItems.Add( EnumString.Text( status ) );
+            item.ForeColor = StatusColor.RedBlueBlack( status );
         }
 
         private void listViewSummary_SelectedIndexChanged( object sender, EventArgs e )

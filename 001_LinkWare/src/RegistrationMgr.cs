@@ -343,7 +343,7 @@ namespace LinkWare
                 try
                 {
                     RegistrationState.DeviceInfoReadStatus devInfoReadResult = RegistrationState.DeviceInfoReadStatus.Success;
-                    DeviceInfo[] devInfo = m_tester.ReadRegInfo(out devInfoReadResult);
+                    DeviceInfo[] devInfo = m_tester.ReadRegInfo(ref devInfoReadResult);
                     m_regState.UpdateDeviceInfoFromTester(devInfo, devInfoReadResult);
                 }
                 catch (Exception ex)

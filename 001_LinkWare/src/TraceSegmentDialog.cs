@@ -80,7 +80,7 @@ namespace LinkWare
             OtdrEventTable eventTable160km = (LocationInfo.Valid(m_spanMarker1) && LocationInfo.Valid(m_spanMarker2))
                 ? m_stateMgr.ActiveTraceFullTraceEventTable
                 : m_activeTrace.EventTable;
-            foreach (var evnt in eventTable160km)
+            foreach (OtdrEvent evnt in eventTable160km)
             {
                 MeasParam len = UnitMgr.LengthParam(evnt.Location);
                 // Event locations are converted to current length units and fixed at two decimals.

@@ -385,11 +385,11 @@ namespace LinkWare.DetailDialogs
                     lblLimLo.Visible = true;
                     lblMargLo.Visible = true;
 
-                    lblLimLo.Text = limitLo;
+                    lblLimLo.Text = DataString.Text(limitLo, false);
                     limitLo = loss.MarginLo;
                     // The low margin is shown red only when it is valid and negative. A missing
                     // margin leaves the cell blank.
-                    lblMargLo.Text = limitLo != null ? limitLo : "";
+                    lblMargLo.Text = limitLo != null ? DataString.Text(limitLo, false) : "";
                     if (limitLo != null && limitLo.IsValid && limitLo.Value < 0)
                         lblMargLo.ForeColor = Color.Red;
                 }

@@ -182,6 +182,20 @@ namespace LinkWare.DetailDialogs {
             }
         }
 
+        private void SaveSignalGraphDataToCsv(object sender, EventArgs e) {
+            string csv = new TestRecordGraphCSV(m_testRecord).Save();
+            if (string.IsNullOrEmpty(csv))
+                return;
+            SaveFileDialog sfd = new SaveFileDialog();
+            sfd.InitialDirectory = MySettings.CSVPath;
+            sfd.Filter = "CSV files (*.csv)|*.csv|All files (*.*)|*.*";
+            if (sfd.ShowDialog() == DialogResult.OK) {
+                MySettings.CSVPath = System.IO.Path.GetDirectoryName(sfd.FileName);
+                System.IO.File.WriteAllText(sfd.FileName, csv, System.Text.Encoding.ASCII);
+            }
+            sfd.Dispose();
+        }
+
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
                 components.Dispose();
