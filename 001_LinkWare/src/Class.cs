@@ -588,8 +588,12 @@ namespace LinkWare
       public static void DownloadDynamicUrlList()
       {
          // The list address is resolved before any refresh, using the current environment's API
-         // host.
-         string url = LopezUrlList;
+         // host, unless the settings turn the check off or name another address.
+         if (MySettings.UrlListNoCheck)
+            return;
+         string url = MySettings.UrlListAltUrl;
+         if (string.IsNullOrEmpty(url))
+            url = LopezUrlList;
 
          try
          {

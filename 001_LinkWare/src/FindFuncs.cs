@@ -1,6 +1,7 @@
 using LinkWareData;
 using System;
 using System.Windows.Forms;
+using TesterInterfaceBase;
 
 namespace LinkWare
 {

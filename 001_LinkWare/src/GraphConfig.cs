@@ -12,6 +12,7 @@ using ZedGraph;
 using LinkWare.DetailDialogs;
 
 using ZedGraphMarker = LinkWare.GraphMarker;
+using TesterInterfaceBase;
 
 namespace LinkWare {
 	public static class GraphConfig {

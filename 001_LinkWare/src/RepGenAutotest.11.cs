@@ -9,6 +9,7 @@ using TextLib;
 using System.Reflection;
 using Log = TesterInterfaceBase.Log;
 using LwDataDate = TesterInterfaceBase.LwDataDate;
+using TesterInterfaceBase;
 
 namespace LinkWare
 {

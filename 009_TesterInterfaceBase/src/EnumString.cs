@@ -25,7 +25,8 @@ namespace TesterInterfaceBase
             }
         }
 
-        public static string Text(Enum value)
+        // Also called as value.Text().
+        public static string Text(this Enum value)
         {
             return Lookup(value, null);
         }
@@ -36,11 +37,11 @@ namespace TesterInterfaceBase
             return abbreviate ? Lookup(value, "_SHORT", "_ABBRV") : Lookup(value, null);
         }
 
-        // A splitter is shown with its split ratio, e.g. "Splitter 1:32".
+        // A splitter is shown with its split ratio, e.g. "Splitter 1x32" (as OtdrSettings.SplitterRatio names it).
         public static string Text(OtdrEvent.EventType eventType, int splitterRatio)
         {
             string text = Lookup(eventType, null);
-            return (eventType == OtdrEvent.EventType.Splitter && splitterRatio > 0) ? text + " 1:" + splitterRatio : text;
+            return (eventType == OtdrEvent.EventType.Splitter && splitterRatio > 1) ? text + " 1x" + splitterRatio : text;
         }
 
         // The span form (key ending _SPAN) of a measurement of an OTDR span test where Txt has one.
@@ -83,19 +84,20 @@ namespace TesterInterfaceBase
                         text = text ?? Txt.ResourceManager.GetString(txtKey + suffix, Txt.Culture);
                     }
                 }
-                text = text ?? Txt.ResourceManager.GetString(txtKey, Txt.Culture) ?? Words(name);
+                text = text ?? Txt.ResourceManager.GetString(txtKey, Txt.Culture) ?? Txt.ResourceManager.GetString(name.ToUpperInvariant(), Txt.Culture) ?? Words(name);
                 s_texts[key] = text;
                 return text;
             }
         }
 
-        // PassAcceptable -> PASS_ACCEPTABLE, WL1300 -> WL1300
+        // PassAcceptable -> PASS_ACCEPTABLE, DTXPlus -> DTX_PLUS, WL1300 -> WL1300
         private static string TxtKey(string name)
         {
             StringBuilder sb = new StringBuilder(name.Length + 8);
             for (int i = 0; i < name.Length; ++i)
             {
-                if (i > 0 && char.IsUpper(name[i]) && char.IsLower(name[i - 1]))
+                if (i > 0 && char.IsUpper(name[i]) && name[i - 1] != '_' &&
+                    (char.IsLower(name[i - 1]) || (i + 1 < name.Length && char.IsLower(name[i + 1]))))
                 {
                     sb.Append('_');
                 }
@@ -116,7 +118,7 @@ namespace TesterInterfaceBase
                 }
                 sb.Append(name[i] == '_' ? ' ' : name[i]);
             }
-            return sb.ToString();
+            return sb.ToString().Trim();
         }
     }
 }
