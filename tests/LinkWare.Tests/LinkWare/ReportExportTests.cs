@@ -26,7 +26,8 @@ namespace LinkWare.Tests
         {
             string json = ("{'metadata':{'type':'Cable','uuid':'u-" + id + "','testId':'" + id + "','status':'" + status +
                 "','timestamp':'2024-05-01T10:20:30','project':'P1','operatorName':'ann'},'sysinfo':{'model':'LinkIQ','serialNumber':'SN1','swVersion':'1.0'}," +
-                "'result':{'_variantValue':{'overallStatus':{'status':'" + status + "'},'lengths':{'overall':{'rawData':30.5,'number':30.5,'unit':'Meters'}}}}}")
+                "'result':{'_variantValue':{'overallStatus':{'status':'" + status + "'},'lengths':{'overall':{'rawData':30.5,'number':30.5,'unit':'Meters'}},'wiremap':{'status':'" + status + "'}," +
+                "'settings':{'Shield Required':'False','AllowCrossover':'False','WireColor':'T568B','testLimit':'Cat6','NVP':'69'}}}}")
                 .Replace('\'', '"');
             TestRecordArroyo rec = new TestRecordArroyo();
             rec.SerializedResult = Encoding.UTF8.GetBytes(json);
@@ -83,18 +84,44 @@ namespace LinkWare.Tests
         }
 
         [Fact]
-        public void AutotestTextOutputHoldsBothRecords()
+        public void PvTextOutputHoldsBothRecords()
         {
+            // As the -PV= mode writes it.
             string txt = Path.Combine(m_dir, "auto.txt");
             using (DocForm doc = NewTwoRecordDoc())
             {
                 ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Text);
                 config.FilePath = txt;
-                RunAutotest(doc, config);
+                RepManager rm = new RepManager();
+                Assert.True(rm.Start(RepManager.ReportType.Autotest, config, doc, true, false, false));
+                while (rm.HasMorePages())
+                    rm.OutputPage();
+                rm.Finish();
             }
 
             string text = File.ReadAllText(txt);
             Assert.True(text.IndexOf("A-01") >= 0 && text.IndexOf("A-02") > text.IndexOf("A-01"));
+        }
+
+        [Fact]
+        public void SummaryTextListsEachRecordWithItsResult()
+        {
+            string txt = Path.Combine(m_dir, "sum.txt");
+            using (DocForm doc = NewTwoRecordDoc())
+            {
+                ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Text);
+                config.FilePath = txt;
+                RepManager rm = new RepManager();
+                Assert.True(rm.Start(RepManager.ReportType.Summary, config, doc, true, false, false));
+                while (rm.HasMorePages())
+                    rm.OutputPage();
+                rm.Finish();
+            }
+
+            string[] lines = File.ReadAllLines(txt);
+            string pass = EnumString.Text(ResultStatus.Pass), fail = EnumString.Text(ResultStatus.Fail);
+            Assert.Contains(lines, l => l.Contains("A-01") && l.Contains(pass) && !l.Contains(fail));
+            Assert.Contains(lines, l => l.Contains("A-02") && l.Contains(fail));
         }
 
         [Fact]
