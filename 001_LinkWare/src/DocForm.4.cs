@@ -653,8 +653,12 @@ namespace LinkWare
                 // After a right-click cleared the selection, the clicked row is selected so the
                 // context menu acts on it.
                 if (list.SelectedRows.Count == 0 && m_curIndex >= 0  && m_curIndex < list.Rows.Count) { // no rows selected ?
+                    // Under Mono setting CurrentCell clears the selection and raises this event
+                    // again, so both are set with the handler held off.
+                    m_updatingSel = true;
                     list.Rows[m_curIndex].Selected = true; // make sure that row with right-mouse click is selected      
                     list.CurrentCell = list.Rows[m_curIndex].Cells[0];
+                    m_updatingSel = false;
                 }
 
                 Cursor curCursor = Cursor.Current;

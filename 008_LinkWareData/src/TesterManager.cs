@@ -128,9 +128,9 @@ namespace LinkWareData
                 mantisCom.setIpAddressesFound(ipAddressCache);
                 if (!String.IsNullOrEmpty(ip)) { mantisCom.SetIp(ip); }
 
-                // versivCrds has to hold at least four fields separated by '^'. Fewer fields make
-                // the indexing below throw, and a null string throws too.
-                String[] crds = versivCrds.Split('^');
+                // versivCrds holds four fields separated by '^'; with no stored credentials (empty
+                // text) the fields are empty.
+                String[] crds = (versivCrds + "^^^").Split('^');
                 mantisCom.SetUserCred(crds[0], crds[1], crds[2], crds[3]);
                 var TesterInfoArray = mantisCom.FindAttachedTesters();
 
