@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -37,6 +38,11 @@ namespace LinkWare.Tests
             MySettings.SetI(MySettings.Name.UsageLoggingMode, 3);   // disabled
             MySettings.SetI(MySettings.Name.LastVerAcceptedPcTos, tosAccepted);
             Assert.True(MySettings.Write());
+        }
+
+        static IEnumerable<ToolStrip> Bars(Control c)
+        {
+            return c.Controls.OfType<ToolStrip>().Concat(c.Controls.Cast<Control>().SelectMany(Bars));
         }
 
         static Form FindForm(string typeName)
@@ -84,6 +90,15 @@ namespace LinkWare.Tests
             Assert.Equal(0, (int)main.Invoke(new Func<int>(() => doc.Rec.RowCount)));
             MySettings.Read();
             Assert.Equal(1, MySettings.GetI(MySettings.Name.LastVerAcceptedPcTos));
+
+            // File > New is a menu item of the main window's bar: its click opens a second document,
+            // whose location tree the document fills with its nodes.
+            main.Invoke(new Action(() => Bars(main).SelectMany(bar => bar.Items.OfType<ToolStripMenuItem>())
+                .SelectMany(top => top.DropDownItems.OfType<ToolStripItem>()).First(item => item.Name == "menuNew").PerformClick()));
+            docs = (Form[])main.Invoke(new Func<Form[]>(() => main.MdiChildren));
+            Assert.Equal(2, docs.Length);
+            var tree = (DevComponents.AdvTree.AdvTree)typeof(DocForm).GetField("tree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(docs.First(d => d != doc));
+            Assert.NotEmpty((string[])main.Invoke(new Func<string[]>(() => tree.Nodes.Cast<DevComponents.AdvTree.Node>().Select(n => n.Text).ToArray())));
 
             main.Invoke(new Action(() => main.Close()));
             Assert.True(ui.Join(30000));
