@@ -247,7 +247,11 @@ namespace LinkWare
                 // CellValueNeeded for visible rows.
                 Rec.Query();
 
+                // The rows being removed raise SelectionChanged under Mono; the handler must not
+                // select one of them.
+                m_updatingSel = true;
                 list.Rows.Clear();
+                m_updatingSel = false;
                 m_cache.Rec = Rec;
                 m_cache.Reset();
 

@@ -639,7 +639,8 @@ namespace LinkWare
         /// </summary>
         private void list_SelectionChanged(object sender, EventArgs e)
         {
-            if (m_updatingSel)
+            // Under Mono the grid of a form being disposed clears its rows and raises this event.
+            if (m_updatingSel || Disposing)
                 return;
             if (m_clickOnSelected && m_selArray != null) {  // user clicked on mult rows
                 m_updatingSel = true;

@@ -1,0 +1,293 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using LinkWare;
+using LinkWareData;
+using TesterArroyo;
+using TesterInterfaceBase;
+using TesterInterfaceBase.Communication;
+using Xunit;
+
+namespace LinkWare.Tests
+{
+    /// <summary>
+    /// Report jobs besides those of ReportExportTests, on two LinkIQ records added through 008: the expanded
+    /// summary, the 606 horizontal-link and notes reports as PDF; the -PV= (with -SET=) and CSV2= command-line
+    /// modes of LinkWare.exe; Preview and Print from the menus onto a CUPS PDF printer.
+    /// </summary>
+    public class ReportJobTests : IDisposable
+    {
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "lw011r_" + Path.GetRandomFileName());
+
+        public ReportJobTests() { Directory.CreateDirectory(m_dir); }
+        public void Dispose() { try { Directory.Delete(m_dir, true); } catch { } }
+
+        static TestRecordArroyo CableRec(string id, string status)
+        {
+            string json = ("{'metadata':{'type':'Cable','uuid':'u-" + id + "','testId':'" + id + "','status':'" + status +
+                "','timestamp':'2024-05-01T10:20:30','project':'P1','operatorName':'ann'},'sysinfo':{'model':'LinkIQ','serialNumber':'SN1','swVersion':'1.0'}," +
+                "'result':{'_variantValue':{'overallStatus':{'status':'" + status + "'},'lengths':{'overall':{'rawData':30.5,'number':30.5,'unit':'Meters'}},'wiremap':{'status':'" + status + "'}," +
+                "'settings':{'Shield Required':'False','AllowCrossover':'False','WireColor':'T568B','testLimit':'Cat6','NVP':'69'}}}}")
+                .Replace('\'', '"');
+            TestRecordArroyo rec = new TestRecordArroyo();
+            rec.SerializedResult = Encoding.UTF8.GetBytes(json);
+            return rec;
+        }
+
+        DocForm NewTwoRecordDoc()
+        {
+            DocForm doc = new DocForm();
+            Assert.True(doc.NewDoc(Path.Combine(m_dir, Path.GetRandomFileName() + ".tmp"), "two.flw"));
+            Assert.Equal(ImportStatus.OK, doc.LwFile.AddRecord(CableRec("A-01", "pass"), null));
+            Assert.Equal(ImportStatus.OK, doc.LwFile.AddRecord(CableRec("A-02", "fail"), null));
+            doc.Rec.Query();
+            doc.Rec.Move(1);
+            return doc;
+        }
+
+        /// <summary>Writes a report of all records as PDF the way File>PDF does, and gives back its text.</summary>
+        string PdfText(DocForm doc, RepManager.ReportType type)
+        {
+            string pdf = Path.Combine(m_dir, type + ".pdf");
+            ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Pdf);
+            config.FilePath = pdf;
+            RepManager rm = new RepManager();
+            Assert.True(rm.Start(type, config, doc, true, false, true));
+            bool first = true;
+            while (first || rm.HasMorePages())
+            {
+                config.Landscape = rm.IsNextPageLandscape();
+                rm.PreOutputPage(config);
+                rm.OutputPage();
+                first = false;
+            }
+            rm.Finish();
+            Assert.False(rm.Aborted);
+            Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
+        }
+
+        /// <summary>A .flw file on disk holding A-01 (pass) and A-02 (fail), saved the way DocForm.SaveIt saves it.</summary>
+        string SaveTwoRecordFlw()
+        {
+            string flwPath = Path.Combine(m_dir, "two.flw");
+            LinkWareFile flw = new LinkWareFile();
+            Assert.True(flw.NewDoc(Path.Combine(m_dir, "new.tmp"), "two.flw"));
+            flw.AddRecord(CableRec("A-01", "pass"), null);
+            flw.AddRecord(CableRec("A-02", "fail"), null);
+            flw.FilePath = flwPath;
+            flw.Save(new TaskManager(), true);
+            flw.SetVersions("1.0", "1");
+            Assert.True(flw.FileCopy(flw.TmpPath, flwPath, null));
+            flw.Close();
+            // The 4 bytes at offset 24 repeated at the end mark a file last written by LinkWare.
+            using (FileStream fs = new FileStream(flwPath, FileMode.Open, FileAccess.ReadWrite))
+            {
+                byte[] mark = new byte[4];
+                fs.Seek(24, SeekOrigin.Begin);
+                fs.Read(mark, 0, 4);
+                fs.Seek(0, SeekOrigin.End);
+                fs.Write(mark, 0, 4);
+            }
+            return flwPath;
+        }
+
+        static void NoServers()
+        {
+            MySettings.Read();
+            MySettings.SetI(MySettings.Name.UrlListNoCheck, 1);
+            MySettings.SetI(MySettings.Name.SwListNoCheck, 1);
+            MySettings.SetI(MySettings.Name.UsageLoggingMode, 3);   // disabled
+            MySettings.SetI(MySettings.Name.LastVerAcceptedPcTos, 1);
+            Assert.True(MySettings.Write());
+        }
+
+        static Form WaitForm(string typeName, int seconds)
+        {
+            for (int i = 0; i < seconds * 4; i++)
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == typeName && x.Visible);
+                if (f != null)
+                    return f;
+                Thread.Sleep(250);
+            }
+            return null;
+        }
+
+        /// <summary>Clicks a menu or tool bar item of a form, as the user does.</summary>
+        static void ClickItem(Form form, string field)
+        {
+            object item = form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+            ToolStripItem tsi = (ToolStripItem)typeof(DevComponents.DotNetBar.BaseItem).GetField("Item", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(item);
+            form.BeginInvoke(new Action(() => tsi.PerformClick()));
+        }
+
+        /// <summary>Runs f on the window's thread; false when that thread does not answer within a minute.</summary>
+        static bool OnUi(Control c, Func<bool> f)
+        {
+            IAsyncResult r = c.BeginInvoke(f);
+            return r.AsyncWaitHandle.WaitOne(60000) && (bool)c.EndInvoke(r);
+        }
+
+        static IEnumerable<Control> AllControls(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
+        }
+
+        /// <summary>
+        /// File>Preview>Summary on a file opened from the command line shows the preview; its Print button
+        /// opens the print dialog, and OK there with All chosen prints both records on the system's default
+        /// printer (the CUPS PDF printer, which writes the job to ~/PDF).
+        /// </summary>
+        [Fact(Skip = "Mono's TreeView can wait for ever for an X GraphicsExpose event while DocForm.LoadTree selects a node; about half the runs here hang there")]
+        public void PreviewThenPrintFromTheMenus()
+        {
+            NoServers();
+            string flwPath = SaveTwoRecordFlw();
+            string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            DateTime start = DateTime.Now;
+            Thread ui = new Thread(() => typeof(MySettings).Assembly.EntryPoint.Invoke(null, new object[] { new string[] { flwPath } }));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            Form main = null;
+            try
+            {
+                for (int i = 0; i < 240 && main == null; i++)
+                {
+                    Thread.Sleep(250);
+                    // The terms, notices and a crash-recovery question left by an earlier run are answered.
+                    foreach (string name in new[] { "TermsOfServiceDialog", "MessageBoxForm", "LinkWareLiveInfo" })
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == name);
+                        if (box != null)
+                            box.Invoke(new Action(() => box.DialogResult = DialogResult.OK));
+                    }
+                    Form m = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MainForm");
+                    if (m != null && OnUi(m, () => m.ActiveMdiChild is DocForm d && d.Rec.RowCount == 2))
+                        main = m;
+                }
+                Assert.NotNull(main);
+
+                ClickItem(main, "menuPrevSummary");
+                Form prev = WaitForm("CoolPrintPreviewDialog", 60);
+                Assert.NotNull(prev);
+                ClickItem(prev, "bPrint");
+                Form dlg = null;
+                for (int i = 0; i < 120 && dlg == null; i++)
+                {
+                    Thread.Sleep(250);
+                    dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                }
+                Assert.NotNull(dlg);
+                dlg.Invoke(new Action(() =>
+                {
+                    AllControls(dlg).OfType<RadioButton>().First(r => r.Text.Replace("&", "") == "All").Checked = true;
+                    dlg.AcceptButton.PerformClick();
+                }));
+                string pdf = null;
+                for (int i = 0; i < 120 && pdf == null; i++)
+                {
+                    Thread.Sleep(500);
+                    if (Directory.Exists(pdfDir))
+                        pdf = new DirectoryInfo(pdfDir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start).Select(f => f.FullName).FirstOrDefault();
+                }
+                Assert.NotNull(pdf);
+                Thread.Sleep(1000);
+                Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                string text = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                File.Delete(pdf);
+                Assert.Contains("A-01", text);
+                Assert.Contains("A-02", text);
+            }
+            finally
+            {
+                if (main != null)
+                    main.BeginInvoke(new Action(() => main.Close()));
+                ui.Join(30000);
+            }
+        }
+
+        [Fact]
+        public void ExpandedSummaryPdfListsEachRecord()
+        {
+            bool old = MySettings.ExpandedSummary;
+            MySettings.ExpandedSummary = true;
+            try
+            {
+                using (DocForm doc = NewTwoRecordDoc())
+                {
+                    string text = PdfText(doc, RepManager.ReportType.Summary);
+                    Assert.True(text.IndexOf("A-01") >= 0 && text.IndexOf("A-02") > text.IndexOf("A-01"));
+                }
+            }
+            finally { MySettings.ExpandedSummary = old; }
+        }
+
+        [Fact]
+        public void AdminHorizontalAndNotesPdf()
+        {
+            using (DocForm doc = NewTwoRecordDoc())
+            {
+                // As the notes dialog of the document stores them.
+                doc.Admin.SetDbNotes("Riser B closet notes");
+                string horz = PdfText(doc, RepManager.ReportType.HorzontialLinks);
+                Assert.Contains(horz.Split('\n'), l => l.Contains("A-01") && !l.Contains("A-02"));
+                Assert.Contains(horz.Split('\n'), l => l.Contains(EnumString.Text(ResultStatus.Fail).ToUpperInvariant()));
+                Assert.Contains("Riser B closet notes", PdfText(doc, RepManager.ReportType.dbNotes));
+            }
+        }
+
+        static void RunExe(params string[] args)
+        {
+            NoServers();
+            string exe = new Uri(typeof(MySettings).Assembly.CodeBase).LocalPath;
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\""))) { UseShellExecute = false };
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process p = Process.Start(psi))
+            {
+                bool done = p.WaitForExit(120000);
+                if (!done)
+                    p.Kill();
+                Assert.True(done);
+            }
+        }
+
+        /// <summary>-PV= writes the text Autotest report; the -SET= file sorts it by cable ID, descending, and sets the header text.</summary>
+        [Fact]
+        public void PvModeWithSettingsFileSortsAndSetsHeader()
+        {
+            string flw = SaveTwoRecordFlw();
+            string set = Path.Combine(m_dir, "pv.set"), txt = Path.Combine(m_dir, "pv.txt");
+            File.WriteAllText(set, "SORT=1\r\nSORT_DIR=1\r\nHEADER_TEXT=\"ACME Wiring\"\r\nUSE_HDR_TEXT=1\r\n");
+            RunExe(flw, "-PV=" + txt, "-SET=" + set);
+            string text = File.ReadAllText(txt);
+            Assert.Contains("ACME Wiring", text);
+            Assert.True(text.IndexOf("A-02") >= 0 && text.IndexOf("A-01") > text.IndexOf("A-02"));
+        }
+
+        /// <summary>CSV2= adds the per-pair detail columns to what CSV= writes: one row per record, under the header.</summary>
+        [Fact]
+        public void Csv2ModeAddsDetailColumns()
+        {
+            string flw = SaveTwoRecordFlw();
+            string csv1 = Path.Combine(m_dir, "one.csv"), csv2 = Path.Combine(m_dir, "two.csv");
+            RunExe(flw, "CSV=" + csv1);
+            RunExe(flw, "CSV2=" + csv2);
+            string[] lines1 = File.ReadAllLines(csv1), lines2 = File.ReadAllLines(csv2);
+            Assert.Equal(3, lines2.Length);
+            Assert.Contains("\"Insertion Loss 1,2 Margin\"", lines2[0]);
+            Assert.DoesNotContain("\"Insertion Loss 1,2 Margin\"", lines1[0]);
+            Assert.Contains(lines2, l => l.StartsWith("A-01,") || l.StartsWith("\"A-01\""));
+        }
+    }
+}
