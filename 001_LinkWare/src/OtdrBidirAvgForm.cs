@@ -48,9 +48,9 @@ namespace LinkWare
                 cells[0] = DataString.Text(UnitMgr.LengthParam(m_bidirTest.GetEventLocation(i)), true);
                 for (int wl = 0; wl < wlCount; wl++)
                 {
-                    cells[1 + 3 * wl] = MsmtText(m_bidirTest.GetEnd1LossMsmt(i, wl));
-                    cells[2 + 3 * wl] = MsmtText(m_bidirTest.GetEnd2LossMsmt(i, wl));
-                    cells[3 + 3 * wl] = MsmtText(m_bidirTest.GetBidirAvgLossMsmt(i, wl));
+                    cells[1 + 3 * wl] = OtdrEventsForm.MsmtText(m_bidirTest.GetEnd1LossMsmt(i, wl));
+                    cells[2 + 3 * wl] = OtdrEventsForm.MsmtText(m_bidirTest.GetEnd2LossMsmt(i, wl));
+                    cells[3 + 3 * wl] = OtdrEventsForm.MsmtText(m_bidirTest.GetBidirAvgLossMsmt(i, wl));
                 }
                 ResultStatus status = m_bidirTest.GetEventStatus(i);
                 cells[cells.Length - 1] = EnumString.Text(status);
@@ -62,9 +62,9 @@ namespace LinkWare
             cells[0] = Txt.LOSS_OVERALL;
             for (int wl = 0; wl < wlCount; wl++)
             {
-                cells[1 + 3 * wl] = MsmtText(m_bidirTest.GetOverallLossEnd1(wl));
-                cells[2 + 3 * wl] = MsmtText(m_bidirTest.GetOverallLossEnd2(wl));
-                cells[3 + 3 * wl] = MsmtText(m_bidirTest.GetOverallLossAvg(wl));
+                cells[1 + 3 * wl] = OtdrEventsForm.MsmtText(m_bidirTest.GetOverallLossEnd1(wl));
+                cells[2 + 3 * wl] = OtdrEventsForm.MsmtText(m_bidirTest.GetOverallLossEnd2(wl));
+                cells[3 + 3 * wl] = OtdrEventsForm.MsmtText(m_bidirTest.GetOverallLossAvg(wl));
             }
             cells[cells.Length - 1] = "";
             m_grid.Rows.Add(cells);
@@ -78,11 +78,6 @@ namespace LinkWare
 
             if (m_eventSync != null)
                 m_eventSync.EventSelected += SelectLocation;
-        }
-
-        private static string MsmtText(SingleMeasurement msmt)
-        {
-            return (msmt != null && msmt.Measured != null) ? DataString.Text(msmt.Measured, true) : "";
         }
 
         private void SelectEventRow(int eventIdx)

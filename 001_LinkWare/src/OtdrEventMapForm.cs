@@ -147,9 +147,9 @@ namespace LinkWare
             m_drawer.SelectEvent(eventIdx);
             LayoutMap();
 
-            MeasParam loc = m_eventMapTbl.GetLocation(eventIdx);
-            if (m_eventSync != null && loc != null && loc.IsValid)
-                m_eventSync.SelectEvent(loc.Value, this);
+            double loc = m_eventMapTbl.GetEventLocationRelativeToEnd1(eventIdx);
+            if (m_eventSync != null && !double.IsNaN(loc))
+                m_eventSync.SelectEvent(loc, this);
         }
 
         /// <summary>
@@ -160,17 +160,7 @@ namespace LinkWare
             if (form == this || double.IsNaN(location) || m_drawer == null)
                 return;
 
-            int nearest = -1;
-            double nearestDist = double.MaxValue;
-            for (int i = 0; i < m_eventMapTbl.GetEventCount(); i++)
-            {
-                MeasParam loc = m_eventMapTbl.GetLocation(i);
-                if (loc != null && loc.IsValid && Math.Abs(loc.Value - location) < nearestDist)
-                {
-                    nearestDist = Math.Abs(loc.Value - location);
-                    nearest = i;
-                }
-            }
+            int nearest = m_eventMapTbl.FindClosestEventIndex(location);
             if (nearest >= 0)
             {
                 m_drawer.SelectEvent(nearest);

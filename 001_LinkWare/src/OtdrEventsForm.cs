@@ -68,7 +68,7 @@ namespace LinkWare
                 m_eventSync.EventSelected += SelectLocation;
         }
 
-        private static string MsmtText(SingleMeasurement msmt)
+        internal static string MsmtText(SingleMeasurement msmt)
         {
             return (msmt != null && msmt.Measured != null) ? DataString.Text(msmt.Measured, true) : "";
         }

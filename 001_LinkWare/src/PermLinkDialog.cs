@@ -103,11 +103,7 @@ namespace LinkWare
         {
             using (ErrMgr.StartFunction("Perm link calibration on Tester of Type " + m_tester.ToString()))
             {
-                TesterConnectInfo info = TesterSelect.SelectAttachedTester(m_tester, TesterType.Main, false);
-                if (info != null)
-                {
-                    m_testerInterface = TesterManager.ConnectToTester(info);
-                }
+                m_testerInterface = TesterSelect.GetTester(m_tester, TesterType.Main);
                 if (m_testerInterface != null)
                 {
                     m_utility = m_testerInterface.GetTesterUtilities();

@@ -26,8 +26,7 @@ namespace TesterArroyo
             CableTest test = new CableTest();
             List<TesterDataInfo> items = test.lstTesterData;
             JToken v = json.SelectToken("result._variantValue");
-            string status = AddCommonItems(items, json, v);
-            test.Status = status == null ? ResultStatus.NotSet : CableTest.GetTestStatus(status);
+            test.Status = AddCommonItems(items, json, v, CableTest.GetTestStatus);
             foreach (string pair in new[] { "overall", "pair12", "pair36", "pair45", "pair78" })
             {
                 // The overall length is "Length"; a pair's length is "Pair12" ..., its unit "Unitless" when no end was found.
@@ -56,8 +55,7 @@ namespace TesterArroyo
             SwitchPoETest test = new SwitchPoETest();
             List<TesterDataInfo> items = test.lstTesterData;
             JToken v = json.SelectToken("result._variantValue");
-            string status = AddCommonItems(items, json, v);
-            test.Status = status == null ? ResultStatus.NotSet : SwitchPoETest.GetTestStatus(status);
+            test.Status = AddCommonItems(items, json, v, SwitchPoETest.GetTestStatus);
             AddItems(items, v, "overallStatus", "single", "dualA", "dualB");
             foreach (string section in new[] { "Single", "DualA", "DualB" })
             {
@@ -98,8 +96,7 @@ namespace TesterArroyo
             WifiConnectTest test = new WifiConnectTest();
             List<TesterDataInfo> items = test.lstTesterData;
             JToken v = json.SelectToken("result._variantValue");
-            string status = AddCommonItems(items, json, v);
-            test.Status = status == null ? ResultStatus.NotSet : WifiConnectTest.GetTestStatus(status);
+            test.Status = AddCommonItems(items, json, v, WifiConnectTest.GetTestStatus);
             AddItems(items, v, "overallStatus");
             // The tester names bands "Ghz5"; the screens show "5 GHz".
             foreach (TesterDataInfo item in items)
@@ -114,8 +111,7 @@ namespace TesterArroyo
             TelcoPassivePoeTest test = new TelcoPassivePoeTest();
             List<TesterDataInfo> items = test.lstTesterData;
             JToken v = json.SelectToken("result._variantValue");
-            string status = AddCommonItems(items, json, v);
-            test.Status = status == null ? ResultStatus.NotSet : CableTest.GetTestStatus(status);
+            test.Status = AddCommonItems(items, json, v, CableTest.GetTestStatus);
             AddItems(items, v, "overallStatus");
             test.Count = items.Count;
             return test;
@@ -123,15 +119,15 @@ namespace TesterArroyo
 
         /// <summary>
         /// Adds the tester's serial number and software version and the overall status; returns that
-        /// status text, or null when the result has none.
+        /// status read by getStatus, or NotSet when the result has none.
         /// </summary>
-        private static string AddCommonItems(List<TesterDataInfo> items, JToken json, JToken values)
+        private static ResultStatus AddCommonItems(List<TesterDataInfo> items, JToken json, JToken values, Func<string, ResultStatus> getStatus)
         {
             AddItem(items, "Serial Number", json.SelectToken("sysinfo.serialNumber"));
             AddItem(items, "sw_version", json.SelectToken("sysinfo.swVersion"));
             JToken status = Get(values, "overallStatus", "status");
             AddItem(items, "OverallStatus", status);
-            return status == null ? null : (string)status;
+            return status == null ? ResultStatus.NotSet : getStatus((string)status);
         }
 
         /// <summary>

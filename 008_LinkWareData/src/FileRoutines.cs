@@ -20,9 +20,6 @@ namespace LinkWareData
         /// </summary>
         public static void CopyFile(FileInfo source, FileInfo destination, CopyFileOptions options, CopyFileCallback callback)
         {
-            if (source == null || destination == null)
-                throw new ArgumentNullException(source == null ? "source" : "destination");
-
             FileMode mode = (options & CopyFileOptions.FailIfDestinationExists) != 0 ? FileMode.CreateNew : FileMode.Create;
             long total = source.Length;
             long copied = 0;

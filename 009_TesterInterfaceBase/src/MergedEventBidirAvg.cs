@@ -28,7 +28,6 @@ namespace TesterInterfaceBase
         public ResultStatus Status
         {
             get { return m_status; }
-            set { m_status = value; }
         }
 
         // Method to add the event of the next wavelength

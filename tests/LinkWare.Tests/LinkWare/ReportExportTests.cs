@@ -22,30 +22,6 @@ namespace LinkWare.Tests
         public ReportExportTests() { Directory.CreateDirectory(m_dir); }
         public void Dispose() { try { Directory.Delete(m_dir, true); } catch { } }
 
-        static TestRecordArroyo CableRec(string id, string status)
-        {
-            string json = ("{'metadata':{'type':'Cable','uuid':'u-" + id + "','testId':'" + id + "','status':'" + status +
-                "','timestamp':'2024-05-01T10:20:30','project':'P1','operatorName':'ann'},'sysinfo':{'model':'LinkIQ','serialNumber':'SN1','swVersion':'1.0'}," +
-                "'result':{'_variantValue':{'overallStatus':{'status':'" + status + "'},'lengths':{'overall':{'rawData':30.5,'number':30.5,'unit':'Meters'}},'wiremap':{'status':'" + status + "'}," +
-                "'settings':{'Shield Required':'False','AllowCrossover':'False','WireColor':'T568B','testLimit':'Cat6','NVP':'69'}}}}")
-                .Replace('\'', '"');
-            TestRecordArroyo rec = new TestRecordArroyo();
-            rec.SerializedResult = Encoding.UTF8.GetBytes(json);
-            return rec;
-        }
-
-        /// <summary>A new document holding records A-01 (pass) and A-02 (fail), added through 008 as an import adds them.</summary>
-        DocForm NewTwoRecordDoc()
-        {
-            DocForm doc = new DocForm();
-            Assert.True(doc.NewDoc(Path.Combine(m_dir, Path.GetRandomFileName() + ".tmp"), "two.flw"));
-            Assert.Equal(ImportStatus.OK, doc.LwFile.AddRecord(CableRec("A-01", "pass"), null));
-            Assert.Equal(ImportStatus.OK, doc.LwFile.AddRecord(CableRec("A-02", "fail"), null));
-            doc.Rec.Query();
-            doc.Rec.Move(1);
-            return doc;
-        }
-
         /// <summary>Runs an Autotest report for all records the way the PDF menu and the -PV= mode do.</summary>
         static void RunAutotest(DocForm doc, ReportWriterConfig config)
         {
@@ -67,7 +43,7 @@ namespace LinkWare.Tests
         public void AutotestPdfHoldsEachRecordsCableIdAndResult()
         {
             string pdf = Path.Combine(m_dir, "auto.pdf");
-            using (DocForm doc = NewTwoRecordDoc())
+            using (DocForm doc = TwoRecordDoc.New(m_dir))
             {
                 ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Pdf);
                 config.FilePath = pdf;
@@ -88,7 +64,7 @@ namespace LinkWare.Tests
         {
             // As the -PV= mode writes it.
             string txt = Path.Combine(m_dir, "auto.txt");
-            using (DocForm doc = NewTwoRecordDoc())
+            using (DocForm doc = TwoRecordDoc.New(m_dir))
             {
                 ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Text);
                 config.FilePath = txt;
@@ -107,7 +83,7 @@ namespace LinkWare.Tests
         public void SummaryTextListsEachRecordWithItsResult()
         {
             string txt = Path.Combine(m_dir, "sum.txt");
-            using (DocForm doc = NewTwoRecordDoc())
+            using (DocForm doc = TwoRecordDoc.New(m_dir))
             {
                 ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Text);
                 config.FilePath = txt;
@@ -129,7 +105,7 @@ namespace LinkWare.Tests
         {
             string outDir = Path.Combine(m_dir, "xml");
             Directory.CreateDirectory(outDir);
-            using (DocForm doc = NewTwoRecordDoc())
+            using (DocForm doc = TwoRecordDoc.New(m_dir))
             {
                 TestRecordQueue q = new RepManager().GetTestRecordQueue(doc, true, false, 0);
                 XmlRepGenAutotest xml = new XmlRepGenAutotest("1.0");
@@ -153,7 +129,7 @@ namespace LinkWare.Tests
         {
             CsvWriter csv = new CsvWriter();
             Assert.False(csv.Start(Path.Combine(m_dir, "missing", "out.csv")));
-            Assert.False(csv.OutputCsvLine(CableRec("A-01", "pass")));
+            Assert.False(csv.OutputCsvLine(TwoRecordDoc.CableRec("A-01", "pass")));
         }
     }
 }

@@ -28,29 +28,6 @@ namespace LinkWare.Tests
         public ReportJobTests() { Directory.CreateDirectory(m_dir); }
         public void Dispose() { try { Directory.Delete(m_dir, true); } catch { } }
 
-        static TestRecordArroyo CableRec(string id, string status)
-        {
-            string json = ("{'metadata':{'type':'Cable','uuid':'u-" + id + "','testId':'" + id + "','status':'" + status +
-                "','timestamp':'2024-05-01T10:20:30','project':'P1','operatorName':'ann'},'sysinfo':{'model':'LinkIQ','serialNumber':'SN1','swVersion':'1.0'}," +
-                "'result':{'_variantValue':{'overallStatus':{'status':'" + status + "'},'lengths':{'overall':{'rawData':30.5,'number':30.5,'unit':'Meters'}},'wiremap':{'status':'" + status + "'}," +
-                "'settings':{'Shield Required':'False','AllowCrossover':'False','WireColor':'T568B','testLimit':'Cat6','NVP':'69'}}}}")
-                .Replace('\'', '"');
-            TestRecordArroyo rec = new TestRecordArroyo();
-            rec.SerializedResult = Encoding.UTF8.GetBytes(json);
-            return rec;
-        }
-
-        DocForm NewTwoRecordDoc()
-        {
-            DocForm doc = new DocForm();
-            Assert.True(doc.NewDoc(Path.Combine(m_dir, Path.GetRandomFileName() + ".tmp"), "two.flw"));
-            Assert.Equal(ImportStatus.OK, doc.LwFile.AddRecord(CableRec("A-01", "pass"), null));
-            Assert.Equal(ImportStatus.OK, doc.LwFile.AddRecord(CableRec("A-02", "fail"), null));
-            doc.Rec.Query();
-            doc.Rec.Move(1);
-            return doc;
-        }
-
         /// <summary>Writes a report of all records as PDF the way File>PDF does, and gives back its text.</summary>
         string PdfText(DocForm doc, RepManager.ReportType type)
         {
@@ -81,8 +58,8 @@ namespace LinkWare.Tests
             string flwPath = Path.Combine(m_dir, "two.flw");
             LinkWareFile flw = new LinkWareFile();
             Assert.True(flw.NewDoc(Path.Combine(m_dir, "new.tmp"), "two.flw"));
-            flw.AddRecord(CableRec("A-01", "pass"), null);
-            flw.AddRecord(CableRec("A-02", "fail"), null);
+            flw.AddRecord(TwoRecordDoc.CableRec("A-01", "pass"), null);
+            flw.AddRecord(TwoRecordDoc.CableRec("A-02", "fail"), null);
             flw.FilePath = flwPath;
             flw.Save(new TaskManager(), true);
             flw.SetVersions("1.0", "1");
@@ -98,16 +75,6 @@ namespace LinkWare.Tests
                 fs.Write(mark, 0, 4);
             }
             return flwPath;
-        }
-
-        static void NoServers()
-        {
-            MySettings.Read();
-            MySettings.SetI(MySettings.Name.UrlListNoCheck, 1);
-            MySettings.SetI(MySettings.Name.SwListNoCheck, 1);
-            MySettings.SetI(MySettings.Name.UsageLoggingMode, 3);   // disabled
-            MySettings.SetI(MySettings.Name.LastVerAcceptedPcTos, 1);
-            Assert.True(MySettings.Write());
         }
 
         static Form WaitForm(string typeName, int seconds)
@@ -150,7 +117,7 @@ namespace LinkWare.Tests
         [Fact(Skip = "Mono's TreeView can wait for ever for an X GraphicsExpose event while DocForm.LoadTree selects a node; about half the runs here hang there")]
         public void PreviewThenPrintFromTheMenus()
         {
-            NoServers();
+            TwoRecordDoc.NoServers(1);
             string flwPath = SaveTwoRecordFlw();
             string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             DateTime start = DateTime.Now;
@@ -224,7 +191,7 @@ namespace LinkWare.Tests
             MySettings.ExpandedSummary = true;
             try
             {
-                using (DocForm doc = NewTwoRecordDoc())
+                using (DocForm doc = TwoRecordDoc.New(m_dir))
                 {
                     string text = PdfText(doc, RepManager.ReportType.Summary);
                     Assert.True(text.IndexOf("A-01") >= 0 && text.IndexOf("A-02") > text.IndexOf("A-01"));
@@ -236,7 +203,7 @@ namespace LinkWare.Tests
         [Fact]
         public void AdminHorizontalAndNotesPdf()
         {
-            using (DocForm doc = NewTwoRecordDoc())
+            using (DocForm doc = TwoRecordDoc.New(m_dir))
             {
                 // As the notes dialog of the document stores them.
                 doc.Admin.SetDbNotes("Riser B closet notes");
@@ -249,7 +216,7 @@ namespace LinkWare.Tests
 
         static void RunExe(params string[] args)
         {
-            NoServers();
+            TwoRecordDoc.NoServers(1);
             string exe = new Uri(typeof(MySettings).Assembly.CodeBase).LocalPath;
             ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\""))) { UseShellExecute = false };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -284,6 +251,7 @@ namespace LinkWare.Tests
             RunExe(flw, "CSV=" + csv1);
             RunExe(flw, "CSV2=" + csv2);
             string[] lines1 = File.ReadAllLines(csv1), lines2 = File.ReadAllLines(csv2);
+            Assert.Equal(3, lines1.Length);
             Assert.Equal(3, lines2.Length);
             Assert.Contains("\"Insertion Loss 1,2 Margin\"", lines2[0]);
             Assert.DoesNotContain("\"Insertion Loss 1,2 Margin\"", lines1[0]);

@@ -17,29 +17,11 @@ namespace LinkWare.Tests
 {
     /// <summary>
     /// The start of LinkWare.exe: with no arguments it shows the terms of service until they are
-    /// accepted, then its main window with one empty document; with a .flw and CSV= it writes the
-    /// CSV and ends. Settings turn off the URL list, update and usage servers, so nothing goes out.
+    /// accepted, then its main window with one empty document (the CSV= mode: ReportJobTests).
+    /// Settings turn off the URL list, update and usage servers, so nothing goes out.
     /// </summary>
-    public class StartTests : IDisposable
+    public class StartTests
     {
-        readonly string m_dir = Path.Combine(Path.GetTempPath(), "lw001_" + Path.GetRandomFileName());
-
-        public StartTests() { Directory.CreateDirectory(m_dir); }
-        public void Dispose() { try { Directory.Delete(m_dir, true); } catch { } }
-
-        // CodeBase, not Location: the test runner may run a shadow copy that has no dependencies beside it.
-        static string ExePath { get { return new Uri(typeof(MySettings).Assembly.CodeBase).LocalPath; } }
-
-        static void NoServers(int tosAccepted)
-        {
-            MySettings.Read();
-            MySettings.SetI(MySettings.Name.UrlListNoCheck, 1);
-            MySettings.SetI(MySettings.Name.SwListNoCheck, 1);
-            MySettings.SetI(MySettings.Name.UsageLoggingMode, 3);   // disabled
-            MySettings.SetI(MySettings.Name.LastVerAcceptedPcTos, tosAccepted);
-            Assert.True(MySettings.Write());
-        }
-
         static IEnumerable<ToolStrip> Bars(Control c)
         {
             return c.Controls.OfType<ToolStrip>().Concat(c.Controls.Cast<Control>().SelectMany(Bars));
@@ -53,7 +35,7 @@ namespace LinkWare.Tests
         [Fact]
         public void StartShowsTermsThenMainWindowWithOneEmptyDocument()
         {
-            NoServers(0);
+            TwoRecordDoc.NoServers(0);
             // In this process the "exe folder" is the test host's, which has no re-cert.json beside it:
             // the recertification tables are set as read (empty, as the shipped files hold) so the start
             // shows no file error from its background worker.
@@ -102,51 +84,6 @@ namespace LinkWare.Tests
 
             main.Invoke(new Action(() => main.Close()));
             Assert.True(ui.Join(30000));
-        }
-
-        [Fact]
-        public void CsvModeWritesEachRecord()
-        {
-            NoServers(1);
-            string flwPath = Path.Combine(m_dir, "two.flw");
-            LinkWareFile flw = new LinkWareFile();
-            Assert.True(flw.NewDoc(Path.Combine(m_dir, "new.tmp"), "two.flw"));
-            foreach (string id in new[] { "C-01", "C-02" })
-            {
-                string json = ("{'metadata':{'type':'Cable','uuid':'u-" + id + "','testId':'" + id + "','status':'pass','timestamp':'2024-05-01T10:20:30'," +
-                    "'project':'P1','operatorName':'ann'},'sysinfo':{'model':'LinkIQ','serialNumber':'SN1','swVersion':'1.0'}," +
-                    "'result':{'_variantValue':{'overallStatus':{'status':'pass'},'lengths':{'overall':{'rawData':30.5,'number':30.5,'unit':'Meters'}}}}}").Replace('\'', '"');
-                TestRecordArroyo rec = new TestRecordArroyo();
-                rec.SerializedResult = Encoding.UTF8.GetBytes(json);
-                flw.AddRecord(rec, null);
-            }
-            flw.FilePath = flwPath;
-            flw.Save(new TaskManager(), true);
-            flw.SetVersions("1.0", "1");
-            Assert.True(flw.FileCopy(flw.TmpPath, flwPath, null));
-            flw.Close();
-            // As DocForm.SaveIt ends a save: the 4 bytes at offset 24 repeated at the end mark a
-            // file last written by LinkWare.
-            using (FileStream fs = new FileStream(flwPath, FileMode.Open, FileAccess.ReadWrite))
-            {
-                byte[] mark = new byte[4];
-                fs.Seek(24, SeekOrigin.Begin);
-                fs.Read(mark, 0, 4);
-                fs.Seek(0, SeekOrigin.End);
-                fs.Write(mark, 0, 4);
-            }
-
-            string csv = Path.Combine(m_dir, "out.csv");
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + ExePath + "\" \"" + flwPath + "\" \"CSV=" + csv + "\"") { UseShellExecute = false };
-            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process p = Process.Start(psi))
-            {
-                Assert.True(p.WaitForExit(120000));
-            }
-
-            string text = File.ReadAllText(csv);
-            Assert.Contains("C-01", text);
-            Assert.Contains("C-02", text);
         }
     }
 }
