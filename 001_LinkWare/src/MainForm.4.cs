@@ -378,8 +378,12 @@ namespace LinkWare {
             while ( true ) {
                 file = Path.GetTempPath() + @"LinkWare" + iNum.ToString() + ".sqlite";
                 if ( File.Exists( file ) ) {
+                    // An open document's file is passed over: Windows refuses its delete, other
+                    // systems allow it and the document would lose its data.
+                    bool inUse = LinkWareApp.MF != null && LinkWareApp.MF.MdiChildren.OfType<DocForm>().Any( d => d.LwFile.TmpPath == file );
                     try {
-                        File.Delete( file );
+                        if ( !inUse )
+                            File.Delete( file );
 
                     }
                     catch { }

@@ -20,14 +20,14 @@ namespace LinkWare.Tests
 
         // The program keeps its one-copy mutex until its process ends; a test ends that copy's
         // claim the same way, so the next in-process start is a first start again.
-        static void EndInstance()
+        internal static void EndInstance()
         {
             FieldInfo fi = typeof(SingleApplication).GetField("m_mutex", Any);
             IDisposable m = (IDisposable)fi.GetValue(null);
             if (m != null) { m.Dispose(); fi.SetValue(null, null); }
         }
 
-        static MainForm Start(out Thread ui)
+        internal static MainForm Start(out Thread ui)
         {
             EndInstance();
             MySettings.Read();
@@ -54,27 +54,27 @@ namespace LinkWare.Tests
             return main;
         }
 
-        static void Stop(MainForm main, Thread ui)
+        internal static void Stop(MainForm main, Thread ui)
         {
             main.Invoke(new Action(() => main.Close()));
             Assert.True(ui.Join(30000));
             EndInstance();
         }
 
-        static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
+        internal static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
 
         /// <summary>
         /// Runs a menu handler as a click does and answers each window it opens with answer (null:
         /// Cancel; None: left open). Returns the type name and text of each window, and of a
         /// message box its text.
         /// </summary>
-        static List<string> Menu(MainForm main, string handler, Func<Form, DialogResult?> answer = null)
+        internal static List<string> Menu(MainForm main, string handler, Func<Form, DialogResult?> answer = null)
         {
             MethodInfo mi = typeof(MainForm).GetMethod(handler, Any);
             return Run(main, handler, () => mi.Invoke(main, new object[] { main, EventArgs.Empty }), answer);
         }
 
-        static List<string> Run(MainForm main, string handler, Action run, Func<Form, DialogResult?> answer)
+        internal static List<string> Run(MainForm main, string handler, Action run, Func<Form, DialogResult?> answer)
         {
             List<string> seen = new List<string>();
             bool done = false;
@@ -104,7 +104,7 @@ namespace LinkWare.Tests
         /// An answer that fills in a dialog once and clicks its button, answers the message box that
         /// brings with OK, and then closes the dialog with Cancel.
         /// </summary>
-        static Func<Form, DialogResult?> ClickOnce(Type dialog, string button, Action<Form> fill)
+        internal static Func<Form, DialogResult?> ClickOnce(Type dialog, string button, Action<Form> fill)
         {
             int clicks = 0;
             return f =>

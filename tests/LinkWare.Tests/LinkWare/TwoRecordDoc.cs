@@ -10,15 +10,19 @@ namespace LinkWare.Tests
     /// <summary>Setup shared by the start and report tests: LinkIQ cable records, a document of two, settings that reach no server.</summary>
     static class TwoRecordDoc
     {
-        public static TestRecordArroyo CableRec(string id, string status)
+        public static string CableJson(string id, string status)
         {
-            string json = ("{'metadata':{'type':'Cable','uuid':'u-" + id + "','testId':'" + id + "','status':'" + status +
+            return ("{'metadata':{'type':'Cable','uuid':'u-" + id + "','testId':'" + id + "','status':'" + status +
                 "','timestamp':'2024-05-01T10:20:30','project':'P1','operatorName':'ann'},'sysinfo':{'model':'LinkIQ','serialNumber':'SN1','swVersion':'1.0'}," +
                 "'result':{'_variantValue':{'overallStatus':{'status':'" + status + "'},'lengths':{'overall':{'rawData':30.5,'number':30.5,'unit':'Meters'}},'wiremap':{'status':'" + status + "'}," +
                 "'settings':{'Shield Required':'False','AllowCrossover':'False','WireColor':'T568B','testLimit':'Cat6','NVP':'69'}}}}")
                 .Replace('\'', '"');
+        }
+
+        public static TestRecordArroyo CableRec(string id, string status)
+        {
             TestRecordArroyo rec = new TestRecordArroyo();
-            rec.SerializedResult = Encoding.UTF8.GetBytes(json);
+            rec.SerializedResult = Encoding.UTF8.GetBytes(CableJson(id, status));
             return rec;
         }
 

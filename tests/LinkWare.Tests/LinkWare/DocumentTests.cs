@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using LinkWare;
+using Xunit;
+using static LinkWare.Tests.SettingsTesterTests;
+
+namespace LinkWare.Tests
+{
+    /// <summary>
+    /// The document window's work from the main window's menus of the program started in-process:
+    /// LinkIQ result files that the test writes are imported by File > Open, then saved, closed and
+    /// reopened; found, sorted and renamed; cut from one document and pasted into another.
+    /// </summary>
+    public class DocumentTests : IDisposable
+    {
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "lwdoc_" + Path.GetRandomFileName());
+
+        public DocumentTests() { Directory.CreateDirectory(m_dir); }
+
+        public void Dispose() { try { Directory.Delete(m_dir, true); } catch { } }
+
+        static T OnUi<T>(MainForm main, Func<T> f) { return (T)main.Invoke(f); }
+
+        static DocForm Active(MainForm main) { return OnUi(main, () => (DocForm)main.ActiveMdiChild); }
+
+        // The cable IDs of a document's list, top to bottom.
+        static string[] Ids(MainForm main, DocForm doc)
+        {
+            return OnUi(main, () => doc.List.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colID"].FormattedValue.ToString()).ToArray());
+        }
+
+        // Mono's file dialog answered as a user does: the path typed into its name box, then Open/Save.
+        static Func<Form, DialogResult?> FileDialog(string path)
+        {
+            bool typed = false;
+            return f =>
+            {
+                if (f.GetType().Name != "DialogForm")
+                    return f is ProgressDialog ? DialogResult.None : DialogResult.OK;   // progress runs on
+                if (!typed)
+                {
+                    typed = true;
+                    f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    f.BeginInvoke(new Action(f.AcceptButton.PerformClick));
+                }
+                return DialogResult.None;
+            };
+        }
+
+        // The tree's "Archive All Records" node, clicked: the list shows every record of the
+        // document (a result file carries no project, so its records sit in no project folder).
+        static void ShowAll(MainForm main, DocForm doc)
+        {
+            var tree = Field<DevComponents.AdvTree.AdvTree>(doc, "tree");
+            main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.ImageIndex == 1)));
+        }
+
+        // Each id a LinkIQ cable result file, imported into the active document by File > Open.
+        void Import(MainForm main, params string[] ids)
+        {
+            foreach (string id in ids)
+            {
+                string path = Path.Combine(m_dir, id + ".json");
+                File.WriteAllText(path, TwoRecordDoc.CableJson(id, "pass"));
+                Menu(main, "tbOpen_Click", FileDialog(path));
+            }
+            ShowAll(main, Active(main));
+        }
+
+        // File > Exit, answering No to each "save changes?" question.
+        static void Close(MainForm main, Thread ui)
+        {
+            Run(main, "Exit", main.Close, f => DialogResult.No);
+            Assert.True(ui.Join(30000));
+            EndInstance();
+        }
+
+        MainForm StartIn(out Thread ui)
+        {
+            MainForm main = Start(out ui);
+            MySettings.FlwPath = m_dir;     // where File > Open and Save As begin
+            return main;
+        }
+
+        [Fact]
+        public void NewImportSaveCloseReopen()
+        {
+            Thread ui;
+            MainForm main = StartIn(out ui);
+            try
+            {
+                Menu(main, "bNew_Click");
+                DocForm doc = Active(main);
+                Import(main, "C-01", "C-02", "C-03");
+                Assert.Equal(new[] { "C-01", "C-02", "C-03" }, Ids(main, doc).OrderBy(s => s));
+
+                string flw = Path.Combine(m_dir, "three.flw");
+                Menu(main, "menuSaveAs_Click", FileDialog(flw));
+                Assert.True(File.Exists(flw));
+                Assert.Equal("three.flw", OnUi(main, () => doc.Text));
+                Menu(main, "bClose_Click");
+                Assert.Equal(1, OnUi(main, () => main.MdiChildren.Length));
+
+                Menu(main, "tbOpen_Click", FileDialog(flw));
+                Assert.Equal(2, OnUi(main, () => main.MdiChildren.Length));
+                Assert.Equal(new[] { "C-01", "C-02", "C-03" }, Ids(main, Active(main)).OrderBy(s => s));
+            }
+            finally { Close(main, ui); }
+        }
+
+        [Fact]
+        public void FindSortAndRenameCableIds()
+        {
+            Thread ui;
+            MainForm main = StartIn(out ui);
+            SortRecs.SortItem[] sort = (SortRecs.SortItem[])main.SortRecs.SortItems.Clone();
+            try
+            {
+                DocForm doc = Active(main);
+                Import(main, "C-02", "C-03", "C-01");
+
+                // Edit > Find: the record whose cable ID holds the text becomes the current one.
+                Menu(main, "menuFind_Click", ClickOnce(typeof(FindDialog), "bOK", f => Field<TextBox>(f, "tbFind").Text = "C-03"));
+                Assert.Equal("C-03", OnUi(main, () => { doc.Rec.Move(doc.CurrentRow); return doc.Rec.cableId; }));
+                // A text in no record ends on the "unable to find" message.
+                Assert.Contains("MessageBoxForm: \"X-99\" - " + TextLib.Txt.UNABLE_TO_FIND,
+                    Menu(main, "menuFind_Click", ClickOnce(typeof(FindDialog), "bOK", f => Field<TextBox>(f, "tbFind").Text = "X-99")));
+
+                // Edit > Sort: cable ID, descending.
+                Menu(main, "menuSort_Click", ClickOnce(typeof(SortOptionsDialog), "bOK", f =>
+                {
+                    Field<ComboBox>(f, "cb1").SelectedItem = SortRecs.GetSortColumnName(SortRecs.HeaderType.CableId);
+                    Field<RadioButton>(f, "rbDesc1").Checked = true;
+                }));
+                Assert.Equal(new[] { "C-03", "C-02", "C-01" }, Ids(main, doc));
+
+                // Rename cable IDs: the first row gets a new ID, the others keep theirs.
+                Menu(main, "menuRename_Click", ClickOnce(typeof(RenameCableIdsDialog), "buttonRename", f =>
+                {
+                    Field<DataGridView>(f, "dataGridViewX1").Rows[0].Selected = true;
+                    Field<TextBox>(f, "textBoxNewCableID").Text = "D-09";
+                    Field<Button>(f, "buttonApply").PerformClick();
+                }));
+                Assert.Equal(new[] { "D-09", "C-02", "C-01" }, Ids(main, doc));
+            }
+            finally
+            {
+                sort.CopyTo(main.SortRecs.SortItems, 0);
+                main.SortRecs.SaveSort();
+                Close(main, ui);
+            }
+        }
+
+        [Fact]
+        public void CutFromOneDocumentPasteIntoAnother()
+        {
+            Thread ui;
+            MainForm main = StartIn(out ui);
+            try
+            {
+                DocForm first = Active(main);
+                Import(main, "E-01", "E-02");
+                Menu(main, "bNew_Click");
+                DocForm second = Active(main);
+                Import(main, "F-01");
+
+                main.Invoke(new Action(() =>
+                {
+                    first.Activate();
+                    // E-02 alone selected, as a click on its row leaves it (E-02 first: the list
+                    // selects the current row whenever none is selected).
+                    foreach (DataGridViewRow r in first.List.Rows.Cast<DataGridViewRow>().OrderBy(r => r.Cells["colID"].FormattedValue.ToString() != "E-02"))
+                        r.Selected = r.Cells["colID"].FormattedValue.ToString() == "E-02";
+                }));
+                Menu(main, "menuCut_Click");
+                Assert.Equal(new[] { "E-01" }, Ids(main, first));
+
+                // Paste goes into the folder chosen in the tree: the new document's project.
+                var tree = Field<DevComponents.AdvTree.AdvTree>(second, "tree");
+                main.Invoke(new Action(() =>
+                {
+                    second.Activate();
+                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.Text == TextLib.Txt.NEW_PROJ);
+                }));
+                Menu(main, "menuPaste_Click");
+                Assert.Equal(new[] { "E-02" }, Ids(main, second));
+                ShowAll(main, second);
+                Assert.Equal(new[] { "E-02", "F-01" }, Ids(main, second).OrderBy(s => s));
+            }
+            finally { Close(main, ui); }
+        }
+    }
+}
