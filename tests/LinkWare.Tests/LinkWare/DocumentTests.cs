@@ -34,7 +34,7 @@ namespace LinkWare.Tests
         }
 
         // Mono's file dialog answered as a user does: the path typed into its name box, then Open/Save.
-        static Func<Form, DialogResult?> FileDialog(string path)
+        internal static Func<Form, DialogResult?> FileDialog(string path)
         {
             bool typed = false;
             return f =>
@@ -72,7 +72,7 @@ namespace LinkWare.Tests
         }
 
         // File > Exit, answering No to each "save changes?" question.
-        static void Close(MainForm main, Thread ui)
+        internal static void Close(MainForm main, Thread ui)
         {
             Run(main, "Exit", main.Close, f => DialogResult.No);
             Assert.True(ui.Join(30000));

@@ -110,39 +110,23 @@ namespace LinkWare.Tests
         }
 
         /// <summary>
-        /// File>Preview>Summary on a file opened from the command line shows the preview; its Print button
-        /// opens the print dialog, and OK there with All chosen prints both records on the system's default
-        /// printer (the CUPS PDF printer, which writes the job to ~/PDF).
+        /// File>Preview>Summary on a file opened by File>Open shows the preview; its Print button opens the
+        /// print dialog, and OK there with All chosen prints both records on the system's default printer
+        /// (the CUPS PDF printer, which writes the job to ~/PDF).
         /// </summary>
-        [Fact(Skip = "Mono's TreeView can wait for ever for an X GraphicsExpose event while DocForm.LoadTree selects a node; about half the runs here hang there")]
+        [Fact]
         public void PreviewThenPrintFromTheMenus()
         {
-            TwoRecordDoc.NoServers(1);
             string flwPath = SaveTwoRecordFlw();
             string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             DateTime start = DateTime.Now;
-            Thread ui = new Thread(() => typeof(MySettings).Assembly.EntryPoint.Invoke(null, new object[] { new string[] { flwPath } }));
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.IsBackground = true;
-            ui.Start();
-            Form main = null;
+            Thread ui;
+            MainForm main = SettingsTesterTests.Start(out ui);
             try
             {
-                for (int i = 0; i < 240 && main == null; i++)
-                {
-                    Thread.Sleep(250);
-                    // The terms, notices and a crash-recovery question left by an earlier run are answered.
-                    foreach (string name in new[] { "TermsOfServiceDialog", "MessageBoxForm", "LinkWareLiveInfo" })
-                    {
-                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == name);
-                        if (box != null)
-                            box.Invoke(new Action(() => box.DialogResult = DialogResult.OK));
-                    }
-                    Form m = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MainForm");
-                    if (m != null && OnUi(m, () => m.ActiveMdiChild is DocForm d && d.Rec.RowCount == 2))
-                        main = m;
-                }
-                Assert.NotNull(main);
+                MySettings.FlwPath = m_dir;
+                SettingsTesterTests.Menu(main, "tbOpen_Click", DocumentTests.FileDialog(flwPath));
+                Assert.True(OnUi(main, () => main.ActiveMdiChild is DocForm d && d.Rec.RowCount == 2));
 
                 ClickItem(main, "menuPrevSummary");
                 Form prev = WaitForm("CoolPrintPreviewDialog", 60);
@@ -176,12 +160,7 @@ namespace LinkWare.Tests
                 Assert.Contains("A-01", text);
                 Assert.Contains("A-02", text);
             }
-            finally
-            {
-                if (main != null)
-                    main.BeginInvoke(new Action(() => main.Close()));
-                ui.Join(30000);
-            }
+            finally { DocumentTests.Close(main, ui); }
         }
 
         [Fact]
