@@ -6,9 +6,9 @@ using System.Text;
 namespace PixelMap
 {
     /// <summary>
-    /// A tester screen dump in portable pixmap form (PPM): the header "P6" (binary) or "P3" (text),
-    /// width, height and the largest sample value, then the red, green and blue samples of each pixel,
-    /// row by row from the top. Samples are scaled to 0-255.
+    /// A tester screen dump in binary portable pixmap form (PPM): the header "P6", width, height and
+    /// the largest sample value, then the red, green and blue bytes of each pixel, row by row from the
+    /// top. Samples are scaled to 0-255.
     /// </summary>
     public class PixelMap : IDisposable
     {
@@ -22,41 +22,25 @@ namespace PixelMap
         public PixelMap(Stream stream)
         {
             string magic = ReadToken(stream);
-            if (magic != "P6" && magic != "P3")
+            if (magic != "P6")
             {
                 throw new InvalidDataException("Not a pixel map: " + magic);
             }
             int width = int.Parse(ReadToken(stream));
             int height = int.Parse(ReadToken(stream));
             int maxVal = int.Parse(ReadToken(stream));
-            bool binary = magic == "P6";
-            bool wide = maxVal > 255;   // binary samples take two bytes, high byte first
 
             m_bitmap = new Bitmap(width, height);
             for (int y = 0; y < height; y++)
             {
                 for (int x = 0; x < width; x++)
                 {
-                    int r = ReadSample(stream, binary, wide) * 255 / maxVal;
-                    int g = ReadSample(stream, binary, wide) * 255 / maxVal;
-                    int b = ReadSample(stream, binary, wide) * 255 / maxVal;
+                    int r = ReadByte(stream) * 255 / maxVal;
+                    int g = ReadByte(stream) * 255 / maxVal;
+                    int b = ReadByte(stream) * 255 / maxVal;
                     m_bitmap.SetPixel(x, y, Color.FromArgb(r, g, b));
                 }
             }
-        }
-
-        private static int ReadSample(Stream stream, bool binary, bool wide)
-        {
-            if (!binary)
-            {
-                return int.Parse(ReadToken(stream));
-            }
-            int value = ReadByte(stream);
-            if (wide)
-            {
-                value = (value << 8) | ReadByte(stream);
-            }
-            return value;
         }
 
         private static int ReadByte(Stream stream)
