@@ -193,5 +193,32 @@ namespace LinkWare.Tests
             }
             finally { Close(main, ui); }
         }
+
+        /// <summary>Import > LinkWare file: the records of a closed .flw file join the active document.</summary>
+        [Fact]
+        public void ImportRecordsOfAnotherFlw()
+        {
+            Thread ui;
+            MainForm main = StartIn(out ui);
+            try
+            {
+                Import(main, "G-01", "G-02");
+                string flw = Path.Combine(m_dir, "source.flw");
+                Menu(main, "menuSaveAs_Click", FileDialog(flw));
+                Menu(main, "bClose_Click");
+                Menu(main, "bNew_Click");
+                DocForm target = Active(main);
+                // Import > LinkWare file: the file chosen, then Import All in the import dialog.
+                var file = FileDialog(flw);
+                var importAll = ClickOnce(typeof(ImportDialog), "btnImportAll", f => { });
+                Assert.Contains("ImportDialog: " + TextLib.Txt.TB_IMP,
+                    Menu(main, "OnImportFLW", f => f.GetType().Name == "DialogForm" || f is ProgressDialog ? file(f) : importAll(f)));
+                ShowAll(main, target);
+                Assert.Equal(new[] { "G-01", "G-02" }, Ids(main, target).OrderBy(s => s));
+                // The file was read through a document of its own, closed again after the import.
+                Assert.Equal(1, OnUi(main, () => main.MdiChildren.Length));
+            }
+            finally { Close(main, ui); }
+        }
     }
 }
