@@ -220,5 +220,39 @@ namespace LinkWare.Tests
             }
             finally { Close(main, ui); }
         }
+
+        /// <summary>Edit > Copy and Paste make a second copy of a record; Delete Duplicates finds it and moves it to the trash.</summary>
+        [Fact]
+        public void DeleteDuplicatesMovesThePastedCopyToTheTrash()
+        {
+            Thread ui;
+            MainForm main = StartIn(out ui);
+            try
+            {
+                DocForm doc = Active(main);
+                Import(main, "H-01", "H-02");
+                main.Invoke(new Action(() =>
+                {
+                    foreach (DataGridViewRow r in doc.List.Rows.Cast<DataGridViewRow>().OrderBy(r => r.Cells["colID"].FormattedValue.ToString() != "H-01"))
+                        r.Selected = r.Cells["colID"].FormattedValue.ToString() == "H-01";
+                }));
+                Menu(main, "menuCopy_Click");
+                var tree = Field<DevComponents.AdvTree.AdvTree>(doc, "tree");
+                main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.Text == TextLib.Txt.NEW_PROJ)));
+                Menu(main, "menuPaste_Click");
+                ShowAll(main, doc);
+                Assert.Equal(new[] { "H-01", "H-01", "H-02" }, Ids(main, doc).OrderBy(s => s));
+
+                var deleteAll = ClickOnce(typeof(FindRecordCopiesDialog), "bDeleteAll", f => { });
+                Assert.Contains("MessageBoxForm: " + TextLib.Txt.DELETE_ALL_COPIES_CONFIRM,
+                    Menu(main, "menuFindCopies_Click", f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : deleteAll(f)));
+                ShowAll(main, doc);
+                Assert.Equal(new[] { "H-01", "H-02" }, Ids(main, doc).OrderBy(s => s));
+                // The trash node (image 2 empty, 3 full) holds the copy.
+                main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.ImageIndex == 2 || n.ImageIndex == 3)));
+                Assert.Equal(new[] { "H-01" }, Ids(main, doc));
+            }
+            finally { Close(main, ui); }
+        }
     }
 }
