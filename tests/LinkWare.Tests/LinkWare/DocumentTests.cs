@@ -98,6 +98,9 @@ namespace LinkWare.Tests
                 Import(main, "C-01", "C-02", "C-03");
                 Assert.Equal(new[] { "C-01", "C-02", "C-03" }, Ids(main, doc).OrderBy(s => s));
 
+                // Edit > Notes: the document's notes are saved with it.
+                Menu(main, "menuNotes_Click", ClickOnce(typeof(NotesDialog), "bOK", f => ((NotesDialog)f).Notes = "floor 2, east wing"));
+
                 string flw = Path.Combine(m_dir, "three.flw");
                 Menu(main, "menuSaveAs_Click", FileDialog(flw));
                 Assert.True(File.Exists(flw));
@@ -108,6 +111,7 @@ namespace LinkWare.Tests
                 Menu(main, "tbOpen_Click", FileDialog(flw));
                 Assert.Equal(2, OnUi(main, () => main.MdiChildren.Length));
                 Assert.Equal(new[] { "C-01", "C-02", "C-03" }, Ids(main, Active(main)).OrderBy(s => s));
+                Assert.Equal("floor 2, east wing", OnUi(main, () => Active(main).Admin.GetDbNotes()));
             }
             finally { Close(main, ui); }
         }
@@ -251,6 +255,48 @@ namespace LinkWare.Tests
                 // The trash node (image 2 empty, 3 full) holds the copy.
                 main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.ImageIndex == 2 || n.ImageIndex == 3)));
                 Assert.Equal(new[] { "H-01" }, Ids(main, doc));
+            }
+            finally { Close(main, ui); }
+        }
+
+        /// <summary>Edit > Delete moves a record to the trash, Edit > Restore brings it back, File > Empty Trash purges it.</summary>
+        [Fact]
+        public void DeleteRestoreAndEmptyTheTrash()
+        {
+            Thread ui;
+            MainForm main = StartIn(out ui);
+            try
+            {
+                DocForm doc = Active(main);
+                Import(main, "J-01", "J-02");
+                var tree = Field<DevComponents.AdvTree.AdvTree>(doc, "tree");
+                Action selectJ01 = () => main.Invoke(new Action(() =>
+                {
+                    foreach (DataGridViewRow r in doc.List.Rows.Cast<DataGridViewRow>().OrderBy(r => r.Cells["colID"].FormattedValue.ToString() != "J-01"))
+                        r.Selected = r.Cells["colID"].FormattedValue.ToString() == "J-01";
+                }));
+                // The trash node: image 2 when empty, 3 when it holds records.
+                Action showTrash = () => main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.ImageIndex == 2 || n.ImageIndex == 3)));
+                Func<Form, DialogResult?> yes = f => DialogResult.Yes;
+
+                selectJ01();
+                Assert.Contains("MessageBoxForm: " + TextLib.Txt.DELETE_ASK, Menu(main, "menuDelete_Click", yes));
+                Assert.Equal(new[] { "J-02" }, Ids(main, doc));
+                showTrash();
+                Assert.Equal(new[] { "J-01" }, Ids(main, doc));
+
+                selectJ01();
+                Menu(main, "menuRestore_Click");
+                Assert.Empty(Ids(main, doc));
+                ShowAll(main, doc);
+                Assert.Equal(new[] { "J-01", "J-02" }, Ids(main, doc).OrderBy(s => s));
+
+                selectJ01();
+                Menu(main, "menuDelete_Click", yes);
+                Assert.Contains("MessageBoxForm: " + TextLib.Txt.EMPTY_RECYCLE, Menu(main, "menuEmptyRecBin_Click", yes));
+                showTrash();
+                Assert.Empty(Ids(main, doc));
+                Assert.Equal(1, OnUi(main, () => doc.LwFile.GetRecordCount()));
             }
             finally { Close(main, ui); }
         }
