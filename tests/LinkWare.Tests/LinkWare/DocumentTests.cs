@@ -53,10 +53,27 @@ namespace LinkWare.Tests
 
         // The tree's "Archive All Records" node, clicked: the list shows every record of the
         // document (a result file carries no project, so its records sit in no project folder).
-        static void ShowAll(MainForm main, DocForm doc)
+        static void ShowAll(MainForm main, DocForm doc) { SelectNode(main, doc, n => n.ImageIndex == 1); }
+
+        // A tree node clicked: the first child of the document's root that matches.
+        static void SelectNode(MainForm main, DocForm doc, Func<DevComponents.AdvTree.Node, bool> match)
         {
             var tree = Field<DevComponents.AdvTree.AdvTree>(doc, "tree");
-            main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.ImageIndex == 1)));
+            main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(match)));
+        }
+
+        // The trash node: image 2 when empty, 3 when it holds records.
+        static bool IsTrash(DevComponents.AdvTree.Node n) { return n.ImageIndex == 2 || n.ImageIndex == 3; }
+
+        // The row of cable ID id alone selected, as a click on it leaves the list (that row first:
+        // the list selects the current row whenever none is selected).
+        static void SelectRow(MainForm main, DocForm doc, string id)
+        {
+            main.Invoke(new Action(() =>
+            {
+                foreach (DataGridViewRow r in doc.List.Rows.Cast<DataGridViewRow>().OrderBy(r => r.Cells["colID"].FormattedValue.ToString() != id))
+                    r.Selected = r.Cells["colID"].FormattedValue.ToString() == id;
+            }));
         }
 
         // Each id a LinkIQ cable result file, imported into the active document by File > Open.
@@ -172,24 +189,14 @@ namespace LinkWare.Tests
                 DocForm second = Active(main);
                 Import(main, "F-01");
 
-                main.Invoke(new Action(() =>
-                {
-                    first.Activate();
-                    // E-02 alone selected, as a click on its row leaves it (E-02 first: the list
-                    // selects the current row whenever none is selected).
-                    foreach (DataGridViewRow r in first.List.Rows.Cast<DataGridViewRow>().OrderBy(r => r.Cells["colID"].FormattedValue.ToString() != "E-02"))
-                        r.Selected = r.Cells["colID"].FormattedValue.ToString() == "E-02";
-                }));
+                main.Invoke(new Action(first.Activate));
+                SelectRow(main, first, "E-02");
                 Menu(main, "menuCut_Click");
                 Assert.Equal(new[] { "E-01" }, Ids(main, first));
 
                 // Paste goes into the folder chosen in the tree: the new document's project.
-                var tree = Field<DevComponents.AdvTree.AdvTree>(second, "tree");
-                main.Invoke(new Action(() =>
-                {
-                    second.Activate();
-                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.Text == TextLib.Txt.NEW_PROJ);
-                }));
+                main.Invoke(new Action(second.Activate));
+                SelectNode(main, second, n => n.Text == TextLib.Txt.NEW_PROJ);
                 Menu(main, "menuPaste_Click");
                 Assert.Equal(new[] { "E-02" }, Ids(main, second));
                 ShowAll(main, second);
@@ -235,14 +242,9 @@ namespace LinkWare.Tests
             {
                 DocForm doc = Active(main);
                 Import(main, "H-01", "H-02");
-                main.Invoke(new Action(() =>
-                {
-                    foreach (DataGridViewRow r in doc.List.Rows.Cast<DataGridViewRow>().OrderBy(r => r.Cells["colID"].FormattedValue.ToString() != "H-01"))
-                        r.Selected = r.Cells["colID"].FormattedValue.ToString() == "H-01";
-                }));
+                SelectRow(main, doc, "H-01");
                 Menu(main, "menuCopy_Click");
-                var tree = Field<DevComponents.AdvTree.AdvTree>(doc, "tree");
-                main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.Text == TextLib.Txt.NEW_PROJ)));
+                SelectNode(main, doc, n => n.Text == TextLib.Txt.NEW_PROJ);
                 Menu(main, "menuPaste_Click");
                 ShowAll(main, doc);
                 Assert.Equal(new[] { "H-01", "H-01", "H-02" }, Ids(main, doc).OrderBy(s => s));
@@ -252,8 +254,7 @@ namespace LinkWare.Tests
                     Menu(main, "menuFindCopies_Click", f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : deleteAll(f)));
                 ShowAll(main, doc);
                 Assert.Equal(new[] { "H-01", "H-02" }, Ids(main, doc).OrderBy(s => s));
-                // The trash node (image 2 empty, 3 full) holds the copy.
-                main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.ImageIndex == 2 || n.ImageIndex == 3)));
+                SelectNode(main, doc, IsTrash);
                 Assert.Equal(new[] { "H-01" }, Ids(main, doc));
             }
             finally { Close(main, ui); }
@@ -269,32 +270,24 @@ namespace LinkWare.Tests
             {
                 DocForm doc = Active(main);
                 Import(main, "J-01", "J-02");
-                var tree = Field<DevComponents.AdvTree.AdvTree>(doc, "tree");
-                Action selectJ01 = () => main.Invoke(new Action(() =>
-                {
-                    foreach (DataGridViewRow r in doc.List.Rows.Cast<DataGridViewRow>().OrderBy(r => r.Cells["colID"].FormattedValue.ToString() != "J-01"))
-                        r.Selected = r.Cells["colID"].FormattedValue.ToString() == "J-01";
-                }));
-                // The trash node: image 2 when empty, 3 when it holds records.
-                Action showTrash = () => main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(n => n.ImageIndex == 2 || n.ImageIndex == 3)));
                 Func<Form, DialogResult?> yes = f => DialogResult.Yes;
 
-                selectJ01();
+                SelectRow(main, doc, "J-01");
                 Assert.Contains("MessageBoxForm: " + TextLib.Txt.DELETE_ASK, Menu(main, "menuDelete_Click", yes));
                 Assert.Equal(new[] { "J-02" }, Ids(main, doc));
-                showTrash();
+                SelectNode(main, doc, IsTrash);
                 Assert.Equal(new[] { "J-01" }, Ids(main, doc));
 
-                selectJ01();
+                SelectRow(main, doc, "J-01");
                 Menu(main, "menuRestore_Click");
                 Assert.Empty(Ids(main, doc));
                 ShowAll(main, doc);
                 Assert.Equal(new[] { "J-01", "J-02" }, Ids(main, doc).OrderBy(s => s));
 
-                selectJ01();
+                SelectRow(main, doc, "J-01");
                 Menu(main, "menuDelete_Click", yes);
                 Assert.Contains("MessageBoxForm: " + TextLib.Txt.EMPTY_RECYCLE, Menu(main, "menuEmptyRecBin_Click", yes));
-                showTrash();
+                SelectNode(main, doc, IsTrash);
                 Assert.Empty(Ids(main, doc));
                 Assert.Equal(1, OnUi(main, () => doc.LwFile.GetRecordCount()));
             }

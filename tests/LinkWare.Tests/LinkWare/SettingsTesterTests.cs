@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using LinkWare;
+using LinkWareData;
 using Xunit;
 
 namespace LinkWare.Tests
@@ -27,9 +28,21 @@ namespace LinkWare.Tests
             if (m != null) { m.Dispose(); fi.SetValue(null, null); }
         }
 
+        /// <summary>
+        /// In this process the "exe folder" is the test host's, which has no re-cert.json beside it:
+        /// the recertification tables are set as read (empty, as the shipped files hold), so the
+        /// start's background worker shows no file error (a message box on that worker's thread).
+        /// </summary>
+        internal static void ReCertTablesAsShipped()
+        {
+            typeof(ReCertMgr).GetField("m_reCertFile", Any).SetValue(null, new ReCertFile());
+            typeof(ReCertMgr).GetField("m_compCuFile", Any).SetValue(null, new CompCuFile());
+        }
+
         internal static MainForm Start(out Thread ui)
         {
             EndInstance();
+            ReCertTablesAsShipped();
             MySettings.Read();
             MySettings.SetI(MySettings.Name.UrlListNoCheck, 1);
             MySettings.SetI(MySettings.Name.SwListNoCheck, 1);
@@ -44,7 +57,7 @@ namespace LinkWare.Tests
             for (int i = 0; i < 120 && (main == null || main.MdiChildren.Length == 0); i++)
             {
                 Thread.Sleep(500);
-                // Start-up notes (missing re-certification tables, prerelease, LinkWare Live) get OK.
+                // Start-up notes (prerelease, LinkWare Live) get OK.
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                     if (!(f is MainForm) && !(f is DocForm) && f.IsHandleCreated)
                         f.Invoke(new Action(() => f.DialogResult = DialogResult.OK));

@@ -36,11 +36,7 @@ namespace LinkWare.Tests
         public void StartShowsTermsThenMainWindowWithOneEmptyDocument()
         {
             TwoRecordDoc.NoServers(0);
-            // In this process the "exe folder" is the test host's, which has no re-cert.json beside it:
-            // the recertification tables are set as read (empty, as the shipped files hold) so the start
-            // shows no file error from its background worker.
-            typeof(ReCertMgr).GetField("m_reCertFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new ReCertFile());
-            typeof(ReCertMgr).GetField("m_compCuFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new CompCuFile());
+            SettingsTesterTests.ReCertTablesAsShipped();
             Thread ui = new Thread(() => typeof(MySettings).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
