@@ -89,26 +89,28 @@ namespace LinkWare.Tests
         }
 
         // File > Exit, answering No to each "save changes?" question.
-        internal static void Close(MainForm main, Thread ui)
+        static void Close(MainForm main, Thread ui)
         {
             Run(main, "Exit", main.Close, f => DialogResult.No);
             Assert.True(ui.Join(30000));
             EndInstance();
         }
 
-        MainForm StartIn(out Thread ui)
+        // The program started in-process for a job, with File > Open and Save As beginning in dir,
+        // and exited after it.
+        internal static void InProgram(string dir, Action<MainForm> job)
         {
+            Thread ui;
             MainForm main = Start(out ui);
-            MySettings.FlwPath = m_dir;     // where File > Open and Save As begin
-            return main;
+            MySettings.FlwPath = dir;
+            try { job(main); }
+            finally { Close(main, ui); }
         }
 
         [Fact]
         public void NewImportSaveCloseReopen()
         {
-            Thread ui;
-            MainForm main = StartIn(out ui);
-            try
+            InProgram(m_dir, main =>
             {
                 Menu(main, "bNew_Click");
                 DocForm doc = Active(main);
@@ -129,59 +131,56 @@ namespace LinkWare.Tests
                 Assert.Equal(2, OnUi(main, () => main.MdiChildren.Length));
                 Assert.Equal(new[] { "C-01", "C-02", "C-03" }, Ids(main, Active(main)).OrderBy(s => s));
                 Assert.Equal("floor 2, east wing", OnUi(main, () => Active(main).Admin.GetDbNotes()));
-            }
-            finally { Close(main, ui); }
+            });
         }
 
         [Fact]
         public void FindSortAndRenameCableIds()
         {
-            Thread ui;
-            MainForm main = StartIn(out ui);
-            SortRecs.SortItem[] sort = (SortRecs.SortItem[])main.SortRecs.SortItems.Clone();
-            try
+            InProgram(m_dir, main =>
             {
-                DocForm doc = Active(main);
-                Import(main, "C-02", "C-03", "C-01");
-
-                // Edit > Find: the record whose cable ID holds the text becomes the current one.
-                Menu(main, "menuFind_Click", ClickOnce(typeof(FindDialog), "bOK", f => Field<TextBox>(f, "tbFind").Text = "C-03"));
-                Assert.Equal("C-03", OnUi(main, () => { doc.Rec.Move(doc.CurrentRow); return doc.Rec.cableId; }));
-                // A text in no record ends on the "unable to find" message.
-                Assert.Contains("MessageBoxForm: \"X-99\" - " + TextLib.Txt.UNABLE_TO_FIND,
-                    Menu(main, "menuFind_Click", ClickOnce(typeof(FindDialog), "bOK", f => Field<TextBox>(f, "tbFind").Text = "X-99")));
-
-                // Edit > Sort: cable ID, descending.
-                Menu(main, "menuSort_Click", ClickOnce(typeof(SortOptionsDialog), "bOK", f =>
+                SortRecs.SortItem[] sort = (SortRecs.SortItem[])main.SortRecs.SortItems.Clone();
+                try
                 {
-                    Field<ComboBox>(f, "cb1").SelectedItem = SortRecs.GetSortColumnName(SortRecs.HeaderType.CableId);
-                    Field<RadioButton>(f, "rbDesc1").Checked = true;
-                }));
-                Assert.Equal(new[] { "C-03", "C-02", "C-01" }, Ids(main, doc));
+                    DocForm doc = Active(main);
+                    Import(main, "C-02", "C-03", "C-01");
 
-                // Rename cable IDs: the first row gets a new ID, the others keep theirs.
-                Menu(main, "menuRename_Click", ClickOnce(typeof(RenameCableIdsDialog), "buttonRename", f =>
+                    // Edit > Find: the record whose cable ID holds the text becomes the current one.
+                    Menu(main, "menuFind_Click", ClickOnce(typeof(FindDialog), "bOK", f => Field<TextBox>(f, "tbFind").Text = "C-03"));
+                    Assert.Equal("C-03", OnUi(main, () => { doc.Rec.Move(doc.CurrentRow); return doc.Rec.cableId; }));
+                    // A text in no record ends on the "unable to find" message.
+                    Assert.Contains("MessageBoxForm: \"X-99\" - " + TextLib.Txt.UNABLE_TO_FIND,
+                        Menu(main, "menuFind_Click", ClickOnce(typeof(FindDialog), "bOK", f => Field<TextBox>(f, "tbFind").Text = "X-99")));
+
+                    // Edit > Sort: cable ID, descending.
+                    Menu(main, "menuSort_Click", ClickOnce(typeof(SortOptionsDialog), "bOK", f =>
+                    {
+                        Field<ComboBox>(f, "cb1").SelectedItem = SortRecs.GetSortColumnName(SortRecs.HeaderType.CableId);
+                        Field<RadioButton>(f, "rbDesc1").Checked = true;
+                    }));
+                    Assert.Equal(new[] { "C-03", "C-02", "C-01" }, Ids(main, doc));
+
+                    // Rename cable IDs: the first row gets a new ID, the others keep theirs.
+                    Menu(main, "menuRename_Click", ClickOnce(typeof(RenameCableIdsDialog), "buttonRename", f =>
+                    {
+                        Field<DataGridView>(f, "dataGridViewX1").Rows[0].Selected = true;
+                        Field<TextBox>(f, "textBoxNewCableID").Text = "D-09";
+                        Field<Button>(f, "buttonApply").PerformClick();
+                    }));
+                    Assert.Equal(new[] { "D-09", "C-02", "C-01" }, Ids(main, doc));
+                }
+                finally
                 {
-                    Field<DataGridView>(f, "dataGridViewX1").Rows[0].Selected = true;
-                    Field<TextBox>(f, "textBoxNewCableID").Text = "D-09";
-                    Field<Button>(f, "buttonApply").PerformClick();
-                }));
-                Assert.Equal(new[] { "D-09", "C-02", "C-01" }, Ids(main, doc));
-            }
-            finally
-            {
-                sort.CopyTo(main.SortRecs.SortItems, 0);
-                main.SortRecs.SaveSort();
-                Close(main, ui);
-            }
+                    sort.CopyTo(main.SortRecs.SortItems, 0);
+                    main.SortRecs.SaveSort();
+                }
+            });
         }
 
         [Fact]
         public void CutFromOneDocumentPasteIntoAnother()
         {
-            Thread ui;
-            MainForm main = StartIn(out ui);
-            try
+            InProgram(m_dir, main =>
             {
                 DocForm first = Active(main);
                 Import(main, "E-01", "E-02");
@@ -201,17 +200,14 @@ namespace LinkWare.Tests
                 Assert.Equal(new[] { "E-02" }, Ids(main, second));
                 ShowAll(main, second);
                 Assert.Equal(new[] { "E-02", "F-01" }, Ids(main, second).OrderBy(s => s));
-            }
-            finally { Close(main, ui); }
+            });
         }
 
         /// <summary>Import > LinkWare file: the records of a closed .flw file join the active document.</summary>
         [Fact]
         public void ImportRecordsOfAnotherFlw()
         {
-            Thread ui;
-            MainForm main = StartIn(out ui);
-            try
+            InProgram(m_dir, main =>
             {
                 Import(main, "G-01", "G-02");
                 string flw = Path.Combine(m_dir, "source.flw");
@@ -228,17 +224,14 @@ namespace LinkWare.Tests
                 Assert.Equal(new[] { "G-01", "G-02" }, Ids(main, target).OrderBy(s => s));
                 // The file was read through a document of its own, closed again after the import.
                 Assert.Equal(1, OnUi(main, () => main.MdiChildren.Length));
-            }
-            finally { Close(main, ui); }
+            });
         }
 
         /// <summary>Edit > Copy and Paste make a second copy of a record; Delete Duplicates finds it and moves it to the trash.</summary>
         [Fact]
         public void DeleteDuplicatesMovesThePastedCopyToTheTrash()
         {
-            Thread ui;
-            MainForm main = StartIn(out ui);
-            try
+            InProgram(m_dir, main =>
             {
                 DocForm doc = Active(main);
                 Import(main, "H-01", "H-02");
@@ -256,17 +249,14 @@ namespace LinkWare.Tests
                 Assert.Equal(new[] { "H-01", "H-02" }, Ids(main, doc).OrderBy(s => s));
                 SelectNode(main, doc, IsTrash);
                 Assert.Equal(new[] { "H-01" }, Ids(main, doc));
-            }
-            finally { Close(main, ui); }
+            });
         }
 
         /// <summary>Edit > Delete moves a record to the trash, Edit > Restore brings it back, File > Empty Trash purges it.</summary>
         [Fact]
         public void DeleteRestoreAndEmptyTheTrash()
         {
-            Thread ui;
-            MainForm main = StartIn(out ui);
-            try
+            InProgram(m_dir, main =>
             {
                 DocForm doc = Active(main);
                 Import(main, "J-01", "J-02");
@@ -290,8 +280,7 @@ namespace LinkWare.Tests
                 SelectNode(main, doc, IsTrash);
                 Assert.Empty(Ids(main, doc));
                 Assert.Equal(1, OnUi(main, () => doc.LwFile.GetRecordCount()));
-            }
-            finally { Close(main, ui); }
+            });
         }
     }
 }

@@ -120,11 +120,8 @@ namespace LinkWare.Tests
             string flwPath = SaveTwoRecordFlw();
             string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             DateTime start = DateTime.Now;
-            Thread ui;
-            MainForm main = SettingsTesterTests.Start(out ui);
-            try
+            DocumentTests.InProgram(m_dir, main =>
             {
-                MySettings.FlwPath = m_dir;
                 SettingsTesterTests.Menu(main, "tbOpen_Click", DocumentTests.FileDialog(flwPath));
                 Assert.True(OnUi(main, () => main.ActiveMdiChild is DocForm d && d.Rec.RowCount == 2));
 
@@ -159,8 +156,7 @@ namespace LinkWare.Tests
                 File.Delete(pdf);
                 Assert.Contains("A-01", text);
                 Assert.Contains("A-02", text);
-            }
-            finally { DocumentTests.Close(main, ui); }
+            });
         }
 
         [Fact]
