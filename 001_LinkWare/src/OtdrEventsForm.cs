@@ -19,16 +19,46 @@ namespace LinkWare
         /// Set while a row is selected from code, so the selection is not sent back out
         /// </summary>
         private bool m_selecting;
-        private DataGridView m_grid;
+        protected DataGridView m_grid;
 
-        public OtdrEventsForm(OtdrTest otdrTest, OtdrEventSync eventSync)
+        public OtdrEventsForm(OtdrTest otdrTest, OtdrEventSync eventSync) : this(eventSync)
         {
             m_otdrTest = otdrTest;
+        }
+
+        /// <summary>
+        /// For a table of another test's events: it fills the grid and names the events' locations.
+        /// </summary>
+        protected OtdrEventsForm(OtdrEventSync eventSync)
+        {
             m_eventSync = eventSync;
             InitializeComponent();
         }
 
         private void OtdrEventsForm_Load(object sender, EventArgs e)
+        {
+            m_selecting = true;
+            bool filled = FillGrid();
+            m_grid.ClearSelection();
+            m_selecting = false;
+            if (!filled)
+                return;
+
+            // Start at the event the other tabs selected last, else at the worst event.
+            if (m_eventSync != null && !double.IsNaN(m_eventSync.SelectLocation))
+                SelectLocation(m_eventSync.SelectLocation, null);
+            else
+                SelectEventRow(WorstEventIndex());
+
+            if (m_eventSync != null)
+                m_eventSync.EventSelected += SelectLocation;
+        }
+
+        /// <summary>
+        /// The columns, and a row per event with the event's index as its tag; false when there is
+        /// no test to show.
+        /// </summary>
+        protected virtual bool FillGrid()
         {
             m_grid.Columns.Add("loc", Txt.LOCATION);
             m_grid.Columns.Add("type", Txt.TYPE);
@@ -38,9 +68,8 @@ namespace LinkWare
             m_grid.Columns.Add("attn", Txt.ATTN_COEFF_ABBRV);
 
             if (m_otdrTest == null)
-                return;
+                return false;
 
-            m_selecting = true;
             for (int i = 0; i < m_otdrTest.GetMergedEventCount(); i++)
             {
                 MergedEvent ev = m_otdrTest.GetMergedEvent(i);
@@ -55,17 +84,25 @@ namespace LinkWare
                 m_grid.Rows[row].DefaultCellStyle.ForeColor = StatusColor.RedBlueBlack(ev.Status);
                 m_grid.Rows[row].Tag = i;
             }
-            m_grid.ClearSelection();
-            m_selecting = false;
+            return true;
+        }
 
-            // Start at the event the other tabs selected last, else at the worst event.
-            if (m_eventSync != null && !double.IsNaN(m_eventSync.SelectLocation))
-                SelectLocation(m_eventSync.SelectLocation, null);
-            else
-                SelectEventRow(m_otdrTest.GetWorstEventIndex());
+        protected virtual int WorstEventIndex()
+        {
+            return m_otdrTest.GetWorstEventIndex();
+        }
 
-            if (m_eventSync != null)
-                m_eventSync.EventSelected += SelectLocation;
+        protected virtual int ClosestEventIndex(double location)
+        {
+            return m_otdrTest.FindClosestEventIndex(location);
+        }
+
+        /// <summary>
+        /// The event's location measured from End1; null when it has none.
+        /// </summary>
+        protected virtual double? EventLocation(int eventIdx)
+        {
+            return m_otdrTest.GetEventLocationRelativeToEnd1(eventIdx);
         }
 
         internal static string MsmtText(SingleMeasurement msmt)
@@ -95,7 +132,7 @@ namespace LinkWare
         {
             if (form == this || double.IsNaN(location))
                 return;
-            SelectEventRow(m_otdrTest.FindClosestEventIndex(location));
+            SelectEventRow(ClosestEventIndex(location));
         }
 
         private void m_grid_SelectionChanged(object sender, EventArgs e)
@@ -103,8 +140,9 @@ namespace LinkWare
             if (m_selecting || m_eventSync == null || m_grid.SelectedRows.Count == 0)
                 return;
             object tag = m_grid.SelectedRows[0].Tag;
-            if (tag is int)
-                m_eventSync.SelectEvent(m_otdrTest.GetEventLocationRelativeToEnd1((int)tag), this);
+            double? location = (tag is int) ? EventLocation((int)tag) : null;
+            if (location.HasValue)
+                m_eventSync.SelectEvent(location.Value, this);
         }
 
         protected override void Dispose(bool disposing)
