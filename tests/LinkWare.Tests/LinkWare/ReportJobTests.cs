@@ -19,7 +19,7 @@ namespace LinkWare.Tests
     /// <summary>
     /// Report jobs besides those of ReportExportTests, on two LinkIQ records added through 008: the expanded
     /// summary, the 606 horizontal-link and notes reports as PDF; the -PV= (with -SET=) and CSV2= command-line
-    /// modes of LinkWare.exe; Preview and Print from the menus onto a CUPS PDF printer.
+    /// modes of LinkWare.exe, and -PV= while the program is open; Preview and Print from the menus onto a CUPS PDF printer.
     /// </summary>
     public class ReportJobTests : IDisposable
     {
@@ -215,6 +215,22 @@ namespace LinkWare.Tests
             string text = File.ReadAllText(txt);
             Assert.Contains("ACME Wiring", text);
             Assert.True(text.IndexOf("A-02") >= 0 && text.IndexOf("A-01") > text.IndexOf("A-02"));
+        }
+
+        /// <summary>
+        /// A -PV= start while the program is open hands its file to the running copy, which opens it in a tab;
+        /// the second copy ends without writing a report.
+        /// </summary>
+        [Fact]
+        public void PvStartWhileOpenHandsItsFileToTheRunningCopy()
+        {
+            string flw = SaveTwoRecordFlw(), txt = Path.Combine(m_dir, "pv.txt");
+            DocumentTests.InProgram(m_dir, main =>
+            {
+                RunExe(flw, "-PV=" + txt);
+                Assert.True(OnUi(main, () => main.ActiveMdiChild is DocForm d && d.Text == "two.flw" && d.Rec.RowCount == 2));
+                Assert.False(File.Exists(txt));
+            });
         }
 
         /// <summary>CSV2= adds the per-pair detail columns to what CSV= writes: one row per record, under the header.</summary>

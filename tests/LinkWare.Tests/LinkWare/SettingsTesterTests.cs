@@ -19,11 +19,11 @@ namespace LinkWare.Tests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
 
-        // The program keeps its one-copy mutex until its process ends; a test ends that copy's
-        // claim the same way, so the next in-process start is a first start again.
+        // The program keeps its one-copy socket until its main loop or process ends; a test ends
+        // that copy's claim the same way, so the next in-process start is a first start again.
         internal static void EndInstance()
         {
-            FieldInfo fi = typeof(SingleApplication).GetField("m_mutex", Any);
+            FieldInfo fi = typeof(SingleApplication).GetField("m_socket", Any);
             IDisposable m = (IDisposable)fi.GetValue(null);
             if (m != null) { m.Dispose(); fi.SetValue(null, null); }
         }
