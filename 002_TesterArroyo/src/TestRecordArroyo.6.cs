@@ -65,7 +65,7 @@ namespace TesterArroyo
                             metadataObject.Status = ResultStatus.Pass;
                         }
                         metadataObject.TestDate = Convert.ToDateTime(metadata.timestamp);
-                        metadataObject.Media = MediaType.TwistedPair;
+                        metadataObject.Media = MediaType.NotSet;
 
                         if (metadataObject.Media != MediaType.Fiber)
                         {

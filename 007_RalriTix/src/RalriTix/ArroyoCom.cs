@@ -10,6 +10,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
 using TesterInterfaceBase;
 using System.Threading;
+using System.Configuration;
 
 namespace RalriTix
 {
@@ -191,7 +192,8 @@ namespace RalriTix
             // it's worth trying to see if those "2" locations has a unit on it
             int nPings = 5;
             int testerIpMaxDigit = 2;               // 169.254.222.2 for ethernet/fiber device
-            string ipPart = "169.254.222.";         // 169.254.222.2 for ethernet/fiber device
+            // The first three parts: the appSetting LinkIQIpPart of the program's config, else 169.254.222
+            string ipPart = (ConfigurationManager.AppSettings["LinkIQIpPart"] ?? "169.254.222") + ".";
             int pingTimeout = 100;                  // 100 milliseconds 
 
             int nConnects = 0;

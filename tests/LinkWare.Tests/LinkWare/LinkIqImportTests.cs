@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using LinkWare;
+using Xunit;
+using static LinkWare.Tests.SettingsTesterTests;
+
+namespace LinkWare.Tests
+{
+    /// <summary>
+    /// Import > LinkIQ of the program started in-process, through the LinkIQ stand-in (stubs/LinkIQ, started by
+    /// .ci/run on 127.0.0.2, which LinkIQIpPart of App.config points the search at): a result file put into the
+    /// stand-in's results folder becomes a record of the active document.
+    /// </summary>
+    public class LinkIqImportTests : IDisposable
+    {
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "lwliq_" + Path.GetRandomFileName());
+        readonly string m_result;
+
+        public LinkIqImportTests()
+        {
+            Directory.CreateDirectory(m_dir);
+            string repo = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(repo, "LinkWare.sln")))
+                repo = Path.GetDirectoryName(repo);
+            m_result = Path.Combine(repo, "stubs", "LinkIQ", "device", "results", "T-" + Path.GetRandomFileName() + ".json");
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(m_dir, true); } catch { }
+            File.Delete(m_result);
+        }
+
+        [Fact]
+        public void ImportFromTheTesterAddsItsRecords()
+        {
+            string id = Path.GetFileNameWithoutExtension(m_result);
+            File.WriteAllText(m_result, TwoRecordDoc.CableJson(id, "pass").Replace("u-" + id, Guid.NewGuid().ToString()));
+            DocumentTests.InProgram(m_dir, main =>
+            {
+                DocForm doc = (DocForm)main.Invoke(new Func<Form>(() => main.ActiveMdiChild));
+                bool clicked = false;
+                // The import window lists the tester's records: Import All.
+                Menu(main, "OnImportLinkIq", f =>
+                {
+                    if (!(f is ImportDialog))
+                        return DialogResult.OK;
+                    if (!clicked)
+                        f.BeginInvoke(new Action(Field<Button>(f, "btnImportAll").PerformClick));
+                    clicked = true;
+                    return DialogResult.None;
+                });
+                Assert.True(clicked);
+                Assert.True((bool)main.Invoke(new Func<bool>(() => doc.Rec.Query() && Enumerable.Range(1, doc.Rec.RowCount)
+                    .Any(i => { doc.Rec.Move(i); return doc.Rec.cableId == id; }))));
+            });
+        }
+    }
+}
