@@ -113,12 +113,13 @@ def command(chan, line):
         done = uploaded()
         return [dict({k: r['metadata'].get(k) for k in ('operatorName', 'project', 'status', 'testId', 'timestamp', 'type', 'uuid')},
                      path=path, uploaded=r['metadata'].get('uuid') in done) for path, r in results()]
-    if cmd == 'resultGet' and len(argv) == 2:
-        for path, r in results():
-            if r['metadata'].get('uuid') == argv[1]:
-                return r
-        return {'error': 'no result ' + argv[1]}
-    if cmd == 'resultUploaded' and len(argv) == 2:
+    if cmd in ('resultGet', 'resultUploaded') and len(argv) == 2:
+        found = [r for path, r in results() if r['metadata'].get('uuid') == argv[1]]
+        if not found:
+            log('assert', line + ': no such result')
+            return cmd + ': no result ' + argv[1]
+        if cmd == 'resultGet':
+            return found[0]
         if argv[1] not in uploaded():
             with lock, open(os.path.join(ROOT, 'uploaded'), 'a') as f:
                 f.write(argv[1] + '\n')

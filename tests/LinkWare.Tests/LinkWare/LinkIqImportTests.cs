@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using LinkWare;
+using TesterArroyo;
 using Xunit;
 using static LinkWare.Tests.SettingsTesterTests;
 
@@ -24,20 +25,21 @@ namespace LinkWare.Tests
             string repo = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(repo, "LinkWare.sln")))
                 repo = Path.GetDirectoryName(repo);
-            m_result = Path.Combine(repo, "stubs", "LinkIQ", "device", "results", "T-" + Path.GetRandomFileName() + ".json");
+            m_result = Path.Combine(repo, "stubs", "LinkIQ", "device", "results", "T-" + Path.GetRandomFileName().Replace(".", "") + ".json");
         }
 
         public void Dispose()
         {
             try { Directory.Delete(m_dir, true); } catch { }
             File.Delete(m_result);
+            RalriTixunication.instance = null;   // the records of later tests read files, not a tester
         }
 
         [Fact]
         public void ImportFromTheTesterAddsItsRecords()
         {
             string id = Path.GetFileNameWithoutExtension(m_result);
-            File.WriteAllText(m_result, TwoRecordDoc.CableJson(id, "pass").Replace("u-" + id, Guid.NewGuid().ToString()));
+            File.WriteAllText(m_result, TwoRecordDoc.CableJson(id, "pass"));
             DocumentTests.InProgram(m_dir, main =>
             {
                 DocForm doc = (DocForm)main.Invoke(new Func<Form>(() => main.ActiveMdiChild));
