@@ -57,6 +57,7 @@ namespace TesterArroyo
             JToken v = json.SelectToken("result._variantValue");
             test.Status = AddCommonItems(items, json, v, SwitchPoETest.GetTestStatus);
             AddItems(items, v, "overallStatus", "single", "dualA", "dualB");
+            AddItem(items, "Switch", Get(v, "overallStatus", "status"));   // the summary's switch row
             foreach (string section in new[] { "Single", "DualA", "DualB" })
             {
                 JToken poe = Get(v, "poe", section);
@@ -102,6 +103,8 @@ namespace TesterArroyo
             foreach (TesterDataInfo item in items)
                 if (item.Label == "Band")
                     item.Value = GetFrequencyBand(item.Value);
+                else if (item.Label == "OverallStatus")
+                    item.IsSummary = true;
             test.Count = items.Count;
             return test;
         }
@@ -158,12 +161,18 @@ namespace TesterArroyo
             }
         }
 
+        /// <summary>
+        /// The items the summary pane and the reports list (DocForm.LoadTestPanelSummary); a Wi-Fi test's is its OverallStatus.
+        /// </summary>
+        private static readonly string[] SummaryLabels = { "Length", "Data Rate", "Wire Map", "Switch", "Telco", "Passive PoE", "Unexpected Voltage" };
+
         private static void AddItem(List<TesterDataInfo> items, string label, JToken value, bool isUnit = false)
         {
             if (value == null || value.Type == JTokenType.Null)
                 return;
             string text = value is JValue ? Convert.ToString(((JValue)value).Value, CultureInfo.InvariantCulture) : value.ToString();
             items.Add(new TesterDataInfo { Label = label, Value = text, IsUnit = isUnit,
+                                           IsSummary = Array.Exists(SummaryLabels, s => string.Equals(s, label, StringComparison.OrdinalIgnoreCase)),
                                            DataType = value.Type == JTokenType.Float ? "Float" : value.Type.ToString() });
         }
 
