@@ -7,6 +7,7 @@ using TesterDsp;
 using TesterCicada;
 using TesterZenbedor;
 using TesterBelrito;
+using TesterArroyo;
 
 namespace LinkWareData
 {
@@ -198,6 +199,11 @@ namespace LinkWareData
                                 if (includeSelectInfo)//MFPro
                                     testRecord = new TestRecordMFPro();
                                 break;
+                            case ResultPlatform.LinkIQ:
+                            case ResultPlatform.LinkIQDuo:
+                                if (includeSelectInfo)
+                                    testRecord = new TestRecordArroyo();
+                                break;
                         }
                         if (null != testRecord)
                         {
@@ -325,6 +331,10 @@ namespace LinkWareData
                             break;
                         case ResultPlatform.MultiFiberPro:
                             testRec = new TestRecordMFPro();
+                            break;
+                        case ResultPlatform.LinkIQ:
+                        case ResultPlatform.LinkIQDuo:
+                            testRec = new TestRecordArroyo();
                             break;
                         default:
                             Err.DisplayLater(ErrorID.ResultUnrecognizedFormat, ErrSeverity.NonFatal, m_recData.cableId, "Unrecognzied platform for file");
