@@ -629,6 +629,10 @@ namespace LinkWare
 		/// </summary>
 		private void printDoc_PrintPage(object sender, PrintPageEventArgs e)
 		{
+			// Mono's printer Graphics reports PageUnit Display but draws one unit as one point:
+			// scaled to hundredths of an inch, the printed page matches the preview.
+			if (Type.GetType("Mono.Runtime") != null && !printDoc.PrintController.IsPreview)
+				e.Graphics.ScaleTransform(72f / 100f, 72f / 100f);
 			GraphicsWrap graphics = new GraphicsWrap(e.Graphics);
 			ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Print);
 			config.Graphics = graphics;
