@@ -53,12 +53,12 @@ namespace LinkWareData
 
         public TestMergeInfo GetBaseRecordTest() { return GetBaseRecordTest2(null); }
 
-        /// <summary>The next test of a base record of the most recent merged record, after 'first'.</summary>
+        /// <summary>The next test of a base record of the most recent merged record that went into it, after 'first'.</summary>
         public TestMergeInfo GetBaseRecordTest2(TestMergeInfo first)
         {
             foreach (TestMergeInfo info in m_tests)
             {
-                if (info != first && info.IsFromBaseOfMostRecentMergedRec)
+                if (info != first && info.IsFromBaseOfMostRecentMergedRec && !info.HasError)
                     return info;
             }
             return null;
@@ -281,6 +281,16 @@ namespace LinkWareData
             mergedRec.SetMetaData(metaData);
             mergedRec.ResultInterface = m_db;
             m_metaData = metaData;
+
+            // As the merge leaves the group: the new record is its most recent merged record and the records of the
+            // merged tests its base records; the merge report lists the merged tests through them.
+            RecMergeInfo mergedInfo = new RecMergeInfo(metaData, 0) { IsMergedRecordMostRecent = true };
+            m_recs.ForEach(ri => ri.IsMergedRecordMostRecent = ri.IsBaseRecordOfMostRecentMerged = false);
+            foreach (TestMergeInfo test in merged)
+            {
+                test.RecordMergeInfo.IsBaseRecord = test.RecordMergeInfo.IsBaseRecordOfMostRecentMerged = true;
+                GetTestTypeInfo(test.TestType).AddTestInfo(new TestMergeInfo(test.TestType, mergedInfo) { Brief = test.Brief });
+            }
 
             UpdateState(someExcluded ? State.SomeTestsNotMerged : (warnings ? State.AllTestsMergedWithWarnings : State.AllTestsMerged));
             return mergedRec;
