@@ -372,7 +372,7 @@ namespace LinkWare
             {
                 string file = BufferedUsageFileName;
                 if (string.IsNullOrEmpty(file)) { return; }
-                string fullPath = GetLocalLogDirectory() + "\\" + file;
+                string fullPath = file;
                 if (!File.Exists(fullPath)) { return; }
                 byte[] bytes = File.ReadAllBytes(fullPath);
                 string json = Encoding.UTF8.GetString(bytes);
@@ -397,7 +397,7 @@ namespace LinkWare
                 // Local and disabled modes have no buffered file name, so nothing is saved for
                 // them.
                 if (string.IsNullOrEmpty(file)) { return; }
-                string fullPath = GetLocalLogDirectory() + "\\" + file;
+                string fullPath = file;
                 if (m_bufferedEvents != null && m_bufferedEvents.Count > 0)
                 {        // stuff that needs to be posted to server, may have been saved from before
                     string json = Newtonsoft.Json.JsonConvert.SerializeObject(m_bufferedEvents.ToArray(), Newtonsoft.Json.Formatting.Indented);
