@@ -1139,7 +1139,7 @@ namespace LinkWareData
 		#region Debug Class
 		public class DebugFile
 		{
-			private const string DEBUG_FOLDER = @"\Fluke Networks LinkWare Files";
+			private const string DEBUG_FOLDER = @"\Selmetra Networks LinkWare Files";
 			private const string DEBUG_FILE = "RemDownloadLog.txt";
 
 			private bool m_open = false;

@@ -195,7 +195,7 @@ namespace LinkWareData
                 string docFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
                 if (!string.IsNullOrEmpty(docFolder))
                 {
-                    docFolder = docFolder + @"\Contoso Instruments LinkWare Files";
+                    docFolder = docFolder + @"\Selmetra Networks LinkWare Files";
                     if (!Directory.Exists(docFolder))
                     {
                         Directory.CreateDirectory(docFolder);

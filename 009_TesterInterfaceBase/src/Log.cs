@@ -43,7 +43,7 @@ namespace TesterInterfaceBase
                 if (!String.IsNullOrEmpty(logFilePath))
                 {
                     // Backslash separators tie this path to Windows.
-                    logFilePath += @"\Example Vendor LinkWare Files";
+                    logFilePath += @"\Selmetra Networks LinkWare Files";
                     if (!Directory.Exists(logFilePath))
                     {
                         Directory.CreateDirectory(logFilePath);
