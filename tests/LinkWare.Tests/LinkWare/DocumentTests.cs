@@ -227,6 +227,46 @@ namespace LinkWare.Tests
             });
         }
 
+        /// <summary>
+        /// File > Separate Data Files, then Save As: the records' data go to a .flwdata file beside the .flw. That file dropped
+        /// on the main window is imported (Import All) into the active document.
+        /// </summary>
+        [Fact]
+        public void FlwdataFileDroppedOnTheWindowIsImported()
+        {
+            InProgram(m_dir, main =>
+            {
+                Import(main, "K-01", "K-02");
+                Menu(main, "menuSepData_Click");
+                Menu(main, "menuSaveAs_Click", FileDialog(Path.Combine(m_dir, "sep.flw")));
+                string flwdata = Path.Combine(m_dir, "sep(1).flwdata");
+                Assert.True(File.Exists(flwdata));
+                Menu(main, "bNew_Click");
+                DocForm target = Active(main);
+                DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { flwdata }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All);
+                Assert.Contains("ImportDialog: " + TextLib.Txt.TB_IMP,
+                    Run(main, "MainForm_DragDrop", () => main.MainForm_DragDrop(main, drop), ClickOnce(typeof(ImportDialog), "btnImportAll", f => { })));
+                ShowAll(main, target);
+                Assert.Equal(new[] { "K-01", "K-02" }, Ids(main, target).OrderBy(s => s));
+            });
+        }
+
+        /// <summary>A LinkIQ cable record selected in the list: its tests and their results fill the summary pane.</summary>
+        [Fact]
+        public void SelectedLinkIqRecordFillsTheSummaryPane()
+        {
+            InProgram(m_dir, main =>
+            {
+                DocForm doc = Active(main);
+                Import(main, "L-01");
+                SelectRow(main, doc, "L-01");
+                string[] tests = OnUi(main, () => Field<ListView>(doc, "lvTests").Items.Cast<ListViewItem>().Select(i => i.Text + ": " + i.SubItems[1].Text).ToArray());
+                Assert.Equal(2, tests.Length);
+                Assert.StartsWith(TextLib.Txt.ARROYO_LENGTH + ": ", tests[0]);
+                Assert.Equal(TextLib.Txt.ARROYO_WIREMAP + ": " + TextLib.Txt.PASS.ToUpper(), tests[1]);
+            });
+        }
+
         /// <summary>Edit > Copy and Paste make a second copy of a record; Delete Duplicates finds it and moves it to the trash.</summary>
         [Fact]
         public void DeleteDuplicatesMovesThePastedCopyToTheTrash()

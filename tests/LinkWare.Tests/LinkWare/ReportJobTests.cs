@@ -46,6 +46,11 @@ namespace LinkWare.Tests
             }
             rm.Finish();
             Assert.False(rm.Aborted);
+            return PdfToText(pdf);
+        }
+
+        static string PdfToText(string pdf)
+        {
             Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
             string text = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
@@ -112,7 +117,7 @@ namespace LinkWare.Tests
         /// <summary>
         /// File>Preview>Summary on a file opened by File>Open shows the preview; its Print button opens the
         /// print dialog, and OK there with All chosen prints both records on the system's default printer
-        /// (the CUPS PDF printer, which writes the job to ~/PDF).
+        /// (the CUPS PDF printer, which writes the job to ~/PDF), each page whole.
         /// </summary>
         [Fact]
         public void PreviewThenPrintFromTheMenus()
@@ -156,6 +161,9 @@ namespace LinkWare.Tests
                 File.Delete(pdf);
                 Assert.Contains("A-01", text);
                 Assert.Contains("A-02", text);
+                // The page as previewed: its right-hand column and its footer are on the paper.
+                Assert.Contains(TextLib.Txt.DATE_TIME_LABEL, text);
+                Assert.Contains(TextLib.Txt.PAGE + " 1", text);
             });
         }
 
@@ -187,6 +195,42 @@ namespace LinkWare.Tests
                 Assert.Contains(horz.Split('\n'), l => l.Contains(EnumString.Text(ResultStatus.Fail).ToUpperInvariant()));
                 Assert.Contains("Riser B closet notes", PdfText(doc, RepManager.ReportType.dbNotes));
             }
+        }
+
+        /// <summary>
+        /// Utilities > Merge of two fiber records of one fiber, then the merge report as PDF the way the merge dialog's
+        /// PDF button writes it: each merged test listed under the record it came from.
+        /// </summary>
+        [Fact]
+        public void FiberMergeReportListsTheMergedTests()
+        {
+            LinkWareFile flw = new LinkWareFile();
+            Assert.True(flw.NewDoc(Path.Combine(m_dir, "merge.tmp"), "merge.flw"));
+            flw.AddRecord(LinkWareDataTests.FiberRec("F-1", new DateTime(2024, 1, 1), TestID.LossEnd1), null);
+            flw.AddRecord(LinkWareDataTests.FiberRec("F-1", new DateTime(2024, 1, 2), TestID.OtdrEnd1), null);
+            flw.Recs.Filter = "[Deleted] = 'NO'";
+            FiberMerger merger = new FiberMerger(flw.DbMgr);
+            merger.FindRecordsToProcess();
+            merger.SelectAll();
+            merger.ProcessSelectedRecords(null);
+
+            string pdf = Path.Combine(m_dir, "merge.pdf");
+            PdfWriter writer = new PdfWriter(ReportWriter.OutputType.Pdf);
+            ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Pdf);
+            config.FilePath = pdf;
+            Assert.True(writer.Start(config));
+            ReportFiberMerge report = new ReportFiberMerge();
+            report.InitReport(writer, merger);
+            report.ReportTime = DateTime.Now;
+            while (report.HasMorePages())
+                report.GeneratePage();
+            writer.Finish();
+            merger.Dispose();
+            flw.Close();
+
+            string[] lines = PdfToText(pdf).Split('\n');
+            Assert.Contains(lines, l => l.Contains(EnumString.Text(TestIDFiber.LossEnd1) + " ") && l.Contains(LWDate.DateTimeString(new DateTime(2024, 1, 1)).Split(' ')[0]));
+            Assert.Contains(lines, l => l.Contains(EnumString.Text(TestIDFiber.OtdrEnd1) + " ") && l.Contains(LWDate.DateTimeString(new DateTime(2024, 1, 2)).Split(' ')[0]));
         }
 
         static void RunExe(params string[] args)

@@ -11,6 +11,7 @@ using LinkWare;
 using LinkWareData;
 using TesterArroyo;
 using TesterInterfaceBase;
+using Microsoft.Win32;
 using Xunit;
 
 namespace LinkWare.Tests
@@ -80,6 +81,41 @@ namespace LinkWare.Tests
 
             main.Invoke(new Action(() => main.Close()));
             Assert.True(ui.Join(30000));
+        }
+
+        /// <summary>
+        /// Usage events not yet sent to the usage server are saved at exit (WriteBufferedEvents) in the Usage folder of
+        /// the documents folder, and read back at the next start (ReadBufferedEvents).
+        /// </summary>
+        [Fact]
+        public void UnsentUsageEventsAreKeptForTheNextStart()
+        {
+            string docs = Path.Combine(Path.GetTempPath(), "lwdocs_" + Path.GetRandomFileName());
+            using (RegistryKey shell = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders"))
+            {
+                object personal = shell.GetValue("Personal");
+                shell.SetValue("Personal", docs);
+                MySettings.Read();
+                MySettings.UsageLoggingMode = (int)UsageTracker.LoggingMode.Prod;
+                try
+                {
+                    UsageTracker.Log("test.usage", "kept");
+                    UsageTracker.WriteBufferedEvents();
+                    Assert.True(File.Exists(Path.Combine(docs, "Selmetra Networks LinkWare Files", "Usage", "usage_buffered.txt")));
+                    while (UsageTracker.HasBufferedEvents)
+                        UsageTracker.RemoveLoggedEventFromQueue();
+                    UsageTracker.ReadBufferedEvents();
+                    Assert.Equal("test.usage  kept", UsageTracker.CurrentEventName);
+                }
+                finally
+                {
+                    while (UsageTracker.HasBufferedEvents)
+                        UsageTracker.RemoveLoggedEventFromQueue();
+                    MySettings.UsageLoggingMode = (int)UsageTracker.LoggingMode.Disabled;
+                    if (personal == null) shell.DeleteValue("Personal"); else shell.SetValue("Personal", personal);
+                    try { Directory.Delete(docs, true); } catch { }
+                }
+            }
         }
     }
 }

@@ -35,7 +35,7 @@ namespace LinkWare.Tests
         }
 
         /// <summary>A fiber record holding the given fiber tests (the multi-reference record class of 009).</summary>
-        static TestRecordMultiRefFiber FiberRec(string id, DateTime date, params TestID[] tests)
+        internal static TestRecordMultiRefFiber FiberRec(string id, DateTime date, params TestID[] tests)
         {
             RecordMetaData md = new RecordMetaData();
             md.CableID = id;
