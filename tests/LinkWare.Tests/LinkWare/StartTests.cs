@@ -97,20 +97,20 @@ namespace LinkWare.Tests
                 shell.SetValue("Personal", docs);
                 MySettings.Read();
                 MySettings.UsageLoggingMode = (int)UsageTracker.LoggingMode.Prod;
+                Action empty = () => { while (UsageTracker.HasBufferedEvents) UsageTracker.RemoveLoggedEventFromQueue(); };
                 try
                 {
+                    empty();   // events other jobs of this process queued
                     UsageTracker.Log("test.usage", "kept");
                     UsageTracker.WriteBufferedEvents();
                     Assert.True(File.Exists(Path.Combine(docs, "Selmetra Networks LinkWare Files", "Usage", "usage_buffered.txt")));
-                    while (UsageTracker.HasBufferedEvents)
-                        UsageTracker.RemoveLoggedEventFromQueue();
+                    empty();
                     UsageTracker.ReadBufferedEvents();
                     Assert.Equal("test.usage  kept", UsageTracker.CurrentEventName);
                 }
                 finally
                 {
-                    while (UsageTracker.HasBufferedEvents)
-                        UsageTracker.RemoveLoggedEventFromQueue();
+                    empty();
                     MySettings.UsageLoggingMode = (int)UsageTracker.LoggingMode.Disabled;
                     if (personal == null) shell.DeleteValue("Personal"); else shell.SetValue("Personal", personal);
                     try { Directory.Delete(docs, true); } catch { }
