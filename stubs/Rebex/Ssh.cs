@@ -121,6 +121,7 @@ namespace Rebex.Net
             string text = m_stream.Expect(m_prompt, TimeSpan.FromMilliseconds(Timeout));
             if (text == null)
                 return m_stream.Read();
+            text += m_stream.Read();   // the rest of the prompt ("$ " matches at its "$")
             Match last = null;
             foreach (Match m in m_prompt.Matches(text))
                 last = m;
