@@ -268,6 +268,7 @@ namespace DevComponents.DotNetBar
         }
         public event EventHandler Click;
         public event MouseEventHandler MouseUp;
+        public override string ToString() => Text;
         protected override void Dispose(bool disposing) { if (disposing) { Item.Dispose(); Separator.Dispose(); } base.Dispose(disposing); }
     }
 

@@ -131,6 +131,12 @@ namespace LinkWare.Tests
                 Assert.Equal(2, OnUi(main, () => main.MdiChildren.Length));
                 Assert.Equal(new[] { "C-01", "C-02", "C-03" }, Ids(main, Active(main)).OrderBy(s => s));
                 Assert.Equal("floor 2, east wing", OnUi(main, () => Active(main).Admin.GetDbNotes()));
+
+                // Closed again, it is the first of File's recent files, whose click opens it.
+                Menu(main, "bClose_Click");
+                Run(main, "MRU_Click", () => StartTests.Bars(main).SelectMany(b => b.Items.OfType<ToolStripMenuItem>())
+                    .SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).First(i => i.Name == "menuMRU1").PerformClick(), null);
+                Assert.Equal("three.flw", OnUi(main, () => Active(main).Text));
             });
         }
 

@@ -22,7 +22,7 @@ namespace LinkWare.Tests
     /// </summary>
     public class StartTests
     {
-        static IEnumerable<ToolStrip> Bars(Control c)
+        internal static IEnumerable<ToolStrip> Bars(Control c)
         {
             return c.Controls.OfType<ToolStrip>().Concat(c.Controls.Cast<Control>().SelectMany(Bars));
         }
