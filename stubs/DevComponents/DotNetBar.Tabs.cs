@@ -90,7 +90,12 @@ namespace DevComponents.DotNetBar
             if (item.Page != null) owner.TabPages.Remove(item.Page);
             item.Owner = null;
         }
-        protected override void ClearItems() { while (Count > 0) RemoveItem(Count - 1); }
+        protected override void ClearItems()
+        {
+            // No tab selected first: Mono's TabControl would read its old selection while the last page goes.
+            if (Count > 0) owner.SelectedIndex = -1;
+            while (Count > 0) RemoveItem(Count - 1);
+        }
     }
 
     /// <summary>What TabControl and TabStrip share: a WinForms TabControl whose pages follow Tabs, headers drawn in the tab's colours.</summary>

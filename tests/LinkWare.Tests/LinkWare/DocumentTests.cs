@@ -82,7 +82,8 @@ namespace LinkWare.Tests
             foreach (string id in ids)
             {
                 string path = Path.Combine(m_dir, id + ".json");
-                File.WriteAllText(path, TwoRecordDoc.CableJson(id, "pass"));
+                // Its wire map with the picture the tester draws, which the detail window shows.
+                File.WriteAllText(path, TwoRecordDoc.CableJson(id, "pass").Replace("\"wiremap\":{", "\"wiremap\":{\"svg\":\"<svg xmlns='http://www.w3.org/2000/svg'/>\","));
                 Menu(main, "tbOpen_Click", FileDialog(path));
             }
             ShowAll(main, Active(main));
@@ -286,6 +287,23 @@ namespace LinkWare.Tests
                 SelectNode(main, doc, IsTrash);
                 Assert.Empty(Ids(main, doc));
                 Assert.Equal(1, OnUi(main, () => doc.LwFile.GetRecordCount()));
+            });
+        }
+
+        /// <summary>With a record's detail window open, selecting another row shows that record in it.</summary>
+        [Fact]
+        public void DetailWindowFollowsTheSelectedRow()
+        {
+            InProgram(m_dir, main =>
+            {
+                DocForm doc = Active(main);
+                Import(main, "K-01", "K-02");
+                SelectRow(main, doc, "K-01");
+                Func<Form, DialogResult?> keep = f => f is DetailDialog ? DialogResult.None : (DialogResult?)null;
+                Run(main, "bDetail_Click", Field<Button>(doc, "bDetail").PerformClick, keep);
+                Assert.Equal("K-01", OnUi(main, () => Application.OpenForms.OfType<DetailDialog>().Single().Text));
+                Assert.DoesNotContain(Run(main, "list_SelectionChanged", () => SelectRow(main, doc, "K-02"), keep), s => s.StartsWith("MessageBoxForm"));
+                Assert.Equal("K-02", OnUi(main, () => Application.OpenForms.OfType<DetailDialog>().Single().Text));
             });
         }
     }
