@@ -19,10 +19,17 @@ namespace DevComponents.DotNetBar.Controls
         public DialogResult DialogResult { get; set; }
     }
 
+    /// <summary>Grid; a right-click on a row opens the row's ContextMenuStrip, which Mono's DataGridView never shows.</summary>
     public class DataGridViewX : DataGridView
     {
         public bool HighlightSelectedColumnHeaders { get; set; }
         public bool SelectAllSignVisible { get; set; }
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            int row = HitTest(e.X, e.Y).RowIndex;
+            if (e.Button == MouseButtons.Right && row >= 0) Rows[row].ContextMenuStrip?.Show(this, e.Location);
+        }
     }
 
     public class ListViewEx : ListView

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using LinkWare;
@@ -304,6 +306,37 @@ namespace LinkWare.Tests
                 Assert.Equal("K-01", OnUi(main, () => Application.OpenForms.OfType<DetailDialog>().Single().Text));
                 Assert.DoesNotContain(Run(main, "list_SelectionChanged", () => SelectRow(main, doc, "K-02"), keep), s => s.StartsWith("MessageBoxForm"));
                 Assert.Equal("K-02", OnUi(main, () => Application.OpenForms.OfType<DetailDialog>().Single().Text));
+            });
+        }
+
+        /// <summary>A right-click on a row opens the list's menu; its Locate selects the tree folder that holds the record.</summary>
+        [Fact]
+        public void RightClickOnARowLocatesItsFolder()
+        {
+            InProgram(m_dir, main =>
+            {
+                DocForm doc = Active(main);
+                Import(main, "L-01", "L-02");
+                SelectRow(main, doc, "L-02");
+                Menu(main, "menuCut_Click");
+                SelectNode(main, doc, n => n.Text == TextLib.Txt.NEW_PROJ);
+                Menu(main, "menuPaste_Click");
+                ShowAll(main, doc);
+
+                ContextMenuStrip menu = Field<ContextMenuStrip>(doc, "cmList");
+                main.Invoke(new Action(() =>
+                {
+                    // The mouse's right button pressed and let go on the row of L-02.
+                    Rectangle r = doc.List.GetRowDisplayRectangle(doc.List.Rows.Cast<DataGridViewRow>().Single(row => "" + row.Cells["colID"].FormattedValue == "L-02").Index, true);
+                    var click = new MouseEventArgs(MouseButtons.Right, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+                    foreach (string on in new[] { "OnMouseDown", "OnMouseUp" })
+                        typeof(DataGridView).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(doc.List, new object[] { click });
+                }));
+                Assert.True(OnUi(main, () => menu.Visible));
+                main.Invoke(new Action(Field<ToolStripMenuItem>(doc, "cmListLocate").PerformClick));
+                var tree = Field<DevComponents.AdvTree.AdvTree>(doc, "tree");
+                Assert.Equal(TextLib.Txt.NEW_PROJ, OnUi(main, () => tree.SelectedNode.Text));
+                Assert.Equal(new[] { "L-02" }, Ids(main, doc));
             });
         }
     }
