@@ -30,6 +30,12 @@ namespace DevComponents.DotNetBar.Controls
             int row = HitTest(e.X, e.Y).RowIndex;
             if (e.Button == MouseButtons.Right && row >= 0) Rows[row].ContextMenuStrip?.Show(this, e.Location);
         }
+        /// <summary>The row drawn at the top: Mono's grid reports the last row set here, which it may not have scrolled to, and keeps it when its rows are refilled.</summary>
+        public new int FirstDisplayedScrollingRowIndex
+        {
+            get { int top = HitTest(ClientSize.Width / 2, ColumnHeadersHeight + 1).RowIndex; return top >= 0 ? top : base.FirstDisplayedScrollingRowIndex; }
+            set => base.FirstDisplayedScrollingRowIndex = value;
+        }
     }
 
     public class ListViewEx : ListView

@@ -339,5 +339,21 @@ namespace LinkWare.Tests
                 Assert.Equal(new[] { "L-02" }, Ids(main, doc));
             });
         }
+
+        /// <summary>After Records > Last scrolled the list down, the trash and then all records refill it: each row shows its own record.</summary>
+        [Fact]
+        public void RefilledListShowsEachRecordOnce()
+        {
+            InProgram(m_dir, main =>
+            {
+                DocForm doc = Active(main);
+                Import(main, Enumerable.Range(1, 9).Select(i => "N-0" + i).ToArray());
+                Menu(main, "menuLast_Click");
+                Assert.NotEqual(0, OnUi(main, () => doc.List.FirstDisplayedScrollingRowIndex));
+                SelectNode(main, doc, IsTrash);
+                ShowAll(main, doc);
+                Assert.Equal(9, Ids(main, doc).Distinct().Count());
+            });
+        }
     }
 }
