@@ -960,7 +960,10 @@ namespace LinkWare
                 }
 
                     lwFile.Modified = true;
+                    int firstRow = docForm.List.FirstDisplayedScrollingRowIndex;
                     docForm.RefreshList();
+                    // The refill selects the first row: the list goes back to the row and view of before, as the current record does below.
+                    docForm.MoveTo(oldRow, firstRow);
 
                     //log rename of cable IDs 
                     if (renameCable.UsageRenameSequence == true)

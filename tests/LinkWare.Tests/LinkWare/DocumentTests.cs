@@ -169,7 +169,8 @@ namespace LinkWare.Tests
                     }));
                     Assert.Equal(new[] { "C-03", "C-02", "C-01" }, Ids(main, doc));
 
-                    // Rename cable IDs: the first row gets a new ID, the others keep theirs.
+                    // Rename cable IDs with the second row chosen: the first row gets a new ID, the others keep theirs.
+                    SelectRow(main, doc, "C-02");
                     Menu(main, "menuRename_Click", ClickOnce(typeof(RenameCableIdsDialog), "buttonRename", f =>
                     {
                         Field<DataGridView>(f, "dataGridViewX1").Rows[0].Selected = true;
@@ -177,6 +178,9 @@ namespace LinkWare.Tests
                         Field<Button>(f, "buttonApply").PerformClick();
                     }));
                     Assert.Equal(new[] { "D-09", "C-02", "C-01" }, Ids(main, doc));
+                    // The chosen row stays the list's and the current one, where Properties' Save & Next goes on from.
+                    Assert.Equal("C-02", OnUi(main, () => doc.List.SelectedRows[0].Cells["colID"].FormattedValue));
+                    Assert.Equal(2, OnUi(main, () => doc.CurrentRow));
                 }
                 finally
                 {
