@@ -19,10 +19,23 @@ namespace DevComponents.DotNetBar.Controls
         public DialogResult DialogResult { get; set; }
     }
 
+    /// <summary>Grid; a right-click on a row opens the row's ContextMenuStrip, which Mono's DataGridView never shows.</summary>
     public class DataGridViewX : DataGridView
     {
         public bool HighlightSelectedColumnHeaders { get; set; }
         public bool SelectAllSignVisible { get; set; }
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            int row = HitTest(e.X, e.Y).RowIndex;
+            if (e.Button == MouseButtons.Right && row >= 0) Rows[row].ContextMenuStrip?.Show(this, e.Location);
+        }
+        /// <summary>The row drawn at the top: Mono's grid reports the last row set here, which it may not have scrolled to, and keeps it when its rows are refilled.</summary>
+        public new int FirstDisplayedScrollingRowIndex
+        {
+            get { int top = HitTest(ClientSize.Width / 2, ColumnHeadersHeight + 1).RowIndex; return top >= 0 ? top : base.FirstDisplayedScrollingRowIndex; }
+            set => base.FirstDisplayedScrollingRowIndex = value;
+        }
     }
 
     public class ListViewEx : ListView

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using LinkWare;
@@ -82,7 +84,8 @@ namespace LinkWare.Tests
             foreach (string id in ids)
             {
                 string path = Path.Combine(m_dir, id + ".json");
-                File.WriteAllText(path, TwoRecordDoc.CableJson(id, "pass"));
+                // Its wire map with the picture the tester draws, which the detail window shows.
+                File.WriteAllText(path, TwoRecordDoc.CableJson(id, "pass").Replace("\"wiremap\":{", "\"wiremap\":{\"svg\":\"<svg xmlns='http://www.w3.org/2000/svg'/>\","));
                 Menu(main, "tbOpen_Click", FileDialog(path));
             }
             ShowAll(main, Active(main));
@@ -131,6 +134,12 @@ namespace LinkWare.Tests
                 Assert.Equal(2, OnUi(main, () => main.MdiChildren.Length));
                 Assert.Equal(new[] { "C-01", "C-02", "C-03" }, Ids(main, Active(main)).OrderBy(s => s));
                 Assert.Equal("floor 2, east wing", OnUi(main, () => Active(main).Admin.GetDbNotes()));
+
+                // Closed again, it is the first of File's recent files, whose click opens it.
+                Menu(main, "bClose_Click");
+                Run(main, "MRU_Click", () => StartTests.Bars(main).SelectMany(b => b.Items.OfType<ToolStripMenuItem>())
+                    .SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).First(i => i.Name == "menuMRU1").PerformClick(), null);
+                Assert.Equal("three.flw", OnUi(main, () => Active(main).Text));
             });
         }
 
@@ -160,7 +169,8 @@ namespace LinkWare.Tests
                     }));
                     Assert.Equal(new[] { "C-03", "C-02", "C-01" }, Ids(main, doc));
 
-                    // Rename cable IDs: the first row gets a new ID, the others keep theirs.
+                    // Rename cable IDs with the second row chosen: the first row gets a new ID, the others keep theirs.
+                    SelectRow(main, doc, "C-02");
                     Menu(main, "menuRename_Click", ClickOnce(typeof(RenameCableIdsDialog), "buttonRename", f =>
                     {
                         Field<DataGridView>(f, "dataGridViewX1").Rows[0].Selected = true;
@@ -168,6 +178,9 @@ namespace LinkWare.Tests
                         Field<Button>(f, "buttonApply").PerformClick();
                     }));
                     Assert.Equal(new[] { "D-09", "C-02", "C-01" }, Ids(main, doc));
+                    // The chosen row stays the list's and the current one, where Properties' Save & Next goes on from.
+                    Assert.Equal("C-02", OnUi(main, () => doc.List.SelectedRows[0].Cells["colID"].FormattedValue));
+                    Assert.Equal(2, OnUi(main, () => doc.CurrentRow));
                 }
                 finally
                 {
@@ -320,6 +333,70 @@ namespace LinkWare.Tests
                 SelectNode(main, doc, IsTrash);
                 Assert.Empty(Ids(main, doc));
                 Assert.Equal(1, OnUi(main, () => doc.LwFile.GetRecordCount()));
+            });
+        }
+
+        /// <summary>With a record's detail window open, selecting another row shows that record in it.</summary>
+        [Fact]
+        public void DetailWindowFollowsTheSelectedRow()
+        {
+            InProgram(m_dir, main =>
+            {
+                DocForm doc = Active(main);
+                Import(main, "K-01", "K-02");
+                SelectRow(main, doc, "K-01");
+                Func<Form, DialogResult?> keep = f => f is DetailDialog ? DialogResult.None : (DialogResult?)null;
+                Run(main, "bDetail_Click", Field<Button>(doc, "bDetail").PerformClick, keep);
+                Assert.Equal("K-01", OnUi(main, () => Application.OpenForms.OfType<DetailDialog>().Single().Text));
+                Assert.DoesNotContain(Run(main, "list_SelectionChanged", () => SelectRow(main, doc, "K-02"), keep), s => s.StartsWith("MessageBoxForm"));
+                Assert.Equal("K-02", OnUi(main, () => Application.OpenForms.OfType<DetailDialog>().Single().Text));
+            });
+        }
+
+        /// <summary>A right-click on a row opens the list's menu; its Locate selects the tree folder that holds the record.</summary>
+        [Fact]
+        public void RightClickOnARowLocatesItsFolder()
+        {
+            InProgram(m_dir, main =>
+            {
+                DocForm doc = Active(main);
+                Import(main, "L-01", "L-02");
+                SelectRow(main, doc, "L-02");
+                Menu(main, "menuCut_Click");
+                SelectNode(main, doc, n => n.Text == TextLib.Txt.NEW_PROJ);
+                Menu(main, "menuPaste_Click");
+                ShowAll(main, doc);
+
+                ContextMenuStrip menu = Field<ContextMenuStrip>(doc, "cmList");
+                main.Invoke(new Action(() =>
+                {
+                    // The mouse's right button pressed and let go on the row of L-02.
+                    Rectangle r = doc.List.GetRowDisplayRectangle(doc.List.Rows.Cast<DataGridViewRow>().Single(row => "" + row.Cells["colID"].FormattedValue == "L-02").Index, true);
+                    var click = new MouseEventArgs(MouseButtons.Right, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+                    foreach (string on in new[] { "OnMouseDown", "OnMouseUp" })
+                        typeof(DataGridView).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(doc.List, new object[] { click });
+                }));
+                Assert.True(OnUi(main, () => menu.Visible));
+                main.Invoke(new Action(Field<ToolStripMenuItem>(doc, "cmListLocate").PerformClick));
+                var tree = Field<DevComponents.AdvTree.AdvTree>(doc, "tree");
+                Assert.Equal(TextLib.Txt.NEW_PROJ, OnUi(main, () => tree.SelectedNode.Text));
+                Assert.Equal(new[] { "L-02" }, Ids(main, doc));
+            });
+        }
+
+        /// <summary>After Records > Last scrolled the list down, the trash and then all records refill it: each row shows its own record.</summary>
+        [Fact]
+        public void RefilledListShowsEachRecordOnce()
+        {
+            InProgram(m_dir, main =>
+            {
+                DocForm doc = Active(main);
+                Import(main, Enumerable.Range(1, 9).Select(i => "N-0" + i).ToArray());
+                Menu(main, "menuLast_Click");
+                Assert.NotEqual(0, OnUi(main, () => doc.List.FirstDisplayedScrollingRowIndex));
+                SelectNode(main, doc, IsTrash);
+                ShowAll(main, doc);
+                Assert.Equal(9, Ids(main, doc).Distinct().Count());
             });
         }
     }
