@@ -24,7 +24,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 	{
 		// 56 bytes are allocated for the native CertiFiberUtil and it is constructed in place; if
 		// construction throws, the raw memory is released before rethrowing so nothing leaks.
-		CertiFiberUtil* ptr = (CertiFiberUtil*)Module1.@new(56u);
+		CertiFiberUtil* ptr = (CertiFiberUtil*)Module1.CertiFiberUtil_New(56u);
 		CertiFiberUtil* util;
 		try
 		{
@@ -39,7 +39,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 		}
 		catch
 		{
-			Module1.delete((void*)ptr);
+			Module1.CertiFiberUtil_Delete((void*)ptr);
 			throw;
 		}
 		m_certi = util;
@@ -63,7 +63,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 			if (ptr != null)
 			{
 				Module1.CertiFiberUtil_Destruct(ptr);
-				Module1.delete((void*)ptr);
+				Module1.CertiFiberUtil_Delete((void*)ptr);
 			}
 		}
 		GC.KeepAlive(this);

@@ -1,9 +1,12 @@
 // Declares the types and functions of the missing native half of this assembly (the OMNI and
 // CertiFiber link and record code). That half is not in the tree and no library is shipped for it:
-// every function below is an extern of the one library NativeHalf.Lib, so at run time a call fails
-// (DllNotFoundException) and goes where the caller's own error handling takes it. The structs hold
-// only the members the managed code reads; their native layout is not known.
+// the functions below are externs of the one library NativeHalf.Lib, so at run time a call fails
+// (DllNotFoundException) and goes where the caller's own error handling takes it. The link functions
+// that a search, an open and a port test reach go instead to the stand-in TesterLink.BelritoLink (no
+// tester attached). The structs hold only the members the managed code reads; their native layout is
+// not known.
 using System.Runtime.InteropServices;
+using TesterLink;
 
 namespace TesterBelrito
 {
@@ -70,16 +73,17 @@ namespace TesterBelrito
 
     public unsafe partial class OmniCom
     {
-        [DllImport(NativeHalf.Lib, EntryPoint = "new")] static extern void* @new(uint size);
-        [DllImport(NativeHalf.Lib)] static extern void delete(void* p);
+        // The link object and the link functions a search reaches: the stand-in, no tester attached.
+        static void* @new(uint size) { return BelritoLink.New(size); }
+        static void delete(void* p) { BelritoLink.Delete(p); }
+        static OmniUtil* OmniConstructor(OmniUtil* omni) { return (OmniUtil*)BelritoLink.OmniConstructor(omni); }
+        static void OmniDestructor(OmniUtil* omni) { BelritoLink.OmniDestructor(omni); }
+        static void OmniDisconnect(OmniUtil* omni) { BelritoLink.OmniDisconnect(omni); }
+        static int OmniTestConnectCOM(OmniUtil* omni, int port, int baud) { return BelritoLink.OmniTestConnectCOM(omni, port, baud); }
+        static int OmniTestCOMPort(OmniUtil* omni, int port, int baud) { return BelritoLink.OmniTestCOMPort(omni, port, baud); }
+        static int OmniGetUSBDevList(OmniUtil* omni) { return BelritoLink.OmniGetUSBDevList(omni); }
         [DllImport(NativeHalf.Lib)] static extern int atoi(sbyte* s);
-        [DllImport(NativeHalf.Lib)] static extern OmniUtil* OmniConstructor(OmniUtil* omni);
-        [DllImport(NativeHalf.Lib)] static extern void OmniDestructor(OmniUtil* omni);
-        [DllImport(NativeHalf.Lib)] static extern void OmniDisconnect(OmniUtil* omni);
-        [DllImport(NativeHalf.Lib)] static extern int OmniTestConnectCOM(OmniUtil* omni, int port, int baud);
-        [DllImport(NativeHalf.Lib)] static extern int OmniTestCOMPort(OmniUtil* omni, int port, int baud);
         [DllImport(NativeHalf.Lib)] static extern int OmniTestConnectUSB(OmniUtil* omni, sbyte* devSer);
-        [DllImport(NativeHalf.Lib)] static extern int OmniGetUSBDevList(OmniUtil* omni);
         [DllImport(NativeHalf.Lib)] static extern sbyte* OmniGetUSBDevInfo(OmniUtil* omni, int index);
         [DllImport(NativeHalf.Lib)] static extern OMNI_TYPE OmniType(OmniUtil* omni);
         [DllImport(NativeHalf.Lib)] static extern sbyte* OmniSerNum(OmniUtil* omni);
@@ -103,11 +107,14 @@ namespace TesterBelrito
         [DllImport(NativeHalf.Lib)] internal static extern void delete(void* p);
         [DllImport(NativeHalf.Lib)] internal static extern int atoi(sbyte* s);
         [DllImport(NativeHalf.Lib)] internal static extern int GetTestType(sbyte* field);
-        [DllImport(NativeHalf.Lib)] internal static extern CertiFiberUtil* CertiFiberUtil_Construct(CertiFiberUtil* util);
-        [DllImport(NativeHalf.Lib)] internal static extern void CertiFiberUtil_Destruct(CertiFiberUtil* util);
-        [DllImport(NativeHalf.Lib)] internal static extern int CertiFiberUtil_Open(CertiFiberUtil* util, int port);
-        [DllImport(NativeHalf.Lib)] internal static extern void CertiFiberUtil_Close(CertiFiberUtil* util);
-        [DllImport(NativeHalf.Lib)] internal static extern int CertiFiberUtil_TestPort(CertiFiberUtil* util, int port);
+        // The CertiFiber link object and the link functions a search reaches: the stand-in, no tester attached.
+        internal static void* CertiFiberUtil_New(uint size) { return BelritoLink.New(size); }
+        internal static void CertiFiberUtil_Delete(void* p) { BelritoLink.Delete(p); }
+        internal static CertiFiberUtil* CertiFiberUtil_Construct(CertiFiberUtil* util) { return (CertiFiberUtil*)BelritoLink.CertiFiberUtil_Construct(util); }
+        internal static void CertiFiberUtil_Destruct(CertiFiberUtil* util) { BelritoLink.CertiFiberUtil_Destruct(util); }
+        internal static int CertiFiberUtil_Open(CertiFiberUtil* util, int port) { return BelritoLink.CertiFiberUtil_Open(util, port); }
+        internal static void CertiFiberUtil_Close(CertiFiberUtil* util) { BelritoLink.CertiFiberUtil_Close(util); }
+        internal static int CertiFiberUtil_TestPort(CertiFiberUtil* util, int port) { return BelritoLink.CertiFiberUtil_TestPort(util, port); }
         [DllImport(NativeHalf.Lib)] internal static extern sbyte* CertiFiberUtil_GetSerialNumber(CertiFiberUtil* util);
         [DllImport(NativeHalf.Lib)] internal static extern sbyte* CertiFiberUtil_GetSoftwareVersion(CertiFiberUtil* util);
         [DllImport(NativeHalf.Lib)] internal static extern int CertiFiberUtil_GetRecordCount(CertiFiberUtil* util);

@@ -356,11 +356,6 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* GlobalAlloc(uint p0, uint p1);
 
-    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern uint FNCalcUSBConnectionMemNeeded(int* p0);
-
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
@@ -370,21 +365,6 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int FNSendMessage(uint p0, void* p1, uint p2, int* p3);
-
-    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern int FNCommOpen(sbyte* p0, sbyte* p1, int* p2);
-
-    [SuppressUnmanagedCodeSecurity]
-    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern void FNCommClose();
-
-    [DllImport(NativeLib, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern void FNCommCancel();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]

@@ -1,10 +1,12 @@
 // Declares the types of the missing native half of this part (the record parsers, the settings
 // and spec engines, the ValteVik OTDR library and the C runtime parts of the module): only the
 // fields and members the managed code uses, laid out as the code reads them. The native library
-// itself is not in the tree; calls into it fail at run time.
+// itself is not in the tree; calls into it fail at run time. The link functions that a search, an
+// open and a port test reach go instead to the stand-in TesterLink.ZenbedorLink (no tester attached).
 using System;
 using System.Runtime.InteropServices;
 using System.Security;
+using TesterLink;
 
 internal partial class Module1
 {
@@ -37,6 +39,12 @@ internal partial class Module1
     [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal unsafe static extern float pu(VEC_DATA* vec, ushort index);
     [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal unsafe static extern WIREMAP_WIDGET* qf(WIREMAP_WIDGET* i, float x, float y, int width, int height, UMAP* map, bool isUqId);
     [DllImport(NativeLib), SuppressUnmanagedCodeSecurity] internal unsafe static extern void qg(WIREMAP_WIDGET* i, System.Drawing.Graphics graphics, float height);
+
+    // The FNComm link (serial port or USB) as far as a search, an open and a port test reach: the stand-in.
+    internal unsafe static int FNCommOpen(sbyte* port, sbyte* parameter, int* err) { return ZenbedorLink.FNCommOpen(port, parameter, err); }
+    internal unsafe static uint FNCalcUSBConnectionMemNeeded(int* count) { return ZenbedorLink.FNCalcUSBConnectionMemNeeded(count); }
+    internal static void FNCommCancel() { ZenbedorLink.FNCommCancel(); }
+    internal static void FNCommClose() { ZenbedorLink.FNCommClose(); }
 }
 
 // C runtime and module start-up
