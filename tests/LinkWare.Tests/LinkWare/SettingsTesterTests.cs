@@ -197,6 +197,27 @@ namespace LinkWare.Tests
         }
 
         [Fact]
+        public void VersivUtilityPinCheckSearchesEveryLinkAndFindsNoTester()
+        {
+            Thread ui;
+            MainForm main = Start(out ui);
+            try
+            {
+                // Versiv > Display: the PIN check looks for any attached tester in turn (Versiv, DTX, OptiFiber,
+                // SimpliFiber Pro, MultiFiber Pro, LinkIQ, OMNI ...). With none it says so; where the LinkIQ stand-in
+                // answers, it passes with that one and the Versiv display opens and finds no Versiv.
+                List<string> seen = Menu(main, "menuMantisDisplay_Click");
+                Assert.Contains(seen.Last(), new[] { "MessageBoxForm: " + TextLib.Txt.TESTER_NOT_FOUND,
+                    "MessageBoxForm: " + TesterInterfaceBase.EnumString.Text(TesterInterfaceBase.ResultPlatform.Mantis) + ": " + TextLib.Txt.NOT_CONNECTED_TO_VPN });
+            }
+            finally
+            {
+                Stop(main, ui);
+                TesterArroyo.RalriTixunication.instance = null;   // left by the LinkIQ search; the records of later tests read files
+            }
+        }
+
+        [Fact]
         public void TesterUtilityAndUpdateCheckEndOnTheirNoConnectionMessages()
         {
             Thread ui;
