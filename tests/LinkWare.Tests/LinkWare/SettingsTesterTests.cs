@@ -180,6 +180,44 @@ namespace LinkWare.Tests
         }
 
         [Fact]
+        public void DtxImportWithNoTesterEndsOnTesterNotFound()
+        {
+            Thread ui;
+            MainForm main = Start(out ui);
+            try
+            {
+                // Import > DTX: the link opens no tester on the serial port and lists none on USB; the
+                // not-found error offers Retry, answered Cancel.
+                List<string> seen = Menu(main, "OnImportDtx");
+                Assert.Equal("MessageBoxForm: " + TesterInterfaceBase.EnumString.Text(TesterInterfaceBase.ResultPlatform.Dtx) + ": " + TextLib.Txt.NOT_CONNECTED_TO, seen[0]);
+                Assert.Contains(seen, s => s.StartsWith("ErrorDialog: "));
+                Assert.Equal(0, main.Invoke(new Func<int>(() => ((DocForm)main.MdiChildren[0]).Rec.RowCount)));
+            }
+            finally { Stop(main, ui); }
+        }
+
+        [Fact]
+        public void VersivUtilityPinCheckSearchesEveryLinkAndFindsNoTester()
+        {
+            Thread ui;
+            MainForm main = Start(out ui);
+            try
+            {
+                // Versiv > Display: the PIN check looks for any attached tester in turn (Versiv, DTX, OptiFiber,
+                // SimpliFiber Pro, MultiFiber Pro, LinkIQ, OMNI ...). With none it says so; where the LinkIQ stand-in
+                // answers, it passes with that one and the Versiv display opens and finds no Versiv.
+                List<string> seen = Menu(main, "menuMantisDisplay_Click");
+                Assert.Contains(seen.Last(), new[] { "MessageBoxForm: " + TextLib.Txt.TESTER_NOT_FOUND,
+                    "MessageBoxForm: " + TesterInterfaceBase.EnumString.Text(TesterInterfaceBase.ResultPlatform.Mantis) + ": " + TextLib.Txt.NOT_CONNECTED_TO_VPN });
+            }
+            finally
+            {
+                Stop(main, ui);
+                TesterArroyo.RalriTixunication.instance = null;   // left by the LinkIQ search; the records of later tests read files
+            }
+        }
+
+        [Fact]
         public void TesterUtilityAndUpdateCheckEndOnTheirNoConnectionMessages()
         {
             Thread ui;
