@@ -56,6 +56,8 @@ def sysinfo():
         newest = max(results(), key=lambda r: r[1]['metadata'].get('timestamp', ''), default=(None, {}))[1]
         s = newest.get('sysinfo', {})
         info = {k: s.get(k, '') for k in ('model', 'serialNumber', 'swVersion', 'swBuild')}
+        if not s:
+            return info   # no result yet to take the identity from
         with open(p, 'w') as f:
             json.dump(info, f)
     with open(p) as f:

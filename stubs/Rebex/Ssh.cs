@@ -89,6 +89,7 @@ namespace Rebex.Net
     {
         private readonly ShellStream m_stream;
         private Regex m_prompt;
+        private bool m_sent;   // a command was sent and its prompt not read yet
         public Encoding Encoding { get; set; }
         public int Timeout { get; set; }
 
@@ -111,17 +112,19 @@ namespace Rebex.Net
         public void SendCommand(string command)
         {
             m_stream.WriteLine(command);
+            m_sent = true;
         }
 
         /// <summary>Output up to the prompt (the prompt left out), or what came before the timeout.</summary>
         public string ReadAll()
         {
-            if (m_prompt == null)
-                return m_stream.Read();
+            if (m_prompt == null || !m_sent)
+                return m_stream.Read();   // nothing is awaited: what has come so far
             string text = m_stream.Expect(m_prompt, TimeSpan.FromMilliseconds(Timeout));
             if (text == null)
                 return m_stream.Read();
             text += m_stream.Read();   // the rest of the prompt ("$ " matches at its "$")
+            m_sent = false;
             Match last = null;
             foreach (Match m in m_prompt.Matches(text))
                 last = m;
