@@ -175,20 +175,10 @@ namespace LinkWare.Tests
                 Assert.EndsWith(": " + TextLib.Txt.NOT_CONNECTED_TO_VPN, seen[0]);
                 Assert.Contains(seen, s => s.StartsWith("ErrorDialog: "));
                 Assert.Equal(0, main.Invoke(new Func<int>(() => ((DocForm)main.MdiChildren[0]).Rec.RowCount)));
-            }
-            finally { Stop(main, ui); }
-        }
 
-        [Fact]
-        public void DtxImportWithNoTesterEndsOnTesterNotFound()
-        {
-            Thread ui;
-            MainForm main = Start(out ui);
-            try
-            {
                 // Import > DTX: the link opens no tester on the serial port and lists none on USB; the
                 // not-found error offers Retry, answered Cancel.
-                List<string> seen = Menu(main, "OnImportDtx");
+                seen = Menu(main, "OnImportDtx");
                 Assert.Equal("MessageBoxForm: " + TesterInterfaceBase.EnumString.Text(TesterInterfaceBase.ResultPlatform.Dtx) + ": " + TextLib.Txt.NOT_CONNECTED_TO, seen[0]);
                 Assert.Contains(seen, s => s.StartsWith("ErrorDialog: "));
                 Assert.Equal(0, main.Invoke(new Func<int>(() => ((DocForm)main.MdiChildren[0]).Rec.RowCount)));
