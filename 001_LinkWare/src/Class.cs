@@ -734,8 +734,12 @@ namespace LinkWare
       private static string PrependLopezApiDomain(string route)
       {
          // The route is appended as-is, so each route must begin with "/" and carry no domain.
-         // Staging uses its own API host rather than the test one.
-         return (EnvironmentUrl(LOPEZ_API_PROD, LOPEZ_API_TEST, LOPEZ_API_DEV, LOPEZ_API_STAG) + route);
+         // Staging uses its own API host rather than the test one; a host named in the settings
+         // replaces the compiled-in ones.
+         string host = MySettings.LopezApiAltUrl;
+         if (string.IsNullOrEmpty(host))
+            host = EnvironmentUrl(LOPEZ_API_PROD, LOPEZ_API_TEST, LOPEZ_API_DEV, LOPEZ_API_STAG);
+         return (host + route);
       }
 
       //---------------------------------------------------------------------------------

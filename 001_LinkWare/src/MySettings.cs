@@ -88,7 +88,7 @@ namespace LinkWare
             UserID, ShowImageDefectsOnDetail, LastVerAcceptedCloudToSS,
             ShowImageRingsOnReport, ShowImageGridOnReport, ShowImageDefectsOnReport,
             ShowImageRingsOnDetail, ShowImageGridOnDetail, UsbPath, ShowLinkWareLive, CsvUP2PRes,
-            SwListAltUrl, SwListNoCheck, UrlListAltUrl, UrlListNoCheck, UserHasManyOrgs,
+            SwListAltUrl, SwListNoCheck, UrlListAltUrl, UrlListNoCheck, UserHasManyOrgs, LopezApiAltUrl,
             CsvTCTL, VersivIP, UseVersivIP,
             TraceOverlayType, TraceOverlayMultiFiberSelectMode, TraceOverlayGroupSize, TraceOverlayWavelength, TraceOverlayEnd,
             InstallationGUID,
@@ -365,6 +365,7 @@ namespace LinkWare
 			new SetObj(Name.SwListNoCheck,	 SetType.Int, "", 0),
 			new SetObj(Name.UrlListAltUrl,	 SetType.String, "", 0),
 			new SetObj(Name.UrlListNoCheck,	 SetType.Int, "", 0),
+			new SetObj(Name.LopezApiAltUrl,	 SetType.String, "", 0),
             new SetObj(Name.UserHasManyOrgs, SetType.Int, "", 0),
             new SetObj(Name.CsvTCTL,		SetType.Int, "", 0),
             new SetObj(Name.VersivIP,		SetType.String, "", 0),
@@ -677,6 +678,7 @@ namespace LinkWare
 		public static bool SwListNoCheck { get { return GetI(Name.SwListNoCheck) != 0; } }
 		public static string UrlListAltUrl { get { return GetS(Name.UrlListAltUrl); } }
 		public static bool UrlListNoCheck { get { return GetI(Name.UrlListNoCheck) != 0; } }
+		public static string LopezApiAltUrl { get { return GetS(Name.LopezApiAltUrl); } }
 		public static bool UserHasManyOrgs { get { return GetI(Name.UserHasManyOrgs) != 0; } set { SetI(Name.UserHasManyOrgs, value == true ? 1 : 0); } }
         public static bool CsvTCTL { get { return GetI(Name.CsvTCTL) != 0; } set { SetI(Name.CsvTCTL, value == true ? 1 : 0); } }
         public static string VersivIP { get { return GetS(Name.VersivIP); } set { SetS(Name.VersivIP, value); } }
