@@ -725,7 +725,7 @@ namespace LinkWare
                     // Must have bedrock credentials stored in the Windows registry
                     // under HKCU (brock_usr/brock_pd)
                     RegistryKey reg = Registry.CurrentUser.CreateSubKey(
-                        @"Software\Fluke Networks\LinkWare", RegistryKeyPermissionCheck.ReadSubTree);
+                        @"Software\Contoso Instruments\LinkWare", RegistryKeyPermissionCheck.ReadSubTree);
                     string bedrock_username = (string)reg.GetValue("brock_usr");
                     string bedrock_password = (string)reg.GetValue("brock_pd");
                     if (string.IsNullOrEmpty(bedrock_username) || string.IsNullOrEmpty(bedrock_password))

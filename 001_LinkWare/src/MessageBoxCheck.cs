@@ -19,9 +19,9 @@ namespace LinkWare
         private ButtonX bNo;
 
         /// <summary>
-        /// The check box shows only when ShowCheck is set.
+        /// The check box shows unless ShowCheck is cleared.
         /// </summary>
-        public bool ShowCheck;
+        public bool ShowCheck = true;
         public bool OkOnly;
         public string Title;
 

@@ -310,7 +310,7 @@ namespace LinkWare
         public bool SwUpdate(bool forceCheck, bool dontAsk)
         {
             bool downloadToday = false;
-            string subkey = @"Software\Fluke Networks\Fluke Networks LinkWare\UpdateInfo";
+            string subkey = @"Software\Example Vendor\Example Vendor LinkWare\UpdateInfo";
             string thisVer = m_updateInfo.Title + ":" + m_updateInfo.Version + ":" + m_updateInfo.Build;
             if (!forceCheck)
             {
