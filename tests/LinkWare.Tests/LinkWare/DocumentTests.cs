@@ -23,12 +23,12 @@ namespace LinkWare.Tests
 
         public void Dispose() { try { Directory.Delete(m_dir, true); } catch { } }
 
-        static T OnUi<T>(MainForm main, Func<T> f) { return (T)main.Invoke(f); }
+        internal static T OnUi<T>(MainForm main, Func<T> f) { return (T)main.Invoke(f); }
 
-        static DocForm Active(MainForm main) { return OnUi(main, () => (DocForm)main.ActiveMdiChild); }
+        internal static DocForm Active(MainForm main) { return OnUi(main, () => (DocForm)main.ActiveMdiChild); }
 
         // The cable IDs of a document's list, top to bottom.
-        static string[] Ids(MainForm main, DocForm doc)
+        internal static string[] Ids(MainForm main, DocForm doc)
         {
             return OnUi(main, () => doc.List.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colID"].FormattedValue.ToString()).ToArray());
         }
@@ -53,7 +53,7 @@ namespace LinkWare.Tests
 
         // The tree's "Archive All Records" node, clicked: the list shows every record of the
         // document (a result file carries no project, so its records sit in no project folder).
-        static void ShowAll(MainForm main, DocForm doc) { SelectNode(main, doc, n => n.ImageIndex == 1); }
+        internal static void ShowAll(MainForm main, DocForm doc) { SelectNode(main, doc, n => n.ImageIndex == 1); }
 
         // A tree node clicked: the first child of the document's root that matches.
         static void SelectNode(MainForm main, DocForm doc, Func<DevComponents.AdvTree.Node, bool> match)
