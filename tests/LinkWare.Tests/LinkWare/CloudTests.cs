@@ -57,11 +57,6 @@ namespace LinkWare.Tests
             {
                 InProgram(m_dir, main =>
                 {
-                    // Under Mono each BackgroundWorker's end (the import's downloads) is posted to one control, made on
-                    // the first thread of the process that made a control: it is made anew on this start's window
-                    // thread, as a process of its own would have it.
-                    FieldInfo post = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
-                    main.Invoke(new Action(() => { Control c = new Control(); c.CreateControl(); post.SetValue(null, c); }));
                     bool signIn = true, pick = true;
                     var importAll = ClickOnce(typeof(ImportDialog), "btnImportAll", f => { });
                     Menu(main, "tbImportCloud_Click", f =>
