@@ -487,11 +487,14 @@ namespace LinkWare
             if (minRow < list.Rows.Count)
             {
                 // Rec.Move is 1-relative. When the record hash equals the last shown hash,
-                // reloading is skipped unless forceUpdate is set.
+                // reloading is skipped unless forceUpdate is set; the record may stand on another
+                // row after the list is refilled, so the current row still follows it.
                 Rec.Move(minRow + 1);
                 if (Rec.hash == m_selHash && !forceUpdate)
                 {
-                    return; // nothing to do
+                    CurrentRow = minRow + 1;
+                    m_curIndex = minRow;
+                    return; // nothing else to do
                 }
                 trecord = m_flwFile.UpdateCurrentRecord(minRow);
                 // The hash is stored only after the record is loaded, so the next call with the

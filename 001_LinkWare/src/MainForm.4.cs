@@ -228,6 +228,7 @@ namespace LinkWare {
                     m_tstFiles = new List<string>();
                     m_tstFiles.Add( path );
                     ImportTstList();
+                    m_tstFiles = null;
                     UsageTracker.Log( "lwpc.importResults.tstFile", "fileOpen" );
                 } else {
                     OpenFlw( fileDlg.FileName );

@@ -630,9 +630,13 @@ namespace LinkWare
 		private void printDoc_PrintPage(object sender, PrintPageEventArgs e)
 		{
 			// Mono's printer Graphics reports PageUnit Display but draws one unit as one point:
-			// scaled to hundredths of an inch, the printed page matches the preview.
+			// scaled to hundredths of an inch, the printed page matches the preview. Mono hands every
+			// page of a job the same Graphics, transform kept, so the scale is set anew on each page.
 			if (Type.GetType("Mono.Runtime") != null && !printDoc.PrintController.IsPreview)
+			{
+				e.Graphics.ResetTransform();
 				e.Graphics.ScaleTransform(72f / 100f, 72f / 100f);
+			}
 			GraphicsWrap graphics = new GraphicsWrap(e.Graphics);
 			ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Print);
 			config.Graphics = graphics;

@@ -29,9 +29,6 @@ namespace TesterArroyo
         {
             arroyoCom = new ArroyoCom();
             g_metaDataList = new List<metadata>();
-            // The static instance always refers to the most recently constructed object.
-            // GetCommObj returns null before any construction.
-            instance = this;
         }
         public static RalriTixunication GetCommObj()
         {
@@ -294,7 +291,18 @@ namespace TesterArroyo
                 testRec = new TestRecordArroyo();
                 testRec.SerializedResult = bytes;
                 index = ix;
-                TesterInterfaceBase.RecordMetaData mmo = testRec.GetMetaData();
+                // The static instance is this object only while it reads a record from the tester,
+                // so GetCommObj returns null for records read from files.
+                instance = this;
+                TesterInterfaceBase.RecordMetaData mmo;
+                try
+                {
+                    mmo = testRec.GetMetaData();
+                }
+                finally
+                {
+                    instance = null;
+                }
 
                 // failedRecCnt is a static counter on TestRecord. Any nonzero value, including one
                 // left from an earlier record, makes this read return failure even though the

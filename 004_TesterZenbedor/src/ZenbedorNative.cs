@@ -2,7 +2,8 @@
 // and spec engines, the ValteVik OTDR library and the C runtime parts of the module): only the
 // fields and members the managed code uses, laid out as the code reads them. The native library
 // itself is not in the tree; calls into it fail at run time. The link functions that a search, an
-// open and a port test reach go instead to the stand-in TesterLink.ZenbedorLink (no tester attached).
+// open and a port test reach go instead to the stand-in TesterLink.ZenbedorLink (no tester attached),
+// and the settings engine calls of DtxSetups to TesterLink.ZenbedorSettings (no settings engine).
 using System;
 using System.Runtime.InteropServices;
 using System.Security;
@@ -145,14 +146,15 @@ public unsafe struct SETTINGS
         pValidateEnabledDisabled, pIndependentSets, pPulseInterval, pTimeRecord, pThreeSections, pAudibleAlarm;
 }
 
-// The settings engine under the names DtxSetups calls it by (operator new/delete, load, save, destroy of Module1).
+// The settings engine under the names DtxSetups calls it by (operator new/delete, load, save, destroy of Module1,
+// which the missing native half holds): they go to the stand-in TesterLink.ZenbedorSettings (no settings engine).
 internal static unsafe class NativeSettings
 {
-    internal static void* Allocate(uint size) { return Module1.sm(size); }
-    internal static SETTINGS* Load(SETTINGS* settings, sbyte* fileName) { return Module1.ts(settings, fileName); }
-    internal static bool Save(SETTINGS* settings, sbyte* fileName) { return Module1.tq(settings, fileName); }
-    internal static void Destroy(SETTINGS* settings) { Module1.tr(settings); }
-    internal static void Free(void* settings) { Module1.sn(settings); }
+    internal static void* Allocate(uint size) { return ZenbedorSettings.New(size); }
+    internal static SETTINGS* Load(SETTINGS* settings, sbyte* fileName) { return (SETTINGS*)ZenbedorSettings.Load(settings, fileName); }
+    internal static bool Save(SETTINGS* settings, sbyte* fileName) { return ZenbedorSettings.Save(settings, fileName); }
+    internal static void Destroy(SETTINGS* settings) { ZenbedorSettings.Destroy(settings); }
+    internal static void Free(void* settings) { ZenbedorSettings.Delete(settings); }
 }
 
 // Measurement values

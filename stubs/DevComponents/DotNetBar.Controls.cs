@@ -1,6 +1,7 @@
 // Stand-in for the DevComponents DotNetBar suite, written from the program's callers (only the members they use):
 // namespace DevComponents.DotNetBar.Controls: group panel, grid, list view, text box, check box, progress.
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar.Controls
@@ -35,6 +36,23 @@ namespace DevComponents.DotNetBar.Controls
         {
             get { int top = HitTest(ClientSize.Width / 2, ColumnHeadersHeight + 1).RowIndex; return top >= 0 ? top : base.FirstDisplayedScrollingRowIndex; }
             set => base.FirstDisplayedScrollingRowIndex = value;
+        }
+        /// <summary>
+        /// Up and Down move from the row selected alone (or the current row) to the next as a click does: Mono moves the
+        /// current cell and then clears the selection, which a SelectionChanged handler may answer by selecting the old row
+        /// again (so a click may leave the current cell behind). Here the row is selected alone first.
+        /// </summary>
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            int from = SelectedRows.Count == 1 ? SelectedRows[0].Index : CurrentCellAddress.Y;
+            int row = from + (e.KeyData == Keys.Down ? 1 : e.KeyData == Keys.Up ? -1 : 0);
+            if (row == from || row < 0 || row >= Rows.Count)
+                return base.ProcessDataGridViewKey(e);
+            Rows[row].Selected = true;
+            foreach (DataGridViewRow other in SelectedRows.Cast<DataGridViewRow>().Where(r => r.Index != row).ToList())
+                other.Selected = false;
+            CurrentCell = Rows[row].Cells[System.Math.Max(CurrentCellAddress.X, 0)];
+            return true;
         }
     }
 

@@ -78,6 +78,18 @@ namespace LinkWare.Tests
             }));
         }
 
+        // A mouse button pressed and let go on the row of cable ID id.
+        static void Click(MainForm main, DocForm doc, string id, MouseButtons button)
+        {
+            main.Invoke(new Action(() =>
+            {
+                Rectangle r = doc.List.GetRowDisplayRectangle(doc.List.Rows.Cast<DataGridViewRow>().Single(row => "" + row.Cells["colID"].FormattedValue == id).Index, true);
+                var click = new MouseEventArgs(button, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+                foreach (string on in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(DataGridView).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(doc.List, new object[] { click });
+            }));
+        }
+
         // Each id a LinkIQ cable result file, imported into the active document by File > Open.
         void Import(MainForm main, params string[] ids)
         {
@@ -336,7 +348,10 @@ namespace LinkWare.Tests
             });
         }
 
-        /// <summary>With a record's detail window open, selecting another row shows that record in it.</summary>
+        /// <summary>
+        /// With a record's detail window open, selecting another row shows that record in it; the Down and Up keys
+        /// move to the next row as a click does.
+        /// </summary>
         [Fact]
         public void DetailWindowFollowsTheSelectedRow()
         {
@@ -344,12 +359,17 @@ namespace LinkWare.Tests
             {
                 DocForm doc = Active(main);
                 Import(main, "K-01", "K-02");
-                SelectRow(main, doc, "K-01");
+                Click(main, doc, "K-01", MouseButtons.Left);
                 Func<Form, DialogResult?> keep = f => f is DetailDialog ? DialogResult.None : (DialogResult?)null;
                 Run(main, "bDetail_Click", Field<Button>(doc, "bDetail").PerformClick, keep);
                 Assert.Equal("K-01", OnUi(main, () => Application.OpenForms.OfType<DetailDialog>().Single().Text));
-                Assert.DoesNotContain(Run(main, "list_SelectionChanged", () => SelectRow(main, doc, "K-02"), keep), s => s.StartsWith("MessageBoxForm"));
+                Keys toK02 = Ids(main, doc)[0] == "K-01" ? Keys.Down : Keys.Up;
+                Run(main, "Down/Up", () => typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(doc.List, new object[] { new KeyEventArgs(toK02) }), keep);
                 Assert.Equal("K-02", OnUi(main, () => Application.OpenForms.OfType<DetailDialog>().Single().Text));
+                Assert.Equal(new[] { "K-02" }, OnUi(main, () => doc.List.SelectedRows.Cast<DataGridViewRow>().Select(r => "" + r.Cells["colID"].FormattedValue).ToArray()));
+                Assert.DoesNotContain(Run(main, "list_SelectionChanged", () => SelectRow(main, doc, "K-01"), keep), s => s.StartsWith("MessageBoxForm"));
+                Assert.Equal("K-01", OnUi(main, () => Application.OpenForms.OfType<DetailDialog>().Single().Text));
             });
         }
 
@@ -365,22 +385,24 @@ namespace LinkWare.Tests
                 Menu(main, "menuCut_Click");
                 SelectNode(main, doc, n => n.Text == TextLib.Txt.NEW_PROJ);
                 Menu(main, "menuPaste_Click");
+                // Sorted by cable ID for this run (not saved): L-02 stands on the second row.
+                main.Invoke(new Action(() =>
+                {
+                    main.SortRecs.SetSortItem(0, new SortRecs.SortItem { type = SortRecs.HeaderType.CableId, order = SortRecs.SortOrder.Ascending });
+                    doc.SortList();
+                }));
                 ShowAll(main, doc);
 
                 ContextMenuStrip menu = Field<ContextMenuStrip>(doc, "cmList");
-                main.Invoke(new Action(() =>
-                {
-                    // The mouse's right button pressed and let go on the row of L-02.
-                    Rectangle r = doc.List.GetRowDisplayRectangle(doc.List.Rows.Cast<DataGridViewRow>().Single(row => "" + row.Cells["colID"].FormattedValue == "L-02").Index, true);
-                    var click = new MouseEventArgs(MouseButtons.Right, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
-                    foreach (string on in new[] { "OnMouseDown", "OnMouseUp" })
-                        typeof(DataGridView).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(doc.List, new object[] { click });
-                }));
+                Click(main, doc, "L-02", MouseButtons.Right);
                 Assert.True(OnUi(main, () => menu.Visible));
                 main.Invoke(new Action(Field<ToolStripMenuItem>(doc, "cmListLocate").PerformClick));
                 var tree = Field<DevComponents.AdvTree.AdvTree>(doc, "tree");
                 Assert.Equal(TextLib.Txt.NEW_PROJ, OnUi(main, () => tree.SelectedNode.Text));
                 Assert.Equal(new[] { "L-02" }, Ids(main, doc));
+                // The refilled list's current row is L-02's new one, the first: Records > Previous has nowhere to go.
+                Assert.Equal(1, OnUi(main, () => doc.CurrentRow));
+                Assert.Empty(Menu(main, "menuPrevious_Click"));
             });
         }
 

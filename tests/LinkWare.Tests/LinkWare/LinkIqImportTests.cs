@@ -32,7 +32,6 @@ namespace LinkWare.Tests
         {
             try { Directory.Delete(m_dir, true); } catch { }
             File.Delete(m_result);
-            RalriTixunication.instance = null;   // the records of later tests read files, not a tester
         }
 
         [Fact]
@@ -55,8 +54,16 @@ namespace LinkWare.Tests
                     return DialogResult.None;
                 });
                 Assert.True(clicked);
-                Assert.True((bool)main.Invoke(new Func<bool>(() => doc.Rec.Query() && Enumerable.Range(1, doc.Rec.RowCount)
-                    .Any(i => { doc.Rec.Move(i); return doc.Rec.cableId == id; }))));
+                Func<string, bool> has = cable => (bool)main.Invoke(new Func<bool>(() => doc.Rec.Query() && Enumerable.Range(1, doc.Rec.RowCount)
+                    .Any(i => { doc.Rec.Move(i); return doc.Rec.cableId == cable; })));
+                Assert.True(has(id));
+
+                // A result file opened afterwards is read from the file, not from the tester's last record.
+                string opened = Path.Combine(m_dir, "OPENED-7.json");
+                File.WriteAllText(opened, TwoRecordDoc.CableJson("OPENED-7", "fail"));
+                Menu(main, "tbOpen_Click", DocumentTests.FileDialog(opened));
+                DocumentTests.ShowAll(main, doc);
+                Assert.True(has("OPENED-7"));
             });
         }
     }

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using LinkWare;
@@ -117,53 +119,71 @@ namespace LinkWare.Tests
         /// <summary>
         /// File>Preview>Summary on a file opened by File>Open shows the preview; its Print button opens the
         /// print dialog, and OK there with All chosen prints both records on the system's default printer
-        /// (the CUPS PDF printer, which writes the job to ~/PDF), each page whole.
+        /// (the CUPS PDF printer, which writes the job to ~/PDF), each page whole. File>Print>Reports with All
+        /// prints the summary and a report a record, every page at the scale of the first.
         /// </summary>
         [Fact]
         public void PreviewThenPrintFromTheMenus()
         {
             string flwPath = SaveTwoRecordFlw();
             string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-            DateTime start = DateTime.Now;
             DocumentTests.InProgram(m_dir, main =>
             {
                 SettingsTesterTests.Menu(main, "tbOpen_Click", DocumentTests.FileDialog(flwPath));
                 Assert.True(OnUi(main, () => main.ActiveMdiChild is DocForm d && d.Rec.RowCount == 2));
 
+                // The print dialog answered with All; the text of the job's PDF, as pdftotext gives it with args.
+                Func<Action, string, string> printAll = (open, args) =>
+                {
+                    DateTime start = DateTime.Now;
+                    open();
+                    Form dlg = null;
+                    for (int i = 0; i < 120 && dlg == null; i++)
+                    {
+                        Thread.Sleep(250);
+                        dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                    }
+                    Assert.NotNull(dlg);
+                    dlg.Invoke(new Action(() =>
+                    {
+                        AllControls(dlg).OfType<RadioButton>().First(r => r.Text.Replace("&", "") == "All").Checked = true;
+                        dlg.AcceptButton.PerformClick();
+                    }));
+                    string pdf = null;
+                    for (int i = 0; i < 120 && pdf == null; i++)
+                    {
+                        Thread.Sleep(500);
+                        if (Directory.Exists(pdfDir))
+                            pdf = new DirectoryInfo(pdfDir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start).Select(f => f.FullName).FirstOrDefault();
+                    }
+                    Assert.NotNull(pdf);
+                    Thread.Sleep(1000);
+                    Process p = Process.Start(new ProcessStartInfo("pdftotext", args + " \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                    string output = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                    File.Delete(pdf);
+                    return output;
+                };
+
                 ClickItem(main, "menuPrevSummary");
                 Form prev = WaitForm("CoolPrintPreviewDialog", 60);
                 Assert.NotNull(prev);
-                ClickItem(prev, "bPrint");
-                Form dlg = null;
-                for (int i = 0; i < 120 && dlg == null; i++)
-                {
-                    Thread.Sleep(250);
-                    dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
-                }
-                Assert.NotNull(dlg);
-                dlg.Invoke(new Action(() =>
-                {
-                    AllControls(dlg).OfType<RadioButton>().First(r => r.Text.Replace("&", "") == "All").Checked = true;
-                    dlg.AcceptButton.PerformClick();
-                }));
-                string pdf = null;
-                for (int i = 0; i < 120 && pdf == null; i++)
-                {
-                    Thread.Sleep(500);
-                    if (Directory.Exists(pdfDir))
-                        pdf = new DirectoryInfo(pdfDir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start).Select(f => f.FullName).FirstOrDefault();
-                }
-                Assert.NotNull(pdf);
-                Thread.Sleep(1000);
-                Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                string text = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                File.Delete(pdf);
+                string text = printAll(() => ClickItem(prev, "bPrint"), "");
                 Assert.Contains("A-01", text);
                 Assert.Contains("A-02", text);
                 // The page as previewed: its right-hand column and its footer are on the paper.
                 Assert.Contains(TextLib.Txt.DATE_TIME_LABEL, text);
                 Assert.Contains(TextLib.Txt.PAGE + " 1", text);
+
+                // Two pages of the summary, then a test report a record: each page's lowest word (its footer) stands as
+                // low as on the page before of the same report, so no page is drawn smaller.
+                string boxes = printAll(() => ClickItem(main, "menuPrintReports"), "-bbox");
+                double[] bottoms = boxes.Split(new[] { "<page " }, StringSplitOptions.None).Skip(1)
+                    .Select(page => Regex.Matches(page, "yMax=\"([0-9.]+)\"").Cast<Match>().Max(m => double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)))
+                    .ToArray();
+                Assert.Equal(4, bottoms.Length);
+                Assert.InRange(bottoms[1], bottoms[0] - 1, bottoms[0] + 1);
+                Assert.InRange(bottoms[3], bottoms[2] - 1, bottoms[2] + 1);
             });
         }
 
@@ -269,8 +289,12 @@ namespace LinkWare.Tests
         public void PvStartWhileOpenHandsItsFileToTheRunningCopy()
         {
             string flw = SaveTwoRecordFlw(), txt = Path.Combine(m_dir, "pv.txt");
+            string json = Path.Combine(m_dir, "C-01.json");
+            File.WriteAllText(json, TwoRecordDoc.CableJson("C-01", "pass"));
             DocumentTests.InProgram(m_dir, main =>
             {
+                // A result file opened first leaves no queue behind that would hold the handed-over file back.
+                SettingsTesterTests.Menu(main, "tbOpen_Click", DocumentTests.FileDialog(json));
                 RunExe(flw, "-PV=" + txt);
                 Assert.True(OnUi(main, () => main.ActiveMdiChild is DocForm d && d.Text == "two.flw" && d.Rec.RowCount == 2));
                 Assert.False(File.Exists(txt));

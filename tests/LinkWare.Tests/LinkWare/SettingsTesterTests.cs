@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -203,7 +204,6 @@ namespace LinkWare.Tests
             finally
             {
                 Stop(main, ui);
-                TesterArroyo.RalriTixunication.instance = null;   // left by the LinkIQ search; the records of later tests read files
             }
         }
 
@@ -223,6 +223,35 @@ namespace LinkWare.Tests
                 Assert.Contains("MessageBoxForm: " + TextLib.Txt.FAILED_CONNECT, seen);
                 // Help > Check for updates with the update list switched off: no package information.
                 Assert.Equal(new[] { "MessageBoxForm: " + TextLib.Txt.ERROR_RD_SW_INFO }, Menu(main, "menuCheckUpdates_Click"));
+            }
+            finally { Stop(main, ui); }
+        }
+
+        /// <summary>DTX > Setups: New and Save As, with no settings engine here, end on the dialog's "failed to save".</summary>
+        [Fact]
+        public void DtxSetupsNewThenSaveAsEndsOnFailedToSave()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "lwdset_" + Path.GetRandomFileName() + ".dset");
+            Func<Form, DialogResult?> file = DocumentTests.FileDialog(path);
+            bool started = false;
+            Thread ui;
+            MainForm main = Start(out ui);
+            MySettings.SetupPath = Path.GetTempPath();
+            try
+            {
+                List<string> seen = Menu(main, "menuDtxSetups_Click", f =>
+                {
+                    if (f.GetType().Name == "DialogForm")
+                        return file(f);
+                    if (!(f is SetupsDialog))
+                        return DialogResult.No;   // the save error, then "save changes?" on the way out
+                    if (!started)
+                        f.BeginInvoke(new Action(() => { foreach (string m in new[] { "mNew_Click", "mSaveAs_Click" }) f.GetType().GetMethod(m, Any).Invoke(f, new object[] { f, EventArgs.Empty }); }));
+                    started = true;
+                    return Application.OpenForms.Cast<Form>().Any(b => b != f && b.Visible && !(b is MainForm) && !(b is DocForm)) ? DialogResult.None : (DialogResult?)null;
+                });
+                Assert.Contains("MessageBoxForm: " + TextLib.Txt.FAIL_TO_SAVE, seen);
+                Assert.False(File.Exists(path));
             }
             finally { Stop(main, ui); }
         }

@@ -87,21 +87,14 @@ namespace LinkWare.Tests
         public void ImportCatalogShowsAFailedSummaryAsFailed()
         {
             RalriTixunication comm = new RalriTixunication();
-            try
-            {
-                // Status code 1 is what GetRecordCount gives a summary whose status is "fail".
-                comm.arroyoCom.m_connectedTester = new TesterConnectInfo();
-                comm.m_cSummaries = new List<ArroyoSum> {
-                    new ArroyoSum("P1", "", "A-01", 1, 1, DateTime.Now, double.NaN, "", 1024, 123, "Cable", "u1") };
-                ImportRecInfoCatalog catalog = new ImportRecInfoCatalog();
+            // Status code 1 is what GetRecordCount gives a summary whose status is "fail".
+            comm.arroyoCom.m_connectedTester = new TesterConnectInfo();
+            comm.m_cSummaries = new List<ArroyoSum> {
+                new ArroyoSum("P1", "", "A-01", 1, 1, DateTime.Now, double.NaN, "", 1024, 123, "Cable", "u1") };
+            ImportRecInfoCatalog catalog = new ImportRecInfoCatalog();
 
-                Assert.Equal(ImportStatus.OK, comm.ReadImportRecInfo(catalog, false, null));
-                Assert.Equal(ResultStatus.Fail, catalog.Cast<ImportRecInfo>().Single().TestStatus);
-            }
-            finally
-            {
-                RalriTixunication.instance = null;   // the records above read files, not a tester
-            }
+            Assert.Equal(ImportStatus.OK, comm.ReadImportRecInfo(catalog, false, null));
+            Assert.Equal(ResultStatus.Fail, catalog.Cast<ImportRecInfo>().Single().TestStatus);
         }
 
         [Fact]

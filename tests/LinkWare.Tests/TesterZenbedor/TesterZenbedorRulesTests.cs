@@ -27,8 +27,7 @@ namespace LinkWare.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "temp-open.dset");
             byte[] data = { 1, 2, 3 };
-            // Loading the written file is the native half's work, which is missing here.
-            Assert.ThrowsAny<Exception>(() => new DtxSetups().OpenData(data));
+            Assert.True(new DtxSetups().OpenData(data));
             Assert.Equal(data, File.ReadAllBytes(file));
             File.Delete(file);
         }
