@@ -201,10 +201,7 @@ namespace LinkWare.Tests
                 Assert.Contains(seen.Last(), new[] { "MessageBoxForm: " + TextLib.Txt.TESTER_NOT_FOUND,
                     "MessageBoxForm: " + TesterInterfaceBase.EnumString.Text(TesterInterfaceBase.ResultPlatform.Mantis) + ": " + TextLib.Txt.NOT_CONNECTED_TO_VPN });
             }
-            finally
-            {
-                Stop(main, ui);
-            }
+            finally { Stop(main, ui); }
         }
 
         [Fact]
