@@ -178,8 +178,7 @@ namespace LinkWare
             {
                 if (!string.IsNullOrEmpty(m_filePath))
                 {
-                    Save();
-                    return true;
+                    return Save();
                 }
                 else
                     return SaveDlg();
@@ -198,9 +197,8 @@ namespace LinkWare
 				{
 					MySettings.SetupPath = Path.GetDirectoryName(dlg.FileName);
 					m_filePath = dlg.FileName;
-					Save();
 					dlg.Dispose();
-					return true;
+					return Save();
 				}
 				dlg.Dispose();
 			}

@@ -1,7 +1,6 @@
 // Stand-in for the DevComponents DotNetBar suite, written from the program's callers (only the members they use):
 // namespace DevComponents.DotNetBar.Controls: group panel, grid, list view, text box, check box, progress.
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar.Controls
@@ -38,22 +37,26 @@ namespace DevComponents.DotNetBar.Controls
             set => base.FirstDisplayedScrollingRowIndex = value;
         }
         /// <summary>
-        /// Up and Down move from the row selected alone (or the current row) to the next as a click does: Mono moves the
-        /// current cell and then clears the selection, which a SelectionChanged handler may answer by selecting the old row
-        /// again (so a click may leave the current cell behind). Here the row is selected alone first.
+        /// A click or an arrow key raises no SelectionChanged with no row selected midway, as on Windows: Mono clears the
+        /// selection before it selects the new row, and a handler that answers an empty selection by selecting a row again
+        /// moves the current cell and scrolls the list under the pointer. Held back, that event is raised after the move
+        /// only if nothing was selected after it.
         /// </summary>
-        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        protected override void OnSelectionChanged(System.EventArgs e)
         {
-            int from = SelectedRows.Count == 1 ? SelectedRows[0].Index : CurrentCellAddress.Y;
-            int row = from + (e.KeyData == Keys.Down ? 1 : e.KeyData == Keys.Up ? -1 : 0);
-            if (row == from || row < 0 || row >= Rows.Count)
-                return base.ProcessDataGridViewKey(e);
-            Rows[row].Selected = true;
-            foreach (DataGridViewRow other in SelectedRows.Cast<DataGridViewRow>().Where(r => r.Index != row).ToList())
-                other.Selected = false;
-            CurrentCell = Rows[row].Cells[System.Math.Max(CurrentCellAddress.X, 0)];
-            return true;
+            m_heldEmpty = m_moving > 0 && SelectedRows.Count == 0;
+            if (!m_heldEmpty) base.OnSelectionChanged(e);
         }
+        protected override void OnMouseDown(MouseEventArgs e) { Move(() => { base.OnMouseDown(e); return true; }); }
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e) { return Move(() => base.ProcessDataGridViewKey(e)); }
+        bool Move(System.Func<bool> move)
+        {
+            m_moving++;
+            try { return move(); }
+            finally { if (--m_moving == 0 && m_heldEmpty) { m_heldEmpty = false; base.OnSelectionChanged(System.EventArgs.Empty); } }
+        }
+        int m_moving;
+        bool m_heldEmpty;
     }
 
     public class ListViewEx : ListView

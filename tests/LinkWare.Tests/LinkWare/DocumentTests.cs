@@ -373,6 +373,31 @@ namespace LinkWare.Tests
             });
         }
 
+        /// <summary>After the list is scrolled down with the mouse wheel, a click selects the row under the pointer; Down on the last row leaves it alone selected.</summary>
+        [Fact]
+        public void ClickAfterAScrollAndDownOnTheLastRowKeepTheirRow()
+        {
+            InProgram(m_dir, main =>
+            {
+                DocForm doc = Active(main);
+                Import(main, Enumerable.Range(1, 9).Select(i => "P-0" + i).ToArray());
+                string[] ids = Ids(main, doc);
+                Func<string[]> selected = () => OnUi(main, () => doc.List.SelectedRows.Cast<DataGridViewRow>().Select(r => "" + r.Cells["colID"].FormattedValue).ToArray());
+                Click(main, doc, ids[0], MouseButtons.Left);
+                main.Invoke(new Action(doc.List.Refresh));   // drawn, so its scroll bar is set
+                for (int i = 0; i < 3; i++)
+                    main.Invoke(new Action(() => typeof(DataGridView).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(doc.List, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10, 40, -120) })));
+                Assert.NotEqual(0, OnUi(main, () => doc.List.FirstDisplayedScrollingRowIndex));
+                Click(main, doc, ids[8], MouseButtons.Left);
+                Assert.Equal(new[] { ids[8] }, selected());
+                main.Invoke(new Action(() => typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(doc.List, new object[] { new KeyEventArgs(Keys.Down) })));
+                Assert.Equal(new[] { ids[8] }, selected());
+                Assert.Equal(9, OnUi(main, () => doc.CurrentRow));
+            });
+        }
+
         /// <summary>A right-click on a row opens the list's menu; its Locate selects the tree folder that holds the record.</summary>
         [Fact]
         public void RightClickOnARowLocatesItsFolder()

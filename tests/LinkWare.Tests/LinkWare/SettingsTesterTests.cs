@@ -224,13 +224,14 @@ namespace LinkWare.Tests
             finally { Stop(main, ui); }
         }
 
-        /// <summary>DTX > Setups: New and Save As, with no settings engine here, end on the dialog's "failed to save".</summary>
+        /// <summary>DTX > Setups: New, an item changed and Save As, with no settings engine here, end on the dialog's "failed to save"; a failed save on the way out keeps the dialog open with its edits.</summary>
         [Fact]
         public void DtxSetupsNewThenSaveAsEndsOnFailedToSave()
         {
             string path = Path.Combine(Path.GetTempPath(), "lwdset_" + Path.GetRandomFileName() + ".dset");
             Func<Form, DialogResult?> file = DocumentTests.FileDialog(path);
-            bool started = false;
+            bool started = false, saved = false;
+            int asks = 0, exits = 0;
             Thread ui;
             MainForm main = Start(out ui);
             MySettings.SetupPath = Path.GetTempPath();
@@ -240,15 +241,34 @@ namespace LinkWare.Tests
                 {
                     if (f.GetType().Name == "DialogForm")
                         return file(f);
+                    if (f.GetType().Name == "MessageBoxForm" && Field<string>(f, "msgbox_text").StartsWith(TextLib.Txt.SAVE_ASK))
+                        return asks++ == 0 ? DialogResult.Yes : DialogResult.No;   // "save changes?" on the way out: Yes fails again
                     if (!(f is SetupsDialog))
-                        return DialogResult.No;   // the save error, then "save changes?" on the way out
+                        return DialogResult.OK;   // the save error
                     if (!started)
-                        f.BeginInvoke(new Action(() => { foreach (string m in new[] { "mNew_Click", "mSaveAs_Click" }) f.GetType().GetMethod(m, Any).Invoke(f, new object[] { f, EventArgs.Empty }); }));
+                        f.BeginInvoke(new Action(() =>
+                        {
+                            f.GetType().GetMethod("mNew_Click", Any).Invoke(f, new object[] { f, EventArgs.Empty });
+                            // An item changed as a user picks it: its node selected, then another choice in its box.
+                            var tree = Field<DevComponents.AdvTree.AdvTree>(f, "tree1");
+                            tree.SelectedNode = tree.Nodes.Cast<DevComponents.AdvTree.Node>().SelectMany(n => n.Nodes.Cast<DevComponents.AdvTree.Node>()).First(n => n.HostedControl is ComboBox);
+                            ComboBox box = (ComboBox)tree.SelectedNode.HostedControl;
+                            box.SelectedIndex = box.SelectedIndex == 0 ? 1 : 0;
+                            f.GetType().GetMethod("mSaveAs_Click", Any).Invoke(f, new object[] { f, EventArgs.Empty });
+                            saved = true;
+                        }));
                     started = true;
-                    return Application.OpenForms.Cast<Form>().Any(b => b != f && b.Visible && !(b is MainForm) && !(b is DocForm)) ? DialogResult.None : (DialogResult?)null;
+                    // File > Exit once the save failed, and again after each "save changes?" that kept the dialog open.
+                    if (saved && exits == asks && !Application.OpenForms.Cast<Form>().Any(o => o != f && o.Visible && !(o is MainForm) && !(o is DocForm)))
+                    {
+                        exits++;
+                        f.BeginInvoke(new Action(() => f.GetType().GetMethod("mExit_Click", Any).Invoke(f, new object[] { f, EventArgs.Empty })));
+                    }
+                    return DialogResult.None;
                 });
                 Assert.Contains("MessageBoxForm: " + TextLib.Txt.FAIL_TO_SAVE, seen);
                 Assert.False(File.Exists(path));
+                Assert.Equal(2, asks);   // the failed save on the way out kept the dialog open
             }
             finally { Stop(main, ui); }
         }
