@@ -629,21 +629,29 @@ namespace LinkWare
 		/// </summary>
 		private void printDoc_PrintPage(object sender, PrintPageEventArgs e)
 		{
-			// Mono's printer Graphics reports PageUnit Display but draws one unit as one point:
-			// scaled to hundredths of an inch, the printed page matches the preview. Mono hands every
-			// page of a job the same Graphics, transform kept, so the scale is set anew on each page.
-			if (Type.GetType("Mono.Runtime") != null && !printDoc.PrintController.IsPreview)
-			{
-				e.Graphics.ResetTransform();
-				e.Graphics.ScaleTransform(72f / 100f, 72f / 100f);
-			}
 			GraphicsWrap graphics = new GraphicsWrap(e.Graphics);
 			ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Print);
 			config.Graphics = graphics;
 			config.PageWidth = e.PageBounds.Width;
 			config.PageHeight = e.PageBounds.Height;
 			m_reportManager.PreOutputPage(config);
+			// Mono's printer Graphics draws shapes in its page unit (Display, hundredths of an inch)
+			// but text, its positions and its font sizes, as if one unit were one point. The page is
+			// laid out in Display units above; drawn in points scaled to hundredths of an inch, shapes
+			// and text both match the preview. Mono hands every page of a job the same Graphics, so
+			// the unit and scale are put back after each page.
+			bool monoPrint = Type.GetType("Mono.Runtime") != null && !printDoc.PrintController.IsPreview;
+			if (monoPrint)
+			{
+				e.Graphics.PageUnit = GraphicsUnit.Point;
+				e.Graphics.ScaleTransform(72f / 100f, 72f / 100f);
+			}
 			m_reportManager.OutputPage();
+			if (monoPrint)
+			{
+				e.Graphics.PageUnit = GraphicsUnit.Display;
+				e.Graphics.ResetTransform();
+			}
 			// In preview, each PrintPage call renders exactly one page and always reports no more
 			// pages; the preview dialog drives further pages through HasMorePagesDelegate. When
 			// printing, the report manager decides whether another page follows.

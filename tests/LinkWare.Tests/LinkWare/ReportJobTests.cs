@@ -53,10 +53,16 @@ namespace LinkWare.Tests
 
         static string PdfToText(string pdf)
         {
-            Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            string text = p.StandardOutput.ReadToEnd();
+            return Tool("pdftotext", "-layout \"" + pdf + "\" -");
+        }
+
+        /// <summary>What a command-line tool writes to its standard output.</summary>
+        static string Tool(string exe, string args)
+        {
+            Process p = Process.Start(new ProcessStartInfo(exe, args) { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
-            return text;
+            return output;
         }
 
         /// <summary>A .flw file on disk holding A-01 (pass) and A-02 (fail), saved the way DocForm.SaveIt saves it.</summary>
@@ -120,7 +126,8 @@ namespace LinkWare.Tests
         /// File>Preview>Summary on a file opened by File>Open shows the preview; its Print button opens the
         /// print dialog, and OK there with All chosen prints both records on the system's default printer
         /// (the CUPS PDF printer, which writes the job to ~/PDF), each page whole. File>Print>Reports with All
-        /// prints the summary and a report a record, every page at the scale of the first.
+        /// prints the summary and a report a record, every page at the scale of the first, with a report's frame
+        /// drawn at the scale of its text.
         /// </summary>
         [Fact]
         public void PreviewThenPrintFromTheMenus()
@@ -132,8 +139,8 @@ namespace LinkWare.Tests
                 SettingsTesterTests.Menu(main, "tbOpen_Click", DocumentTests.FileDialog(flwPath));
                 Assert.True(OnUi(main, () => main.ActiveMdiChild is DocForm d && d.Rec.RowCount == 2));
 
-                // The print dialog answered with All; the text of the job's PDF, as pdftotext gives it with args.
-                Func<Action, string, string> printAll = (open, args) =>
+                // The print dialog answered with All; the job's PDF, moved into the test's folder.
+                Func<Action, string> printAll = open =>
                 {
                     DateTime start = DateTime.Now;
                     open();
@@ -158,17 +165,15 @@ namespace LinkWare.Tests
                     }
                     Assert.NotNull(pdf);
                     Thread.Sleep(1000);
-                    Process p = Process.Start(new ProcessStartInfo("pdftotext", args + " \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                    string output = p.StandardOutput.ReadToEnd();
-                    p.WaitForExit();
-                    File.Delete(pdf);
-                    return output;
+                    string kept = Path.Combine(m_dir, Path.GetFileName(pdf));
+                    File.Move(pdf, kept);
+                    return kept;
                 };
 
                 ClickItem(main, "menuPrevSummary");
                 Form prev = WaitForm("CoolPrintPreviewDialog", 60);
                 Assert.NotNull(prev);
-                string text = printAll(() => ClickItem(prev, "bPrint"), "");
+                string text = Tool("pdftotext", "\"" + printAll(() => ClickItem(prev, "bPrint")) + "\" -");
                 Assert.Contains("A-01", text);
                 Assert.Contains("A-02", text);
                 // The page as previewed: its right-hand column and its footer are on the paper.
@@ -177,13 +182,22 @@ namespace LinkWare.Tests
 
                 // Two pages of the summary, then a test report a record: each page's lowest word (its footer) stands as
                 // low as on the page before of the same report, so no page is drawn smaller.
-                string boxes = printAll(() => ClickItem(main, "menuPrintReports"), "-bbox");
-                double[] bottoms = boxes.Split(new[] { "<page " }, StringSplitOptions.None).Skip(1)
-                    .Select(page => Regex.Matches(page, "yMax=\"([0-9.]+)\"").Cast<Match>().Max(m => double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)))
-                    .ToArray();
+                string reports = printAll(() => ClickItem(main, "menuPrintReports"));
+                string[] pages = Tool("pdftotext", "-bbox \"" + reports + "\" -").Split(new[] { "<page " }, StringSplitOptions.None).Skip(1).ToArray();
+                Func<string, string, double> max = (page, edge) => Regex.Matches(page, edge + "=\"([0-9.]+)\"").Cast<Match>().Max(m => double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture));
+                double[] bottoms = pages.Select(page => max(page, "yMax")).ToArray();
                 Assert.Equal(4, bottoms.Length);
                 Assert.InRange(bottoms[1], bottoms[0] - 1, bottoms[0] + 1);
                 Assert.InRange(bottoms[3], bottoms[2] - 1, bottoms[2] + 1);
+
+                // The first record's report page drawn at 72 dpi (one pixel a point): its blue frame reaches past its text.
+                Tool("pdftoppm", "-r 72 -f 3 -l 3 -singlefile -png \"" + reports + "\" \"" + Path.Combine(m_dir, "page3") + "\"");
+                using (System.Drawing.Bitmap page3 = new System.Drawing.Bitmap(Path.Combine(m_dir, "page3.png")))
+                {
+                    int frameRight = Enumerable.Range(0, page3.Width).Reverse()
+                        .First(x => Enumerable.Range(0, page3.Height).Select(y => page3.GetPixel(x, y)).Any(c => c.B > c.R + 30));
+                    Assert.InRange(frameRight, max(pages[2], "xMax"), page3.Width);
+                }
             });
         }
 
