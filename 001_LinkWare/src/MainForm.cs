@@ -408,6 +408,10 @@ namespace LinkWare
 						{
 							printDoc.Print();
 						}
+						catch (InvalidPrinterException)
+						{
+							// no job has begun on a printer that is not valid, so there is none to end
+						}
 						catch
 						{
 							// on a printing error, end the print job as cancelled instead of throwing

@@ -127,7 +127,7 @@ namespace LinkWare.Tests
         /// print dialog, and OK there with All chosen prints both records on the system's default printer
         /// (the CUPS PDF printer, which writes the job to ~/PDF), each page whole. File>Print>Reports with All
         /// prints the summary and a report a record, every page at the scale of the first, with a report's frame
-        /// drawn at the scale of its text.
+        /// drawn at the scale of its text; with no printer named it prints nothing and the program runs on.
         /// </summary>
         [Fact]
         public void PreviewThenPrintFromTheMenus()
@@ -198,6 +198,22 @@ namespace LinkWare.Tests
                         .First(x => Enumerable.Range(0, page3.Height).Select(y => page3.GetPixel(x, y)).Any(c => c.B > c.R + 30));
                     Assert.InRange(frameRight, max(pages[2], "xMax"), page3.Width);
                 }
+
+                // Print>Reports with no printer named, as when the program starts with none installed, ends with the program
+                // running, its cursor back and the current record kept.
+                DocForm doc = (DocForm)main.ActiveMdiChild;
+                string second = (string)main.Invoke(new Func<string>(() => { doc.Rec.Move(1); doc.LwFile.UpdateCurrentRecord(1); return doc.Rec.cableId; }));
+                SettingsTesterTests.Field<System.Drawing.Printing.PrintDocument>(main, "printDoc").DefaultPageSettings.PrinterSettings.PrinterName = "";
+                ClickItem(main, "menuPrintReports");
+                Form dialog = WaitForm("DialogForm", 30);
+                dialog.Invoke(new Action(() =>
+                {
+                    AllControls(dialog).OfType<ComboBox>().First().SelectedIndex = -1;
+                    SettingsTesterTests.Field<PrintDialog>(main, "printDlg").PrinterSettings.PrinterName = "";
+                    dialog.AcceptButton.PerformClick();
+                }));
+                Assert.True(Enumerable.Range(0, 40).Any(i => { Thread.Sleep(250); return OnUi(main, () => main.Cursor == Cursors.Default && !dialog.Visible); }));
+                Assert.True(OnUi(main, () => doc.Rec.RowPos == 2 && doc.Rec.cableId == second));
             });
         }
 
