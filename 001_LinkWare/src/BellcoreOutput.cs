@@ -47,6 +47,7 @@ namespace LinkWare
             // Map and checkSum are only created here, and only when all six sections loaded.
             // Serialize and OutputText dereference both of them.
             bcModel.FinalizeData();
+            if (bcModel.map == null || bcModel.checkSum == null) return null;
 
             return bcModel;
         }
