@@ -328,8 +328,7 @@ namespace LinkWare
 			// With a known path, writes straight to it with no dialog.
 			if (!string.IsNullOrEmpty(m_filePath))
 			{
-				Save();
-				return true;
+				return Save();
 			}
 			return SaveDlg();
 		}
@@ -348,8 +347,7 @@ namespace LinkWare
 					MySettings.IdsPath = Path.GetDirectoryName(dlg.FileName);
 					// Must be set before Save, which writes to m_filePath.
 					m_filePath = dlg.FileName;
-					Save();	// note - not checking success
-					return true;
+					return Save();
 				}
 				dlg.Dispose();
 			}
@@ -770,6 +768,7 @@ namespace LinkWare
 						{
 							MyMessageBox.Show(Txt.DEL_LIST_NONE, LinkWareApp.Name, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
+						t.Disconnect();
 					}
 				}
 			}
