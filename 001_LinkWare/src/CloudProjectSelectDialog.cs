@@ -182,7 +182,7 @@ namespace LinkWare
                 ReLoadProjectList();
 
                 dataGridViewX1.ClearSelection();
-                dataGridViewX1.Sort(dataGridViewX1.Columns[1], ListSortDirection.Ascending);   // ascending gives age in ascending order (i.e. more recent first)
+                dataGridViewX1.Sort(new RowAgeComparer());   // ascending age in days (i.e. more recent first)
                 dataGridViewX1.ClearSelection();
 
                 labelListTitle.Text = TextLib.Txt.PROJ_AGE_FILTER;
@@ -263,6 +263,17 @@ namespace LinkWare
                 labelOrg.Text = "";
                 labelOrg.Enabled = false;
                 labelOrg.Visible = false;
+            }
+        }
+
+        private class RowAgeComparer : System.Collections.IComparer
+        {
+            public int Compare(object x, object y)
+            {
+                DataGridViewRow r1 = (DataGridViewRow)x;
+                DataGridViewRow r2 = (DataGridViewRow)y;
+                int result = System.Collections.Comparer.Default.Compare(((CloudProject)r1.Tag).daysOld, ((CloudProject)r2.Tag).daysOld);
+                return result != 0 ? result : r1.Index.CompareTo(r2.Index);
             }
         }
 
