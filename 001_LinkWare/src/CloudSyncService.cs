@@ -69,8 +69,12 @@ namespace LinkWare
         public TesterInterfaceBase.Communication.WebService.ReturnCode Delete(string url, string user, string pwd, ref string logMessage)
         {
             ReturnCode rc = ReturnCode.ProblemWithService;
-            // The response is neither read nor closed here; only rc and logMessage are kept.
-            SendRequest(url, user, pwd, ref rc, ref logMessage, "DELETE");
+            // The response is closed unread here; only rc and logMessage are kept.
+            HttpWebResponse response = SendRequest(url, user, pwd, ref rc, ref logMessage, "DELETE");
+            if (response != null)
+            {
+                response.Close();
+            }
             return rc;
         }
 
@@ -138,7 +142,7 @@ namespace LinkWare
                 // GetResponse throws WebException for most error statuses, so those go through the
                 // exception HandleError, not the response one.
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                if (response.StatusCode == HttpStatusCode.OK)
+                if ((int)response.StatusCode >= 200 && (int)response.StatusCode < 300)
                 {
                     rc = ReturnCode.Success;
                 }
@@ -153,6 +157,11 @@ namespace LinkWare
             {
                 // Exceptions are not rethrown; callers get null and must check rc.
                 rc = HandleError(e, ref logMessage);
+                WebException we = e as WebException;
+                if (we != null && we.Response != null)
+                {
+                    we.Response.Close();
+                }
                 return null;
             }
             finally
