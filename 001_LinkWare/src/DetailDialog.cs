@@ -708,7 +708,13 @@ namespace LinkWare
                         if (test1310 != null && test1550 != null)
                         {
                             res = test1310;
-                            test1310.WorstLossDataPerWavelengthList.AddRange(test1550.WorstLossDataPerWavelengthList);
+                            foreach (var worstLoss in test1550.WorstLossDataPerWavelengthList)
+                            {
+                                if (!test1310.WorstLossDataPerWavelengthList.Contains(worstLoss))
+                                {
+                                    test1310.WorstLossDataPerWavelengthList.Add(worstLoss);
+                                }
+                            }
                             res = test1310;
                         }
                         else
