@@ -64,6 +64,7 @@ namespace LinkWare.DetailDialogs
 			// Only the first entry of the brief is shown.
 			TesterInterfaceBase.ResultBrief brief = m_testRecord?.GetBrief();
 			TesterInterfaceBase.TestBrief test = brief?[0];
+			if (test == null) return;
 
 			ListView ls = this.lvList;
 				
