@@ -73,7 +73,7 @@ namespace LinkWare.DetailDialogs
                 }
 
                 string svg = brief.cableTest.GetTesterInfomation("Svg", true);
-                if (svg != null)
+                if (!String.IsNullOrEmpty(svg))
                 {
                     XmlDocument doc = new XmlDocument();
                     doc.LoadXml(svg);
