@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -72,17 +73,17 @@ namespace LinkWare.DetailDialogs {
 
                 ssPointPairList = new PointPairList();
                 for (int i = 0; i < ssSignalValues.Length; i = i + 1) {
-                    ssPointPairList.Add((double)i, Convert.ToDouble(ssSignalValues[i]));
+                    ssPointPairList.Add((double)i, Convert.ToDouble(ssSignalValues[i], CultureInfo.InvariantCulture));
                 }
 
                 txPointPairList = new PointPairList();
                 for (int i = 0; i < txSignalValues.Length; i = i + 1) {
-                    txPointPairList.Add((double)i, Convert.ToDouble(txSignalValues[i]));
+                    txPointPairList.Add((double)i, Convert.ToDouble(txSignalValues[i], CultureInfo.InvariantCulture));
                 }
 
                 rxPointPairList = new PointPairList();
                 for (int i = 0; i < rxSignalValues.Length; i = i + 1) {
-                    rxPointPairList.Add((double)i, Convert.ToDouble(rxSignalValues[i]));
+                    rxPointPairList.Add((double)i, Convert.ToDouble(rxSignalValues[i], CultureInfo.InvariantCulture));
                 }
 
 
