@@ -71,6 +71,10 @@ namespace LinkWare.DetailDialogs
 
             ResultBrief brief = this.m_testRecord != null ? this.m_testRecord.GetBrief() : null;
             TestBrief brief2 = (brief != null) ? brief[0] : null;
+            if (brief2 == null || brief2.wifiConnectTest == null)
+            {
+                return;
+            }
             brief2.wifiConnectTest.NumberFormat = MySettings.NumberFormat;
 
             bool pingTestEnabled;
