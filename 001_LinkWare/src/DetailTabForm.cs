@@ -90,7 +90,7 @@ namespace LinkWare
 			// and the remembered defaults are not overwritten.
 			m_selectingProgramatically = true;
 			// With no test, this branch reads m_testRecord directly, so a record is required here.
-			if (m_test == null)												// <--- Only test info tabs if there is no test available
+			if (m_test == null && m_testRecord != null)												// <--- Only test info tabs if there is no test available
 			{
                 if (m_testRecord.IsFiber())
                 {
