@@ -565,7 +565,7 @@ namespace LinkWare
 			{
 				this.CenterToScreen();
 			}
-			if (tbAutoUpdate.Checked)
+			if (success && tbAutoUpdate.Checked)
 			{
 				timer1.Start();
 			}
@@ -623,7 +623,7 @@ namespace LinkWare
 							// Reads are tried at most twice. A tester that reports it is not
 							// connected gets one reconnect, and the loop ends early if
 							// reconnecting returns null.
-							for (int i = 0; (m_iTester != null) && (i < 2); i++)
+							for (int i = 0; (m_iTester != null) && (testerUtility != null) && (i < 2); i++)
 							{
 								if (testerUtility.IsConnected())
 								{
@@ -647,6 +647,7 @@ namespace LinkWare
 								{
 									m_iTester = null;
 									m_iTester = (m_testerInfo != null) ? TesterManager.ConnectToTester(m_testerInfo) : null;
+									testerUtility = (m_iTester != null) ? m_iTester.GetTesterUtilities() : null;
 								}
 							}
 						}
@@ -706,7 +707,10 @@ namespace LinkWare
 				}
 				else if (m_imageFormat == TesterInterfaceBase.Communication.ImageFormat.BMP)
 				{
-					bm = new Bitmap(ms);
+					using (Bitmap jpg = new Bitmap(ms))
+					{
+						bm = new Bitmap(jpg);
+					}
 				}
 				ms.Close(); ms.Dispose(); ms = null;
 
@@ -968,7 +972,7 @@ namespace LinkWare
 					Application.DoEvents();
 					Thread.Sleep(50);
 				}
-				System.Windows.Forms.Clipboard.SetImage(img);
+				System.Windows.Forms.Clipboard.SetImage(pictureBox1.Image);
 				this.Cursor = Cursors.Default;
 			}
 		}
