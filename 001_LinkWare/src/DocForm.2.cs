@@ -23,7 +23,7 @@ namespace LinkWare
         {
             /// <summary>
             /// Image indexes double as node kinds: the tree code tells file, all-records and trash
-            /// nodes apart only by these values.
+            /// nodes apart by these values and, where they overlap, by the node's tag.
             /// </summary>
             LWFILE = 0,
             ALLRECS = 1,
@@ -31,7 +31,8 @@ namespace LinkWare
             TRASHFULL = 3,
             /// <summary>
             /// LEVEL_BASE equals TRASHFULL, so a 606 node with level 0 shares image index 3 with a
-            /// full trash node; OnTrashNode and GetFilter treat such a node as trash.
+            /// full trash node; OnTrashNode and GetFilter tell them apart by the tag, which only
+            /// 606 nodes carry.
             /// </summary>
             LEVEL_BASE = 3
         }
@@ -211,7 +212,7 @@ namespace LinkWare
         {
             // With no selection, 0 (the file node) is used, which is never the trash.
             int ssi = tree.SelectedNode != null ? tree.SelectedNode.ImageIndex : 0;
-            return (ssi == (int)TreeImage.TRASH || ssi == (int)TreeImage.TRASHFULL);
+            return (ssi == (int)TreeImage.TRASH || ssi == (int)TreeImage.TRASHFULL) && tree.SelectedNode.Tag == null;
         }
 
         private void tree_Resize(object sender, EventArgs e)
@@ -255,7 +256,7 @@ namespace LinkWare
                         int tag = (n.Tag != null ? (int)n.Tag : 0);
                         if (n.ImageIndex == (int)TreeImage.ALLRECS)
                             n.Text = Txt.ALL_RECORDS;
-                        else if (n.ImageIndex == (int)TreeImage.TRASH || n.ImageIndex == (int)TreeImage.TRASHFULL)
+                        else if ((n.ImageIndex == (int)TreeImage.TRASH || n.ImageIndex == (int)TreeImage.TRASHFULL) && n.Tag == null)
                             n.Text = Txt.TRASH;
                         // Change "New Project".
                         else if (tag == m_hashNewProj)
@@ -417,7 +418,7 @@ namespace LinkWare
                 filter = "[Deleted] = 'kooboo'";
             else if (level == (int)TreeImage.ALLRECS)
                 filter = "[Deleted] = 'NO'";
-            else if (level == (int)TreeImage.TRASH || level == (int)TreeImage.TRASHFULL)
+            else if ((level == (int)TreeImage.TRASH || level == (int)TreeImage.TRASHFULL) && node.Tag == null)
                 filter = "[Deleted] = 'YES'";
             else
             {
@@ -792,8 +793,8 @@ namespace LinkWare
 
         private void tree_BeforeCellEdit(object sender, CellEditEventArgs e)
         {
-            // File, all-records, trash and level-0 nodes (index up to 3) cannot be renamed.
-            if (tree.SelectedNode.ImageIndex <= (int)TreeImage.LEVEL_BASE)
+            // File, all-records and trash nodes (no 606 tag) cannot be renamed.
+            if (tree.SelectedNode.ImageIndex < (int)TreeImage.LEVEL_BASE || tree.SelectedNode.Tag == null)
                 e.Cancel = true;
         }
 
