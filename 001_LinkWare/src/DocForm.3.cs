@@ -771,6 +771,10 @@ namespace LinkWare
                     minRow = row.Index;
                 }
             }
+            if (minRow >= list.Rows.Count)
+            {
+                return;
+            }
             string id = (string)list.Rows[minRow].Cells[1].Value;
             string cable = (string)list.Rows[minRow].Cells[2].Value;
 
@@ -913,7 +917,12 @@ namespace LinkWare
                 {
                     // let another thread worry about it
                     string[] args = new string[4];
-                    this.workerStatus.RunWorkerAsync(args);
+                    int[] selRows = new int[list.SelectedRows.Count];
+                    for (int k = 0; k < selRows.Length; k++)
+                    {
+                        selRows[k] = list.SelectedRows[k].Index;
+                    }
+                    this.workerStatus.RunWorkerAsync(new object[] { args, selRows, CurrentRow, list.Rows.Count });
                     return;
                 }
                 // LengthFormat 0 means feet, shown with no decimals. Otherwise metres are shown
@@ -944,15 +953,17 @@ namespace LinkWare
 
         private void workerStatus_DoWork(object sender, DoWorkEventArgs e)
         {
-            string[] args = (string[])e.Argument;
-            int loccnt = list.SelectedRows.Count;
+            object[] state = (object[])e.Argument;
+            string[] args = (string[])state[0];
+            int[] selRows = (int[])state[1];
+            int loccnt = selRows.Length;
             // The worker acts only on a four-slot args array and at least one selected row.
             // Otherwise e.Result stays null and the completion handler leaves the bar as it is.
             if (loccnt > 0 && args != null && args.Length == 4)
             {
                 bool useFt = MySettings.LengthFormat == 0;
                 double sum = 0.0;
-                foreach (DataGridViewRow row in list.SelectedRows)
+                foreach (int index in selRows)
                 {
                     // On cancellation the loop stops early, and the partial sum is still written
                     // to args.
@@ -960,7 +971,7 @@ namespace LinkWare
                     {
                         break;
                     }
-                    double val = Rec.GetLength(row.Index + 1, useFt);
+                    double val = (double)this.Invoke((Func<double>)(() => Rec.GetLength(index + 1, useFt)));
 
                     if (!double.IsNaN(val))
                     {
@@ -970,9 +981,9 @@ namespace LinkWare
                 // Slots 0..3 are length, record, selection and total, matching the order the
                 // completion handler assigns them.
                 args[0] = useFt ? sum.ToString("0") + " " + Txt.PARENS_FT : sum.ToString("0.0") + " " + Txt.PARENS_METERS;
-                args[1] = string.Format("REC: {0:0000}", CurrentRow);
+                args[1] = string.Format("REC: {0:0000}", (int)state[2]);
                 args[2] = string.Format("SEL: {0:0000}", loccnt);
-                args[3] = string.Format("TOT: {0:0000}", list.Rows.Count);
+                args[3] = string.Format("TOT: {0:0000}", (int)state[3]);
                 e.Result = args; // args array passed to e.Result of the workerStatus_RunWorkerCompleted event handler
             }
         }
