@@ -96,6 +96,12 @@ namespace LinkWare
             }
 
             ui.ProgressDone();
+            rec.Sort = orgSort;
+            rec.Query();
+            if (orgRowPos > 0 && orgRowPos <= rec.RowCount)
+            {
+                rec.Move(orgRowPos);
+            }
             if (copies == 0)
             {
                 ui.StatusText(Txt.NO_COPIES_FOUND, Color.Green);
@@ -219,6 +225,10 @@ namespace LinkWare
             }
 
             MainForm mf = LinkWareApp.MF;
+            // The rows are positions in the time-stamp order CheckForCopiedRecords searched in.
+            string orgSort = this.Rec.Sort;
+            this.Rec.Sort = "[TimeSpan] ASC";
+            this.Rec.Query();
             mf.ProgressStart(Txt.DELETING_RECORD_COPIES, "", rows.Count, false);
             for (int i = 0; i < rows.Count; i++)
             {
@@ -234,6 +244,7 @@ namespace LinkWare
             }
 
             mf.ProgressEnd();
+            this.Rec.Sort = orgSort;
             this.Modified = true;
             this.StuffList();
             // The trash icon is refreshed after the list so it reflects the records that were just
@@ -441,7 +452,7 @@ namespace LinkWare
 
                 gbMain.Text = string.Empty;
                 lblMainSn.Text = modelName + " " + Txt.SERIAL_NUMBER_LABEL + " " + serialNumber;
-                lblMainAdapter.Text += tester.ModuleName;
+                lblMainAdapter.Text = tester.ModuleName;
                 lblMainAdapter.Visible = !string.IsNullOrEmpty(tester.ModuleName);
             }
         }
