@@ -318,7 +318,7 @@ namespace LinkWare
                             // cannot be rebuilt are deleted.
                             if( val1 != val2 )
                             {
-                                mf.ProgressEnd();
+                                if( mf != null ) mf.ProgressEnd();
                                 MyMessageBox.Show( Txt.MODIFIED_OUTSIDE_LINKWARE, LinkWareApp.Name,
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning );
 
@@ -326,15 +326,15 @@ namespace LinkWare
                                 int recCount = Rec.RowCount;
                                 // The progress bar can be canceled only when there are more than
                                 // 100 records.
-                                mf.ProgressStart( "Repairing File", "", recCount, (recCount > 100) );
-                                for( int i = 0; !Rec.IsEOF() && i < recCount && !mf.ProgressCanceled(); i++ )
+                                if( mf != null ) mf.ProgressStart( "Repairing File", "", recCount, (recCount > 100) );
+                                for( int i = 0; !Rec.IsEOF() && i < recCount && (mf == null || !mf.ProgressCanceled()); i++ )
                                 {
                                     TestRecord record = m_flwFile.UpdateCurrentRecord( i );
-                                    record.GetSerializedResult();
+                                    if( record != null ) record.GetSerializedResult();
                                     // Clearing the metadata forces GetMetaData to derive it again
                                     // from the serialized result instead of returning the stored
                                     // copy.
-                                    record.SetMetaData( null );
+                                    if( record != null ) record.SetMetaData( null );
                                     RecordMetaData newMetaData = (record != null) ? record.GetMetaData() : null;
 
                                     if( newMetaData != null )
@@ -349,11 +349,11 @@ namespace LinkWare
                                     }
 
                                     int ii = i + 1;
-                                    mf.ProgressValue( ii, Txt.RECORD + ": " + ii.ToString() );
+                                    if( mf != null ) mf.ProgressValue( ii, Txt.RECORD + ": " + ii.ToString() );
                                     Application.DoEvents();
                                 }
-                                bool userCanceled = mf.ProgressCanceled();
-                                mf.ProgressEnd();
+                                bool userCanceled = mf != null && mf.ProgressCanceled();
+                                if( mf != null ) mf.ProgressEnd();
                                 // A canceled repair leaves the document partly repaired, so the
                                 // open is reported as failed.
                                 if( userCanceled ) return false;
@@ -484,6 +484,7 @@ namespace LinkWare
                     workerDataFileOps.RunWorkerAsync();
                     return;
                 }
+                Application.DoEvents();
                 Thread.Sleep( 100 );
             }
         }
