@@ -522,12 +522,16 @@ namespace LinkWare
 		    {
 		        MySettings.ShowImageGridOnDetail = cbGrid.Checked;
 				m_ringsAndDefects.ShowGrid = MySettings.ShowImageGridOnDetail;
-                this.Invalidate();
+                pictureBox1.Invalidate();
 		    }
 		}
 
         private void mCopy_Click(object sender, System.EventArgs e)
         {
+            if(pictureBox1.Image == null)
+            {
+                return;
+            }
             Image image = new Bitmap(pictureBox1.Image);
             Graphics g = Graphics.FromImage(image);
 			m_ringsAndDefects.Draw(g);
@@ -564,7 +568,7 @@ namespace LinkWare
             this.OnShowRingsChange();
 		    if(!m_loading)
 		    {
-                this.Invalidate();
+                pictureBox1.Invalidate();
 		    }
         }
 
