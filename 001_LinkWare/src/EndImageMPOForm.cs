@@ -130,8 +130,9 @@ namespace LinkWare
             // From memory
             checkBoxShowDefects.Checked = MySettings.ShowImageDefectsOnDetail;
             // Set only after a fiber is selected, because CheckBoxShowRings_CheckedChanged
-            // dereferences m_selectedFiber through ShowZoneLabelsAndGridCheckbox. The handlers
-            // fire only when the stored value differs from the designer default of false.
+            // updates the ring labels through ShowZoneLabelsAndGridCheckbox only when
+            // m_selectedFiber is set. The handlers fire only when the stored value differs from
+            // the designer default of false.
             checkBoxShowRings.Checked = MySettings.ShowImageRingsOnDetail;
             cbGrid.Checked = MySettings.ShowImageGridOnDetail;
 
@@ -665,7 +666,10 @@ namespace LinkWare
             // The picture box is repainted so the ring change shows at once; the labels are then
             // updated to match.
             pictureBoxSingleFiber.Invalidate();
-            ShowZoneLabelsAndGridCheckbox();
+            if (m_selectedFiber != null)
+            {
+                ShowZoneLabelsAndGridCheckbox();
+            }
         }
 
         /// <summary>
