@@ -203,7 +203,7 @@ namespace LinkWare
                     return;
 
                 // de-select previously selected item
-                if(m_selectedEventIdx != -1 && eventIdx != -1 && eventIdx != m_selectedEventIdx)
+                if(m_selectedEventIdx != -1 && eventIdx != m_selectedEventIdx)
                     m_eventBalloons[m_selectedEventIdx].Selected = false;
 
                 // select new event
@@ -509,11 +509,12 @@ namespace LinkWare
                 sfCalc = CalculateSize();
             }
 
-            // After trimming, the first visible index moves one further, and that icon gets the
-            // down chevron. The chevron marks that lower events are cut off.
+            // After trimming, the first visible index moves one further where an icon remains, and
+            // that icon gets the down chevron. The chevron marks that lower events are cut off.
             if(m_firstEventIdx > 0)
             {
-                m_firstEventIdx++;
+                if(m_firstEventIdx < m_mapIcons.Count - 1)
+                    m_firstEventIdx++;
                 EventMapIconGroup evtDwn = m_mapIcons[m_firstEventIdx];
                 if(evtDwn != null)
                     evtDwn.AddDownChevron(m_drawInfo);
