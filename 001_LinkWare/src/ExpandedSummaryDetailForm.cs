@@ -119,10 +119,6 @@ public partial class ExpandedSummaryDetailForm : System.Windows.Forms.Form
     {
         if (brief != null)
         {
-            // Without metadata on the record no fiber rows are added at all.
-            if (m_testRecord?.GetMetaData() == null)
-                return;
-
             ListViewItem lvi;
             TestBrief testBrief = null;
             // Groups appear in the order of these arrays, not the order of tests in the brief; a
