@@ -185,9 +185,9 @@ namespace LinkWare
                 return;
             }
 
-            // The old state is inverted here, so the modified flag is set only if the fiber was
-            // already viewable; turning a non-viewable fiber viewable does not set it.
-            StateChange(true, !IsViewable);
+            // The modified flag is set only if the fiber was not already viewable; an already
+            // viewable fiber does not set it.
+            StateChange(true, IsViewable);
             m_viewable = true;
         }
 
