@@ -167,8 +167,11 @@ namespace LinkWare
             // Set the size of this child form
 	        bool maximized = false;
 	        Rectangle rc = m_getFormRectSettings(ref maximized);
-	        m_form.Width = rc.Width;
-	        m_form.Height = rc.Height;
+	        if (rc.Width > 100 && rc.Height > 100)
+	        {
+	            m_form.Width = rc.Width;
+	            m_form.Height = rc.Height;
+	        }
 
             // Initially set this form's location to be centered Form the parent
             m_form.Left = m_parentToCenterTo.Left + (m_parentToCenterTo.Width - m_form.Width) / 2;
@@ -229,7 +232,7 @@ namespace LinkWare
 	            // the un-maximized one.
 	            if (m_form.WindowState == FormWindowState.Maximized)
 	                m_maximized = true;         // remember the maximization setting
-	            else
+	            else if (m_form.WindowState == FormWindowState.Normal)
 	            {
 	                m_rc.X = m_form.Left;       // get the most-recent location and size
 	                m_rc.Y = m_form.Top;
@@ -250,8 +253,8 @@ namespace LinkWare
 		///
 		public void FormMoved(object sender, EventArgs e)
 		{
-            // Track the last-known location UNLESS the window is maximized
-            if (m_form != null && m_form.WindowState != FormWindowState.Maximized)
+            // Track the last-known location only while the window is neither maximized nor minimized
+            if (m_form != null && m_form.WindowState == FormWindowState.Normal)
             {
 				// Only the location is tracked here; the size is updated in FormSizeChanged.
 				m_rc.X = m_form.Left;
