@@ -174,13 +174,18 @@ namespace LinkWare
             set { m_axisZed.MinorGrid.IsVisible = value; }
         }
         /// <summary>
-        /// The tic-mark properties read and set the same MajorGrid and MinorGrid flags as the
-        /// grid-line properties.
+        /// The minor tic-mark property reads and sets the same MinorGrid flag as the minor
+        /// grid-line property.
         /// </summary>
         public bool ShowMajorTicMarks
         {
-            get { return m_axisZed.MajorGrid.IsVisible; }
-            set { m_axisZed.MajorGrid.IsVisible = value; }
+            get { return m_axisZed.MajorTic.IsOutside || m_axisZed.MajorTic.IsInside || m_axisZed.MajorTic.IsOpposite; }
+            set
+            {
+                m_axisZed.MajorTic.IsOutside = value;
+                m_axisZed.MajorTic.IsInside = value;
+                m_axisZed.MajorTic.IsOpposite = value;
+            }
         }
         public bool ShowMinorTicMarks
         {
