@@ -129,9 +129,9 @@ namespace LinkWare {
 
 
 			// Zero losses are left out here, and the actual minimum and maximum then widen the
-			// normal range. Note that inactive values over 40 dB are back in at this point.
+			// normal range. Inactive values stay out of this set as well.
 			var validLossValues = lossDataList
-				.Where(d => !double.IsNaN(d.LossValue) && d.LossValue != 0)
+				.Where(d => !isInactive(d) && !double.IsNaN(d.LossValue) && d.LossValue != 0)
 				.ToList();
 
 			double minLoss = minNormalLoss;
@@ -794,7 +794,10 @@ namespace LinkWare {
 								break;
 
 							default:
-								// ignore
+								unknownData.Add(passPoint);
+								passData.Add(nonPassPoint);
+								brokenData.Add(nonPassPoint);
+								failData.Add(nonPassPoint);
 								break;
 							}
 						} else {
@@ -1427,6 +1430,7 @@ namespace LinkWare {
 				} else {
 					minY = 0;
 				}
+				graph.YAxis.Min = minY;
 
 				if (!smallGraph) {
 					graph.YAxis.Title = "dB";
@@ -1817,8 +1821,10 @@ namespace LinkWare {
 			}
 
 
-			if ((txRateData != null) || (rxRateData != null)) {
+			if (txRateData != null) {
 				 txValues = txRateData.Value.Split(',');
+			}
+			if (rxRateData != null) {
 				 rxValues = rxRateData.Value.Split(',');
 			}
 			 var txPointPairList = new PointPairList();
