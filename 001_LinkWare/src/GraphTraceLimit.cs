@@ -198,8 +198,8 @@ namespace LinkWare
                 m_redLimit = new ZedGraph.LineItem(this.Name, red, redLine, ZedGraph.SymbolType.None);
                 m_redLimit.Line.Width = thickness;   // Increase line width for limit line
 
-                // With no grey points, m_greyLimit is not replaced, so a grey line from an earlier
-                // call can remain.
+                // With no grey points, m_greyLimit is left null.
+                m_greyLimit = null;
                 if (grey.Count > 0)
                 {
                     ZedGraph.PointPairList greyPtList = new ZedGraph.PointPairList();
