@@ -422,9 +422,17 @@ namespace LinkWare
 
                 labelStatus.Text = Txt.NO_REPS;
             }
-            catch
+            catch (Exception ex)
             {
-                // do nothing
+                // Restore the idle state and report the error.
+                m_inProcess = false;
+                timer1.Stop();
+                StopProgress();
+                Cursor = Cursors.Default;
+                btnChangeSource.Enabled = true;
+                btnChangeDestination.Enabled = true;
+                btnCancel.Enabled = true;
+                Err.DisplayInternalErrorLater(ex.Message);
             }
             finally
             {
