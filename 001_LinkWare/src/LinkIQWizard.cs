@@ -109,17 +109,19 @@ namespace LinkWare
 			Cursor = Cursors.WaitCursor;
 			m_sshTerm.Screen.Clear();
 
-			// Connect and login errors are swallowed; the connection state checked below decides
-			// success.
+			// Connect and login errors are swallowed; a completed login and the connection state
+			// checked below decide success.
+			bool loggedIn = false;
 			try
 			{
 				m_ssh.Connect(HostName);
 				m_ssh.Login(User, Password);
+				loggedIn = true;
 			}
 			catch{}
 			// The terminal is bound only to a live connection; otherwise it shows a Not connected
 			// banner.
-			if ( m_ssh.GetConnectionState().Connected )
+			if ( loggedIn && m_ssh.GetConnectionState().Connected )
 				m_sshTerm.Bind(m_ssh);
 			else
 			{
