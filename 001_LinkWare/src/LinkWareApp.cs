@@ -388,11 +388,14 @@ namespace LinkWare
                                 }
                                 
                                 docForm.Dispose();
-                                // On success XML mode returns here. If OpenDoc fails, control
-                                // falls through to the CSV check and may go on to open the main
-                                // window.
+                                // On success XML mode returns here. If OpenDoc fails, the
+                                // progress dialog is closed and XML mode returns below.
                                 return;
                             }
+                            mProgress.Close();
+                            mProgress.Dispose();
+                            mProgress = null;
+                            return;
                         }
                         finally
                         {
@@ -792,7 +795,7 @@ namespace LinkWare
                 }
                 // The quoted %1 passes a path with spaces as a single argument, which becomes
                 // m_args[0].
-                cmdKey.SetValue("", exeName + " \"%1\"");
+                cmdKey.SetValue("", "\"" + exeName + "\" \"%1\"");
 
                 RegistryKey tmp2Key = openKey.OpenSubKey("ddeexec", true);
                 if (tmp2Key != null)
