@@ -13,7 +13,7 @@ namespace Linkware
         public WebService.ReturnCode GetBinary(string url, string user, string pwd, ref byte[] buffer, ref string logMessage)
         {
             WebService.ReturnCode rc = WebService.ReturnCode.ConnectError;
-            // Only a 200 counts as success; any other status sets rc through HandleError, but the
+            // Only a 2xx status counts as success; any other status sets rc through HandleError, but the
             // response is still returned.
             HttpWebResponse response = SendRequest(url, user, pwd, ref rc, ref logMessage, "GET");
 
@@ -37,7 +37,7 @@ namespace Linkware
             }
             else
             {
-                // GetTextResponse sets rc to Success, which overwrites any non-200 code set by
+                // GetTextResponse sets rc to Success, which overwrites any non-2xx code set by
                 // SendRequest.
                 jsonFromSvc = GetTextResponse(response, ref rc, ref logMessage);
                 return rc;
@@ -66,6 +66,8 @@ namespace Linkware
             WebService.ReturnCode rc = WebService.ReturnCode.ConnectError;
             // Only rc is used; the response body is not read.
             HttpWebResponse response = SendRequest(url, user, pwd, ref rc, ref logMessage, "DELETE");
+            if (response != null)
+                response.Close();
 
             return rc;
         }
@@ -126,7 +128,7 @@ namespace Linkware
                 // message-based HandleError.
                 HttpWebResponse response = (HttpWebResponse)req.GetResponse();
 
-                if (response.StatusCode == HttpStatusCode.OK)
+                if ((int)response.StatusCode >= 200 && (int)response.StatusCode < 300)
                     rc = WebService.ReturnCode.Success;
                 else
                     rc = HandleError(response, ref logMessage);
@@ -136,6 +138,9 @@ namespace Linkware
             catch (Exception e)
             {
                 rc = HandleError(e, ref logMessage);
+                WebException we = e as WebException;
+                if (we != null && we.Response != null)
+                    we.Response.Close();
                 return null;
             }
             finally
@@ -200,13 +205,14 @@ namespace Linkware
                             // Reads can return fewer bytes than asked, so the loop keeps going
                             // until the full length arrives or the stream ends.
                             ct = stream.Read(streamBytes, 0, (int)response.ContentLength);
-                            // If the stream ends early, the buffer keeps its full length with
-                            // zeroed bytes in the unread part.
+                            // If the stream ends early, the read is reported as an error.
                             if (ct == 0)
                                 break;
                             Array.Copy(streamBytes, 0, buffer, countLoaded, ct);
                             countLoaded += ct;
                         } while (countLoaded < response.ContentLength);
+                        if (countLoaded < response.ContentLength)
+                            throw new IOException("Response ended before the declared length was read");
                     }
                 }
 
@@ -300,8 +306,7 @@ namespace Linkware
                     return WebService.ReturnCode.BadLogin;
                 case HttpStatusCode.NotFound:
                     return WebService.ReturnCode.NotFound;
-                // Reached for non-200 success codes, such as 201 or 204, so they are reported as
-                // InternalError.
+                // Reached for any other status, which is reported as InternalError.
                 default:
                     return WebService.ReturnCode.InternalError;
             }
