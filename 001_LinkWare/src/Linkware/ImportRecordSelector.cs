@@ -439,11 +439,11 @@ namespace LinkWare
         /// <returns>Zero if the records are identical</returns>
         int CompareRecords(int recIdx1, int recIdx2)
         {
-            // An out-of-range index always compares as smaller than the other value.
-            if ((recIdx1 < 0) || (recIdx1 >= m_recordCatalog.RecordCount))
-                return -1;
-            if ((recIdx2 < 0) || (recIdx2 >= m_recordCatalog.RecordCount))
-                return 1;
+            // An out-of-range index always compares as smaller than a valid index.
+            bool valid1 = (recIdx1 >= 0) && (recIdx1 < m_recordCatalog.RecordCount);
+            bool valid2 = (recIdx2 >= 0) && (recIdx2 < m_recordCatalog.RecordCount);
+            if (!valid1 || !valid2)
+                return (valid1 == valid2) ? 0 : (valid1 ? 1 : -1);
             ImportRecInfo recInfo1 = m_recordCatalog[recIdx1];
             ImportRecInfo recInfo2 = m_recordCatalog[recIdx2];
             if (m_ascending)
@@ -451,11 +451,11 @@ namespace LinkWare
                 // Descending order swaps the operands instead of negating the result. A null
                 // record compares as smaller, and the record's own CompareTo uses the static
                 // SortField set by SortRecordListing.
-                return (recInfo1 != null) ? recInfo1.CompareTo(recInfo2) : -1;
+                return (recInfo1 != null) ? ((recInfo2 != null) ? recInfo1.CompareTo(recInfo2) : 1) : ((recInfo2 != null) ? -1 : 0);
             }
             else
             {
-                return (recInfo2 != null) ? recInfo2.CompareTo(recInfo1) : -1;
+                return (recInfo2 != null) ? ((recInfo1 != null) ? recInfo2.CompareTo(recInfo1) : 1) : ((recInfo1 != null) ? -1 : 0);
             }
         }
         /// <summary>
