@@ -166,7 +166,9 @@ namespace LinkWare
                }
            }
            catch
-           {}
+           {
+               data = null;
+           }
            
            // Any error opening or reading the package leaves data null and shows the "(2)"
            // message. The suffixes tell an unreadable package "(2)" apart from data the tester
