@@ -565,8 +565,8 @@ namespace LinkWare
 
         /// <summary>
         /// Exports as text through the report manager, or as CSV built straight from the records.
-        /// Summary allows only text. IsExportText is raised for the whole call, but it is reset
-        /// only on the normal path, so an exception leaves it set.
+        /// Summary allows only text. IsExportText is raised for the whole call, and it is reset
+        /// on both the normal path and the exception path.
         /// </summary>
         private void ExportToTextCsvFile(RepManager.ReportType rptType)
         {
@@ -780,6 +780,7 @@ namespace LinkWare
                 // Closes any progress dialog still open, so a failure mid-export doesn't leave it
                 // on screen.
                 ProgressEnd();
+                MySettings.IsExportText = false;
 
                 MyMessageBox.Show(e.Message, LinkWareApp.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Log.ErrMsg(e.Message + ".csv Report Error");
