@@ -168,7 +168,7 @@ namespace LinkWare {
 
       private void workerStartup_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
          // A true result means the startup update check asked for the app to close.
-         if (e != null && (bool)e.Result) {
+         if (e != null && e.Error == null && !e.Cancelled && (bool)e.Result) {
             StartupLogger.Log(StartupLogger.BackgroundStep.LeavingWorkerThread, "Closing app");
             Close();
          } else {
