@@ -395,6 +395,7 @@ namespace LinkWare
             }
 
             IProjSetupFile ips = TesterManager.GetProjSetupFileInterface(platform);
+            if (ips == null) { return; }
             List<string> vpsPaths = new List<string>(sqlFiles.Length);
             List<string> projNames = new List<string>(sqlFiles.Length);
 
