@@ -35,11 +35,10 @@ namespace LinkWare
                 }
                 else
                 {
-                    string appVersion = tcf.Context;
-                    // This is an ordinal, culture-sensitive string comparison, not a version
-                    // comparison. For example "v1.2.0" is after "v1.1.1", but multi-digit parts
-                    // such as "v1.10.0" also sort below "v1.2.0".
-                    if (!string.IsNullOrEmpty(appVersion) && string.Compare(appVersion, "v1.1.1") > 0) // appVersion > "v1.1.1"
+                    string appVersion = tcf.SoftwareVersion;
+                    // The parts are compared as numbers, so "v1.10.0" is after "v1.2.0". A version
+                    // that cannot be parsed is compared as a string.
+                    if (!string.IsNullOrEmpty(appVersion) && IsVersionAfter(appVersion, "v1.1.1")) // appVersion > "v1.1.1"
                     {
                         TeslaSwUpdate twu = new TeslaSwUpdate();
                         if (twu.AutoUpdate())
@@ -71,6 +70,14 @@ namespace LinkWare
                 twuo.ShowDialog();
                 twuo.Dispose();
             }
+        }
+
+        private static bool IsVersionAfter(string version, string reference)
+        {
+            Version a, b;
+            if (Version.TryParse(version.TrimStart('v', 'V'), out a) && Version.TryParse(reference.TrimStart('v', 'V'), out b))
+                return a > b;
+            return string.Compare(version, reference) > 0;
         }
 
         private void menuTeslaVer_Click(object sender, EventArgs e)
