@@ -14,7 +14,8 @@ namespace LinkWare {
       m_linkLine = new EventMapLine(p);
       SizeF sz = emi.MeasureText("X", emi.Tools.MapLabelFont);
       // Link line height is one text line plus 0.1 inch, the room needed for a length label.
-      m_linkLine.Height = sz.Height + emi.ConvertY(0.1F, ReportUnits.Inches);
+      m_minLinkLineHeight = sz.Height + emi.ConvertY(0.1F, ReportUnits.Inches);
+      m_linkLine.Height = m_minLinkLineHeight;
     }
     public override void SetLocation(PointF iconCenterTopPt, float textRight) {
       PointF pt = iconCenterTopPt;
@@ -38,7 +39,8 @@ namespace LinkWare {
       m_eventIcon2 = new EventMapImage(LinkWare.Properties.Resources.up_chevron, emi.Options.Map.IconHeight, emi);
       m_linkLine = new EventMapLine(emi.Tools.LinkBlackPen);
       SizeF sz = emi.MeasureText("X", emi.Tools.MapLabelFont);
-      m_linkLine.Height = sz.Height + emi.ConvertY(0.1F, ReportUnits.Inches);
+      m_minLinkLineHeight = sz.Height + emi.ConvertY(0.1F, ReportUnits.Inches);
+      m_linkLine.Height = m_minLinkLineHeight;
     }
     public override void SetLocation(PointF iconCenterTopPt, float textRight) {
       PointF pt = iconCenterTopPt;
