@@ -171,12 +171,14 @@ namespace LinkWare
                     oldLocation = m_spanEndMarkerLoc;
                     m_spanEndMarkerLoc = newLocation;
                     break;
-                // Launch, Receive, Align and NoiseFloor do not keep an old value, so their
+                // Align and NoiseFloor do not keep an old value, so their
                 // previous location is overwritten with null.
                 case GraphMarker.Type.Launch:
+                    oldLocation = m_launchMarkerLocation;
                     m_launchMarkerLocation = newLocation;
                     break;
                 case GraphMarker.Type.Receive:
+                    oldLocation = m_tailMarkerLocation;
                     m_tailMarkerLocation = newLocation;
                     break;
                 case GraphMarker.Type.Align:
