@@ -216,6 +216,7 @@ namespace LinkWare
                         {
                             brief.OperatorModified = "";
                             m_rec.operatorName = brief.Operator;
+                            m_rec.UpdateBrief(brief);
                         }
                     // Cable type uses the same revert-to-brief rule as operator.
                     if (cbCableType.Checked)
