@@ -215,15 +215,15 @@ namespace LinkWare
 				string ppharse = Decrypt(ConfigurationManager.AppSettings["LinkIQPassPharse"].ToString());
 				string pem = Decrypt(ConfigurationManager.AppSettings["LinkIQPEM"].ToString());
 
-				// PrivateKey receives the PassPharse value and PassPhrase the PEM value, as the
+				// PrivateKey receives the PEM value and PassPhrase the PassPharse value, as the
 				// code stands.
 				MySettings.lstDeviceCredentials.Add(new MySettings.DeviceCredentials()
 				{
 					Username = username,
 					Password = pwd,
 					DeviceName = "LinkIQ",
-					PrivateKey = ppharse,
-					PassPhrase = pem
+					PrivateKey = pem,
+					PassPhrase = ppharse
 				});
 
 				//For Versiv
@@ -237,8 +237,8 @@ namespace LinkWare
 					Username = username2,
 					Password = pwd2,
 					DeviceName = "Versiv",
-					PrivateKey = ppharse2,
-					PassPhrase = pem2
+					PrivateKey = pem2,
+					PassPhrase = ppharse2
 				});
 			}
 			catch (Exception) { }
