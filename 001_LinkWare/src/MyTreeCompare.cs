@@ -29,8 +29,12 @@ namespace LinkWare
             {
                 if (nxt == TextLib.Txt.TRASH && nyt != TextLib.Txt.TRASH)
                     return -1;                 // put this value first
+                if (nyt == TextLib.Txt.TRASH && nxt != TextLib.Txt.TRASH)
+                    return 1;
                 if (nxt == TextLib.Txt.ALL_RECORDS && nyt != TextLib.Txt.ALL_RECORDS)
                     return -1;                 // put this value first
+                if (nyt == TextLib.Txt.ALL_RECORDS && nxt != TextLib.Txt.ALL_RECORDS)
+                    return 1;
             }
 
             return (nx.CompareTo(ny));         // use this if not alloted above first
