@@ -81,9 +81,10 @@ namespace LinkWare
             {
                 string s = ToolBox.PreParse(this.Text);
                 float retVal = float.NaN;
-                // TryParse sets retVal to 0 when parsing fails, so unreadable text gives 0. NaN
-                // comes back only if an exception is thrown.
-                float.TryParse(s, out retVal);
+                // TryParse sets retVal to 0 when parsing fails, so NaN is put back for
+                // unreadable text.
+                if (!float.TryParse(s, out retVal))
+                    retVal = float.NaN;
 
                 return retVal;
             }
