@@ -153,7 +153,7 @@ namespace LinkWare
                 // If Otdr -> Iolm, otdr event location may not be mappable exactly, so previous event location may be with otdr units
                 // but not iolm units, and text would not be convertible to double when computing event type list if window regenerated
                 // after otdr mapping, so we don't set text
-                if (m_eventMod.Location != null && m_eventMod.Location.IsValid && m_eventTable.FindEventIndex(m_eventMod.Location, m_eventMod.LocationToleranceValue, false) == -1)
+                if (m_eventMod.Location != null && m_eventMod.Location.IsValid && (m_eventTable == null || m_eventTable.FindEventIndex(m_eventMod.Location, m_eventMod.LocationToleranceValue, false) == -1))
                 {
                     // Setting Text raises textBoxLocation_TextChanged, which validates only
                     // because textBoxLocation was made visible just above.
