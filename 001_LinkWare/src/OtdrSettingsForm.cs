@@ -389,7 +389,7 @@ namespace LinkWare
                     settingName += String.Format(" ({0})", EnumString.Text(opMode));
                 }
                 labels.names[row].Text = settingName;
-                for (int w = 0; w < measParams.Count; w++)
+                for (int w = 0; ((w < measParams.Count) && (w < labels.wlValues.Length)); w++)
                 {
                     LabelX[] colLabels = labels.wlValues[w];
                     MeasParam val = measParams[w];
