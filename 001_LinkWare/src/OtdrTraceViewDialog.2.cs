@@ -931,7 +931,7 @@ namespace LinkWare
 					cms.Items.Insert(mnuCnt++, new ToolStripMenuItem(TextLib.Txt.REMOVE_FROM_GRAPH, null, OnFiberContextMenuRemove));
 
 					// Allow the non-active traces to be removed if the trace under the mouse is not active
-					if(!ti.DisplayState.IsActive)
+					if(ti != null && !ti.DisplayState.IsActive)
 					{
 						cms.Items.Insert(mnuCnt++, new ToolStripMenuItem(TextLib.Txt.REMOVE_NONACTIVE_TRACES, null, OnFiberContextMenuRemoveAllBackground));
 					}
@@ -939,7 +939,7 @@ namespace LinkWare
 				}
 
 				// Make trace fixed
-				if(m_stateMgr.DisplayOptions.IsOverlayFixedTrace && !ti.IsFixed)
+				if(m_stateMgr.DisplayOptions.IsOverlayFixedTrace && ti != null && !ti.IsFixed)
 				{
 					cms.Items.Insert(mnuCnt++, new ToolStripMenuItem(TextLib.Txt.MAKE_TRACE_FIXED, null, OnFiberContextMenuFix));
 					cms.Items.Insert(mnuCnt++, new ToolStripSeparator());
@@ -1003,9 +1003,8 @@ namespace LinkWare
 				// must allow for the ZedGraph feature that repeats the last
 				// value for a stepped curve.
 				var pt = curve[iPt];
-				// Labels are formatted in meters with f1 and dB with f2, whatever the length unit
-				// option is.
-				var yv = string.Format("{0:f1}m, {1:f2}dB", pt.X, pt.Y);
+				// Labels are formatted in the current length unit with f1 and dB with f2.
+				var yv = string.Format("{0:f1}{2}, {1:f2}dB", pt.X, pt.Y, UnitMgr.LengthUnitsString());
 
 				LineItem li = curve as LineItem;
 				var gm = m_graph.FindMarker(li);
@@ -1015,15 +1014,15 @@ namespace LinkWare
 					{
 					case GraphMarker.Type.Cursor:
 						l = TextLib.Txt.CURSOR;
-						yv = string.Format("{0:f1}m", pt.X);
+						yv = string.Format("{0:f1}{1}", pt.X, UnitMgr.LengthUnitsString());
 						break;
 					case GraphMarker.Type.Launch:
 						l = TextLib.Txt.LAUNCH_EVENT;
-						yv = string.Format("{0:f1}m", pt.X);
+						yv = string.Format("{0:f1}{1}", pt.X, UnitMgr.LengthUnitsString());
 						break;
 					case GraphMarker.Type.Receive:
 						l = TextLib.Txt.RECEIVE_EVENT;
-						yv = string.Format("{0:f1}m", pt.X);
+						yv = string.Format("{0:f1}{1}", pt.X, UnitMgr.LengthUnitsString());
 						break;
 					case GraphMarker.Type.NoiseFloor:
 						l = TextLib.Txt.NOISE_FLOOR;
