@@ -235,7 +235,7 @@ namespace LinkWare
 					{
 						// A missing or invalid loss allows deletion. Otherwise 0.35 dB is the
 						// largest deletable loss, so 0.35 enables the button and 0.36 does not.
-						buttonDeleteEvent.Enabled = (ev.Loss == null || !ev.Loss.Measured.IsValid ||
+						buttonDeleteEvent.Enabled = (ev.Loss == null || ev.Loss.Measured == null || !ev.Loss.Measured.IsValid ||
                                 ev.Loss.Measured.Value <= 0.35f);
 					}
 
@@ -299,8 +299,8 @@ namespace LinkWare
             tbCursorLeft.Enabled = displayedTracesExist;
             tbCursorRight.Enabled = displayedTracesExist;
             tbNextEvent.Enabled = anyTrace;
-            tbOffsetDown.Enabled = anyTrace;
-            tbOffsetUp.Enabled = anyTrace;
+            tbOffsetDown.Enabled = tbOffsetDown.Enabled && anyTrace;
+            tbOffsetUp.Enabled = tbOffsetUp.Enabled && anyTrace;
             tbPrint.Enabled = displayedTracesExist;
             tbZoom.Enabled = displayedTracesExist;
             tbZoomIn.Enabled = displayedTracesExist;
