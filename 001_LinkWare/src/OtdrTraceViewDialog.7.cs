@@ -472,6 +472,8 @@ namespace LinkWare
                 // UpdateMagnification, so zooming in from custom snaps to that step rather than
                 // skipping one.
                 int magIndex = (m_magnification.IsCustom) ? m_magnification.Index : m_magnification.Index + 1;
+                if (magIndex >= m_magnifications.Length)
+                    return null;
                 double magVal = m_magnifications[magIndex];
                 var zoomArgs = GetZoomArgs(magVal);
                 zoomArgs.ZoomCenterPt = m_zoomedAxisRect.AdjustZoomCenter(zoomArgs.AxisFactor, centerPt, m_fullScaleAxisRect);
@@ -488,9 +490,9 @@ namespace LinkWare
 
         public ZoomArgs ZoomOut()
         {
-            int magIndex = m_magnification.Index - 1;
+            int magIndex = Math.Max(m_magnification.Index - 1, 0);
             // Index 1 or lower goes back to 1.0. An index of 0 also yields 1.0, so zooming out
-            // when not zoomed still raises events, and the index can become -1.
+            // when not zoomed still raises events, and the index stays at 0.
             double magVal = (magIndex > 0) ? m_magnifications[magIndex] : 1.0;
 
             if (magVal >= 1.0)
@@ -499,9 +501,9 @@ namespace LinkWare
                 {
                     var mag = m_zoomedAxisRect.Magnification(m_fullScaleAxisRect);
                     // A drawn or custom zoom may sit between steps and may differ per axis. This
-                    // walks down until the step is no larger than both axis magnifications. The Y
-                    // test stops at index 0, and the X test has no such bound.
-                    while (mag.X < magVal || (mag.Y < magVal && magIndex > 0))
+                    // walks down until the step is no larger than both axis magnifications. Both
+                    // tests stop at index 0.
+                    while ((mag.X < magVal || mag.Y < magVal) && magIndex > 0)
                     {
                         --magIndex;
                         magVal = m_magnifications[magIndex];
