@@ -51,6 +51,11 @@ namespace LinkWare
                 // old numbered copies are deleted.
                 m_filePath = !reportParams.OneRecPerPDF ? ProcessFilePath(reportParams.FilePath) :
                     reportParams.FilePath;
+                if (string.IsNullOrEmpty(m_filePath))
+                {
+                    Err.Display(ErrorID.FileWriteErr, ErrSeverity.NonFatal, reportParams.FilePath, reportParams.FilePath);
+                    return false;
+                }
                 m_trackerPdfDoc = new TrackerPdfDocument(TxtLang.Language); // creates render target
                 InitGraphics(m_trackerPdfDoc); // setup common drawing category objects
                 m_pdfPageCount = 0;
