@@ -167,8 +167,7 @@ namespace LinkWare
 		{
 			if (!String.IsNullOrEmpty(m_filePath))
 			{
-				Save();
-				return true;
+				return Save();
 			}
 			
 			// no filepath - goto save dialog
@@ -190,8 +189,7 @@ namespace LinkWare
 					// fails.
 					MySettings.PingPath = Path.GetDirectoryName(sd.FileName);
 					m_filePath = sd.FileName;
-					Save();
-					return true;
+					return Save();
 				}
 				sd.Dispose();
 			}
