@@ -370,6 +370,7 @@ namespace LinkWare
 			// The count is captured before processing because the progress label uses it as the
 			// denominator.
 			m_selectedCount = m_recProcessor.SelectedCount;
+			m_state = State.Processing;
 			m_recProcessor.ProcessSelectedRecords(m_taskMgr);
 
 			m_state = State.Done;
