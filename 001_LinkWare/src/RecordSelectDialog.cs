@@ -339,6 +339,7 @@ namespace LinkWare
             // cells in the new order.
             m_recSelector.SortRecordListing(m_sortColumn, m_ascending);
             dataGridView1.Refresh();
+            UpdateSelectedListItemsFromData();
         }
 
         private void btnSelAllListItems_Click(object sender, EventArgs e)
