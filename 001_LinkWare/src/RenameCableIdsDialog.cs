@@ -298,7 +298,7 @@ namespace LinkWare
                 }
                 m_repeatingSelectionPattern = false;
                 int lastIndex = selectedIndexList.Count - 1;
-                int last = selectedIndexList[lastIndex];
+                int last = Math.Min(selectedIndexList[lastIndex], dataGridViewX1.Rows.Count - 1);
                 // This scrolls so the last selected row comes into view near the bottom. For
                 // example, with 20 rows displayed and last = 25, the first shown row becomes 7.
                 if (last >= dataGridViewX1.DisplayedRowCount(false))
