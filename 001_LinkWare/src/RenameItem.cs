@@ -18,14 +18,14 @@ namespace LinkWare
 
         /// <summary>
         /// Orders by cableIDLong using culture-sensitive string comparison. An item whose other
-        /// side is not a RenameItem or has an empty long ID always sorts this one first.
+        /// side is not a RenameItem or has an empty long ID sorts this one first, unless both long IDs are empty.
         /// </summary>
         public int CompareTo(object other)
         {
             RenameItem ri_other = other as RenameItem;
             if (ri_other == null || string.IsNullOrEmpty(ri_other.cableIDLong))
-                return (-1);                // other object is not rename object or other.cableIDLong is null or empty string.
-            return (cableIDLong.CompareTo(ri_other.cableIDLong));
+                return (ri_other != null && string.IsNullOrEmpty(cableIDLong) ? 0 : -1);                // other object is not rename object or other.cableIDLong is null or empty string.
+            return (string.IsNullOrEmpty(cableIDLong) ? 1 : cableIDLong.CompareTo(ri_other.cableIDLong));
         }
     }
 
