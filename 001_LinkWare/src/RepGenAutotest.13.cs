@@ -730,8 +730,8 @@ namespace LinkWare
                 return;
             // actual size 200x200 pixels.
             rptImg.SetWidth(2.2f, ReportUnits.Inches);
-            // Drawing only takes place when the test has a valid center and rings.
-            if ((imageTest != null) && (imageTest.ValidCenter) && (imageTest.HasRings))
+            // Drawing only takes place when the test has a valid center.
+            if ((imageTest != null) && (imageTest.ValidCenter))
             {
                 // embellish fiber image
                 try
@@ -861,7 +861,8 @@ namespace LinkWare
                         }
                         ok = FinishTopHorzStrip(false, ref rptGenRes);
                         // add multifiber results table.
-                        ok = MultiFiberResults(multiTest, ref rptGenRes, true);
+                        if (ok)
+                            ok = MultiFiberResults(multiTest, ref rptGenRes, true);
                     }
                 }
                 else
