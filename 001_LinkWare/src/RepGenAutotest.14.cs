@@ -526,9 +526,12 @@ namespace LinkWare
                         .FirstOrDefault();
 
                     // When a fiber has no entry at a wavelength, its four cells are left blank and
-                    // col does not advance. Any later wavelength for that row is then written one
-                    // block to the left.
-                    if (valuesAtWavelength != null)
+                    // col skips past them, so later wavelengths stay under their own headers.
+                    if (valuesAtWavelength == null)
+                    {
+                        col += 4;
+                    }
+                    else
                     {
                         // The branch order matters. A NaN loss with no limit is reported as open
                         // with INFO. A broken fiber that has a limit is reported as open with
