@@ -261,7 +261,6 @@ public partial class RepGenAutotest : ReportGenerator {
         curRowIdx = tbl.NewRow();
         tbl.Row[curRowIdx].VerticalAlignment = ReportTableRow.VerticalAlign.Top;
         tbl.Cell[curRowIdx, 0].SetText(string.Format("{0}: {1}", Txt.JUMPER_TYPE, jumpType));
-        return;
       } else {
         string conType = test.ConnectorType;
         int Fiber = test.NumberOfFibers;
