@@ -911,7 +911,7 @@ namespace LinkWare
                     row = tbl.NewRow();
                     tbl.Cell[row, 0].OverrideDefaultFont(m_arialBold);
                     tbl.Cell[row, 0].SetText(EnumString.Text(testBrief.TestType));
-                    col = 0;
+                    col = 1;
                     ResultStatus status = testBrief.GetTestStatus();
                     // The status row is added only for a status that was actually tested.
                     // Otherwise the following items fall back to the row and column they held
