@@ -29,8 +29,8 @@ namespace LinkWare
             using (Log.StartContext("Generating graphical report record header"))
             {
 
-                // metaData may be null when there is no test record, but only the fiber branch is
-                // reached without reading metaData.Platform.
+                // metaData may be null when there is no test record; the header is then left
+                // empty.
                 RecordMetaData metaData = m_testRec?.GetMetaData();
                 ResultBrief    brief    = m_testRec?.GetBrief();
                 ReportGenerator.RptGenResult  result   = ReportGenerator.RptGenResult.OK;
@@ -63,6 +63,10 @@ namespace LinkWare
                 if (m_autoTestRptType == AutoTestReportType.FiberGraphical || m_autoTestRptType == AutoTestReportType.FiberMPOGraphical)
                 {
                     GraphicalFiberPageHeader(table, metaData, brief);
+                }
+                else if (metaData == null)
+                {
+                    Log.ErrMsg("missing meta data");
                 }
                 else if(metaData.Platform == ResultPlatform.LinkIQ || (metaData.Platform == ResultPlatform.LinkIQDuo && (m_autoTestRptType.IsGraphical() || m_autoTestRptType == AutoTestReportType.CopperText || m_autoTestRptType== AutoTestReportType.CopperMini)))
                 {
