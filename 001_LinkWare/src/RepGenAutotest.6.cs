@@ -312,10 +312,11 @@ namespace LinkWare
               
             str = string.Empty;
             count = 0;
+            i++;
           }
-          // i is never incremented, so once res is 0 (fewer than three short addresses) this
-          // flushes the partial group when count equals mod.
-          if (i > res && mod == count)
+          // i counts the full groups written, so once all res groups are out this flushes the
+          // partial group when count equals mod.
+          if (i > res && mod > 0 && mod == count)
           {
             if (openMerge)
             {
