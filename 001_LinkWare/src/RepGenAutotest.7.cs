@@ -198,9 +198,9 @@ namespace LinkWare
                     int.TryParse(testBrief.switchPoETest.GetTesterInfomation("ipv6DnsCount"), out _ipv6DnsCount);
                     for (var i = 0; i < _ipv6DnsCount; i++)
                     {
-                        // The address for the IPv6 DNS rows is read from the ipv4DdnsIp key
-                        // family, while the RTT keys below come from the ipv6 family.
-                        AddDataToTable(tbl, testBrief.switchPoETest.GetTesterInfomation("ipv4DdnsIp" + i.ToString()) + " - " + Txt.ARROYO_IPV6_DNS + (i + 1).ToString(), true, 1);
+                        // The address for the IPv6 DNS rows is read from the ipv6DnsIp key
+                        // family, like the RTT keys below.
+                        AddDataToTable(tbl, testBrief.switchPoETest.GetTesterInfomation("ipv6DnsIp" + i.ToString()) + " - " + Txt.ARROYO_IPV6_DNS + (i + 1).ToString(), true, 1);
                         var _rttGraph = new string[] { "ipv6DnsNoofResponse" + i.ToString(), "rttIpv6DnsFirst" + i.ToString(), "rttIpv6DnsSecond" + i.ToString(), "rttIpv6DnsThird" + i.ToString(), "rttIpv6DnsFour" + i.ToString(), "dnsIpv6FirstError" + i.ToString() };
                         LoadDataToGraphTable(testBrief, _rttGraph, tbl);
                     }
