@@ -473,9 +473,8 @@ namespace LinkWare
                     {
                         var wmText = copperRes == null ? null : copperRes.GetWireMapText();
                         ResultStatus wiremapStatus = (wireBrief == null ? ResultStatus.NotSet : wireBrief.GetTestStatus());
-                        // wiremapRes is dereferenced here without a null check, so this branch
-                        // relies on the copper result giving back a wiremap test.
-                        var adapterID = wiremapRes.Brief.Tester1.ModelID;
+                        // With no wiremap test there is no adapter, so neither adapter branch is taken.
+                        var adapterID = wiremapRes?.Brief.Tester1.ModelID;
 
                         bool isOmnnia = (adapterID == TesterModel.OmniScanner
                             || adapterID == TesterModel.OmniScanner2
@@ -519,7 +518,7 @@ namespace LinkWare
                                 wmText = newWmTexts;
                             }
                         }
-                        else if (wmText.Count == 3)
+                        else if (wmText != null && wmText.Count == 3)
                         {
                             wmText[0] = wmText[0].Replace("S", TextLib.Txt.SHIELD_AB);
                             // Lower-case letters are replaced here and capitals on the outer
@@ -765,9 +764,8 @@ namespace LinkWare
                     TestBrief testBrief = resultBrief == null ? null : resultBrief[0];
                     
                     ReportGraphWriter gw = m_page.NewGraphWriter(ReportPageStrip.Corner.TopLeft);
-                    // testBrief is dereferenced here even when resultBrief was null, which would
-                    // make testBrief null.
-                    var vData = testBrief.wifiConnectTest.lstTesterData.Find(item => item.Label == "signalStrengthGraph");
+                    // vData is null when there is no brief or no Wi-Fi connect test.
+                    var vData = testBrief?.wifiConnectTest?.lstTesterData?.Find(item => item.Label == "signalStrengthGraph");
                     if (gw != null)
                     {
 
