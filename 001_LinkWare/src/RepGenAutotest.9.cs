@@ -10,6 +10,8 @@ namespace LinkWare
 {
 	public partial class RepGenAutotest : ReportGenerator
 	{
+		private bool m_freqMainOnly;
+
 		private void AddCopperPlot(TesterInterfaceBase.TestID testType, TesterInterfaceBase.CopperEnd end, TesterInterfaceBase.ICopperResult copperRes)
 		{
 			if(copperRes == null)
@@ -712,10 +714,11 @@ namespace LinkWare
 
 			bool wMargLabel = true;
 			bool wValLabel = true;
-			// When the brief has no SR match for either margin or value, the table shrinks from
+			// When neither brief has an SR match for margin or value, the table shrinks from
 			// nine columns to five. For example, a five-column table is label, main margin,
 			// spacer, main value, spacer.
-			bool mainOnly = (wmSR == null && wvSR == null);
+			bool mainOnly = (wmSR == null && wvSR == null && wmSRPs == null && wvSRPs == null);
+			m_freqMainOnly = mainOnly;
 
 			// Each data column is followed by a 0.15-inch spacer, so data sits at odd indexes and
 			// the vertical rule falls on the spacer between the margin and value halves.
@@ -811,7 +814,7 @@ namespace LinkWare
 
 		/// <summary>
 		/// Adds four rows (worst pair, margin or value, frequency, limit) and fills them column by
-		/// column. This must match the column layout the caller built from the same SR nulls.
+		/// column, in the column layout the caller built.
 		/// </summary>
 		private void AddFrequencyTest(TesterInterfaceBase.SingleMeasurement msmtMainWm, TesterInterfaceBase.SingleMeasurement msmtSrWm, 
 							TesterInterfaceBase.SingleMeasurement msmtMainWv, TesterInterfaceBase.SingleMeasurement msmtSrWv, 
@@ -828,9 +831,8 @@ namespace LinkWare
 			rows[3] = tbl.NewRow(); // limit
 			tbl.Cell[rows[3], 0].SetText(TextLib.Txt.LIMIT_PARENS_DB_PNT);
 
-			// This recomputes the MAIN-only decision from this test's own SR matches. If it
-			// differs from the caller's choice, the value cells land in the SR margin column.
-			bool mainOnly = (msmtSrWm == null && msmtSrWv == null);
+			// This uses the MAIN-only decision the caller made when it built the table columns.
+			bool mainOnly = m_freqMainOnly;
 			int col = 1; // main marg
 			AddFrequencyMsmt(msmtMainWm, tbl, rows, col, true, pairLabels);
 			// Column advances by two to skip the spacer that follows each data column.
