@@ -628,13 +628,12 @@ namespace LinkWare
                 }
                 else
                 {
-                    // The third WiFi page assumes that Brief is not null and that its first entry
-                    // carries wifiConnectTest. If Brief is null, testBrief is null and the lookups
-                    // that follow will throw.
+                    // The third WiFi page assumes that the first Brief entry carries
+                    // wifiConnectTest. If Brief is null, testBrief is null and no graph is drawn.
                     TestBrief testBrief = m_testRec.GetMetaData().Brief != null ? m_testRec.GetMetaData().Brief[0] : null;
-                    TesterDataInfo signalStrengthGraph = testBrief.wifiConnectTest.lstTesterData.Find(item => item.Label == "signalStrengthGraph");
-                    TesterDataInfo txRate = testBrief.wifiConnectTest.lstTesterData.Find(item => item.Label == "txRate");
-                    TesterDataInfo rxRate = testBrief.wifiConnectTest.lstTesterData.Find(item => item.Label == "rxRate");
+                    TesterDataInfo signalStrengthGraph = testBrief != null ? testBrief.wifiConnectTest.lstTesterData.Find(item => item.Label == "signalStrengthGraph") : null;
+                    TesterDataInfo txRate = testBrief != null ? testBrief.wifiConnectTest.lstTesterData.Find(item => item.Label == "txRate") : null;
+                    TesterDataInfo rxRate = testBrief != null ? testBrief.wifiConnectTest.lstTesterData.Find(item => item.Label == "rxRate") : null;
                     if (signalStrengthGraph != null)
                     {
                         resultStatus = AddSignalStrengthGraphToReport();
@@ -669,14 +668,14 @@ namespace LinkWare
                 ReportGenerator.RptGenResult localResult = ReportGenerator.RptGenResult.OK;
                 ResultBrief brief = m_testRec.GetMetaData().Brief;
 
-                // This assumes the first brief entry holds the WiFi result. A null brief would
-                // make the dereference below throw.
+                // This assumes the first brief entry holds the WiFi result. A null brief
+                // leaves out the ping table.
                 TestBrief wiFiBrief = brief != null ? brief[0] : null;
 
                 // The ping table is drawn only when the tester reports that pingTestEnabled is
                 // true. Convert.ToBoolean throws on a non-empty string that is neither "True" nor
                 // "False".
-                if (Convert.ToBoolean(wiFiBrief.wifiConnectTest.GetTesterInfomation("pingTestEnabled")) &&
+                if (wiFiBrief != null && Convert.ToBoolean(wiFiBrief.wifiConnectTest.GetTesterInfomation("pingTestEnabled")) &&
                         StartHorzStrip(ref localResult))
                 {
                     this.m_page.SetOpenStripLineBorder(m_borderPen, true, true, false, true);
