@@ -1791,9 +1791,9 @@ namespace LinkWare
                         }
 
                         IFiberImageResult fiberImageResult = (m_testRec != null) ? m_testRec.GetFiberImageInterface() : null;
-                        // Only ConnectionCheck_End1 reads the End1 image test. Every other ID in
-                        // this list reads End2's.
-                        FiberImageTest imgTest = (fiberImageResult != null) ? fiberImageResult.GetImageTest((testID == TestID.ConnectionCheck_End1) ? FiberEnd.End1 : FiberEnd.End2) : null;
+                        // The End1 IDs in this list read the End1 image test. The End2 IDs
+                        // read End2's.
+                        FiberImageTest imgTest = (fiberImageResult != null) ? fiberImageResult.GetImageTest((testID == TestID.ConnectionCheck_End1 || testID == TestID.IECStandardizedQualityGrade_End1) ? FiberEnd.End1 : FiberEnd.End2) : null;
                         if (imgTest != null && imgTest.Warning != FiberImageTest.WarningType.NotSet)
                         {
                             warnings.Add(EnumString.Text(imgTest.Warning));
@@ -1996,12 +1996,12 @@ namespace LinkWare
                 ResultBrief brief = m_testRec.GetBrief();
                 foreach (TestBrief testBrief in brief)
                 {
-                    if(testBrief != null && testBrief.cableTest != null && testBrief.cableTest.lstTesterData != null)
+                    if(testBrief != null && testBrief.cableTest != null && testBrief.cableTest.lstTesterData != null && testBrief.cableTest.lstTesterData.Count > 0)
                     {                        
-                        // Move reorders the record's own tester-data list in place. The entry at
-                        // index 0 moves to index 4, and each pass through here shifts the list
-                        // again. The list needs at least five entries for index 4 to be valid.
-                        var arrayValue = Move(testBrief.cableTest.lstTesterData, 0, 4);
+                        // Move reorders a copy of the record's tester-data list, so the stored
+                        // list keeps its order. The entry at index 0 moves to index 4, or to the
+                        // end of a shorter list.
+                        var arrayValue = Move(new List<TesterDataInfo>(testBrief.cableTest.lstTesterData), 0, Math.Min(4, testBrief.cableTest.lstTesterData.Count - 1));
 
                         foreach (TesterDataInfo var in arrayValue.ToArray())
                         {
