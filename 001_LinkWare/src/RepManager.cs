@@ -244,13 +244,14 @@ namespace LinkWare
                 case ReportType.dbNotes:
                     {
                         // These record listings are produced only for print and PDF output. For
-                        // display or text output no new generator is created, and the previous
-                        // one, or null, is used below.
+                        // display or text output no generator is created and the start fails.
                         if (outType == ReportWriter.OutputType.Print || outType == ReportWriter.OutputType.Pdf)
                         {
                             LinkWareFile lwf = m_doc != null ? m_doc.LwFile : null;
                             m_rptGen = new RepGen606(lwf, recQ, reportType);
                         }
+                        else
+                            return false;
 
                         break;
                     }
