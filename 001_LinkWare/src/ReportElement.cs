@@ -349,10 +349,9 @@ namespace LinkWare
         {
             if (rawData != null)
             {
-                using (var memStream = new System.IO.MemoryStream(rawData))
-                {
-                    m_image = Image.FromStream(memStream);
-                }
+                // The stream stays open for the lifetime of the image, as GDI+ reads from it later.
+                var memStream = new System.IO.MemoryStream(rawData);
+                m_image = Image.FromStream(memStream);
             }
             else
             {
@@ -474,7 +473,8 @@ namespace LinkWare
                 // The render width excludes the margin. A width smaller than the margin would make
                 // it negative.
                 m_imageRenderSize.Width = m_size.Width - m_leftMargin;
-                m_imageRenderSize.Height = m_size.Height;
+                m_imageRenderSize.Height = m_imageRenderSize.Width * ratio;
+                m_size.Height = m_imageRenderSize.Height;
             }
         }
 
@@ -493,8 +493,9 @@ namespace LinkWare
 
                 base.SetHeight(height, units, ratio);
 
-                m_imageRenderSize.Width = m_size.Width - m_leftMargin;
+                m_imageRenderSize.Width = m_size.Width;
                 m_imageRenderSize.Height = m_size.Height;
+                m_size.Width += m_leftMargin;
             }
         }
     }
