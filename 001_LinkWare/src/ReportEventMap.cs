@@ -63,7 +63,7 @@ namespace LinkWare
         {
             set
             {
-                m_drawer.SelectEvent(-1);
+                m_drawer.SelectEvent(value);
             }
         }
 
