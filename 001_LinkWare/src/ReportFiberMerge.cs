@@ -48,7 +48,7 @@ namespace LinkWare
             }
 
             // ensure that the row number in the original record table for each merge record is set
-            if (!fiberMerger.AreRowPositionsSet)
+            if ((fiberMerger != null) && !fiberMerger.AreRowPositionsSet)
             {
                 fiberMerger.SetRowPositions();
             }
