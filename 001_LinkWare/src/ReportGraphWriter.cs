@@ -392,6 +392,8 @@ namespace LinkWare
                 imageSF, rcBoundary.Height * imageSF / rcBoundary.Width);
             Bitmap drawBitmap = new Bitmap((int)rcTgt.Width, (int)rcTgt.Height, PixelFormat.Format32bppRgb);
             Graphics t = Graphics.FromImage(drawBitmap);
+            try
+            {
             t.Clear(Color.White);
             IGraphics g_save = g;
             g = new GraphicsWrap(t);
@@ -555,8 +557,13 @@ namespace LinkWare
 
             // draw bitmap to target
             g_save.DrawImage(drawBitmap, rcDstBmp);
-            // The bitmap's Graphics is disposed once the image has been copied to the target.
+            }
+            finally
+            {
+            // The bitmap and its Graphics are disposed once drawing to the target is finished.
             t.Dispose();
+            drawBitmap.Dispose();
+            }
         }
 
         /// <summary>
@@ -734,7 +741,7 @@ namespace LinkWare
                 }
                 else
                 {
-                    xTicLabel = ticLabelsX[i];
+                    xTicLabel = GetTicLabels(new List<double>(ticValuesX))[i];
                 }
                 size = m_measureText(xTicLabel, font);
                 pt.X -= size.Width / 2;
