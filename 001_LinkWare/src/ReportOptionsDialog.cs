@@ -342,7 +342,8 @@ namespace LinkWare
                 {
                     MemoryStream ms = new MemoryStream(m_imageData);
                     Bitmap bm = new Bitmap(ms);
-                    pbImage.Image = bm;
+                    pbImage.Image = new Bitmap(bm);
+                    bm.Dispose();
                     ms.Dispose();
                 }
                 catch
