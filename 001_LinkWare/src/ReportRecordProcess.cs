@@ -337,9 +337,11 @@ namespace LinkWare
                 // get is what is left between the two strips.
                 PageTemplate();
 
-                // A false result ends this page without writing it and leaves the index unchanged.
+                // A false result ends the report without writing this page, moving the index to
+                // the end.
                 if (!InitForNewPage())
                 {
+                    m_currentIdx = RecordCount();
                     return m_currentIdx;
                 }
 
