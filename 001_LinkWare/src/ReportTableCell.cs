@@ -504,10 +504,11 @@ namespace LinkWare
                 string newText;
                 string remainingText = text;
 
+                //Don't use the full cell width since there might be padding on each side
+                maxTextWidth -= m_indent;
+
                 while (!string.IsNullOrEmpty(remainingText))
                 {
-                    //Don't use the full cell width since there might be padding on each side
-                    maxTextWidth -= m_indent;
 
                     //Break out the next text up to the maxTextWidth
                     bool dotIfNoFit = false;
@@ -538,6 +539,8 @@ namespace LinkWare
                 // to 19 times; for text of 20 characters, the first try keeps 8 + "..." + 9.
                 for (int i = 1; i < 20; i++)
                 {
+                    if (3 * i > text.Length)
+                        break;
                     int middle = (text.Length - (3 * i)) / 2;
                     string part1 = text.Substring(0, middle);
                     string part2 = text.Substring(middle + (3 * i));
@@ -608,6 +611,8 @@ namespace LinkWare
                         // A first word too wide for the line is cut, and the rest of it starts the
                         // remaining text.
                         results[0] = TruncateText(word, maxTextWidth, f, dotDotDot, false);
+                        if (results[0].Length == 0)
+                            results[0] = word;
                         results[1] = word.Substring(results[0].Length);
                         state = 2;
                     }
