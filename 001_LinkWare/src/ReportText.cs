@@ -351,7 +351,7 @@ namespace LinkWare
 			loc.X += m_table.GetWidth();
 			loc.X -= m_border.GetRightWidth();
 			if (m_margin != null)
-				loc.X -= m_margin.Right;
+				loc.X += m_margin.Right;
 			return loc;
 		}
 	}
