@@ -341,7 +341,7 @@ namespace LinkWare {
                     break;
 
                 case ReportUnits.Millimieters:
-                    unitsPerInch = 1.0F / 2.54F;
+                    unitsPerInch = 1.0F / 25.4F;
                     break;
 
                 case ReportUnits.Points:
@@ -388,7 +388,7 @@ namespace LinkWare {
                     break;
 
                 case ReportUnits.Millimieters:
-                    unitsPerInch = 1.0F / 2.54F;
+                    unitsPerInch = 1.0F / 25.4F;
                     break;
 
                 case ReportUnits.Points:
@@ -881,7 +881,7 @@ namespace LinkWare {
                     break;
 
                 case ReportUnits.Millimieters:
-                    inches = x / 2.54F;
+                    inches = x / 25.4F;
                     break;
 
                 case ReportUnits.Points:
@@ -917,7 +917,7 @@ namespace LinkWare {
                     break;
 
                 case ReportUnits.Millimieters:
-                    inches = y / 2.54F;
+                    inches = y / 25.4F;
                     break;
 
                 case ReportUnits.Points:
