@@ -654,9 +654,9 @@ namespace LinkWare
                         // height and spacing are handed back to the top edge. Otherwise the strip
                         // was bottom anchored and the bottom edge grows back.
                         if (last.Location.Y < m_usableRect.Top)
-                            ShrinkTop(ref m_usableRect, -(lastSize.Height + m_stripSpacingV));
+                            ShrinkTop(ref m_usableRect, -(lastSize.Height + last.SpacingToNextStrip));
                         else
-                            ShrinkBottom(ref m_usableRect, -(lastSize.Height + m_stripSpacingV));
+                            ShrinkBottom(ref m_usableRect, -(lastSize.Height + last.SpacingToNextStrip));
                         break;
                     }
                 case ReportPageStrip.Orientation.Vertical:
@@ -664,9 +664,9 @@ namespace LinkWare
                         // This is the same test for vertical strips. A left anchored strip lies to
                         // the left of the remaining area.
                         if (last.Location.X < m_usableRect.Left)
-                            ShrinkLeft(ref m_usableRect, -(lastSize.Width + m_stripSpacingH));
+                            ShrinkLeft(ref m_usableRect, -(lastSize.Width + last.SpacingToNextStrip));
                         else
-                            ShrinkRight(ref m_usableRect, -(lastSize.Width + m_stripSpacingH));
+                            ShrinkRight(ref m_usableRect, -(lastSize.Width + last.SpacingToNextStrip));
                         break;
                     }
             }
