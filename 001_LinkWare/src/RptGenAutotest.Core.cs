@@ -51,7 +51,7 @@ namespace LinkWare
         PowerTest powerTest = fiberLossPower?.GetPowerTest(testEnd);
         // A multi-fiber result takes priority: when present, the single power table is not drawn
         // for this end.
-        MultiFiberTest multifiberTest = fiberLossPower.GetMultiTest(testEnd);
+        MultiFiberTest multifiberTest = fiberLossPower?.GetMultiTest(testEnd);
 
         bool result = true;
 
