@@ -77,7 +77,8 @@ namespace LinkWare
 									int month = Int32.Parse(cfgDate.Substring(5, 2));
 									int day = Int32.Parse(cfgDate.Substring(8, 2));
 									string shortCfgDate = LWDate.DateOnly(new DateTime(year, month, day));
-									swVers = swVers.Replace(cfgDate, shortCfgDate);
+									int cfgDateEnd = cfgDate.IndexOfAny(new char[] { '\r', '\n' });
+									swVers = swVers.Substring(0, swVers.Length - cfgDate.Length) + shortCfgDate + (cfgDateEnd < 0 ? "" : cfgDate.Substring(cfgDateEnd));
 								}
 							}
 							catch { }
