@@ -159,7 +159,7 @@ namespace LinkWare
                 txtIndex++;
             }
             //-----------------------------------------------------------------------------------------------------------------
-            if (m_testMetaData.CableInfo.Adapters >= 0 && !m_testMetaData.LimitName.Contains("SYSTIMAX"))
+            if (m_testMetaData.CableInfo.Adapters >= 0 && (m_testMetaData.LimitName == null || !m_testMetaData.LimitName.Contains("SYSTIMAX")))
             {
                 lblTest[txtIndex].Text = Txt.NUMADAPT_PNT + m_testMetaData.CableInfo.Adapters.ToString();
                 txtIndex++;
@@ -659,15 +659,23 @@ namespace LinkWare
 
                     // bool.Parse accepts only "true" or "false" (any case, surrounding whitespace
                     // allowed) and throws on any other text.
-                    var isShieldRequired = bool.Parse(mcb.cableTest.GetTesterInfomation("Shield Required", true));
-                    var strShieldRequired = isShieldRequired ? Txt.YES : Txt.NO;
+                    var strShieldValue = mcb.cableTest.GetTesterInfomation("Shield Required", true);
+                    var strShieldRequired = string.Empty;
+                    if (!string.IsNullOrEmpty(strShieldValue))
+                    {
+                        strShieldRequired = bool.Parse(strShieldValue) ? Txt.YES : Txt.NO;
+                    }
 
                     labelMedia[fieldIndex].Text = Txt.ARROYO_SHIELD_REQUIRED + " : " + strShieldRequired;
                     fieldIndex++;
 
-                    var isCrossover = bool.Parse(mcb.cableTest.GetTesterInfomation(
-                        "AllowCrossover", true));
-                    var strAllowCrossover = isCrossover ? Txt.YES : Txt.NO;
+                    var strCrossoverValue = mcb.cableTest.GetTesterInfomation(
+                        "AllowCrossover", true);
+                    var strAllowCrossover = string.Empty;
+                    if (!string.IsNullOrEmpty(strCrossoverValue))
+                    {
+                        strAllowCrossover = bool.Parse(strCrossoverValue) ? Txt.YES : Txt.NO;
+                    }
                     labelMedia[fieldIndex].Text = Txt.ARROYO_ALLOW_CROSSOVER + " : " + strAllowCrossover.ToString();
                     fieldIndex++;
 
