@@ -450,8 +450,8 @@ namespace LinkWare
                 return result;
             }
 
-            // Calculate how many fibers there should be (total data points / number of wavelengths)
-            int fiberCount = m_mpoLossTest.WavelengthLossDataList.Count / wavelengths.Count;
+            // Calculate how many fibers there should be (size of the largest wavelength group)
+            int fiberCount = wavelengths.Max(g => g.Count());
 
             // For each fiber position (1-based)
             for (int fiberId = 1; fiberId <= fiberCount; fiberId++)
