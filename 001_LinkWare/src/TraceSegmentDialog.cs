@@ -840,7 +840,8 @@ namespace LinkWare
             if (eventIndex != -1 || (unselectIfNoEvent && m_firstEventIdx != -1))
             {
                 m_selectingEventProgrammatically = true;
-                comboBoxEvents.SelectedIndex = (eventIndex >= m_firstEventIdx) ? eventIndex - m_firstEventIdx : -1;
+                comboBoxEvents.SelectedIndex = (m_firstEventIdx != -1 && eventIndex >= m_firstEventIdx
+                    && eventIndex - m_firstEventIdx < comboBoxEvents.Items.Count) ? eventIndex - m_firstEventIdx : -1;
                 m_selectingEventProgrammatically = false;
             }
         }
