@@ -27,7 +27,7 @@ namespace LinkWare
                     request = WebRequest.Create(url);
                     if (request != null)
                     {
-                        result = (IAsyncResult)request.BeginGetResponse(new AsyncCallback(RespCallback), null);
+                        result = (IAsyncResult)request.BeginGetResponse(new AsyncCallback(RespCallback), request);
 
                         Stopwatch timer = new Stopwatch();
                         timer.Start();
@@ -52,7 +52,13 @@ namespace LinkWare
 
         private static void RespCallback(IAsyncResult asynchronousResult)
         {
-            m_serverGood = true;
+            try
+            {
+                WebRequest req = (WebRequest)asynchronousResult.AsyncState;
+                using (WebResponse resp = req.EndGetResponse(asynchronousResult)) { }
+                m_serverGood = true;
+            }
+            catch { }
         }
         //---------------------------------------------------------------------
         public static string DownloadJsonFileFromFileSystem(string jsonUrl, string filePath)
@@ -125,6 +131,8 @@ namespace LinkWare
                                     while ((nbytes = ns.Read(rxBuffer, totalRead, rxBuffer.Length - totalRead)) > 0)
                                     {
                                         totalRead += nbytes;
+                                        if (totalRead == rxBuffer.Length)
+                                            Array.Resize(ref rxBuffer, rxBuffer.Length * 2);
                                     }
                                     Array.Resize(ref rxBuffer, totalRead);
                                     json = System.Text.Encoding.ASCII.GetString(rxBuffer, 0, totalRead);
