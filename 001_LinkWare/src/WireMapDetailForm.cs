@@ -67,7 +67,9 @@ namespace LinkWare
 					{ 
 						tbMap.Visible = false;
 						MemoryStream ms = new MemoryStream(bitmap);
-						Bitmap b = new Bitmap(ms);
+						Bitmap b;
+						using(Bitmap src = new Bitmap(ms))
+							b = new Bitmap(src);
 						pbMap.Image = b;
 						pbMap.Width = b.Width;
 						pbMap.Height = b.Height;
