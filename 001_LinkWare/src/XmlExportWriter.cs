@@ -417,6 +417,12 @@ namespace LinkWare
                         {
                             continue;
                         }
+                        if (entry.IsDirectory)
+                        {
+                            Directory.CreateDirectory(ssFile);
+                            continue;
+                        }
+                        Directory.CreateDirectory(Path.GetDirectoryName(ssFile));
                         Stream val = zip.GetInputStream(entry);
                         if (val != null)
                         {
