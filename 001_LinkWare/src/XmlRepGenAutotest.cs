@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net;
 using System.Xml;
 
@@ -22,8 +23,8 @@ namespace LinkWare
 
         /// <summary>
         /// Set by any scalar, coax TDR or frequency test whose status is a star status. It is
-        /// cleared only by ResetExport, so a star seen in one record stays set for every later
-        /// record of the same export.
+        /// cleared by ResetExport and at the start of each record's detail, so it reflects only
+        /// the record being written.
         /// </summary>
         bool m_starWarn;      // True for a margin star warning on something in this report
         string m_indexFilePath;
@@ -346,6 +347,7 @@ namespace LinkWare
         /// <returns>True if the XmlDocument was generated successfully.</returns>
         private bool GenerateRecordDetail()
         {
+            m_starWarn = false;
             // Add the xml text header
             XmlProcessingInstruction xmlHeader = m_xmlDoc.CreateProcessingInstruction("xml", "version=\"1.0\" encoding=\"utf-8\"");
             // The XML declaration and the style-sheet instruction must come before the root
@@ -607,12 +609,12 @@ namespace LinkWare
                 float nvpValue = 0;
                 // NVP is reported only for cable tests. For switch and telco tests it is always
                 // N/A, even when the tester gave a value.
-                if (!string.IsNullOrEmpty(nvp) && m_testRec.GetMetaData().Type == TestID.Cable.ToString())
+                if (!string.IsNullOrEmpty(nvp) && m_testRec.GetMetaData().Type == TestID.Cable.ToString()
+                    && float.TryParse(nvp, NumberStyles.Float, CultureInfo.InvariantCulture, out nvpValue))
                 {
-                    // float.Parse uses the current culture and throws FormatException on text that
-                    // is not a number. The value is written again with ToString, for example
-                    // "69.5" becomes "69.5%".
-                    nvpValue = float.Parse(nvp);
+                    // The NVP text is read with the invariant culture, and text that is not a
+                    // number is reported as N/A. The value is written again with ToString, for
+                    // example "69.5" becomes "69.5%".
                     AddChildElement(cablingElem, Txt.NVP_LABLE, nvpValue.ToString() + "%");
                 }
                 else
