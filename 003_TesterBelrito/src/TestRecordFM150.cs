@@ -100,9 +100,19 @@ namespace TesterBelrito
                     num = 1900;
                 }
                 // Bytes 220 to 225 hold day, month, year, second, minute and hour. Month and day
-                // are only repaired by GetTestMetaData, which writes into the record. Until then,
-                // an out-of-range byte makes DateTime throw.
-                recordMetaData.TestDate = new DateTime(recBytes[222] + num, recBytes[221], recBytes[220], recBytes[225], recBytes[224], recBytes[223]);
+                // are repaired in the record only by GetTestMetaData. Here an out-of-range month or
+                // day is read as 1 without changing the record.
+                int month = recBytes[221];
+                if (month == 0 || month > 12)
+                {
+                    month = 1;
+                }
+                int day = recBytes[220];
+                if (day == 0 || day > 31)
+                {
+                    day = 1;
+                }
+                recordMetaData.TestDate = new DateTime(recBytes[222] + num, month, day, recBytes[225], recBytes[224], recBytes[223]);
                 recordMetaData.Site = this.m_tGen.Site;
                 recordMetaData.Operator = this.m_tGen.Operator;
                 recordMetaData.CableType = this.m_tGen.Cable;
