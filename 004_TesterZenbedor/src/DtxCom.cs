@@ -25,6 +25,9 @@ namespace TesterZenbedor
 
       string cmd = "sysinfo \"instr/model\"";
       string response = SendCommand(cmd);
+      int promptPos = response == null ? -1 : response.IndexOf("0:Cmd");
+      if (promptPos >= 0)
+        response = response.Substring(0, promptPos);
       if (!String.IsNullOrEmpty(response))
       {
        
@@ -187,6 +190,11 @@ namespace TesterZenbedor
         // One block of native memory holds num_folders ZENBEDOR_OF_FOLDER entries back to back, so the
         // arithmetic on m_pFolders + i stays inside it while i is below m_num_folders. The product
         // is unchecked, so a very large folder count would wrap rather than throw.
+        if (m_pFolders != null)
+        {
+          Marshal.FreeHGlobal(new IntPtr(m_pFolders));
+          m_pFolders = null;
+        }
         IntPtr available = Marshal.AllocHGlobal(unchecked(sizeof(ZENBEDOR_OF_FOLDER) * num_folders));
         m_pFolders = (ZENBEDOR_OF_FOLDER*)available.ToPointer();
         bool bret = ReadFolderInfo(m_pFolders, m_num_folders);
