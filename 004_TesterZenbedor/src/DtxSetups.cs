@@ -312,6 +312,7 @@ namespace TesterZenbedor
             {
                 NativeSettings.Destroy(old);
                 NativeSettings.Free(old);
+                m_pSettings = null;
             }
             
             m_pSettings = SettingsCreator(fileName);
@@ -354,6 +355,7 @@ namespace TesterZenbedor
                 {
                     NativeSettings.Destroy(old);
                     NativeSettings.Free(old);
+                    m_pSettings = null;
                 }
                 
                 m_pSettings = SettingsCreator(fileName);
