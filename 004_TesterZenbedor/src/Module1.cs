@@ -1276,11 +1276,11 @@ internal partial class Module1
 			}
 			*(int*)((nint)i + 64) = (int)((nint)_Gp + (int)num);
 			// When a put buffer is given, reading covers only the part before it, and writing runs
-			// from _Pp for num bytes.
+			// from _Pp to the end of the buffer.
 			if (_Pp != null)
 			{
 				ud((ao*)i, _Gp, _Gp, _Pp);
-				uc((ao*)i, _Pp, num + _Pp);
+				uc((ao*)i, _Pp, _Gp + num);
 			}
 			else
 			{
@@ -1984,10 +1984,9 @@ internal partial class Module1
 					}
 					catch (OutOfMemoryException)
 					{
-						// Fallback after a failed large grow: it tries a small grow of 8 bytes
-						// instead. Note that the counter is then raised by 4 slots, not by the 2
-						// slots those 8 bytes hold.
-						IntPtr a = Marshal.ReAllocHGlobal(new IntPtr(ptr), new IntPtr((int)(*__pexit_list_size * 4 + 8)));
+						// Fallback after a failed large grow: it tries a small grow of 16 bytes
+						// instead, which hold the 4 slots the counter is then raised by.
+						IntPtr a = Marshal.ReAllocHGlobal(new IntPtr(ptr), new IntPtr((int)(*__pexit_list_size * 4 + 16)));
 						// The end pointer is rebased onto the new block by keeping its distance
 						// from the old start.
 						ptr2 = (delegate*<void> *)((nint)a.ToPointer() - (nint)ptr + (nint)ptr2);
