@@ -121,7 +121,7 @@ namespace TesterZenbedor
                 new OptiLwEnumPair { lwEnumVal = 6, optiEnumVal = 6 },
                 new OptiLwEnumPair { lwEnumVal = 7, optiEnumVal = 7 },
                 new OptiLwEnumPair { lwEnumVal = 8, optiEnumVal = 8 },
-                new OptiLwEnumPair { lwEnumVal = 8, optiEnumVal = 8 },
+                new OptiLwEnumPair { lwEnumVal = 9, optiEnumVal = 9 },
                 new OptiLwEnumPair { lwEnumVal = 10, optiEnumVal = 10 },
                 new OptiLwEnumPair { lwEnumVal = 0, optiEnumVal = 0 },
                 new OptiLwEnumPair { lwEnumVal = -1, optiEnumVal = -1 }
