@@ -178,7 +178,10 @@ namespace TesterZenbedor
                  m_pFolders = (ZENBEDOR_OF_FOLDER *)Module1.sm(allocSize);
 
                  if (!ReadFolderInfo(m_pFolders, m_num_folders))
+                 {
+                     m_pFolders = null;
                      return 0;
+                 }
 
                 // The total is reset only after the folder read succeeds, so a failed read returns
                 // 0 and leaves the previous total in place.
