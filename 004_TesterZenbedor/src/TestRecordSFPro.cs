@@ -59,8 +59,8 @@ namespace TesterZenbedor
             unsafe
             {
                 SF2_SUMMARY* ptr = GetSF2Rec();
-                // With no record loaded, callers get null instead of an exception.
-                if (ptr == null)
+                // With no record loaded or m_tGen missing, callers get null instead of an exception.
+                if (ptr == null || m_tGen == null)
                     return null;
                 // The cable ID below is a null-terminated byte string starting at offset 14,
                 // converted with the system ANSI code page.
