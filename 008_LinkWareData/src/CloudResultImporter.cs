@@ -583,6 +583,8 @@ namespace LinkWareData
 				ReadTestRecordInfo recInfo = info.RecordInfo;
 
 				testRec = recInfo.TestRec;
+				// Taken now, as the next download below starts on this same slot and resets its status.
+				ImportStatus status = recInfo.Status;
 				// A non-failure error, such as df_file_load_err, is still displayed. The slot is
 				// then refilled, so the pipeline keeps moving past the bad record.
 				if (recInfo.Status != ImportStatus.OK)
@@ -632,7 +634,7 @@ namespace LinkWareData
 
 				DebugStartTimer();
 
-				return recInfo.Status;
+				return status;
 			}
 		}
 
@@ -654,6 +656,11 @@ namespace LinkWareData
 
 			CloudResultKey key = recordInfo.RecordKey;
 
+			recordInfo.TestRec = null;
+			recordInfo.Status = ImportStatus.DataError;
+			recordInfo.ErrorToDisplay = new Error(ErrorID.InternalErr);
+			recordInfo.LogMessage = "Unable to download result";
+
 			recordInfo.Start();
 
 			// attempt to download
@@ -661,8 +668,8 @@ namespace LinkWareData
 			byte[] resBytes = null;
 			const int maxAttempts = 2;
 			// Only a connect error is retried, and only up to 2 attempts in total. If both
-			// attempts hit a connect error, the loop ends with resBytes still null and the code
-			// goes on to build a record from it.
+			// attempts hit a connect error, the loop ends with resBytes still null and the
+			// download is reported as failed.
 			for (int i = 1; i <= maxAttempts; i++)
 			{
 				string errorText = "";
@@ -685,6 +692,14 @@ namespace LinkWareData
 					recordInfo.Status = ImportStatus.DataError;
 					return;
 				}
+			}
+
+			if (resBytes == null && rc == ReturnCode.NoInternetConnection)
+			{
+				recordInfo.ErrorToDisplay = new Error(RtnCode2ErrorID(rc), ErrSeverity.NonFatal, "");
+				recordInfo.LogMessage = "";
+				recordInfo.Status = ImportStatus.DataError;
+				return;
 			}
 
 			// The platform is looked up by ResultIndex, which must be a position in
