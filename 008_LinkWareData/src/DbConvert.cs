@@ -118,9 +118,9 @@ namespace LinkWareData
                                 int bufSize = 100000;
                                 byte[] buffer = new byte[bufSize];
                                 int n = bufSize;
-                                // The copy stops on the first short read. A read that returns
-                                // fewer than 100000 bytes is taken as the end of the entry.
-                                while (n == bufSize)
+                                // The copy stops when a read returns no bytes, which marks the
+                                // end of the entry.
+                                while (n > 0)
                                 {
                                     n = zIs.Read(buffer, 0, bufSize);
                                     fs.Write(buffer, 0, n);
@@ -175,8 +175,13 @@ namespace LinkWareData
                             // Versions are compared as strings, so "3.8" and "4.0" pass and "3.6"
                             // or "4.2" are rejected. An Info table with no version string compares
                             // below "3.7" and is reported as too old.
-                            if (dbVer.CompareTo("3.7") < 0) return Stat.tooOld;
-                            if (dbVer.CompareTo("4.1") > 0) return Stat.tooNew;
+                            if (dbVer.CompareTo("3.7") < 0 || dbVer.CompareTo("4.1") > 0)
+                            {
+                                conn.Close();
+                                conn.Dispose();
+                                if (zip && !string.IsNullOrEmpty(tmpPath)) { try { File.Delete(tmpPath); } catch { } }
+                                return (dbVer.CompareTo("3.7") < 0) ? Stat.tooOld : Stat.tooNew;
+                            }
                             // BinExtra exists only after 3.7 and Merged Id only after 3.9. The
                             // column list and the field reads both depend on these two flags.
                             bool hasBinExtra = (dbVer.CompareTo("3.7") > 0);
@@ -196,7 +201,7 @@ namespace LinkWareData
                                 // Ordinals are looked up once for all rows. LoadRecTbl then
                                 // consumes them by position, so its read order must match
                                 // GetOrdinals exactly.
-                                List<int> theOrdinals = GetOrdinals(DkRdr, hasMergedID, hasBinExtra);
+                                List<int> theOrdinals = GetOrdinals(DkRdr, hasBinExtra, hasMergedID);
                                 // Bounded by both the counted rows and Read(), so a table that
                                 // changes size after the count cannot overrun either one.
                                 for (int r = 0; r < NumRows && DkRdr.Read(); r++)
@@ -206,7 +211,7 @@ namespace LinkWareData
                                     // values never carry over from the previous row.
                                     rec.Init606();
 
-                                    DbConvertParams convertParams = LoadRecTbl(rec, theOrdinals, DkRdr, dbVer, hasMergedID, hasBinExtra);
+                                    DbConvertParams convertParams = LoadRecTbl(rec, theOrdinals, DkRdr, dbVer, hasBinExtra, hasMergedID);
                                     // Version, zip flag and archive path are not known inside
                                     // LoadRecTbl, so they are added here before the raw data is
                                     // built.
