@@ -242,8 +242,10 @@ namespace LinkWareData
 
                     return;
                 }
-                catch
+                catch ( Exception ex )
                 {
+                    Err.DisplayInternalErrorLater( "Error while searching for records to merge: " + ex.Message );
+                    m_state = State.Error;
                     return;
                 }
             }
