@@ -1004,15 +1004,15 @@ namespace LinkWareData
         public string[] GetGroupList(bool sorted)
         {
             List<string> list = new List<string>();
-            // MoveFirst puts the cursor on row one, but MoveNext is called before the first read,
-            // so the first group is not in the list. An empty table gives null, not an empty
+            // MoveFirst puts the cursor on row one, and each row is read before MoveNext is
+            // called. An empty table gives null, not an empty
             // array.
             if (this.MoveFirst() == true)
             {
-                while (this.MoveNext() == true)
+                do
                 {
                     list.Add(name);
-                }
+                } while (this.MoveNext() == true);
 
                 string[] retList = list.ToArray();
                 if (sorted == true)
