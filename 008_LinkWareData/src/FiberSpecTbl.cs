@@ -32,13 +32,13 @@ namespace LinkWareData
 		public int key
 		{
 			get { return (int)(long)((SQLiteParameter)m_items[0]).Value; }
-			set { ((SQLiteParameter)m_items[0]).Value = value; }
+			set { ((SQLiteParameter)m_items[0]).Value = (long)value; }
 		}
 
 		public int specType
 		{
 			get { return (int)(long)((SQLiteParameter)m_items[1]).Value; }
-			set { ((SQLiteParameter)m_items[1]).Value = value; }
+			set { ((SQLiteParameter)m_items[1]).Value = (long)value; }
 		}
 
 		public string name
@@ -50,13 +50,13 @@ namespace LinkWareData
 		public int mode
 		{
 			get { return (int)(long)((SQLiteParameter)m_items[3]).Value; }
-			set { ((SQLiteParameter)m_items[3]).Value = value; }
+			set { ((SQLiteParameter)m_items[3]).Value = (long)value; }
 		}
 
 		public int objectCRC
 		{
 			get { return (int)(long)((SQLiteParameter)m_items[4]).Value; }
-			set { ((SQLiteParameter)m_items[4]).Value = value; }
+			set { ((SQLiteParameter)m_items[4]).Value = (long)value; }
 		}
 
 		public byte[] specBin
@@ -68,13 +68,13 @@ namespace LinkWareData
 		public int groupKey
 		{
 			get { return (int)(long)((SQLiteParameter)m_items[6]).Value; }
-			set { ((SQLiteParameter)m_items[6]).Value = value; }
+			set { ((SQLiteParameter)m_items[6]).Value = (long)value; }
 		}
 
 		public int orderIndex
 		{
 			get { return (int)(long)((SQLiteParameter)m_items[7]).Value; }
-			set { ((SQLiteParameter)m_items[7]).Value = value; }
+			set { ((SQLiteParameter)m_items[7]).Value = (long)value; }
 		}
 
 
