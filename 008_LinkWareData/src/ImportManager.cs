@@ -205,6 +205,7 @@ namespace LinkWareData
 					Log.ErrMsg( "Null importer" );
 					return ImportStatus.Abort;
 				}
+				m_canceled = false;
 				m_currentTaskMgr = GetTaskManager( );
 				m_recInfoCatalog.Clear( );
 
