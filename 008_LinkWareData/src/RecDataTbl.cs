@@ -59,7 +59,8 @@ namespace LinkWareData
 
         public void Close()
         {
-            m_recData.Close();
+            if (m_recData != null)
+                m_recData.Close();
             if (m_recDataEntries != null)
             {
                 foreach (RecDataTblEntry entry in m_recDataEntries)
@@ -149,7 +150,7 @@ namespace LinkWareData
                                 // A file is opened only when the copy has the same length as the
                                 // archive file; otherwise the entry stays closed and
                                 // SepDataFilesBroke reports a mismatch.
-                                if (pathInfo.Length == tmpPathNewInfo.Length)
+                                if (File.Exists(tmpPathNew) && pathInfo.Length == tmpPathNewInfo.Length)
                                 {
                                     File.SetAttributes(tmpPathNew, FileAttributes.Normal);
                                     m_recDataEntries[i].OpenDb(tmpPathNew, false);
@@ -209,11 +210,13 @@ namespace LinkWareData
                 taskMgr.StartingTask(estimatedCount, 1);
 
             int i = 0;
-            if (m_recDataEntries != null)
+            if (m_recDataEntries != null && !SepDataFilesBroke())
             {
                 m_recData.FastInsertModeStart();
                 foreach (RecDataTblEntry entry in m_recDataEntries)
                 {
+                    if (entry == null || !entry.Open)
+                        continue;
                     entry.RecData.MoveFirst();
                     while (!entry.RecData.IsEOF())
                     {
@@ -373,9 +376,10 @@ namespace LinkWareData
                 }
                 catch (Exception ex)
                 {
-                    // Every exception is caught here, so a failed split leaves m_recDataEntries
+                    // A failed split is passed on to the caller, as m_recDataEntries may be
                     // partly filled and the admin count unchanged.
                     String x = ex.Message;
+                    throw;
                 }
             }
         }
@@ -442,14 +446,16 @@ namespace LinkWareData
                         counts.Add(count);
                     }
                 }
+                if (counts.Count != fileCount)
+                    return;
                 // Sorted by row count, largest first, so the fullest files stay at the front and
                 // receive records moved from the smaller files at the back.
                 counts.Sort((r1, r2) => r2.count.CompareTo(r1.count));
                 RecDataTblEntry[] rearray = new RecDataTblEntry[fileCount];
                 for (int i = 0; i < fileCount; ++i)
                 {
-                    // This expects one counts entry per file; a file that isn't open leaves counts
-                    // shorter than fileCount and this index would run past its end.
+                    // This expects one counts entry per file; when a file isn't open counts is
+                    // shorter than fileCount, so Pack returns before reaching here.
                     rearray[i] = m_recDataEntries[counts[i].idx];
                 }
                 m_recDataEntries = rearray;
@@ -554,7 +560,7 @@ namespace LinkWareData
                             { }
                             // A copy counts as saved only when the source and target lengths
                             // match; copy errors are swallowed and just leave the entry unsaved.
-                            if (tmpPathNewInfo.Length == pathInfo.Length)
+                            if (File.Exists(path) && tmpPathNewInfo.Length == pathInfo.Length)
                                 entry.SetSaved();
                         }
                     }
