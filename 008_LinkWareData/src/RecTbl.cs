@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Data.SQLite;
 using System.Data;
+using System.Globalization;
 using TesterInterfaceBase;
 using Communication = TesterInterfaceBase.Communication;
 
@@ -625,12 +626,12 @@ namespace LinkWareData
 
         /// <summary>
         /// Single quotes in the cable ID are doubled so the value can sit inside the SQL string
-        /// literal. The time span is formatted with the current culture's number format.
+        /// literal. The time span is formatted with the invariant culture's number format.
         /// </summary>
         public bool HasRec(string _cableId, double _timeSpan, int _platformType)
         {
             string cid = _cableId.Replace("'", "''");
-            string filter = string.Format("[CableId] = '{0}' AND [TimeSpan] = '{1}' AND [PlatformType] = '{2}'", cid, _timeSpan, _platformType);
+            string filter = string.Format(CultureInfo.InvariantCulture, "[CableId] = '{0}' AND [TimeSpan] = '{1}' AND [PlatformType] = '{2}'", cid, _timeSpan, _platformType);
             return RecordExists(filter);           
         }
 
@@ -713,9 +714,9 @@ namespace LinkWareData
 
                         if (str != "")
                         {
-                            // At index 0 the zeros go in front of position 0. Otherwise they go
-                            // just after the non-digit that ended the run.
-                            int where = i == 0 ? 0 : i + 1;
+                            // When index 0 is a digit the zeros go in front of position 0. Otherwise
+                            // they go just after the non-digit that ended the run.
+                            int where = (i == 0 && fgNum) ? 0 : i + 1;
                             cableIdLong = cableIdLong.Insert(where, str);
                             cnt++;
                         }
