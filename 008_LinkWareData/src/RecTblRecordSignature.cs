@@ -85,9 +85,9 @@ namespace LinkWareData
             }
 
             // Either test is enough: same result hash, or same result MD5. Two null MD5 strings
-            // compare equal, which is why the check above runs first.
+            // compare equal, so a missing MD5 never counts as a match.
             return (other.singleResultHash == this.singleResultHash) ||  
-                   (other.resultBinaryMd5  == this.resultBinaryMd5);
+                   (!String.IsNullOrEmpty( resultBinaryMd5 ) && (other.resultBinaryMd5  == this.resultBinaryMd5));
         }
 
     }
