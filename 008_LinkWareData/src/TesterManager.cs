@@ -286,9 +286,15 @@ namespace LinkWareData
 
         public static ITester ConnectToTester(TesterConnectInfo testerInfo)
         {
-            // Prefers the connection kept open during discovery over building a new one. It
-            // returns null when no communicator exists for the platform or when Connect fails.
-            ITester testerCom = (m_oneTester != null ? m_oneTester : GetTester(testerInfo));
+            // Prefers the connection kept open during discovery, when it suits the platform, over
+            // building a new one; the kept connection is used once only. It returns null when no
+            // communicator exists for the platform or when Connect fails.
+            bool keptMatches = m_oneTester != null && testerInfo != null
+                && ((testerInfo.Platform == ResultPlatform.Mantis && m_oneTester is TesterCicada.MantisCom)
+                    || ((testerInfo.Platform == ResultPlatform.LinkIQ || testerInfo.Platform == ResultPlatform.LinkIQDuo)
+                        && m_oneTester is TesterArroyo.RalriTixunication));
+            ITester testerCom = (keptMatches ? m_oneTester : GetTester(testerInfo));
+            m_oneTester = null;
             if (testerCom == null || testerCom.Connect(testerInfo) == false) { return null; }
             return testerCom;
         }
