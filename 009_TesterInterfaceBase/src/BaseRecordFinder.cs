@@ -247,7 +247,7 @@ namespace TesterInterfaceBase
                     // base set. The inner loop then ends because tRef is null.
                     if (findIsBase)
                     {
-                        m_baseRecordDict.Add(keys[i], tRef);
+                        m_baseRecordDict[keys[i]] = tRef;
                         tRef = null;
                         foundBaseRecords = true;
                         break;
@@ -257,7 +257,7 @@ namespace TesterInterfaceBase
                     // on to be compared with the rest.
                     if (findDerivedBase)
                     {
-                        m_baseRecordDict.Add(keys[j], recRef);
+                        m_baseRecordDict[keys[j]] = recRef;
                         m_recordDict.Remove(keys[j]);
                         foundBaseRecords = true;
                         continue;
@@ -292,7 +292,8 @@ namespace TesterInterfaceBase
                             // The pair counts as related only when the two share at least one test
                             // type.
                             RelatedResultTestReferences relatedRecList = new RelatedResultTestReferences(keys[i], keys[j], duplicateTypes);
-                            m_relatedRecordsList.Add(relatedRecList);
+                            if (!m_relatedRecordsList.Any(r => (r.Key1 == keys[i] && r.Key2 == keys[j]) || (r.Key1 == keys[j] && r.Key2 == keys[i])))
+                                m_relatedRecordsList.Add(relatedRecList);
 
                             related.Add(keys[i], tRef);
                             tRef = null;
