@@ -246,8 +246,8 @@ namespace TesterInterfaceBase
 			// see how best to update the best fit
 			UpdateMode mode = HowToUpdate( series, idxFirst, idxLast );
 
-			// Each combined case keeps only the first step's result in doneSums. If the first step
-			// touched no valid point, the second step is skipped and the fit is reset below.
+			// Each combined case keeps only the first step's result in doneSums. An incremental
+			// update that touches no valid point keeps the existing fit.
 			switch ( mode)
 			{
 				// do a full range calculation
@@ -277,8 +277,6 @@ namespace TesterInterfaceBase
 					doneSums = AddPointsToBestFit( series, idxFirst, m_firstIndex - 1 );
 					// The second step's return value is ignored, so an end with no valid points
 					// does not invalidate the fit.
-					if ( !doneSums )
-						break;
 					AddPointsToBestFit( series, m_lastIndex + 1, idxLast );
 					break;
 				}
@@ -298,8 +296,6 @@ namespace TesterInterfaceBase
 				case UpdateMode.ShrinkBeginEnd :
 				{
 					doneSums = DelPointsFromBestFit( series, m_firstIndex, idxFirst - 1 );
-					if ( !doneSums )
-						break;
 					DelPointsFromBestFit( series, idxLast + 1, m_lastIndex );
 					break;
 				}
@@ -307,8 +303,6 @@ namespace TesterInterfaceBase
 				case UpdateMode.ExpandBeginShrinkEnd :
 				{
 					doneSums = AddPointsToBestFit( series, idxFirst, m_firstIndex - 1 );
-					if ( !doneSums )
-						break;
 					DelPointsFromBestFit( series, idxLast + 1, m_lastIndex );
 					break;
 				}
@@ -316,8 +310,6 @@ namespace TesterInterfaceBase
 				case UpdateMode.ShrinkBeginExpandEnd :
 				{
 					doneSums = DelPointsFromBestFit( series, m_firstIndex, idxFirst - 1 );
-					if ( !doneSums )
-						break;
 					AddPointsToBestFit( series, m_lastIndex + 1, idxLast );
 					break;
 				}
@@ -329,7 +321,7 @@ namespace TesterInterfaceBase
 			}
 
 			// no more calculation necessary 
-			if ( doneSums && m_n > 5 )
+			if ( ( doneSums || mode != UpdateMode.Recalculate ) && m_n > 5 )
 			{
 				// calculate the slope
 				m_slope = ( m_n * m_sumXY - m_sumX * m_sumY ) / ( m_n * m_sumX2 - m_sumX * m_sumX );
@@ -356,7 +348,7 @@ namespace TesterInterfaceBase
 				// half the steps cross for random scatter, while few cross when a straight line
 				// fits curved data.
 				int n = 0;
-				double previousDy = 0;
+				double previousDy = Double.NaN;
 				// calculate the residuals
 				double sumDy2 = 0;
 				for ( int i = m_firstIndex; i <= m_lastIndex; i++ )
@@ -364,6 +356,8 @@ namespace TesterInterfaceBase
 					double y = series.GetY( i );
 					double bfY = ( m_slope * series.GetX( i ) ) + m_offset;
 					double thisDy = y - bfY;
+					if ( Double.IsNaN( thisDy ) )
+						continue;
 					// compute residual crossovers 
 					if ( i > m_firstIndex )
 					{
