@@ -61,8 +61,8 @@ namespace TesterInterfaceBase
     }
 
     /// <summary>
-    /// Writes Count as an Int32, but Deserialize reads it back as an Int16. Serialize and
-    /// Deserialize therefore do not round-trip the same layout.
+    /// Writes Count as an Int16 followed by two header strings, the same layout that
+    /// Deserialize reads back.
     /// </summary>
     public virtual SerializeStatus Serialize(BinaryWriter writer)
     {
@@ -70,7 +70,9 @@ namespace TesterInterfaceBase
         return SerializeStatus.InternalError;
       try
       {
-        writer.Write(this.Count);
+        writer.Write((short) this.Count);
+        for (int index = 0; index < 2; ++index)
+          writer.Write(string.Empty);
         // Count must not exceed lstTesterData.Count. An index past the end throws, and the catch
         // reports that as StreamError.
         for (int index = 0; index < this.Count; ++index)
