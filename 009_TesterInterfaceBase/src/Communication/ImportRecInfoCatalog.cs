@@ -309,6 +309,7 @@ namespace TesterInterfaceBase.Communication
         public void Clear()
         {
             m_importRecInfoList.Clear();
+            m_currentRecIdx = -1;
         }
 
         public string RecordSourceName
@@ -455,7 +456,7 @@ namespace TesterInterfaceBase.Communication
             // Find the first selected record if we are only importing selected records
             if (mode == ImportingMode.SelectedRecs)
             {
-                for (; iStart < m_importRecInfoList.Count; iStart++)
+                for (iStart = Math.Max(iStart, 0); iStart < m_importRecInfoList.Count; iStart++)
                 {
                     if (m_importRecInfoList[iStart].Selected)
                         break;
@@ -507,7 +508,7 @@ namespace TesterInterfaceBase.Communication
             else if(queueRecords > 0)
             {
                 // set end of batch by number of records
-                nextBatch.EndIndex += queueRecords;
+                nextBatch.EndIndex = Math.Min(nextBatch.EndIndex + queueRecords - 1, m_importRecInfoList.Count - 1);
             }
 
             return nextBatch;
