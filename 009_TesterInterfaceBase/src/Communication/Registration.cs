@@ -270,17 +270,14 @@ namespace TesterInterfaceBase.Communication
         public bool NotAttempted { get { return this.ReadDeviceInfoNotAttempted || this.RegisterNotAttempted; } }
         
         /// <summary>
-        /// Returns false when there are no unregistered devices; throws if the service answer was
-        /// never stored.
+        /// Returns false when there are no unregistered devices or no service answer was stored.
         /// </summary>
         public bool AllUnregistredDevicesRegistered
         {
             get
             {
-                if (!this.DevicesToRegister)
+                if (!this.DevicesToRegister || this.m_regInfo == null)
                     return false;
-                // m_regInfo is null after any failed request, so callers should check
-                // RegisterRequestSuccess first.
                 foreach (RegInfo regInfo in this.m_regInfo)
                 {
                     if (!regInfo.IsRegistered)
@@ -298,7 +295,7 @@ namespace TesterInterfaceBase.Communication
         {
             get
             {
-                if (!this.DevicesToRegister)
+                if (!this.DevicesToRegister || this.m_regInfo == null)
                     return false;
                 bool haveRegistered = false;
                 bool haveUnregistered = false;
@@ -317,7 +314,7 @@ namespace TesterInterfaceBase.Communication
         {
             get
             {
-                if (this.DevicesToRegister)
+                if (this.DevicesToRegister && this.m_regInfo != null)
                 {
                     foreach (RegInfo regInfo in this.m_regInfo)
                     {
