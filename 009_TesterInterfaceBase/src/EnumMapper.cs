@@ -194,6 +194,9 @@ namespace TesterInterfaceBase
                 case TestID.PowerEnd2:
                 case TestID.OtdrEnd1:
                 case TestID.OtdrEnd2:
+                case TestID.OtdrEnd1Span:
+                case TestID.OtdrEnd2Span:
+                case TestID.OtdrBidirAvgSpan:
                 case TestID.OtdrBidirAvgTable:
                 case TestID.ChannelMap:
                 case TestID.ImageEnd1:
