@@ -84,9 +84,8 @@ namespace TesterInterfaceBase
                     ThreadErrorSys.DisplayAllDelegate dispAllDelegate,
                     ErrDisplayOptions options)
         {
-            // A new object per call gives every caller its own lock, so the dictionary is not
-            // shielded from concurrent access.
-            lock (new object()) // for the case it is being used to clear multiple threads from several threads
+            // All callers lock the shared dictionary, so changes to it are serialised.
+            lock (m_threadErrSystems) // for the case it is being used to clear multiple threads from several threads
             {
                 if (m_threadErrSystems.ContainsKey(Thread.CurrentThread))
                 {
@@ -160,8 +159,8 @@ namespace TesterInterfaceBase
         //***************************************************************************
         public static void ClearErrors()
         {
-            // As in StartNewFunction, a new lock object does not serialise callers.
-            lock (new object()) // for the case it is being used to clear multiple threads from several threads
+            // As in StartNewFunction, the shared dictionary is the lock, which serialises callers.
+            lock (m_threadErrSystems) // for the case it is being used to clear multiple threads from several threads
             {
                 m_threadErrSystems.Remove(Thread.CurrentThread);
             }
@@ -243,40 +242,64 @@ namespace TesterInterfaceBase
         {
             // the locking should be reentrant
             LockForDisplaying();
-            ThreadErrorSys tSys = GetThreadErrSys();
-            int response = (tSys != null) ? (int)tSys.Display(id, severity, displayDetail, logMsg) : (int)ErrResponse.NoResponse;
-            RemoveDisplayLock();
-            return (ErrResponse)response;
+            try
+            {
+                ThreadErrorSys tSys = GetThreadErrSys();
+                int response = (tSys != null) ? (int)tSys.Display(id, severity, displayDetail, logMsg) : (int)ErrResponse.NoResponse;
+                return (ErrResponse)response;
+            }
+            finally
+            {
+                RemoveDisplayLock();
+            }
         }
 
         public static ErrResponse Display(ErrorID id, ErrSeverity severity, string logMsg)
         {
             // the locking should be reentrant
             LockForDisplaying();
-            ThreadErrorSys tSys = GetThreadErrSys();
-            int response = (tSys != null) ? (int)tSys.Display(id, severity, "", logMsg) : (int)ErrResponse.NoResponse;
-            RemoveDisplayLock();
-            return (ErrResponse)response;
+            try
+            {
+                ThreadErrorSys tSys = GetThreadErrSys();
+                int response = (tSys != null) ? (int)tSys.Display(id, severity, "", logMsg) : (int)ErrResponse.NoResponse;
+                return (ErrResponse)response;
+            }
+            finally
+            {
+                RemoveDisplayLock();
+            }
         }
 
         public static ErrResponse Display(ErrorID errID)
         {
             // the locking should be reentrant
             LockForDisplaying();
-            ThreadErrorSys tSys = GetThreadErrSys();
-            int response = (tSys != null) ? (int)tSys.Display(errID) : (int)ErrResponse.NoResponse;
-            RemoveDisplayLock();
-            return (ErrResponse)response;
+            try
+            {
+                ThreadErrorSys tSys = GetThreadErrSys();
+                int response = (tSys != null) ? (int)tSys.Display(errID) : (int)ErrResponse.NoResponse;
+                return (ErrResponse)response;
+            }
+            finally
+            {
+                RemoveDisplayLock();
+            }
         }
 
         public static ErrResponse Display(Error error, string logMsg)
         {
             // the locking should be reentrant
             LockForDisplaying();
-            ThreadErrorSys tSys = GetThreadErrSys();
-            int response = (tSys != null) ? (int)tSys.Display(error, logMsg) : (int)ErrResponse.NoResponse;
-            RemoveDisplayLock();
-            return (ErrResponse)response;
+            try
+            {
+                ThreadErrorSys tSys = GetThreadErrSys();
+                int response = (tSys != null) ? (int)tSys.Display(error, logMsg) : (int)ErrResponse.NoResponse;
+                return (ErrResponse)response;
+            }
+            finally
+            {
+                RemoveDisplayLock();
+            }
         }
 
         //***************************************************************************
@@ -291,10 +314,16 @@ namespace TesterInterfaceBase
         {
             // the locking should be reentrant
             LockForDisplaying();
-            ThreadErrorSys tSys = GetThreadErrSys();
-            int response = (tSys != null) ? (int)tSys.DisplayLastError() : (int)ErrResponse.NoResponse;
-            RemoveDisplayLock();
-            return (ErrResponse)response;
+            try
+            {
+                ThreadErrorSys tSys = GetThreadErrSys();
+                int response = (tSys != null) ? (int)tSys.DisplayLastError() : (int)ErrResponse.NoResponse;
+                return (ErrResponse)response;
+            }
+            finally
+            {
+                RemoveDisplayLock();
+            }
         }
 
 
@@ -309,12 +338,18 @@ namespace TesterInterfaceBase
         {
             // the locking should be reentrant
             LockForDisplaying();
-            ThreadErrorSys tSys = GetThreadErrSys();
-            if (tSys != null)
+            try
             {
-                tSys.DisplayAllDeferedErrors();
+                ThreadErrorSys tSys = GetThreadErrSys();
+                if (tSys != null)
+                {
+                    tSys.DisplayAllDeferedErrors();
+                }
             }
-            RemoveDisplayLock();
+            finally
+            {
+                RemoveDisplayLock();
+            }
         }
 
         //***************************************************************************
