@@ -229,11 +229,16 @@ namespace TesterInterfaceBase
     // insert events in between :
     public void InsertEvent(int i, MergedEvent mapEvent)
     {
-      // An index equal to Count appends. Launch, tail and hidden group indices are not shifted, so
-      // inserting before them leaves them stale.
+      // An index equal to Count appends. Launch, tail and hidden group indices at or after the
+      // insert are shifted by one.
       if (mapEvent == null || i < 0 || i > m_mapEvents.Count)
         return;
       m_mapEvents.Insert(i, new EventMapEvent(mapEvent));
+      AdjustHiddenGroupsForAddedEvent(i);
+      if (m_launchEventIdx >= i)
+        m_launchEventIdx++;
+      if (m_tailEventIdx >= i)
+        m_tailEventIdx++;
     }
 
     public void AddHiddenGroup(int firstEventIdx, int lastEventIdx)
@@ -938,6 +943,11 @@ namespace TesterInterfaceBase
         if (idx == -1)
           return;
         m_mapEvents.Insert(idx, modifiedEvent);
+        AdjustHiddenGroupsForAddedEvent(idx);
+        if (m_launchEventIdx >= idx)
+          m_launchEventIdx++;
+        if (m_tailEventIdx >= idx)
+          m_tailEventIdx++;
       }
       else
         m_mapEvents[idx] = modifiedEvent;
