@@ -40,9 +40,9 @@ namespace TesterInterfaceBase
         {
             if (brief.TestType == TestID.FaultMap)
             {
-                // Assumes the first measurement exists. A brief generated with a null table has
-                // none, and this line throws on it.
-                SingleMeasurement measure = brief.WorstMeasurements[0];
+                // A brief generated with a null table has no measurements, and null is returned
+                // for it.
+                SingleMeasurement measure = brief.WorstMeasurements.Count > 0 ? brief.WorstMeasurements[0] : null;
                 if (measure != null)
                 {
                     return measure.Measured;
