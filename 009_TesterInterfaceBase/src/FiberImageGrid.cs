@@ -52,6 +52,9 @@ namespace TesterInterfaceBase
         {
             m_zoneRings = zoneRings;
             m_imageSizePixels = imageSizePixels;
+            m_font = new Font(FontFamily.GenericSansSerif, 6.0f);
+            m_gridPen = Pens.DimGray;
+            m_textBrush = Brushes.Black;
             // Reads from zoneRings before the null check below, so a null argument throws here and
             // that check never guards anything.
             m_centerPixels = zoneRings.CenterPixels;
@@ -124,8 +127,12 @@ namespace TesterInterfaceBase
             int ticLabelMargin = (int)((1 * m_pixelsPerMicron * scale) + 0.5f);
             // The already rounded pixel step is scaled and rounded again, so tick positions can
             // drift slightly from exact micron spacing far from the centre. If this rounds to 0,
-            // the loop below never advances.
+            // no ticks are drawn.
             int gridSize = (int)((m_gridSizePixels * scale) + 0.5f);
+            if (gridSize <= 0)
+            {
+                return;
+            }
             int gridSizeMicron = m_gridSizeMicron;
             // Steps outward from the centre in both directions at once, bounded by half the width.
             // This assumes the centre is near the middle; ticks past an edge are clipped by the
@@ -223,6 +230,10 @@ namespace TesterInterfaceBase
             int ticSize = (int)((2 * m_pixelsPerMicron * scale) + 0.5f);
             int ticLabelMargin = (int)((1 * m_pixelsPerMicron * scale) + 0.5f);
             int gridSize = (int)((m_gridSizePixels * scale) + 0.5f);
+            if (gridSize <= 0)
+            {
+                return;
+            }
             int gridSizeMicron = m_gridSizeMicron;
             bool alternateOutputFlip = false;
             for (int i = gridSize; i < (imageWidth / 2); i += gridSize)
