@@ -27,11 +27,12 @@ namespace TesterInterfaceBase
         {
             set
             {
-                // The stream is disposed right after decoding. GDI+ images normally need their
-                // source stream kept open for their lifetime, so later use of this image may fail.
+                // The stream is disposed right after decoding. The decoded image is copied into a
+                // bitmap that does not depend on the source stream.
                 using (MemoryStream ms = new MemoryStream(value))
+                using (Image decoded = Image.FromStream(ms))
                 {
-                    m_image = Image.FromStream(ms);
+                    m_image = new Bitmap(decoded);
                 }
             }
         }
