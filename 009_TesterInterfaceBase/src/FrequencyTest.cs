@@ -138,7 +138,7 @@ namespace TesterInterfaceBase
         public SingleMeasurement GetWorstMarginMeasurement()
         {
             SingleMeasurement worst = null;
-            foreach (FreqTestPairMsmts msmtSet in m_pairMsmtSets)
+            foreach (FreqTestPairMsmts msmtSet in m_pairMsmtSets ?? new FreqTestPairMsmts[0])
             {
                 SingleMeasurement sm = msmtSet.WorstMarginMeasurement;
                 if (sm != null)
@@ -162,7 +162,7 @@ namespace TesterInterfaceBase
             SingleMeasurement worstPass = null;
             SingleMeasurement worstFail = null;
             SingleMeasurement worst;
-            for (int i = 0; i < m_pairMsmtSets.Length; ++i)
+            for (int i = 0; m_pairMsmtSets != null && i < m_pairMsmtSets.Length; ++i)
             {
                 SingleMeasurement sm = m_pairMsmtSets[i].GetMeasurement(end, worstMargin);
                 if (sm != null && sm.Measured != null && sm.Measured.Qualify == MeasParam.ValueQualify.Good)
@@ -236,7 +236,7 @@ namespace TesterInterfaceBase
         {
             get
             {
-                foreach (FreqTestPairMsmts msmtSet in m_pairMsmtSets)
+                foreach (FreqTestPairMsmts msmtSet in m_pairMsmtSets ?? new FreqTestPairMsmts[0])
                 {
                     if (msmtSet.HasRemoteMeasurement)
                     {
