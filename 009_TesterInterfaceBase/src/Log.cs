@@ -25,8 +25,8 @@ namespace TesterInterfaceBase
         private static Object m_lockObj = new Object();
 
         /// <summary>
-        /// Neither this dictionary nor the file is guarded by m_lockObj, so use from several
-        /// threads is not serialised.
+        /// This dictionary is guarded by m_lockObj; the file is not, so writes from several
+        /// threads are not serialised.
         /// </summary>
         private static Dictionary<Thread, ContextStack> m_threadContexts = new Dictionary<Thread, ContextStack>();
 
@@ -64,11 +64,14 @@ namespace TesterInterfaceBase
         static private ContextStack GetContextStackForCurrentThread()
         {
             // Creates the stack on first use, so callers never get null here.
-            if (!m_threadContexts.ContainsKey(Thread.CurrentThread))
+            lock (m_lockObj)
             {
-                m_threadContexts.Add(Thread.CurrentThread, new ContextStack());
+                if (!m_threadContexts.ContainsKey(Thread.CurrentThread))
+                {
+                    m_threadContexts.Add(Thread.CurrentThread, new ContextStack());
+                }
+                return m_threadContexts[Thread.CurrentThread];
             }
-            return m_threadContexts[Thread.CurrentThread];
         }
 
         /// <summary>
