@@ -198,7 +198,7 @@ namespace TesterInterfaceBase
                 return true;
             if (elementTag == CONTEXT_TAG)
             {
-                LogContext childContext = AddChildContext(elementText);
+                LogContext childContext = AddChildContext(elementText) ?? new LogContext(elementText);
                 if (!childContext.Read(reader))
                     return false;
             }
