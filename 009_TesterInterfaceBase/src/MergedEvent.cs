@@ -38,8 +38,8 @@ namespace TesterInterfaceBase
 		{
 			if (toCopy != null)
 			{
-				// Assumes the source has a location; a null location throws here.
-				m_mergedEventLoc = (MeasParam) toCopy.m_mergedEventLoc.Clone();
+				// Copies the location when the source has one.
+				m_mergedEventLoc = (toCopy.m_mergedEventLoc != null) ? (MeasParam) toCopy.m_mergedEventLoc.Clone() : null;
 				m_eventType = toCopy.m_eventType;
 				m_splitterRatio = toCopy.m_splitterRatio;
 				m_status = toCopy.m_status;
@@ -588,7 +588,8 @@ namespace TesterInterfaceBase
 				double tol = tolPct * loc + tolFloor;
 
 				// compare with event loc
-				if (loc >= (m_mergedEventLoc.Value - tol) &&
+				if (m_mergedEventLoc != null &&
+					loc >= (m_mergedEventLoc.Value - tol) &&
 					loc <= (m_mergedEventLoc.Value + tol))
 				{
 					return true;
