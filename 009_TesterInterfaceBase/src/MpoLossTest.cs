@@ -774,10 +774,13 @@ namespace TesterInterfaceBase
                 int wlIdx = m_wavelengths.GetWavelengthIndex(wl);
                 if (wlIdx != -1)
                 {
-                    // wavelength (i.e. lossMsmt) already exists in list
-                    // -> update msmt info
-                    if (wlIdx < lossMsmts.Count)
-                        lossMsmts[wlIdx] = lossMsmt;
+                    // wavelength already exists in shared list
+                    // -> update this fiber's msmt info, or insert it in wavelength order
+                    int fiberIdx = lossMsmts.FindIndex(m => m != null && Math.Abs(m.Wavelength - wl) < 0.1f);
+                    if (fiberIdx != -1)
+                        lossMsmts[fiberIdx] = lossMsmt;
+                    else
+                        lossMsmts.Insert(lossMsmts.Count(m => m != null && m.Wavelength < wl), lossMsmt);
                 }
                 else
                 {
