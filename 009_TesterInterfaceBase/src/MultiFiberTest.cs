@@ -130,6 +130,9 @@ namespace TesterInterfaceBase
               }
           }
 
+          if (msmt == null)
+              return;
+
           float wl = msmt.Wavelength;
           m_wavelengths.AddWavelength(wl);         
       }
