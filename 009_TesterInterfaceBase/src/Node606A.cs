@@ -785,7 +785,7 @@ namespace TesterInterfaceBase
         //-----------------------------------------------------------------------------------------
         public static bool operator !=(Param a, Param b) { return !(a == b); }
         //-----------------------------------------------------------------------------------------
-        public override bool Equals(System.Object o) { return true; }
+        public override bool Equals(System.Object o) { return (this == (o as Param)); }
         //-----------------------------------------------------------------------------------------
         public override int GetHashCode() { return 0; }
 
