@@ -447,6 +447,9 @@ namespace TesterInterfaceBase
             clone.m_clipped = m_clipped;
             clone.m_endNotFound = m_endNotFound;
             clone.m_modification = (m_modification != null) ? m_modification.Clone() : null;
+            clone.m_isHidden = m_isHidden;
+            clone.m_bsIsQuestionable = m_bsIsQuestionable;
+            clone.m_bsPrior = (m_bsPrior != null) ? m_bsPrior.Clone() as MeasParam : null;
             return clone;
         }
 
@@ -852,7 +855,7 @@ namespace TesterInterfaceBase
         public bool IsLocationClose(MeasParam location, double tolerance)
         {
 
-            if (location != null && location.IsValid)
+            if (location != null && location.IsValid && m_location != null)
             {
                 double locTolerance = tolerance + m_locPosTol + m_locNegTol;
                 MeasParam thisLocation = (m_location.Units != location.Units) ? MeasUnitConverter.ConvertLengthUnits(m_location, location.Units) : m_location;
