@@ -522,6 +522,7 @@ namespace TesterInterfaceBase
                 return -1;
             }
             double smallestDist = Double.NaN;
+            int closestIdx = -1;
             for (int eventIdx = 0; eventIdx < EventCount; ++eventIdx)
             {
                 MergedEventBidirAvg mergedEvent = GetMergedEvent(eventIdx);
@@ -537,11 +538,12 @@ namespace TesterInterfaceBase
                     if (Double.IsNaN(smallestDist) || (dist < smallestDist))
                     {
                         smallestDist = dist;
+                        closestIdx = eventIdx;
                     }
                     else
                     {
-                        // The distance grew,so the last index was the closest
-                        return eventIdx - 1;
+                        // The distance grew,so the last valid index was the closest
+                        return closestIdx;
                     }
                 }
             }
@@ -549,8 +551,8 @@ namespace TesterInterfaceBase
             {
                 return -1;
             }
-            // The distance kept shrinking to the end, so the last event is taken as the closest.
-            return EventCount - 1;     // Max index if we got a distance, but never found it larger
+            // The distance kept shrinking to the end, so the last valid event is taken as the closest.
+            return closestIdx;     // Last valid index if we got a distance, but never found it larger
         }
 
         #endregion
