@@ -39,18 +39,19 @@ namespace TesterInterfaceBase
         }
 
         /// <summary>
-        /// Wavelength segments are cloned one by one, but the sorted wavelength list is shared with
-        /// the clone, not copied.
+        /// Wavelength segments are cloned one by one, and the clone gets its own sorted wavelength
+        /// list built from them.
         /// </summary>
         public OtdrEndSegment Clone()
         {
             OtdrEndSegment clone = new OtdrEndSegment();
             clone.Location = m_location.Clone();
-            clone.m_wavelengths = m_wavelengths;
+            clone.m_wavelengths = new SortedWavelengthList();
 
             foreach (OtdrWavelengthSegment currWl in m_wlData)
             {
                 clone.m_wlData.Add(currWl.Clone());
+                clone.m_wavelengths.AddWavelength(currWl.Wavelength);
             }
 
             return clone;
