@@ -120,10 +120,11 @@ namespace TesterInterfaceBase
 
             if (m_location != null)
             {
+                MeasParam tolerance = ToleranceParam;
                 m_location = MeasUnitConverter.ConvertLengthUnits(m_location, units);
-                // ToleranceParam is read after m_location is reassigned, so it carries the new
+                // ToleranceParam is read before m_location is reassigned, so it carries the old
                 // units; the tolerance value is still in the old units and is converted here.
-                MeasParam convertedTolerance = MeasUnitConverter.ConvertLengthUnits(ToleranceParam, units);
+                MeasParam convertedTolerance = MeasUnitConverter.ConvertLengthUnits(tolerance, units);
                 m_tolerance = (convertedTolerance != null) ? convertedTolerance.Value : 0.0;
             }
         }
