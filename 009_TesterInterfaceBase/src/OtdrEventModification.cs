@@ -221,11 +221,10 @@ namespace TesterInterfaceBase
         /// </summary>
         public static OtdrEventModification UndoModification(OtdrEventModification mod)
         {
-            // A null mod gives null. The source's OriginatingLocation is dereferenced without a
-            // null check.
+            // A null mod gives null. A null originating location stays null in the undo mod.
             if (mod != null)
                 return new OtdrEventModification() { ModifyType = ModType.UndoModification,
-                    OriginatingLocation = mod.OriginatingLocation.Clone(),
+                    OriginatingLocation = (mod.OriginatingLocation != null) ? mod.OriginatingLocation.Clone() : null,
                     Location = (mod.Location != null) ? mod.Location.Clone() as MeasParam : null,
                     Wavelength = mod.Wavelength,
                     End = mod.End
@@ -369,7 +368,7 @@ namespace TesterInterfaceBase
         /// Location of event start, which is when the reflective event starts or when
         /// non-reflective events starts to the right of its fron t transition.
         /// </summary>
-        public MeasParam Location { get { return (m_originatingLocation != null) ? m_originatingLocation.LocParam : null; } set { m_originatingLocation.LocParam = value; } }
+        public MeasParam Location { get { return (m_originatingLocation != null) ? m_originatingLocation.LocParam : null; } set { if (m_originatingLocation != null) m_originatingLocation.LocParam = value; } }
 
         /// <summary>
         /// Location end, allowed to determine how to compare events by allowed tolerance values
@@ -537,8 +536,8 @@ namespace TesterInterfaceBase
             if ((IsAddtionModifyType && eventTypeToChangeTo != m_eventType) || splitterRatio != m_splitterRatio)
             {
                 m_modType = ModType.ChangeType;
-                // The requested type is stored in the Original fields, while EventTypeNew keeps
-                // its old value.
+                // The given type (the existing event's, as the caller passes it) is stored in the
+                // Original fields, while EventTypeNew keeps the type this mod adds.
                 m_eventTypeOriginal = eventTypeToChangeTo;
                 m_splitterRatioOriginal = splitterRatio;
                 if (!String.IsNullOrEmpty(note) && note != m_note)
@@ -634,11 +633,13 @@ namespace TesterInterfaceBase
             else if (reader != null)
             {
                 MeasParam pLocationParam = null;
-                // The old location param is read only to move the stream past it. The location is
-                // reset to defaults, so the old position is not kept.
+                // The old location param is read and kept as the position of a location that
+                // otherwise has defaults.
                 PackUnpack(ref pLocationParam, ref status, writer, reader);
                 // create new with defaults, overwrite with serializer if needed.
                 m_originatingLocation = new OtdrEventModLocation();
+                if (pLocationParam != null)
+                    m_originatingLocation.LocParam = pLocationParam;
 
             }
 
