@@ -30,7 +30,7 @@ namespace TesterInterfaceBase
         {
             OtdrEventModificationCollection otdrEventModCollection = new OtdrEventModificationCollection();
             foreach (var mod in m_modifications)
-                otdrEventModCollection.AddOrReplaceModification(mod.Clone());
+                otdrEventModCollection.m_modifications.Add(mod.Clone());
 
             return otdrEventModCollection;
         }
