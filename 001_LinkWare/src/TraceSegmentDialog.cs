@@ -359,7 +359,7 @@ namespace LinkWare
             else
             {
                 nextIdx = m_eventTable.FindNextEventIndex(currentLoc.Value);
-                if (nextIdx > m_lastEventIdx)
+                if (nextIdx == -1 || nextIdx > m_lastEventIdx)
                     nextIdx = m_firstEventIdx;
             }
             if (nextIdx != -1)

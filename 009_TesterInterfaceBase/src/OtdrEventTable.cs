@@ -267,9 +267,11 @@ namespace TesterInterfaceBase
                     // 1 + 2.5 gives a window of plus or minus 3.5.
                     localTolerance += m_events[eventIndex].LocationToleranceValue;
                 }
-				// The location is compared in its own units here, while FindClosestEventIndex
+				// The location is converted to the event's units here, as FindClosestEventIndex
 				// compared in the table's units.
-				if (evtLoc >= location.Value - localTolerance && evtLoc <= location.Value + localTolerance)
+				MeasParam evtUnitsLocation = location.Units != m_events[eventIndex].Location.Units ?
+					MeasUnitConverter.ConvertLengthUnits(location, m_events[eventIndex].Location.Units) : location;
+				if (evtLoc >= evtUnitsLocation.Value - localTolerance && evtLoc <= evtUnitsLocation.Value + localTolerance)
 				{
 					return eventIndex;
 				}
@@ -306,6 +308,7 @@ namespace TesterInterfaceBase
 		{
 			// Holds the smallest distance found so far, not a location, despite the name.
 			double prevClosestLocation = Double.NaN;
+			int closestIndex = -1;
 			if (location != null && location.IsValid)
 			{
 				// Convert location to event units.
@@ -335,13 +338,13 @@ namespace TesterInterfaceBase
 						if (Double.IsNaN(prevClosestLocation) || evtDiff < prevClosestLocation)
 						{
 							prevClosestLocation = evtDiff;
+							closestIndex = index;
 						}
 						else
 						{
 							// Stops at the first event farther than the previous best, which is
-							// only the true minimum when locations ascend; index - 1 can point at
-							// a skipped event if invalid ones sit between.
-							return index - 1;
+							// only the true minimum when locations ascend.
+							return closestIndex;
 						}
 					}
 				}
@@ -352,9 +355,9 @@ namespace TesterInterfaceBase
 			}
 			else
 			{
-				// Distances kept shrinking to the end, so the last entry is reported, even if it
-				// is an invalid-location event.
-				return m_events.Count - 1;
+				// Distances kept shrinking to the end, so the last valid-location event is
+				// reported.
+				return closestIndex;
 			} 
 		}
 
@@ -372,9 +375,9 @@ namespace TesterInterfaceBase
                 }
             }
 
-            // Returns 0, not -1, when nothing lies beyond the location, so FindNextEvent then
-            // yields the first event.
-            return 0;
+            // Returns -1 when nothing lies beyond the location, so FindNextEvent then
+            // yields null.
+            return -1;
         }
 
         public OtdrEvent FindNextEvent(double location)
