@@ -67,9 +67,9 @@ namespace TesterInterfaceBase
 
             m_overallResults.Length = new MeasParam(0, m_length, m_lengthUnits, InMeters ? 1 : 0);
             m_overallResults.Loss = loss;
-            // Here the coefficient is labelled in dB, whereas AnalyzeFullTrace labels the same
-            // calculation dB/km.
-            m_overallResults.AttnCoeff = new MeasParam(0, m_attnCoeff, MeasUnits.Db, 2);
+            // Here the coefficient is labelled dB/km, as AnalyzeFullTrace labels the same
+            // calculation.
+            m_overallResults.AttnCoeff = new MeasParam(0, m_attnCoeff, MeasUnits.DbPerKm, 2);
         }
 
         /// <summary>
@@ -82,6 +82,7 @@ namespace TesterInterfaceBase
             m_length = double.NaN;
             m_loss = double.NaN;
             m_attnCoeff = double.NaN;
+            m_lengthUnits = et.IsInMeters ? MeasUnits.Meters : MeasUnits.Feet;
             OtdrEvent launch = et.LaunchOrPortEvent;
             OtdrEvent tail = et.TailOrEndEvent;
             if (launch != null && tail != null && launch.Backscatter != null && tail.Backscatter != null)
@@ -257,7 +258,7 @@ namespace TesterInterfaceBase
                 while (OtdrEvent.ValidLocation(nextEvent))
                 {
                     nextEvent = et.FindNextEvent(nextEvent.Location.Value);
-                    if (nextEvent != null && !nextEvent.IsHidden)
+                    if (nextEvent != null)
                     {
                         if (!nextEvent.IsHidden)
                         {
