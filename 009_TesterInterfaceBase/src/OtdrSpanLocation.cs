@@ -176,13 +176,12 @@ namespace TesterInterfaceBase
 					// need to get all quantities into the same units
 					if (Start.Units == MeasUnits.Meters)
 					{
-						// The converter's return value is ignored here, so fiberLengthOtherEnd may
-						// stay in the other unit.
-						MeasUnitConverter.ToMeters(fiberLengthOtherEnd);
+						// The converter returns the converted value, which replaces fiberLengthOtherEnd.
+						fiberLengthOtherEnd = MeasUnitConverter.ToMeters(fiberLengthOtherEnd);
 					}
 					else
 					{
-						MeasUnitConverter.ToFeet(fiberLengthOtherEnd);
+						fiberLengthOtherEnd = MeasUnitConverter.ToFeet(fiberLengthOtherEnd);
 					}
 				}
 				MeasParam newStart = fiberLengthOtherEnd - this.Stop;
@@ -207,11 +206,11 @@ namespace TesterInterfaceBase
 					// need to get all quantities into the same units
 					if (Start.Units == MeasUnits.Meters)
 					{
-						MeasUnitConverter.ToMeters(fiberLength);
+						fiberLength = MeasUnitConverter.ToMeters(fiberLength);
 					}
 					else
 					{
-						MeasUnitConverter.ToFeet(fiberLength);
+						fiberLength = MeasUnitConverter.ToFeet(fiberLength);
 					}
 				}
 				// For example, with a length of 1000 and a span of 100 to 250, the result is 750
