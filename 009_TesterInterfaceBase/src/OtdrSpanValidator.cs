@@ -91,7 +91,7 @@ namespace TesterInterfaceBase
 
                         // Mirrors the other end's last trace point into this end's positions, e.g.
                         // end-of-fiber 1000 and last point 1200 give -200.
-                        if( dif > minStart )
+                        if( double.IsNaN(minStart) || dif > minStart )
                             minStart = dif;
                     }
                 }
@@ -128,7 +128,7 @@ namespace TesterInterfaceBase
                         // e.g. end-of-fiber 1000 and first point -50 give 1050.
                         Double dif = el.Value - minX;
 
-                        if( dif < maxStop )
+                        if( double.IsNaN(maxStop) || dif < maxStop )
                             maxStop = dif;
                     }
                 }
