@@ -639,11 +639,11 @@ namespace TesterInterfaceBase
 
         public void AddOverallLength(SingleMeasurement overallLengthMsmt, bool replace=false)
         {
-            // With replace set and a null measurement, reading MeasurementType throws. Only a
+            // With replace set and a null measurement, the stored length is cleared. Only a
             // Length measurement is stored.
             if (overallLengthMsmt != null || replace)
             {
-                if (overallLengthMsmt.MeasurementType != (int)OtdrMsmtType.Length)
+                if (overallLengthMsmt != null && overallLengthMsmt.MeasurementType != (int)OtdrMsmtType.Length)
                     return;
 
                 m_overallLength = overallLengthMsmt;
@@ -787,24 +787,34 @@ namespace TesterInterfaceBase
 
         #region Status
         /// <summary>
-        /// Takes the worse of two wavelengths for both the split and loss statuses, using arrays of
-        /// fixed size two. A third wavelength would overrun these arrays, so this assumes at most
-        /// two. Indexes with no data stay Invalid.
+        /// Takes the worst of the wavelengths for both the split and loss statuses, using arrays of
+        /// at least size two, sized to the wavelength count when there are more. Indexes with no
+        /// data stay Invalid.
         /// </summary>
         public ResultStatus GetNonLossStatus()
         {
-            ResultStatus[] sts = new ResultStatus[2] { ResultStatus.Invalid, ResultStatus.Invalid };
-            ResultStatus[] splitLoss = new ResultStatus[2] { ResultStatus.Invalid, ResultStatus.Invalid };
+            int wlCount = Math.Max(2, GetWavelengthCount());
+            ResultStatus[] sts = new ResultStatus[wlCount];
+            ResultStatus[] splitLoss = new ResultStatus[wlCount];
 
-            for (int i = 0; i < GetWavelengthCount(); i++)
+            for (int i = 0; i < wlCount; i++)
             {
+                sts[i] = ResultStatus.Invalid;
+                splitLoss[i] = ResultStatus.Invalid;
                 OtdrWavelengthData d = GetWavelengthData(i);
                 if (d != null)
                     d.GetSplitLossStatus(out splitLoss[i], out sts[i]);
             }
 
-            ResultStatus splitStatus = sts[0] < sts[1] ? sts[0] : sts[1];
-            ResultStatus lossStatus = splitLoss[0] < splitLoss[1] ? splitLoss[0] : splitLoss[1];
+            ResultStatus splitStatus = sts[0];
+            ResultStatus lossStatus = splitLoss[0];
+            for (int i = 1; i < wlCount; i++)
+            {
+                if (sts[i] < splitStatus)
+                    splitStatus = sts[i];
+                if (splitLoss[i] < lossStatus)
+                    lossStatus = splitLoss[i];
+            }
             // The test's own status replaces the loss status only when it is worse than both
             // per-wavelength minima.
             if (Status < lossStatus && Status < splitStatus)
