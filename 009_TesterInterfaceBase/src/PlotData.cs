@@ -88,11 +88,12 @@ namespace TesterInterfaceBase
         /// <summary>Copy constructor.</summary>
         public PlotData(PlotData copy)
         {
+            m_series = new List<SeriesMeasurement>(2);
             if (copy != null)
             {
-                // The list reference is shared, so adding a series to either object changes both.
-                // A null copy leaves m_series null.
-                m_series = copy.m_series;       // this probably won't copy entire list
+                // The list is copied, so adding a series to either object does not change the other.
+                // The series objects in it are shared. A null copy leaves an empty list.
+                m_series = new List<SeriesMeasurement>(copy.m_series);
                 m_testType = copy.m_testType;
             }
         }
