@@ -285,11 +285,15 @@ namespace TesterInterfaceBase
                 {
                     // AddWavelength returns the sorted position, so the new entry is inserted at
                     // the same index to keep both lists lined up. A wavelength of 0 gives -1, and
-                    // Insert(-1) throws.
+                    // the measurement is then dropped.
                     wlIdx = m_wavelengths.AddWavelength(wl);
                     PowerWlMsmts wlmsmt = new PowerWlMsmts();
                     wlmsmt.AddMsmt(powerMsmt);
-                    if (wlIdx <= m_powerMsmts.Count)
+                    if (wlIdx < 0)
+                    {
+                        // No wavelength entry was made, so no measurement entry is made either.
+                    }
+                    else if (wlIdx <= m_powerMsmts.Count)
                     {
                         m_powerMsmts.Insert(wlIdx, wlmsmt);
                     }
