@@ -115,6 +115,7 @@ namespace SQLiteSpace
             m_sort = "";
             m_filter = "";
             m_colLoaded = false;
+            isNewColumnUpdated = false;
             // SetTbl runs after this line, so a subclass sees an array of the right length. The
             // subclass must put a parameter in every slot, or the loop below fails on a null slot.
             m_items = new SQLiteParameter[ItemCount];
@@ -280,7 +281,7 @@ namespace SQLiteSpace
                 return DbStat.DbBad;
             }
             m_connMem = first_tbl.m_connMem;
-            m_connMem.Disposed += OnConnectionClosed;
+            m_connMem.Disposed += OnMemoryConnectionClosed;
 
             InitTable();
             m_isOpen = true;
@@ -308,6 +309,19 @@ namespace SQLiteSpace
             // A clone does not own its connection, so closing it leaves the shared connection open
             // and reports success.
             if (m_clone) { return true; }
+            // A table opened from another table shares its connections, so only its own state is
+            // cleared and the shared connections stay open.
+            if (!m_mainTbl && m_isOpen)
+            {
+                if (m_conn != null) { m_conn.Disposed -= OnConnectionClosed; }
+                if (m_connMem != null) { m_connMem.Disposed -= OnMemoryConnectionClosed; }
+                m_conn = null;
+                m_connMem = null;
+                m_isOpen = false;
+                m_fastMode = false;
+                m_path = "";
+                return true;
+            }
             if (m_isOpen && m_conn != null && m_conn.State == ConnectionState.Open)
             {
                 if (m_connMem != null && m_connMem.State == ConnectionState.Open) {
@@ -711,8 +725,9 @@ namespace SQLiteSpace
                                 DR.Dispose();
 
                                 // The memory connection is replaced with a fresh one with the file
-                                // attached again. The new connection has no staging table.
+                                // attached again. The staging table is then created on it again.
                                 ReopenMemoryConnection();
+                                if (m_connMem != null) { InsertTable(ref m_connMem); }
                             }
                         }
                         m_colLoaded = true;
