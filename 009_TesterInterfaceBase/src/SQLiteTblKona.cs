@@ -11,8 +11,8 @@ namespace TesterInterfaceBase
         // Derived classes that do database I/O call this function to report database errors to the caller.
         protected override void SetError(SQLiteErrID id, SQLiteErrType type, string detail)
         {
-            // The flag is cleared, not set, on every report.
-            m_error = false;
+            // The flag is set on every report.
+            m_error = true;
 
             // Create application-level error ID and severity based on caller's parameters.
             ErrorID errId = ErrorID.NotSet;
