@@ -136,11 +136,17 @@ namespace TesterInterfaceBase
                 {
                     if (sm != null)
                     {
-                        // The first non-null entry is taken as the starting candidate without
-                        // checking its qualifier.
+                        // The first non-null entry is taken as the starting candidate; an Open
+                        // or NoReflection reading there is returned at once.
                         if (worst == null)
                         {
                             worst = sm;
+                            if (sm.Measured != null &&
+                                (sm.Measured.Qualify == MeasParam.ValueQualify.Open ||
+                                 sm.Measured.Qualify == MeasParam.ValueQualify.NoReflection))
+                            {
+                                return sm;
+                            }
                         }
                         else
                         {
@@ -148,8 +154,7 @@ namespace TesterInterfaceBase
                             if (measParam != null)
                             {
                                 // An Open or NoReflection reading ends the search at once and is
-                                // returned whatever the other pairs hold. This check is never
-                                // applied to the first entry.
+                                // returned whatever the other pairs hold.
                                 if (measParam.Qualify == MeasParam.ValueQualify.Open ||
                                     measParam.Qualify == MeasParam.ValueQualify.NoReflection)
                                 {
