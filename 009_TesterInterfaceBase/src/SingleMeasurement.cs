@@ -185,6 +185,7 @@ namespace TesterInterfaceBase
 				measVal.Precision = 2;
 
 				AddParam(measVal);
+				m_status = this.GetValLimStatus();
  			}
 			else
 			{
@@ -277,12 +278,12 @@ namespace TesterInterfaceBase
 				else if ((marginHi != null) && (marginLo == null))
 				{
 					// No margin low; return high
-					return marginHi;
+					return limitHi;
 				}
 				else
 				{
 					// No margin high; return low
-					return marginLo;
+					return limitLo;
 				}
 			}
 		}
