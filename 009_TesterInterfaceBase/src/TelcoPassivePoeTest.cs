@@ -42,8 +42,8 @@ namespace TesterInterfaceBase
             }
             try
             {
-                // Count is written as a 32-bit int, but Deserialize reads a 16-bit value and then
-                // two header strings, so the two formats do not match.
+                // Count is written as a 32-bit int. Deserialize reads the same bytes as a 16-bit
+                // value and two empty header strings.
                 writer.Write(Count);
                 int n = Count;
                 for (int i = 0; i < n; i++)
