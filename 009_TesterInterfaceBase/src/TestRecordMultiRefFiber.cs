@@ -726,12 +726,13 @@ namespace TesterInterfaceBase
                 {
                     TestRecord trec2 = GetResult2(testType);
                     var iface2 = (trec2 != null) ? trec2.GetFiberLossPowerInterface() : null;
-                    if (iface2 != null)
+                    LossTest lossTestRef2 = (iface2 != null) ? iface2.GetLossTest(end) : null;
+                    if (lossTestRef2 != null)
                     {
                         // The second reference contributes only its first loss measurement, which
-                        // is appended to the primary test. This line assumes the second record
-                        // returns a loss test for the same end.
-                        SingleMeasurement SM = iface2.GetLossTest(end).GetLossMsmt(0);
+                        // is appended to the primary test. Nothing is added when the second record
+                        // holds no loss test for the same end.
+                        SingleMeasurement SM = lossTestRef2.GetLossMsmt(0);
                         returnVal.AddLossMsmt(SM);
                     }
                     var briefs = GetResultBriefRaw();
