@@ -19,9 +19,9 @@ namespace TesterInterfaceBase
 
         public void DisableDisplaying()
         {
-            // Disabling display clears every other option.
+            // Disabling display also disables the summary and clears every other option.
             m_disableDisplay = true;
-            m_ignoreNonViewedErrors = false;
+            m_ignoreNonViewedErrors = true;
             m_disableIgnoreOption = false;
             m_askFirst = false;
             m_allErrorSummary = false;
@@ -204,7 +204,7 @@ namespace TesterInterfaceBase
             // NotDisplayed errors.
             if (error == null || error.Displayed) return ErrResponse.NoResponse;
 
-            if (DisplayDlgate == null)
+            if (DisplayDlgate == null || IsDisplayingDisabled())
                 return ErrResponse.NoResponse;
 
             // If the user has told us to ignore future NonFatal or Warning errors, just
