@@ -93,6 +93,9 @@ namespace TesterInterfaceBase
                 m_tag = "";
             if (m_text == null)
                 m_text = "";
+
+            m_attributes = new List<Attribute>();
+            m_childElements = new List<LogFileElement>();
         }
 
         //***************************************************************
