@@ -75,11 +75,12 @@ namespace TesterInterfaceBase
 
 		public OtdrSpanMeasurements Clone()
 		{
+			MeasParam length = MeasParam.Clone(m_length);
 			MeasParam loss = MeasParam.Clone(m_loss);
 			MeasParam orl = MeasParam.Clone(m_orl);
 			MeasParam attnCoeff = MeasParam.Clone(m_attnCoeff);
-			// m_length is not cloned, so the copy shares the length object with the original.
-			return new OtdrSpanMeasurements(m_wavelength, m_end, m_length, loss, orl, attnCoeff);
+			// All values are cloned, so the copy shares no object with the original.
+			return new OtdrSpanMeasurements(m_wavelength, m_end, length, loss, orl, attnCoeff);
 		}
 
 		public int Wavelength
