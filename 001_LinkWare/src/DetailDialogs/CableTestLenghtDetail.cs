@@ -68,7 +68,7 @@ namespace LinkWare.DetailDialogs
 			TesterInterfaceBase.ResultBrief brief = m_testRecord?.GetBrief();
 			// Only the first entry of the brief is shown.
 			TesterInterfaceBase.TestBrief test = brief?[0];
-			if (test.cableTest != null)
+			if (test?.cableTest != null)
 			{
 				// Assigned before any value is read below, so whatever formatting
 				// GetTesterInfomation applies uses the current settings.
