@@ -40,6 +40,7 @@ namespace LinkWare.DetailDialogs
 			ResultBrief brief = m_testRecord?.GetBrief();
 			// Only the first brief entry is read.
 			TestBrief test = brief?[0];
+			if (test == null) return;
 			ListView lv = lvList;
 			test.telcoPassivePoeTest.NumberFormat = MySettings.NumberFormat;
 			if (!string.IsNullOrEmpty(test?.telcoPassivePoeTest?.GetTesterInfomation("Telco")))
