@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -1748,7 +1749,7 @@ namespace LinkWare {
 					.Find(item => item.Label == "rxRate");
 
 			if (signalStrengthData != null) {
-				// Samples are a comma list parsed with the current culture. Sample i is plotted at
+				// Samples are a comma list of dot-decimal numbers. Sample i is plotted at
 				// x = i, and the title shows the last sample.
 				string[] signalValues = signalStrengthData.Value.Split(',');
 				double maxX = signalValues.Length - 1;
@@ -1757,7 +1758,7 @@ namespace LinkWare {
 				 var pointPairList = new PointPairList();
 
 				for (int i = 0; i < signalValues.Length; i++) {
-					pointPairList.Add(i, System.Convert.ToDouble(signalValues[i]));
+					pointPairList.Add(i, System.Convert.ToDouble(signalValues[i], CultureInfo.InvariantCulture));
 				}
 
 				ssGraph.Title = TextLib.Txt.ELROY_SIGNALSTRENGTH + " : " + signalValues[signalValues.Length - 1] + " " + TextLib.Txt.ELROY_SIGNAL_STRENGTH_UNIT;
@@ -1817,7 +1818,7 @@ namespace LinkWare {
 			 var signalPointPairList = new PointPairList();
 
 			for (int i = 0; i < signalValues.Length; i++) {
-				signalPointPairList.Add(i, System.Convert.ToDouble(signalValues[i]));
+				signalPointPairList.Add(i, System.Convert.ToDouble(signalValues[i], CultureInfo.InvariantCulture));
 			}
 
 
@@ -1830,13 +1831,13 @@ namespace LinkWare {
 			 var txPointPairList = new PointPairList();
 
 			for (int i = 0; i < txValues.Length; i++) {
-				txPointPairList.Add(i, System.Convert.ToDouble(txValues[i]));
+				txPointPairList.Add(i, System.Convert.ToDouble(txValues[i], CultureInfo.InvariantCulture));
 			}
 
 			 var rxPointPairList = new PointPairList();
 
 			for (int i = 0; i < rxValues.Length; i++) {
-				rxPointPairList.Add(i, System.Convert.ToDouble(rxValues[i]));
+				rxPointPairList.Add(i, System.Convert.ToDouble(rxValues[i], CultureInfo.InvariantCulture));
 			}
 
 
@@ -1908,9 +1909,9 @@ namespace LinkWare {
 
 			for (int i = 0; i < signalValues.Length - 1; i++) {
 				double x1 = i;
-				double y1 = Convert.ToDouble(signalValues[i]);
+				double y1 = Convert.ToDouble(signalValues[i], CultureInfo.InvariantCulture);
 				double x2 = i + 1;
-				double y2 = Convert.ToDouble(signalValues[i + 1]);
+				double y2 = Convert.ToDouble(signalValues[i + 1], CultureInfo.InvariantCulture);
 
 				pointPairListSmall.Add(x1, y1);
 
@@ -1921,7 +1922,7 @@ namespace LinkWare {
 				}
 			}
 
-			pointPairListSmall.Add(maxX, Convert.ToDouble(signalValues[signalValues.Length - 1]));
+			pointPairListSmall.Add(maxX, Convert.ToDouble(signalValues[signalValues.Length - 1], CultureInfo.InvariantCulture));
 
 			foreach (var pt in pointPairListSmall) {
 				minY = pt.Y < minY ? pt.Y : minY;
@@ -2035,9 +2036,9 @@ namespace LinkWare {
 		private static void InterpolateSignalValues(string[] signalValues, int extraPointsPerInterval, List<PointPair> pointPairList, double maxX) {
 			for (int i = 0; i < signalValues.Length - 1; i++) {
 				double x1 = i;
-				double y1 = Convert.ToDouble(signalValues[i]);
+				double y1 = Convert.ToDouble(signalValues[i], CultureInfo.InvariantCulture);
 				double x2 = i + 1;
-				double y2 = Convert.ToDouble(signalValues[i + 1]);
+				double y2 = Convert.ToDouble(signalValues[i + 1], CultureInfo.InvariantCulture);
 
 				pointPairList.Add(new PointPair(x1, y1));
 
@@ -2048,7 +2049,7 @@ namespace LinkWare {
 				}
 			}
 
-			pointPairList.Add(new PointPair(maxX, Convert.ToDouble(signalValues[signalValues.Length - 1])));
+			pointPairList.Add(new PointPair(maxX, Convert.ToDouble(signalValues[signalValues.Length - 1], CultureInfo.InvariantCulture)));
 		}
 		#endregion
 
