@@ -317,6 +317,34 @@ namespace LinkWare.Tests
             });
         }
 
+        /// <summary>On a list sorted by cable ID, descending, Delete Duplicates moves the pasted copy to the trash and the list keeps its sort.</summary>
+        [Fact]
+        public void DeleteDuplicatesKeepsTheListSort()
+        {
+            InProgram(m_dir, main =>
+            {
+                DocForm doc = Active(main);
+                Import(main, "G-01", "G-02");
+                SelectRow(main, doc, "G-02");
+                Menu(main, "menuCopy_Click");
+                SelectNode(main, doc, n => n.Text == TextLib.Txt.NEW_PROJ);
+                Menu(main, "menuPaste_Click");
+                main.Invoke(new Action(() =>
+                {
+                    main.SortRecs.SetSortItem(0, new SortRecs.SortItem { type = SortRecs.HeaderType.CableId, order = SortRecs.SortOrder.Descending });
+                    doc.SortList();
+                }));
+                ShowAll(main, doc);
+
+                var deleteAll = ClickOnce(typeof(FindRecordCopiesDialog), "bDeleteAll", f => { });
+                Menu(main, "menuFindCopies_Click", f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : deleteAll(f));
+                ShowAll(main, doc);
+                Assert.Equal(new[] { "G-02", "G-01" }, Ids(main, doc));
+                SelectNode(main, doc, IsTrash);
+                Assert.Equal(new[] { "G-02" }, Ids(main, doc));
+            });
+        }
+
         /// <summary>Edit > Delete moves a record to the trash, Edit > Restore brings it back, File > Empty Trash purges it.</summary>
         [Fact]
         public void DeleteRestoreAndEmptyTheTrash()
