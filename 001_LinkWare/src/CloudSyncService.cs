@@ -232,7 +232,7 @@ namespace LinkWare
                             bytesRead = s.Read(tmpBuffer, 0, (int)response.ContentLength);
                             if (bytesRead == 0)
                             {
-                                //this can happen when we've got the entire file before we've read everything in the content
+                                // If the stream ends early, the read is reported as an error.
                                 break;
                             }
                             Array.Copy(tmpBuffer, 0, buffer, totalBytesRead, bytesRead);
@@ -240,6 +240,10 @@ namespace LinkWare
 
                         }
                         while (totalBytesRead < response.ContentLength);
+                        if (totalBytesRead < response.ContentLength)
+                        {
+                            throw new IOException("Response ended before the declared length was read");
+                        }
                     }
                 }
                 rc = ReturnCode.Success;
