@@ -910,10 +910,9 @@ namespace LinkWare
         private void workerUsagePost_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             //  last usage event was logged
-            if ((bool)e.Result)
+            if (e.Error == null && (bool)e.Result)
             {
-                // This depends on DoWork always setting a bool Result; when DoWork throws, reading
-                // Result throws as well.
+                // When DoWork throws, Result is not read and the event stays in the queue.
                 UsageTracker.RemoveLoggedEventFromQueue();
             }
         }
