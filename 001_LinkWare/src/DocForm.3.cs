@@ -990,7 +990,7 @@ namespace LinkWare
 
         private void workerStatus_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Result != null)
+            if (e.Error == null && e.Result != null)
             {
                 string[] args = (string[])e.Result;
                 MainForm mf = LinkWareApp.MF;
