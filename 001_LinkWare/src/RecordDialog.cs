@@ -435,6 +435,7 @@ namespace LinkWare
 			{
 				m_resultBrief.OperatorModified = "";
 				m_rec.operatorName = m_resultBrief.Operator;
+				m_rec.UpdateBrief(m_resultBrief);
 			}
 
 			// Same fallback rule as for the operator.
