@@ -54,6 +54,27 @@ namespace LinkWare.Tests
         }
 
         [Fact]
+        public void LimitLineDropsItsGreyPartOnceEveryPointIsValid()
+        {
+            // The limit is grey past the first point for pair 3-6 alone; showing pair 1-2 as well,
+            // as the pair menu does, makes every point valid, so no grey line is left on the graph.
+            Graph graph = new Graph();
+            GraphTrace p12 = Trace(PairID.Pair12, new double[] { 10, 20, 30 }, new double[] { 0, 50, 100 });
+            graph.AddTrace(p12);
+            graph.AddTrace(Trace(PairID.Pair36, new double[] { 10, 20, 30 }, new double[] { 0, 50, 100 }));
+            p12.Visible = false;
+            SeriesMeasurementLimit data = new SeriesMeasurementLimit(TestID.Next, new double[] { 40, 40, 40 }, new double[] { 0, 50, 100 });
+            data.AddInvalid(new FreqLimitInvalid(PairID.Pair12, new[] { false, false, false }));
+            data.AddInvalid(new FreqLimitInvalid(PairID.Pair36, new[] { false, true, true }));
+            graph.AddLimitCurve(new GraphTraceLimit { Data = data, Visible = true });
+            Assert.Contains(graph.ZedCtrl.GraphPane.CurveList, c => c.Color == Color.DarkGray);
+
+            p12.Visible = true;
+            graph.SetLimit();
+            Assert.DoesNotContain(graph.ZedCtrl.GraphPane.CurveList, c => c.Color == Color.DarkGray);
+        }
+
+        [Fact]
         public void ViewerMarkersStayOutOfTheRangeAndAreHitInPixels()
         {
             Graph graph = new Graph();
