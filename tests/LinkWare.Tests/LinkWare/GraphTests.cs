@@ -54,6 +54,17 @@ namespace LinkWare.Tests
         }
 
         [Fact]
+        public void CopperGraphAxisReachesDownToNegativeData()
+        {
+            // A pair dipping to -15 dB puts the floor of the Y axis at the 10 dB step below, -20.
+            PlotDataTp plot = new PlotDataTp(TestID.Next, CopperEnd.Main, false);
+            plot.AddPairCurve(new double[] { -15, 20, 40 }, new double[] { 1, 50, 100 }, PairID.Pair12);
+            Graph graph = new Graph();
+            GraphConfig.SetupCopper(graph, plot, true, true, "");
+            Assert.Equal(-20, graph.YAxis.Min);
+        }
+
+        [Fact]
         public void LimitLineDropsItsGreyPartOnceEveryPointIsValid()
         {
             // The limit is grey past the first point for pair 3-6 alone; showing pair 1-2 as well,
