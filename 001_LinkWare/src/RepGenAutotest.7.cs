@@ -236,7 +236,7 @@ namespace LinkWare
 
                 // Convert.ToBoolean gives false for a null string, but it throws FormatException
                 // for any text other than "true" or "false" (case ignored).
-                if (Convert.ToBoolean(testBrief.wifiConnectTest.GetTesterInfomation("pingTestEnabled")))
+                if (testBrief != null && Convert.ToBoolean(testBrief.wifiConnectTest.GetTesterInfomation("pingTestEnabled")))
                 {
                     if (StartHorzStrip(ref stat))
                     {
