@@ -122,5 +122,22 @@ namespace LinkWare.Tests
             Assert.False(graph.IsCursorSet());
             Assert.True(double.IsNaN(graph.GetMarkerX(GraphMarker.Type.Cursor)));
         }
+
+        [Fact]
+        public void ViewerZoomOutAtFullScaleThenZoomInStepsUpTo128AndStops()
+        {
+            Graph graph = new Graph();
+            graph.AddTrace(Trace(PairID.NotSet, new double[] { 0, -5, -10 }, new double[] { 0, 500, 1000 }));
+            graph.UpdateAxis();
+            ZoomMgr zoom = new ZoomMgr(graph);
+            PointDouble center = new PointDouble { X = 500, Y = -5 };
+
+            // The toolbar's zoom out at 1:1 leaves zoom in working, step by step up to 128:1.
+            zoom.ZoomOut();
+            while (!zoom.IsMaxZoomedIn())
+                Assert.NotNull(zoom.ZoomIn(center));
+            Assert.Equal(zoom.MaxMagnificationValue, zoom.MagnificationValue);
+            Assert.Null(zoom.ZoomIn(center));
+        }
     }
 }
