@@ -131,5 +131,14 @@ namespace LinkWare.Tests
             Assert.False(csv.Start(Path.Combine(m_dir, "missing", "out.csv")));
             Assert.False(csv.OutputCsvLine(TwoRecordDoc.CableRec("A-01", "pass")));
         }
+
+        [Fact]
+        public void PdfToAPathThatCannotBePreparedIsRefused()
+        {
+            PdfWriter pdf = new PdfWriter(ReportWriter.OutputType.Pdf);
+            ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Pdf);
+            config.FilePath = "";
+            Assert.False(pdf.Start(config));
+        }
     }
 }
