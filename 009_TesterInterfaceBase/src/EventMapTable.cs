@@ -799,6 +799,7 @@ namespace TesterInterfaceBase
       }
 
       double closestDist = Double.NaN;
+      int closestIdx = -1;
 
       // find the first event that is not closer than its previous event
       for (int i = 0; i < EventCount; i++)
@@ -814,9 +815,12 @@ namespace TesterInterfaceBase
         double dist = (evntLoc > location) ?  (evntLoc - location) : (location - evntLoc);
 
         if (Double.IsNaN(closestDist) || dist < closestDist)
+        {
           closestDist = dist;
+          closestIdx = i;
+        }
         else 
-          return i-1; // previous event is the one we are searching for...
+          return closestIdx; // previous valid event is the one we are searching for...
       }
 
       // Return -1 if all the events are invalid (yes we'll loop through 500 events if they are all invalid but
@@ -825,7 +829,7 @@ namespace TesterInterfaceBase
         return -1;
 
       // if we made it this far, all valid events are closer and closer to test location being checked
-      return EventCount - 1; // the last one is the one closest
+      return closestIdx; // the last valid one is the one closest
     }
 
     // Find the index of the event in an event map that comes just after (to the right of) the location parameter
