@@ -995,9 +995,9 @@ namespace TesterInterfaceBase
 
         /// <summary>
         /// This assumes event locations grow with the index; it stops at the first increase in
-        /// distance and returns the previous index. Events without a valid location are skipped but
-        /// still advance i, so i - 1 can point at a skipped event. Returns -1 for NaN or when no
-        /// event has a location; otherwise the last index when the distance never grows. When
+        /// distance and returns the closest valid index so far. Events without a valid location are
+        /// skipped. Returns -1 for NaN or when no event has a location; otherwise the last valid
+        /// index when the distance never grows. When
         /// locations are flipped to End1 the order is reversed, so the early stop can end on the
         /// first event.
         /// </summary>
@@ -1016,6 +1016,7 @@ namespace TesterInterfaceBase
             }
 
             double leastDifference = double.NaN;
+            int closestIdx = -1;
             int numEvents = GetMergedEventCount();
             for (int i = 0; i < numEvents; i++)
             {
@@ -1030,18 +1031,19 @@ namespace TesterInterfaceBase
                 // Absolute difference; a tie with the previous distance is treated as the distance
                 // growing.
                 double diff = loc > location ? loc - location : location - loc;
-                if (double.IsNaN(leastDifference)) // first diff
+                if (double.IsNaN(leastDifference) || diff < leastDifference) // first diff or closer
+                {
                     leastDifference = diff;
-                else if (diff < leastDifference)
-                    leastDifference = diff;
+                    closestIdx = i;
+                }
                 else
-                    return i - 1; // diff just increased
+                    return closestIdx; // diff just increased
             }
 
             if (double.IsNaN(leastDifference))
                 return -1;
 
-            return GetMergedEventCount() - 1;
+            return closestIdx;
         }
 
         /// <summary>
