@@ -74,5 +74,21 @@ namespace LinkWare.Tests
             Assert.True(mgr.FiberNotTested(1));
             Assert.False(mgr.FiberNotTested(5));
         }
+
+        [Fact]
+        public void MpoLoss_EveryFiberKeepsItsReadingAtEachWavelength()
+        {
+            MpoLossTest test = new MpoLossTest(TestIDFiber.MpoLossEnd1);
+            foreach (byte fiber in new byte[] { 1, 2 })
+                foreach (float wl in new[] { 850f, 1300f })
+                {
+                    SingleMeasurement sm = Loss(0.1 * fiber);
+                    sm.Wavelength = wl;
+                    test.AddLossMsmt(fiber, sm, false, false);
+                }
+
+            Assert.Equal(1300f, test.GetLossMsmt(2, 1).Wavelength);
+            Assert.Equal(0.2, test.GetLossMsmt(2, 0).Measured.Value, 6);
+        }
     }
 }
