@@ -261,5 +261,27 @@ namespace LinkWare.Tests
             Assert.Equal(2, flw.Recs.RowCount);
             flw.Close();
         }
+
+        [Fact]
+        public void ASecondImportAllOnTheSameManagerReadsTheRecordsAgain()
+        {
+            string card = Path.Combine(m_dir, "card");
+            Directory.CreateDirectory(card);
+            string json = Path.Combine(card, "A-07.json");
+            File.WriteAllText(json, Json("A-07", "2024-06-01T08:00:00"));
+            MemoryCard jsonCard = new MemoryCard(false);
+            Assert.True(jsonCard.SetPath(card));
+            jsonCard.FileInfoArray = new[] { new FileInfo(json) };
+            LinkWareFile flw = NewFlw();
+            ImportManager mgr = new ImportManager(jsonCard, flw);
+            mgr.SetUiInterface(new SkipDuplicatesUI());
+
+            mgr.ImportAll(null);
+            mgr.ImportAll(null);
+
+            Assert.Equal(1, mgr.RecordsImportedCount);
+            Assert.Equal(1, mgr.DuplicatesSkippedCount);   // the second pass sees the record as a duplicate
+            flw.Close();
+        }
     }
 }
