@@ -20,6 +20,37 @@ namespace LinkWare.Tests
             public int Num { get => (int)m_items[1].Value; set => m_items[1].Value = value; }
         }
 
+        class TagTbl : NoteTbl
+        {
+            public TagTbl() { m_tableName = "Tags"; }
+        }
+
+        [Fact]
+        public void TableOpenedOnAnother_Close_LeavesTheFirstOpen()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".flw");
+            try
+            {
+                NoteTbl notes = new NoteTbl();
+                Assert.Equal(SQLiteTbl.DbStat.DbGood, notes.Open(path));
+                TagTbl tags = new TagTbl();
+                Assert.Equal(SQLiteTbl.DbStat.DbGood, tags.Open(notes));
+
+                Assert.True(tags.Close());
+
+                Assert.True(notes.IsOpen);
+                Assert.True(notes.AddNew());
+                notes.Text = "Closet 4";
+                notes.Num = 7;
+                Assert.True(notes.Update());
+                notes.Close();
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void Table_WritesRowAndReadsItBackAfterReopen()
         {
