@@ -68,6 +68,19 @@ namespace LinkWare.Tests
         }
 
         [Fact]
+        public void SpanLocation_FlipWithLengthInFeet_GivesMirroredMeters()
+        {
+            OtdrSpanLocation span = new OtdrSpanLocation(new MeasParam(0, 100, MeasUnits.Meters, 1),
+                new MeasParam(0, 250, MeasUnits.Meters, 1), FiberEnd.End1);
+
+            OtdrSpanLocation flipped = span.Flip(new MeasParam(0, 3280.8, MeasUnits.Feet, 1));
+
+            Assert.Equal(750, flipped.Start.Value, 0);
+            Assert.Equal(900, flipped.Stop.Value, 0);
+            Assert.Equal(MeasUnits.Meters, flipped.Start.Units);
+        }
+
+        [Fact]
         public void MultiFiberConfig_TwoAllowedLayouts_TheOneWithMoreFibersWins()
         {
             MultiFiberConfigMgr mgr = Mgr(new[] { 5, 6, 7, 8 }, new[] { 1, 12 });
