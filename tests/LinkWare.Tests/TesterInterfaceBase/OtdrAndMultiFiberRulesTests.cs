@@ -81,6 +81,17 @@ namespace LinkWare.Tests
         }
 
         [Fact]
+        public void EventTable_NextEventPastTheLast_IsNull()
+        {
+            OtdrEventTable table = new OtdrEventTable();
+            table.Add(new OtdrEvent { Location = new MeasParam(0, 0, MeasUnits.Meters, 1) });
+            table.Add(new OtdrEvent { Location = new MeasParam(0, 500, MeasUnits.Meters, 1) });
+
+            Assert.Same(table[1], table.FindNextEvent(100));
+            Assert.Null(table.FindNextEvent(500));
+        }
+
+        [Fact]
         public void MultiFiberConfig_TwoAllowedLayouts_TheOneWithMoreFibersWins()
         {
             MultiFiberConfigMgr mgr = Mgr(new[] { 5, 6, 7, 8 }, new[] { 1, 12 });
