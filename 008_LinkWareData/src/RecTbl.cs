@@ -637,7 +637,7 @@ namespace LinkWareData
 
         public bool HasRec(double _timeSpan, int _platformType)
         {         
-            string filter = string.Format("[TimeSpan] = '{0}' AND [PlatformType] = '{1}'", _timeSpan, _platformType);
+            string filter = string.Format(CultureInfo.InvariantCulture, "[TimeSpan] = '{0}' AND [PlatformType] = '{1}'", _timeSpan, _platformType);
             return RecordExists(filter);
         }
 
