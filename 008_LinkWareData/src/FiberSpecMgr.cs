@@ -936,12 +936,12 @@ namespace LinkWareData
             // SQLite gives integers back as boxed Int64, so the value is unboxed to Int64 first
             // and then narrowed. A DBNull value throws here.
             get { return (Int32)(Int64)m_items[0].Value; }
-            set { m_items[0].Value = value; }
+            set { m_items[0].Value = (Int64)value; }
         }
         public Int32 groupType
         {
             get { return (Int32)(Int64)m_items[1].Value; }
-            set { m_items[1].Value = value; }
+            set { m_items[1].Value = (Int64)value; }
         }
         public string name
         {
@@ -951,17 +951,17 @@ namespace LinkWareData
         public Int32 parentKey
         {
             get { return (Int32)(Int64)m_items[3].Value; }
-            set { m_items[3].Value = value; }
+            set { m_items[3].Value = (Int64)value; }
         }
         public Int32 orderIndex
         {
             get { return (Int32)(Int64)m_items[4].Value; }
-            set { m_items[4].Value = value; }
+            set { m_items[4].Value = (Int64)value; }
         }
         public Int32 regionCode
         {
             get { return (Int32)(Int64)m_items[5].Value; }
-            set { m_items[5].Value = value; }
+            set { m_items[5].Value = (Int64)value; }
         }
         #endregion
 
