@@ -173,6 +173,30 @@ namespace LinkWare.Tests
         }
 
         [Fact]
+        public void CloudImportCountsAFailedDownloadAsAnErrorNotAsAnEarlierRecord()
+        {
+            // 11 results: the 11th is downloaded in the slot of the 1st, and its download fails
+            List<CloudResultSummary> summaries = new List<CloudResultSummary>();
+            for (int i = 1; i <= 11; i++)
+                summaries.Add(new CloudResultSummary { id = "r" + i, name = "C-" + i });
+            CloudResultImporter cloud = new CloudResultImporter(null, null, new List<CloudResultImporter.ProjDesc> { new CloudResultImporter.ProjDesc("P1", "p1") },
+                (string proj, ICloudService svc, ref WebService.ReturnCode rc, ref string log) => { rc = WebService.ReturnCode.Success; return summaries.ToArray(); },
+                (string id, ICloudService svc, ref WebService.ReturnCode rc, ref string err, ref string log) =>
+                {
+                    if (id == "r11")
+                        throw new IOException("connection reset");
+                    rc = WebService.ReturnCode.Success;
+                    return Encoding.UTF8.GetBytes(Json("C-" + id.Substring(1), "2024-05-01T10:" + id.Substring(1).PadLeft(2, '0') + ":00"));
+                }, null, false);
+            LinkWareFile flw = NewFlw();
+            ImportManager mgr = new ImportManager(cloud, flw);
+            mgr.ImportAll(null);
+            Assert.Equal(10, mgr.RecordsImportedCount);
+            Assert.Equal(10, flw.Recs.RowCount);
+            flw.Close();
+        }
+
+        [Fact]
         public void FiberMergeJoinsTheTestsOfOneFiberOnce()
         {
             LinkWareFile flw = NewFlw();
