@@ -154,7 +154,7 @@ namespace LinkWare
                         this.DbMgr.GetResultBinaryMD5(rec.singleResultHash);
                 }
                 
-                if (recToEvaluate.resultBinaryMd5 == rec.resultBinaryMd5)
+                if (!String.IsNullOrEmpty(recToEvaluate.resultBinaryMd5) && recToEvaluate.resultBinaryMd5 == rec.resultBinaryMd5)
                 {
                     return new RecTblRecordCopy(recToEvaluate, rec);
                 }
