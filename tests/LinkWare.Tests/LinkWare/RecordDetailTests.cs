@@ -143,6 +143,16 @@ namespace LinkWare.Tests
         }
 
         [Fact]
+        public void CopperRecordWithoutShieldAndCrossoverSettingsShowsItsDetails()
+        {
+            ShowDetail(Rec("Cable", "A-04", "'lengths':{'overall':{'rawData':30.5,'number':30.5,'unit':'Meters'}}," +
+                "'settings':{'WireColor':'T568B','testLimit':'Cat6','NVP':'69'}"), dlg =>
+            {
+                Assert.Contains(All(dlg).Where(c => c.GetType().Name == "TestInfoDetailForm").SelectMany(All), c => c.Text.EndsWith(": ann"));
+            });
+        }
+
+        [Fact]
         public void SwitchPoeRecordShowsItsSwitchAndPoeTabs()
         {
             ShowDetail(Rec("SwitchAndPoe", "B-02", "'PingTest':'False','PoeTest':'True','switch':{'Switch Name':'core-sw','VLAN ID':20}," +
