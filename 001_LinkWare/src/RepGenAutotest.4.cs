@@ -218,9 +218,12 @@ namespace LinkWare
                 }
 
                 string strShielded = "";
-                // bool.Parse accepts only "True" or "False" in any case. A missing or other value
-                // throws and aborts the header.
-                if (bool.Parse(briefCable.cableTest.GetTesterInfomation("Shield Required", true)))
+                // bool.Parse accepts only "True" or "False" in any case. A missing value leaves the
+                // answer blank; any other value throws and aborts the header.
+                string strShieldValue = briefCable.cableTest.GetTesterInfomation("Shield Required", true);
+                if (string.IsNullOrEmpty(strShieldValue))
+                    strShielded = "";
+                else if (bool.Parse(strShieldValue))
                     strShielded = TextLib.Txt.YES;
                 else
                     strShielded = TextLib.Txt.NO;
@@ -228,7 +231,10 @@ namespace LinkWare
                 tbl.Cell[iRow, iCol].SetText(string.Format("{0} {1}", TextLib.Txt.ARROYO_SHIELD_REQUIRED + ":", strShielded));
 
                 string strCrossOvered = "";
-                if (bool.Parse(briefCable.cableTest.GetTesterInfomation("AllowCrossover", true)))
+                string strCrossoverValue = briefCable.cableTest.GetTesterInfomation("AllowCrossover", true);
+                if (string.IsNullOrEmpty(strCrossoverValue))
+                    strCrossOvered = "";
+                else if (bool.Parse(strCrossoverValue))
                     strCrossOvered = TextLib.Txt.YES;
                 else
                     strCrossOvered = TextLib.Txt.NO;
