@@ -3208,9 +3208,10 @@ namespace LinkWare
 
     private void OutputLIQCableTest(TestBrief testBrief)
     {
-      // bool.Parse throws on any text other than true or false. The catch in OutputLinkIQ then
-      // logs the error and ends the row early.
-      string shieldRequired = bool.Parse(testBrief.cableTest.GetTesterInfomation("Shield Required", true)) ? Txt.YES.ToUpper() : Txt.NO.ToUpper();
+      // A missing value gives an empty item. bool.Parse throws on any other text than true or
+      // false; the catch in OutputLinkIQ then logs the error and ends the row early.
+      string shieldValue = testBrief.cableTest.GetTesterInfomation("Shield Required", true);
+      string shieldRequired = string.IsNullOrEmpty(shieldValue) ? "" : bool.Parse(shieldValue) ? Txt.YES.ToUpper() : Txt.NO.ToUpper();
       OutputItem(shieldRequired);
       OutputItem(testBrief.cableTest.GetTesterInfomation("AllowCrossover", true));
       OutputItem(testBrief.cableTest.GetTesterInfomation("WireColor", true));
