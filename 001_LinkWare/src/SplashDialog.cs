@@ -333,10 +333,9 @@ namespace LinkWare
 						// decoded only once.
 						if (m_eggImage == null)
 						{
+							// The stream stays open for the lifetime of the image, as GDI+ reads from it later.
 							MemoryStream mem = new System.IO.MemoryStream(imageBuffer);
 							m_eggImage = System.Drawing.Image.FromStream(mem);
-							mem.Close();
-							mem.Dispose();
 						}
 						if (m_eggFade)
 						{
