@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Text;
 using LinkWare;
@@ -122,6 +123,22 @@ namespace LinkWare.Tests
                 Assert.Contains("A-02", File.ReadAllText(xml.IndexFilePath));
             }
             Assert.Equal(3, Directory.GetFiles(outDir, "*.xml").Length);
+        }
+
+        [Fact]
+        public void IndentedCellWrapsEveryLineToTheSameWidth()
+        {
+            // One unit per character, as the text report measures; a 16 wide column, indent 2.
+            ReportWriter.ConvertToReportUnits same = (v, u) => v;
+            ReportTable tbl = new ReportTable((s, f) => new SizeF(s.Length, 1), same, same);
+            tbl.NewColumn(16f, ReportUnits.ReportPageUnits);
+            int r = tbl.NewRow();
+            tbl.Row[r].VerticalAlignment = ReportTableRow.VerticalAlign.Top;
+            tbl.Cell[r, 0].OverrideDefaultFont(SystemFonts.DefaultFont);
+            tbl.Cell[r, 0].SetIndent(2f, ReportUnits.ReportPageUnits);
+            tbl.Cell[r, 0].SetText("aaaa bbbb cccc dddd eeee ffff gggg hhhh iiii");
+            Assert.Equal(3, tbl.Cell[r, 0].LineCount);
+            Assert.Equal("gggg hhhh iiii", tbl.Cell[r, 0].LineText(2));
         }
 
         [Fact]
