@@ -707,9 +707,9 @@ namespace LinkWare
 				}
 				else if (m_imageFormat == TesterInterfaceBase.Communication.ImageFormat.BMP)
 				{
-					using (Bitmap jpg = new Bitmap(ms))
+					using (Bitmap streamBitmap = new Bitmap(ms))
 					{
-						bm = new Bitmap(jpg);
+						bm = new Bitmap(streamBitmap);
 					}
 				}
 				ms.Close(); ms.Dispose(); ms = null;
