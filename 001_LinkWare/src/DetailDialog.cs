@@ -702,24 +702,24 @@ namespace LinkWare
                 // used, or null.
                 case TestIDCategory.MpoLossSummary:
                     {
-                        MpoLossTest test1310 = ((IMpoLossResult)m_testRec).GetMpoLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd(TestIDFiber.MpoLossEnd1));
-                        MpoLossTest test1550 = ((IMpoLossResult)m_testRec).GetMpoLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd(TestIDFiber.MpoLossEnd2));
+                        MpoLossTest testEnd1 = ((IMpoLossResult)m_testRec).GetMpoLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd(TestIDFiber.MpoLossEnd1));
+                        MpoLossTest testEnd2 = ((IMpoLossResult)m_testRec).GetMpoLossTest(TesterInterfaceBase.EnumMapper.FiberTestTypeToEnd(TestIDFiber.MpoLossEnd2));
 
-                        if (test1310 != null && test1550 != null)
+                        if (testEnd1 != null && testEnd2 != null)
                         {
-                            res = test1310;
-                            foreach (var worstLoss in test1550.WorstLossDataPerWavelengthList)
+                            res = testEnd1;
+                            foreach (var worstLoss in testEnd2.WorstLossDataPerWavelengthList)
                             {
-                                if (!test1310.WorstLossDataPerWavelengthList.Contains(worstLoss))
+                                if (!testEnd1.WorstLossDataPerWavelengthList.Contains(worstLoss))
                                 {
-                                    test1310.WorstLossDataPerWavelengthList.Add(worstLoss);
+                                    testEnd1.WorstLossDataPerWavelengthList.Add(worstLoss);
                                 }
                             }
-                            res = test1310;
+                            res = testEnd1;
                         }
                         else
                         {
-                            res = test1310 != null ? test1310 : test1550;
+                            res = testEnd1 != null ? testEnd1 : testEnd2;
                         }
 
                     }
