@@ -707,7 +707,6 @@ namespace LinkWare
 
                         if (testEnd1 != null && testEnd2 != null)
                         {
-                            res = testEnd1;
                             foreach (var worstLoss in testEnd2.WorstLossDataPerWavelengthList)
                             {
                                 if (!testEnd1.WorstLossDataPerWavelengthList.Contains(worstLoss))
