@@ -62,7 +62,7 @@ namespace LinkWare.DetailDialogs
 			hd4.Text = TextLib.Txt.ARROYO_REASON_FOR_FAILURE;
 
 			// Only the first entry of the brief is shown.
-			TesterInterfaceBase.ResultBrief brief = m_testRecord?.GetBrief();
+			TesterInterfaceBase.ResultBrief brief = m_testRecord.GetBrief();
 			TesterInterfaceBase.TestBrief test = brief?[0];
 			if (test == null) return;
 
