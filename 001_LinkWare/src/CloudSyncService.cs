@@ -19,7 +19,7 @@ namespace LinkWare
         public TesterInterfaceBase.Communication.WebService.ReturnCode GetBinary(string url, string user, string pwd, ref byte[] buffer, ref string logMessage)
         {
             ReturnCode rc = ReturnCode.ProblemWithService;
-            // rc starts as Error and is overwritten by SendRequest, so a null response returns
+            // rc starts as ProblemWithService and is overwritten by SendRequest, so a null response returns
             // whatever failure SendRequest classified.
             HttpWebResponse response = SendRequest(url, user, pwd, ref rc, ref logMessage, "GET", "");
             if (response == null)
