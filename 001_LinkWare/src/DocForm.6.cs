@@ -205,8 +205,8 @@ namespace LinkWare
         //-----------------------------------------------------------------------
         // FUNC: DeleteCopies
         // Called when user wants to delete records flagged as copies.
-        // Takes a list ref of int values that are the rows in List that
-        // contain records flagged as copies.
+        // Takes a list of int values that are the Rec positions, in time-stamp
+        // order, of records flagged as copies.
         // We do NOT support multi select operations on a single record and
         // so "rows" should contain no duplicate values.
         // If confirmMsg is given, asks the user if they are sure before
