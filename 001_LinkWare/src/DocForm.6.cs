@@ -261,7 +261,7 @@ namespace LinkWare
         {
             // "-" is treated like a blank, meaning no value. Surrounding whitespace is ignored, so
             // " - " counts too.
-            return string.IsNullOrWhiteSpace(input) || input.Trim() == "-" ? true : false;
+            return string.IsNullOrWhiteSpace(input) || input.Trim() == "-";
         }
         private void UpdateTesterAdditionInfo(int index)
         {
