@@ -278,15 +278,15 @@ namespace LinkWare
 
             // Matching is case-insensitive against the localized names, and a name that matches
             // none of them leaves the label empty.
-            lblTestName.Text = ltv.Text.ToLower().ToString() == Txt.ARROYO_SWITCH.ToLower() ? Txt.ARROYO_SWITCH :
-                               ltv.Text.ToLower().ToString() == Txt.ARROYO_POE.ToLower() ? Txt.ARROYO_POE :
-                               ltv.Text.ToLower().ToString() == Txt.ARROYO_UNEXPECTED_VOLTAGE.ToLower() ? Txt.ARROYO_UNEXPECTED_VOLTAGE :
-                               ltv.Text.ToLower().ToString() == Txt.ARROYO_PASSIVE_POE.ToLower() ? Txt.ARROYO_PASSIVE_POE : 
-                               ltv.Text.ToLower().ToString() == Txt.ARROYO_TELCO_LABEL.ToLower() ? Txt.ARROYO_TELCO_LABEL : 
-                               ltv.Text.ToLower().ToString() == Txt.ARROYO_WIREMAP.ToLower() ? Txt.ARROYO_WIREMAP :
-                               ltv.Text.ToLower().ToString() == Txt.ARROYO_LENGTH.ToLower() ? Txt.ARROYO_LENGTH :
-                               ltv.Text.ToLower().ToString() == Txt.PING_TESTS.ToLower() ? Txt.PING_TESTS : 
-                               ltv.Text.ToLower().ToString() == Txt.ARROYO_DATARATES.ToLower() ? Txt.ARROYO_DATARATES : string.Empty;
+            lblTestName.Text = ltv.Text.ToLower() == Txt.ARROYO_SWITCH.ToLower() ? Txt.ARROYO_SWITCH :
+                               ltv.Text.ToLower() == Txt.ARROYO_POE.ToLower() ? Txt.ARROYO_POE :
+                               ltv.Text.ToLower() == Txt.ARROYO_UNEXPECTED_VOLTAGE.ToLower() ? Txt.ARROYO_UNEXPECTED_VOLTAGE :
+                               ltv.Text.ToLower() == Txt.ARROYO_PASSIVE_POE.ToLower() ? Txt.ARROYO_PASSIVE_POE : 
+                               ltv.Text.ToLower() == Txt.ARROYO_TELCO_LABEL.ToLower() ? Txt.ARROYO_TELCO_LABEL : 
+                               ltv.Text.ToLower() == Txt.ARROYO_WIREMAP.ToLower() ? Txt.ARROYO_WIREMAP :
+                               ltv.Text.ToLower() == Txt.ARROYO_LENGTH.ToLower() ? Txt.ARROYO_LENGTH :
+                               ltv.Text.ToLower() == Txt.PING_TESTS.ToLower() ? Txt.PING_TESTS : 
+                               ltv.Text.ToLower() == Txt.ARROYO_DATARATES.ToLower() ? Txt.ARROYO_DATARATES : string.Empty;
             lblInfo1.Text = Txt.LIMIT_PNT + ": " + tb.Limit;
             lblInfo1.Visible = !string.IsNullOrEmpty(tb.Limit);
             lblMargin.Visible = true;
@@ -300,16 +300,16 @@ namespace LinkWare
                 tb.cableTest.LengthFormat = MySettings.LengthFormat;
                 tb.cableTest.NumberFormat = MySettings.NumberFormat;
 
-                var lblStatusText = ltv.Text.ToLower().ToString() == Txt.ARROYO_LENGTH.ToLower() ? tb.cableTest.GetTesterInfomation("Length", true) :
-                                    ltv.Text.ToLower().ToString() == Txt.ARROYO_WIREMAP.ToLower() ? tb.cableTest.GetTesterInfomation("Wire Map", true) :
-                                    ltv.Text.ToLower().ToString() == Txt.ARROYO_DATARATES.ToLower() ? tb.cableTest.GetTesterInfomation("Data Rate", true) :
+                var lblStatusText = ltv.Text.ToLower() == Txt.ARROYO_LENGTH.ToLower() ? tb.cableTest.GetTesterInfomation("Length", true) :
+                                    ltv.Text.ToLower() == Txt.ARROYO_WIREMAP.ToLower() ? tb.cableTest.GetTesterInfomation("Wire Map", true) :
+                                    ltv.Text.ToLower() == Txt.ARROYO_DATARATES.ToLower() ? tb.cableTest.GetTesterInfomation("Data Rate", true) :
                                     string.Empty;
                 lblStatusText = TesterInterfaceBase.CableTest.GetLocalizedTestStatus(lblStatusText);
                 // The Length item shows its measured value as returned. The other items show an
                 // upper-case status.
-                lblMargin.Text = ltv.Text.ToLower().ToString() == Txt.ARROYO_LENGTH.ToLower() ? Txt.ARROYO_LENGTH + ": " + lblStatusText : Txt.STATUS + ": " + lblStatusText.ToUpper();
+                lblMargin.Text = ltv.Text.ToLower() == Txt.ARROYO_LENGTH.ToLower() ? Txt.ARROYO_LENGTH + ": " + lblStatusText : Txt.STATUS + ": " + lblStatusText.ToUpper();
 
-                if (ltv.Text.ToLower().ToString() == Txt.ARROYO_DATARATES.ToLower())
+                if (ltv.Text.ToLower() == Txt.ARROYO_DATARATES.ToLower())
                 {
                     lblInfo1.Text = Txt.ARROYO_RATE + ": " + tb.cableTest.GetTesterInfomation("Rate", true);
                     lblInfo1.Visible = !string.IsNullOrEmpty(lblInfo1.Text);
@@ -320,13 +320,13 @@ namespace LinkWare
 
             if (record.GetMetaData().Type == TestID.SwitchAndPoe.ToString())
             {
-                if (ltv.Text.ToLower().ToString() == Txt.ARROYO_SWITCH.ToLower())
+                if (ltv.Text.ToLower() == Txt.ARROYO_SWITCH.ToLower())
                 {
                     lblMargin.Text = Txt.ARROYO_SWITCH_NAMELABEL + ": " + tb.switchPoETest.GetTesterInfomation("Switch Name");
                     lblInfo1.Text = Txt.ARROYO_VLAN + ": " + tb.switchPoETest.GetTesterInfomation("VLAN ID");                 
                     lblInfo1.Visible = !string.IsNullOrEmpty(lblInfo1.Text);
                 }
-                else if (ltv.Text.ToLower().ToString() == Txt.ARROYO_POE.ToLower())
+                else if (ltv.Text.ToLower() == Txt.ARROYO_POE.ToLower())
                 {
                     int hwClassID = -1, SWClassID = -1, watsAtSw = -1, watsAt = -1;
                     string maxWattsAt = string.Empty;
@@ -378,7 +378,7 @@ namespace LinkWare
                     lblInfo1.Visible = !string.IsNullOrEmpty(lblInfo1.Text);
                     lblMargin.Visible = !string.IsNullOrEmpty(lblMargin.Text);
                 }
-                else if (ltv.Text.ToLower().ToString() == Txt.PING_TESTS.ToLower())
+                else if (ltv.Text.ToLower() == Txt.PING_TESTS.ToLower())
                 {
                     lblMargin.Text = string.Empty;
                     lblInfo1.Text = string.Empty;
