@@ -295,7 +295,7 @@ namespace LinkWare
                         // offset 24 to the end of the file, so the two match only for a file last
                         // written by this path.
                         FileStream fs = new FileStream( filePath, FileMode.Open, FileAccess.Read );
-                        if( fs != null && fs.Length > 0 )
+                        if( fs.Length > 0 )
                         {
                             fs.Seek( 24, SeekOrigin.Begin );
                             fs.Read( bytes, 0, 4 );
@@ -551,7 +551,7 @@ namespace LinkWare
                 try
                 {
                     FileStream fs = new FileStream( MySettings.CustomFile, FileMode.Open, FileAccess.Read );
-                    if( fs != null && fs.Length > 0 )
+                    if( fs.Length > 0 )
                     {
                         byte[] bytes = new byte[fs.Length];
                         // The whole logo file is read in one call; only files of more than one
@@ -700,7 +700,7 @@ namespace LinkWare
 
             // Bug 1222:  Write the modified values (creation date value and modification date value) to file.
             FileStream fs = new FileStream( m_flwFile.FilePath, FileMode.Open, FileAccess.ReadWrite );
-            if( fs != null && fs.Length > 0 )
+            if( fs.Length > 0 )
             {
                 byte[] bytes = new byte[4];
                 fs.Seek( 24, SeekOrigin.Begin );
