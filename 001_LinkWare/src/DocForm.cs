@@ -282,7 +282,7 @@ namespace LinkWare
 
                     t.Abort();
 
-                    // Bug 1222:  Warn user when file has been modified outside of LinkWare
+                    // Warn user when file has been modified outside of LinkWare
                     string dbRev = Admin.GetDbRev();
                     // Only databases whose revision string sorts after "5.2" carry the trailing
                     // copy, so older files skip the check; this is an ordinal string comparison,
@@ -698,7 +698,7 @@ namespace LinkWare
             File.SetAttributes( m_flwFile.FilePath, FileAttributes.Normal );
             File.SetLastWriteTime( m_flwFile.FilePath, DateTime.Now );
 
-            // Bug 1222:  Write the modified values (creation date value and modification date value) to file.
+            // Write the modified values (creation date value and modification date value) to file.
             FileStream fs = new FileStream( m_flwFile.FilePath, FileMode.Open, FileAccess.ReadWrite );
             if( fs.Length > 0 )
             {
