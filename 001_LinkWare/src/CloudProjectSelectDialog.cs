@@ -259,10 +259,6 @@ namespace LinkWare
                 labelOrg.Text = "";
                 labelOrg.Enabled = false;
                 labelOrg.Visible = false;
-
-                labelOrg.Text = "";
-                labelOrg.Enabled = false;
-                labelOrg.Visible = false;
             }
         }
 
