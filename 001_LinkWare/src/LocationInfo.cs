@@ -8,8 +8,8 @@ namespace LinkWare
     public class LocationInfo
     {
         /// <summary>
-        /// Meters, rounded to Precision decimal places when built through a constructor; NaN means
-        /// not set.
+        /// In the display length units, rounded to Precision decimal places when built through a
+        /// constructor; NaN means not set.
         /// </summary>
         public double Value;
         /// <summary>
@@ -26,7 +26,7 @@ namespace LinkWare
         /// <summary>
         /// Constructor for a location that may be associated with an event.
         /// </summary>
-        /// <param name="loc">Location in LengthUnits.Meters, May be double.NaN</param>
+        /// <param name="loc">Location in the display length units, May be double.NaN</param>
         /// <param name="eventIdx">Index of the event this location is associated with.</param>
         /// <param name="otdrEvent">The event this location is associated with.</param>
         /// <param name="precision">Number of decimal places.</param>
@@ -180,8 +180,8 @@ namespace LinkWare
             if(locInfo == null)
                 return null;
 
-            // The value is stored in meters but labelled with the current display length units, so
-            // it is correct only while those units are meters.
+            // The value is already in the current display length units, so it is labelled with
+            // them.
             return new MeasParam(0, locInfo.Value, UnitMgr.LengthUnits, locInfo.Precision);            
         }
 
