@@ -173,10 +173,6 @@ namespace LinkWare
             get { return m_axisZed.MinorGrid.IsVisible; }
             set { m_axisZed.MinorGrid.IsVisible = value; }
         }
-        /// <summary>
-        /// The minor tic-mark property reads and sets the same MinorGrid flag as the minor
-        /// grid-line property.
-        /// </summary>
         public bool ShowMajorTicMarks
         {
             get { return m_axisZed.MajorTic.IsOutside || m_axisZed.MajorTic.IsInside || m_axisZed.MajorTic.IsOpposite; }
@@ -187,6 +183,10 @@ namespace LinkWare
                 m_axisZed.MajorTic.IsOpposite = value;
             }
         }
+        /// <summary>
+        /// The minor tic-mark property reads and sets the same MinorGrid flag as the minor
+        /// grid-line property.
+        /// </summary>
         public bool ShowMinorTicMarks
         {
             get { return m_axisZed.MinorGrid.IsVisible; }
