@@ -171,8 +171,6 @@ namespace LinkWare
                     oldLocation = m_spanEndMarkerLoc;
                     m_spanEndMarkerLoc = newLocation;
                     break;
-                // Align and NoiseFloor do not keep an old value, so their
-                // previous location is overwritten with null.
                 case GraphMarker.Type.Launch:
                     oldLocation = m_launchMarkerLocation;
                     m_launchMarkerLocation = newLocation;
@@ -181,6 +179,8 @@ namespace LinkWare
                     oldLocation = m_tailMarkerLocation;
                     m_tailMarkerLocation = newLocation;
                     break;
+                // Align and NoiseFloor do not keep an old value, so their
+                // previous location is overwritten with null.
                 case GraphMarker.Type.Align:
                     m_alignMarkerLocation = newLocation;
                     break;
