@@ -215,8 +215,7 @@ namespace LinkWare
 				string ppharse = Decrypt(ConfigurationManager.AppSettings["LinkIQPassPharse"].ToString());
 				string pem = Decrypt(ConfigurationManager.AppSettings["LinkIQPEM"].ToString());
 
-				// PrivateKey receives the PEM value and PassPhrase the PassPharse value, as the
-				// code stands.
+				// PrivateKey receives the PEM value and PassPhrase the PassPharse value.
 				MySettings.lstDeviceCredentials.Add(new MySettings.DeviceCredentials()
 				{
 					Username = username,
