@@ -701,7 +701,7 @@ namespace LinkWare {
 
 			double displayY = Math.Round(wavelengthData.LossValue, 2);
 			// Rounding keeps NaN as NaN, and a NaN loss is shown as "Open".
-			string lossStr = double.IsNaN(displayY) ? "Open" : $"{displayY:F2} {"dB"}";
+			string lossStr = double.IsNaN(displayY) ? "Open" : $"{displayY:F2} dB";
 
             double refPowerDbm = wavelengthData.ReferencePower;
             string refStr = "Open";
@@ -709,8 +709,8 @@ namespace LinkWare {
 
             float limit = wavelengthData.Limit;
             // A limit or margin of exactly 0 is shown as "--" rather than 0.00 dB.
-            string limitStr = limit == 0 ? "--" : $"{limit:F2} {"dB"}";
-            string marginDisplay = wavelengthData.Margin == 0 ? "--" : $"{wavelengthData.Margin:F2} {"dB"}";
+            string limitStr = limit == 0 ? "--" : $"{limit:F2} dB";
+            string marginDisplay = wavelengthData.Margin == 0 ? "--" : $"{wavelengthData.Margin:F2} dB";
             string directionStr = wavelengthData.TestDirection.ToString() == "Main" ? "M->R" : "R->M";
             string fiberNumberAndDirection = $"{fiberPosition} {directionStr}";
 
@@ -721,14 +721,14 @@ namespace LinkWare {
                        $"{TextLib.Txt.LOSS_PNT}: {refStr}\n" +
                        $"{TextLib.Txt.MARGIN_PNT}: {markerStr}\n" +
                        $"{TextLib.Txt.MLIMIT}: {limitStr}\n" +
-                       $"{TextLib.Txt.REFVAL}: {refPowerDbm:F2} {"dBm"}";
+                       $"{TextLib.Txt.REFVAL}: {refPowerDbm:F2} dBm";
             }
 
             return $"{TextLib.Txt.FIBER}: {fiberNumberAndDirection}\n" +
                    $"{TextLib.Txt.LOSS_PNT}: {lossStr}\n" +
                    $"{TextLib.Txt.MARGIN_PNT}: {marginDisplay}\n" +
                    $"{TextLib.Txt.MLIMIT}: {limitStr}\n" +
-                   $"{TextLib.Txt.REFVAL}: {refPowerDbm:F2} {"dBm"}";
+                   $"{TextLib.Txt.REFVAL}: {refPowerDbm:F2} dBm";
 		}
 
 
