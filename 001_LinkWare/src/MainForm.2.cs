@@ -214,7 +214,8 @@ namespace LinkWare
                                 DocForm docForm = ActiveMdiChild as DocForm;
                                 if (docForm != null && select.GetFolder())
                                 {
-                                    // RowPos looks 1-based while Move takes a 0-based index.
+                                    // RowPos and Move are 1-based; currentRow is the 0-based index that
+                                    // UpdateCurrentRecord takes, and that call lands on the saved row.
                                     // Saving the row here lets the user's selection be restored
                                     // after the loop moves the record cursor through every
                                     // exported row.
