@@ -482,15 +482,15 @@ namespace LinkWare
 			ge.Options.Balloons.MsmtLabelLeftMargin = (forDlg ? .3f : .17f);
 			ge.Options.Balloons.MsmtNameToValSpacing = (forDlg ? .1f : .03f);
 
-			ge.Options.Balloons.Nonselected.ShowLossRL = (forDlg ? false : true);
+			ge.Options.Balloons.Nonselected.ShowLossRL = !forDlg;
 			ge.Options.Balloons.Nonselected.ShowAttnCoeff = false;
 			ge.Options.Balloons.Nonselected.ShowPortQuality = false;
 
 			// Fault maps never show the selected-balloon graph.
 			ge.Options.Balloons.Selected.ShowGraph = !isFaultMap;
-			ge.Options.Balloons.Selected.OneWaveLengthPerGraph = (forDlg ? false : true);
+			ge.Options.Balloons.Selected.OneWaveLengthPerGraph = !forDlg;
 			// Port quality appears only in the detail dialog, and only for a non-fault map.
-			ge.Options.Balloons.Selected.ShowPortQuality = (forDlg && !isFaultMap ? true : false);
+			ge.Options.Balloons.Selected.ShowPortQuality = (forDlg && !isFaultMap);
 			ge.Options.Balloons.Selected.ShowAttnCoeff = false;
 			ge.Options.Balloons.Selected.ShowEventDetail = false;
 			// The graph is 4 x 2.2 inches in the dialog and 2.2 x 1.35 inches in the report, each

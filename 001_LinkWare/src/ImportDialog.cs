@@ -594,7 +594,7 @@ namespace LinkWare
             DialogResult result = System.Windows.Forms.MessageBox.Show(Txt.IMPORT_SKIP_ALL, Txt.IMPORTED_PREV, System.Windows.Forms.MessageBoxButtons.YesNo);
             // Yes means skip all duplicates, and the answer is kept in m_IsSkipped as well as
             // returned.
-            m_IsSkipped = (result == System.Windows.Forms.DialogResult.Yes) ? true : false;
+            m_IsSkipped = (result == System.Windows.Forms.DialogResult.Yes);
             return m_IsSkipped;
         }
         /**********************************************************************/

@@ -689,7 +689,7 @@ namespace LinkWare
                     if (nStrStart >= 0)
                     {
                         // Here '0' means dBm is on, the reverse of the other flags.
-                        MySettings.FiberPowerDbm = (line[nStrStart + 10] == '0') ? true : false;
+                        MySettings.FiberPowerDbm = (line[nStrStart + 10] == '0');
                     }
                     
                     nStrStart = line.IndexOf("SORT=");

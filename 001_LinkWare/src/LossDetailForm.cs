@@ -588,7 +588,7 @@ public class LossDetailForm : System.Windows.Forms.Form
 			}
 		}
 		// The setup group is shown only when at least one row was filled.
-		gpSetup.Visible = (labelIdx > 0) ? true : false;
+		gpSetup.Visible = (labelIdx > 0);
 	}
 
 	/// <summary>
