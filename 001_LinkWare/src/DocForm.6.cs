@@ -468,9 +468,9 @@ namespace LinkWare
                         testBrief.cableTest.LengthFormat = MySettings.LengthFormat;
                         testBrief.cableTest.NumberFormat = MySettings.NumberFormat;
 
-                        string testName = item.Label.ToLower().ToString() == "Wire Map".ToLower() ? Txt.ARROYO_WIREMAP :
-                            item.Label.ToLower().ToString() == "Length".ToLower() ? Txt.ARROYO_LENGTH :
-                            item.Label.ToLower().ToString() == "Data Rate".ToLower() ? Txt.ARROYO_DATARATES : string.Empty;
+                        string testName = item.Label.ToLower() == "Wire Map".ToLower() ? Txt.ARROYO_WIREMAP :
+                            item.Label.ToLower() == "Length".ToLower() ? Txt.ARROYO_LENGTH :
+                            item.Label.ToLower() == "Data Rate".ToLower() ? Txt.ARROYO_DATARATES : string.Empty;
 
                         ListViewItem newitem = lvTests.Items.Add(testName);
                         // Unit items show the measured value. Other items show the localized
@@ -521,9 +521,9 @@ namespace LinkWare
                 {
                     if (item.IsSummary)
                     {
-                        string testName = item.Label.ToLower().ToString() == "Unexpected Voltage".ToLower() ? Txt.ARROYO_UNEXPECTED_VOLTAGE :
-                            item.Label.ToLower().ToString() == "Passive PoE".ToLower() ? Txt.ARROYO_PASSIVE_POE :
-                            item.Label.ToLower().ToString() == "Telco".ToLower() ? Txt.ARROYO_TELCO_LABEL : string.Empty;
+                        string testName = item.Label.ToLower() == "Unexpected Voltage".ToLower() ? Txt.ARROYO_UNEXPECTED_VOLTAGE :
+                            item.Label.ToLower() == "Passive PoE".ToLower() ? Txt.ARROYO_PASSIVE_POE :
+                            item.Label.ToLower() == "Telco".ToLower() ? Txt.ARROYO_TELCO_LABEL : string.Empty;
                         ListViewItem newitem = lvTests.Items.Add(testName);
                         // Telco and passive PoE rows get no status colour, and a label that
                         // matches none of the three names gets an empty test name.
