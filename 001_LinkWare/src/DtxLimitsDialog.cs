@@ -143,7 +143,7 @@ namespace LinkWare
                     }
                     FileStream fs = new FileStream(dlg.FileName, FileMode.Open, FileAccess.Read);
                     // An empty file sends nothing and shows no message.
-                    if( fs != null && fs.Length > 0)
+                    if( fs.Length > 0)
                     {
                         byte[] data = new byte[fs.Length];
                         fs.Read(data,0,(int)fs.Length);

@@ -562,7 +562,7 @@ namespace LinkWare
                 try
                 {
                     FileStream fd = new FileStream(setPath, FileMode.Open, FileAccess.Read);
-                    if ((fd != null) && (fd.Length > 0))
+                    if (fd.Length > 0)
                     {
                         byte[] bytes = new byte[fd.Length];
                         // The whole file is read in one call, so the file must fit in an int-sized

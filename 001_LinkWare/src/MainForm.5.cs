@@ -882,7 +882,7 @@ namespace LinkWare
       if (folderDialog.GetFolder())
       {
       MemoryStream ms = new MemoryStream(buffer);
-      ZipFile zf = (ms != null) ? new ZipFile(ms) : null;
+      ZipFile zf = new ZipFile(ms);
       if (zf != null)
       {
       // The zip entry count is cast to int to serve as the progress maximum and the loop bound.
@@ -899,7 +899,7 @@ namespace LinkWare
       {
       FileStream outFs = new FileStream(outPath, FileMode.Create, FileAccess.Write);
       Stream zipStream = zf.GetInputStream(zf[n]);
-      if (outFs != null && zipStream != null)
+      if (zipStream != null)
       {
       // The buffer is sized from the entry's declared uncompressed size, and a single Read call
       // fills it, so only the bytes that call returns are written.
