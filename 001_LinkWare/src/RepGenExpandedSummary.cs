@@ -1025,9 +1025,9 @@ namespace LinkWare
                             switch (numMsmtsOfType)
                             {
                                 case 1:
-                                    if (testID == TestID.MultimodeLoss && testBrief.TestType == TestID.MultimodeLimit)  // W14645
+                                    if (testID == TestID.MultimodeLoss && testBrief.TestType == TestID.MultimodeLimit)
                                     {
-                                        // Fix the name for multimode using a "simple" limit for TIA491 verification. W14645
+                                        // Fix the name for multimode using a "simple" limit for TIA491 verification.
                                         firstCol = EnumString.Text(TestID.MultimodeLimit);
                                     }
                                     else
@@ -1267,9 +1267,9 @@ namespace LinkWare
                             switch (numMsmtsOfType)
                             {
                                 case 1:
-                                    if (testID == TestID.MpoLossEnd1 && testBrief.TestType == TestID.MultimodeLimit)  // W14645
+                                    if (testID == TestID.MpoLossEnd1 && testBrief.TestType == TestID.MultimodeLimit)
                                     {
-                                        // Fix the name for multimode using a "simple" limit for TIA491 verification. W14645
+                                        // Fix the name for multimode using a "simple" limit for TIA491 verification.
                                         firstCol = EnumString.Text(TestID.MultimodeLimit);
                                     }
                                     else
@@ -1481,7 +1481,7 @@ namespace LinkWare
 
                 bool isOTDRspan = metaData.IsOtdrSpan;
 
-                // W18330  OTDR dynamic rows
+                // OTDR dynamic rows
                 TestID[] testIDs = new TestID[] { TestID.OTDR_Length, TestID.OtdrEnd1, TestID.OtdrEnd2, TestID.OTDR_WDRL };
 
                 SingleMeasurement unusualEventMeasurement = null;
@@ -1688,7 +1688,7 @@ namespace LinkWare
                             }
                             else if(otdrTest != null)
                             {
-                                // Special fail cases that don't result in traditional OTDR warnings W15616
+                                // Special fail cases that don't result in traditional OTDR warnings
                                 OtdrTest.OtdrWarnings otdrWarning = (otdrTest != null) ? otdrTest.GetWarning(0) : OtdrTest.OtdrWarnings.NotSet;
 
                                 // When a test has no ordinary warnings, unusual-event failures are
@@ -1746,7 +1746,6 @@ namespace LinkWare
                         // When Measured is absent, the primary value parameter is used instead.
                         if (measVal == (MeasParam)null)
                         {
-                            // W13994
                             measVal = UnitMgr.LengthParam(measurement.GetParam(SingleMeasurement.ParamID.MeasValue) as MeasParam);
                         }
                         tbl.Cell[row, 0].SetText(EnumString.Text(testID15));
