@@ -649,7 +649,7 @@ namespace LinkWare
         }
 
         /// <summary>
-        /// Returns the first row index with rows below it empty, [II16335]
+        /// Returns the first row index with rows below it empty.
         /// </summary>
         /// <returns></returns>
         public int topEmptyRow(int col = 0)
