@@ -1953,7 +1953,7 @@ namespace LinkWare
         {
             // Only "fail", in any letter case, gives false. "pass" and every other string give
             // true.
-            return status.ToString().ToLower() == "fail" ? false : status.ToString().ToLower() == "pass" ? true : true;
+            return status.ToLower() != "fail";
         }
         /// <summary>
         /// Convert String like "10.0 meters" to "10.0"
@@ -2007,7 +2007,7 @@ namespace LinkWare
                             if (var.IsSummary)
                             {
                                 int row = tbl.NewRow();
-                                if (var.Label.ToString().ToLower() == "Length".ToLower())
+                                if (var.Label.ToLower() == "Length".ToLower())
                                 {
                                     // LengthFormat 0 means feet. Any other value is labelled in
                                     // meters.
@@ -2020,16 +2020,16 @@ namespace LinkWare
                                     // parsed.
                                     decimal col12 = !string.IsNullOrEmpty(testBrief.cableTest.GetTesterInfomation("Pair12", true))
                                         && testBrief.cableTest.GetTesterInfomation("Pair12", true) != Txt.ARROYO_END_NOT_FOUND
-                                        ? Convert.ToDecimal(testBrief.cableTest.GetTesterInfomation("Pair12", true).ToString().Remove(testBrief.cableTest.GetTesterInfomation("Pair12", true).ToString().Length - 2, 2)) : decimal.Zero;
+                                        ? Convert.ToDecimal(testBrief.cableTest.GetTesterInfomation("Pair12", true).Remove(testBrief.cableTest.GetTesterInfomation("Pair12", true).Length - 2, 2)) : decimal.Zero;
                                     decimal col36 = !string.IsNullOrEmpty(testBrief.cableTest.GetTesterInfomation("Pair36", true))
                                         && testBrief.cableTest.GetTesterInfomation("Pair36", true) != Txt.ARROYO_END_NOT_FOUND
-                                        ? Convert.ToDecimal(testBrief.cableTest.GetTesterInfomation("Pair36", true).ToString().Remove(testBrief.cableTest.GetTesterInfomation("Pair36", true).ToString().Length - 2, 2)) : decimal.Zero;
+                                        ? Convert.ToDecimal(testBrief.cableTest.GetTesterInfomation("Pair36", true).Remove(testBrief.cableTest.GetTesterInfomation("Pair36", true).Length - 2, 2)) : decimal.Zero;
                                     decimal col45 = !string.IsNullOrEmpty(testBrief.cableTest.GetTesterInfomation("Pair45", true))
                                         && testBrief.cableTest.GetTesterInfomation("Pair45", true) != Txt.ARROYO_END_NOT_FOUND
-                                        ? Convert.ToDecimal(testBrief.cableTest.GetTesterInfomation("Pair45", true).ToString().Remove(testBrief.cableTest.GetTesterInfomation("Pair45", true).ToString().Length - 2, 2)) : decimal.Zero;
+                                        ? Convert.ToDecimal(testBrief.cableTest.GetTesterInfomation("Pair45", true).Remove(testBrief.cableTest.GetTesterInfomation("Pair45", true).Length - 2, 2)) : decimal.Zero;
                                     decimal col78 = !string.IsNullOrEmpty(testBrief.cableTest.GetTesterInfomation("Pair78", true))
                                         && testBrief.cableTest.GetTesterInfomation("Pair78", true) != Txt.ARROYO_END_NOT_FOUND
-                                        ? Convert.ToDecimal(testBrief.cableTest.GetTesterInfomation("Pair78", true).ToString().Remove(testBrief.cableTest.GetTesterInfomation("Pair78", true).ToString().Length - 2, 2)) : decimal.Zero;
+                                        ? Convert.ToDecimal(testBrief.cableTest.GetTesterInfomation("Pair78", true).Remove(testBrief.cableTest.GetTesterInfomation("Pair78", true).Length - 2, 2)) : decimal.Zero;
 
                                     decimal[] arrayPair = new decimal[] { };
 
@@ -2113,7 +2113,7 @@ namespace LinkWare
                                     tbl.Cell[row, 3].SetText(ToNumericOnly(testBrief.cableTest.GetTesterInfomation(var.Label, true).ToString()));
                                     tbl.Cell[row, 3].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
                                 }
-                                else if (var.Label.ToString().ToLower() == "wire map")
+                                else if (var.Label.ToLower() == "wire map")
                                 {
                                     tbl.Cell[row, 0].SetText(Txt.ARROYO_WIREMAP);
                                     tbl.Cell[row, 0].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
@@ -2121,7 +2121,7 @@ namespace LinkWare
                                     tbl.Cell[row, 2].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
                                     // Only the exact FAIL text turns red. Any other value stays
                                     // black.
-                                    if (testBrief.cableTest.GetTesterInfomation(var.Label.ToString(), true) == TextLib.Txt.FAIL)
+                                    if (testBrief.cableTest.GetTesterInfomation(var.Label, true) == TextLib.Txt.FAIL)
                                     {
                                         tbl.Cell[row, 2].OverrideDefaultTextBrush(m_redBrush);
                                     }
@@ -2130,7 +2130,7 @@ namespace LinkWare
                                         tbl.Cell[row, 2].OverrideDefaultTextBrush(m_blackTextBrush);
                                     }
                                 }
-                                else if (var.Label.ToString().ToLower() == "data rate")
+                                else if (var.Label.ToLower() == "data rate")
                                 {
                                     tbl.Cell[row, 0].SetText(Txt.ARROYO_DATARATES);
                                     tbl.Cell[row, 0].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
@@ -2138,7 +2138,7 @@ namespace LinkWare
                                     tbl.Cell[row, 1].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
                                     tbl.Cell[row, 2].SetText(testBrief.cableTest.GetTesterInfomation(var.Label, true).ToUpper());
                                     tbl.Cell[row, 2].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
-                                    if (testBrief.cableTest.GetTesterInfomation(var.Label.ToString(), true) == TextLib.Txt.FAIL)
+                                    if (testBrief.cableTest.GetTesterInfomation(var.Label, true) == TextLib.Txt.FAIL)
                                     {
                                         tbl.Cell[row, 2].OverrideDefaultTextBrush(m_redBrush);
                                     }
