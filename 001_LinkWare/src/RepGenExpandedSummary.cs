@@ -2002,12 +2002,12 @@ namespace LinkWare
                         // end of a shorter list.
                         var arrayValue = Move(new List<TesterDataInfo>(testBrief.cableTest.lstTesterData), 0, Math.Min(4, testBrief.cableTest.lstTesterData.Count - 1));
 
-                        foreach (TesterDataInfo var in arrayValue.ToArray())
+                        foreach (TesterDataInfo testerData in arrayValue.ToArray())
                         {
-                            if (var.IsSummary)
+                            if (testerData.IsSummary)
                             {
                                 int row = tbl.NewRow();
-                                if (var.Label.ToLower() == "Length".ToLower())
+                                if (testerData.Label.ToLower() == "Length".ToLower())
                                 {
                                     // LengthFormat 0 means feet. Any other value is labelled in
                                     // meters.
@@ -2110,18 +2110,18 @@ namespace LinkWare
                                     // unit text is then removed for the cell.
                                     testBrief.cableTest.LengthFormat = MySettings.LengthFormat;
                                     testBrief.cableTest.NumberFormat = MySettings.NumberFormat;
-                                    tbl.Cell[row, 3].SetText(ToNumericOnly(testBrief.cableTest.GetTesterInfomation(var.Label, true).ToString()));
+                                    tbl.Cell[row, 3].SetText(ToNumericOnly(testBrief.cableTest.GetTesterInfomation(testerData.Label, true).ToString()));
                                     tbl.Cell[row, 3].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
                                 }
-                                else if (var.Label.ToLower() == "wire map")
+                                else if (testerData.Label.ToLower() == "wire map")
                                 {
                                     tbl.Cell[row, 0].SetText(Txt.ARROYO_WIREMAP);
                                     tbl.Cell[row, 0].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
-                                    tbl.Cell[row, 2].SetText(testBrief.cableTest.GetTesterInfomation(var.Label, true).ToUpper());
+                                    tbl.Cell[row, 2].SetText(testBrief.cableTest.GetTesterInfomation(testerData.Label, true).ToUpper());
                                     tbl.Cell[row, 2].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
                                     // Only the exact FAIL text turns red. Any other value stays
                                     // black.
-                                    if (testBrief.cableTest.GetTesterInfomation(var.Label, true) == TextLib.Txt.FAIL)
+                                    if (testBrief.cableTest.GetTesterInfomation(testerData.Label, true) == TextLib.Txt.FAIL)
                                     {
                                         tbl.Cell[row, 2].OverrideDefaultTextBrush(m_redBrush);
                                     }
@@ -2130,15 +2130,15 @@ namespace LinkWare
                                         tbl.Cell[row, 2].OverrideDefaultTextBrush(m_blackTextBrush);
                                     }
                                 }
-                                else if (var.Label.ToLower() == "data rate")
+                                else if (testerData.Label.ToLower() == "data rate")
                                 {
                                     tbl.Cell[row, 0].SetText(Txt.ARROYO_DATARATES);
                                     tbl.Cell[row, 0].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
                                     tbl.Cell[row, 1].SetText(testBrief.cableTest.GetTesterInfomation("Rate", true));
                                     tbl.Cell[row, 1].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
-                                    tbl.Cell[row, 2].SetText(testBrief.cableTest.GetTesterInfomation(var.Label, true).ToUpper());
+                                    tbl.Cell[row, 2].SetText(testBrief.cableTest.GetTesterInfomation(testerData.Label, true).ToUpper());
                                     tbl.Cell[row, 2].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
-                                    if (testBrief.cableTest.GetTesterInfomation(var.Label, true) == TextLib.Txt.FAIL)
+                                    if (testBrief.cableTest.GetTesterInfomation(testerData.Label, true) == TextLib.Txt.FAIL)
                                     {
                                         tbl.Cell[row, 2].OverrideDefaultTextBrush(m_redBrush);
                                     }
@@ -2177,9 +2177,9 @@ namespace LinkWare
 
                     if (testBrief != null && testBrief.telcoPassivePoeTest != null && testBrief.telcoPassivePoeTest.lstTesterData != null)
                     {
-                        foreach (TesterDataInfo var in testBrief.telcoPassivePoeTest.lstTesterData.ToArray())
+                        foreach (TesterDataInfo testerData in testBrief.telcoPassivePoeTest.lstTesterData.ToArray())
                         {
-                            if (var.IsSummary)
+                            if (testerData.IsSummary)
                             {
                                 testBrief.telcoPassivePoeTest.NumberFormat = MySettings.NumberFormat;
                                 int row = tbl.NewRow();
