@@ -203,7 +203,7 @@ namespace LinkWare
       using (TesterInterfaceBase.Log.StartContext("Generating text Switch Body"))
       {
         int count = 1;
-        int i = 1;
+        int groupNo = 1;
         string str = string.Empty;
         bool hasTwoValues = true;
         bool openMerge = true;
@@ -256,11 +256,11 @@ namespace LinkWare
         AddDataToTable(tbl, string.Empty.PadLeft(5) + TextLib.Txt.ARROYO_VLAN_Name, true, 0);
         AddDataToTable(tbl, testBrief.switchPoETest.GetTesterInfomation("VLAN Name"), false, 1);
 
-        // A missing or unparsable count leaves _count at 0. The loop reads indices 0 through
-        // _count inclusive, so at least SwitchIPAddr0 is always read.
-        int _count;
-        int.TryParse(testBrief.switchPoETest.GetTesterInfomation("SwitchIPCount"), out _count);
-        for (int n = 0; n <= _count; n++)
+        // A missing or unparsable count leaves ipCount at 0. The loop reads indices 0 through
+        // ipCount inclusive, so at least SwitchIPAddr0 is always read.
+        int ipCount;
+        int.TryParse(testBrief.switchPoETest.GetTesterInfomation("SwitchIPCount"), out ipCount);
+        for (int n = 0; n <= ipCount; n++)
         {
           string ip = testBrief.switchPoETest.GetTesterInfomation("SwitchIPAddr" + n.ToString()).ToString();
           // Addresses shorter than 18 characters are packed three to a cell. Longer ones, too wide
@@ -274,10 +274,10 @@ namespace LinkWare
             ipLstLong.Add(ip);
           }
         }
-        // res is the number of full groups of three and mod the leftover count. For example, 7
-        // short addresses give res = 2 and mod = 1.
-        int res = ipLstNormal.Count / 3;
-        int mod = ipLstNormal.Count % 3;
+        // fullGroups is the number of full groups of three and leftover the count left over. For
+        // example, 7 short addresses give fullGroups = 2 and leftover = 1.
+        int fullGroups = ipLstNormal.Count / 3;
+        int leftover = ipLstNormal.Count % 3;
         str = string.Empty;
         AddDataToTable(tbl, string.Empty.PadLeft(5) + TextLib.Txt.IP_ADDR, true, 0);
 
@@ -312,11 +312,11 @@ namespace LinkWare
               
             str = string.Empty;
             count = 0;
-            i++;
+            groupNo++;
           }
-          // i counts the full groups written, so once all res groups are out this flushes the
-          // partial group when count equals mod.
-          if (i > res && mod > 0 && mod == count)
+          // groupNo is the 1-based number of the group being filled, so once all full groups are
+          // out this flushes the partial group when count equals leftover.
+          if (groupNo > fullGroups && leftover > 0 && leftover == count)
           {
             if (openMerge)
             {
