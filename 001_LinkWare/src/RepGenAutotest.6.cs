@@ -19,7 +19,7 @@ namespace LinkWare
         return true;
       // Any value other than "fail" returns true here, so an unrecognised status is drawn black
       // rather than red.
-      return (!(status.ToString().ToLower() == "fail") && (status.ToString().ToLower() == "pass" || true));
+      return status.ToLower() != "fail";
     }
 
     public void WireMapText(ReportTable tbl, TesterInterfaceBase.TestBrief testBrief)
@@ -262,7 +262,7 @@ namespace LinkWare
         int.TryParse(testBrief.switchPoETest.GetTesterInfomation("SwitchIPCount"), out ipCount);
         for (int n = 0; n <= ipCount; n++)
         {
-          string ip = testBrief.switchPoETest.GetTesterInfomation("SwitchIPAddr" + n.ToString()).ToString();
+          string ip = testBrief.switchPoETest.GetTesterInfomation("SwitchIPAddr" + n.ToString());
           // Addresses shorter than 18 characters are packed three to a cell. Longer ones, too wide
           // to share a cell, go one to a cell.
           if (ip.Length < 18)
