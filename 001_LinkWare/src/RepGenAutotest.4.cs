@@ -466,7 +466,7 @@ namespace LinkWare
                 iRow = tbl.NewRow();
                 // The telco test limit is upper-cased. The cable test limit above is printed as
                 // stored.
-                string strTestLimit = briefCable.telcoPassivePoeTest.GetTesterInfomation("testLimit").ToString().ToUpper();
+                string strTestLimit = briefCable.telcoPassivePoeTest.GetTesterInfomation("testLimit").ToUpper();
                 tbl.Cell[iRow, iCol].SetText(string.Format("{0} {1}", TextLib.Txt.ARROYO_TESTLIMIT + ": ", strTestLimit));
             }
         }
