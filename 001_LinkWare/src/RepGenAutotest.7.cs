@@ -118,8 +118,8 @@ namespace LinkWare
                             AddDataToTable(tbl, localIp, false, 2);
                         }
                         AddDataToTable(tbl, "".PadLeft(2) + Txt.ARROYO_DHCP_SERVER, true, 1);
-                        var ipv6Dhcchip = testBrief.switchPoETest.GetTesterInfomation("netwokIpv6_DhcpIp");
-                        AddDataToTable(tbl, ipv6Dhcchip, false, 2);
+                        var ipv6DhcpIp = testBrief.switchPoETest.GetTesterInfomation("netwokIpv6_DhcpIp");
+                        AddDataToTable(tbl, ipv6DhcpIp, false, 2);
 
                         AddDataToTable(tbl, "".PadLeft(2) + Txt.ARROYO_OFFER_TIME + Txt.MS, true, 1);
                         var ipv6offer = testBrief.switchPoETest.GetTesterInfomation("netwokIpv6OfferTime");
@@ -328,8 +328,8 @@ namespace LinkWare
                                 AddDataToTable(tbl, localIp != string.Empty ? localIp : "-", false, 1);
                             }
                             AddDataToTable(tbl, "".PadLeft(5) + Txt.ARROYO_DHCP_SERVER, true, 0);
-                            var ipv6Dhcchip = testBrief.wifiConnectTest.GetTesterInfomation("netwokIpv6_DhcpIp");
-                            AddDataToTable(tbl, ipv6Dhcchip != string.Empty ? ipv6Dhcchip : "-", false, 1);
+                            var ipv6DhcpIp = testBrief.wifiConnectTest.GetTesterInfomation("netwokIpv6_DhcpIp");
+                            AddDataToTable(tbl, ipv6DhcpIp != string.Empty ? ipv6DhcpIp : "-", false, 1);
 
                             AddDataToTable(tbl, "".PadLeft(5) + Txt.ARROYO_OFFER_TIME + Txt.MS, true, 0);
                             var ipv6offer = testBrief.wifiConnectTest.GetTesterInfomation("netwokIpv6OfferTime");
