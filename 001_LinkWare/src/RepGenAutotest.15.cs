@@ -263,7 +263,7 @@ public partial class RepGenAutotest : ReportGenerator {
         tbl.Cell[curRowIdx, 0].SetText(string.Format("{0}: {1}", Txt.JUMPER_TYPE, jumpType));
       } else {
         string conType = test.ConnectorType;
-        int Fiber = test.NumberOfFibers;
+        int fiberCount = test.NumberOfFibers;
         bool pin = test.Pinned;
         // The "pinned" text needs a connector type, a non-Systimax test and Pinned all to hold.
         // Any other case prints "unpinned", even when conType is empty.
@@ -271,13 +271,13 @@ public partial class RepGenAutotest : ReportGenerator {
           curRowIdx = tbl.NewRow();
           tbl.Row[curRowIdx].VerticalAlignment = ReportTableRow.VerticalAlign.Top;
 
-          tbl.Cell[curRowIdx, 0].SetText(string.Format("{0} {1}", Txt.LINK_CONFI, conType + " " + Fiber.ToString() + " " + Txt.PINNED));
+          tbl.Cell[curRowIdx, 0].SetText(string.Format("{0} {1}", Txt.LINK_CONFI, conType + " " + fiberCount.ToString() + " " + Txt.PINNED));
 
         } else
         {
           curRowIdx = tbl.NewRow();
           tbl.Row[curRowIdx].VerticalAlignment = ReportTableRow.VerticalAlign.Top;
-          tbl.Cell[curRowIdx, 0].SetText(string.Format("{0} {1}", Txt.LINK_CONFI, conType + " " + Fiber.ToString() + " " + Txt.UNPINNED));
+          tbl.Cell[curRowIdx, 0].SetText(string.Format("{0} {1}", Txt.LINK_CONFI, conType + " " + fiberCount.ToString() + " " + Txt.UNPINNED));
         }
       }
 
