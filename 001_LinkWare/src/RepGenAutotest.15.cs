@@ -370,31 +370,31 @@ public partial class RepGenAutotest : ReportGenerator {
           {
             if (fiberPattern == "fibers-inner" )
             {
-              tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers-inner (1x12)"));
+              tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers-inner (1x12)");
             }
             else
             {
-              tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers-outer (1x12)"));
+              tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers-outer (1x12)");
             }
           }
           else if ((noFiber == byte12) && (test.NumberOfFibersTested == 10))
           {
-            tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers (1x12)"));
+            tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers (1x12)");
           }
           else if ((noFiber == 24) && (test.NumberOfFibersTested == byte16))
           {
             if (fiberPattern == "fibers-inner")
             {
-              tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers-inner (2x12)"));
+              tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers-inner (2x12)");
             }
             else
             {
-              tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers-outer (2x12)"));
+              tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers-outer (2x12)");
             }
           }
           else if ((noFiber == 24) && (test.NumberOfFibersTested == 20))
           {
-             tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers (2x12)"));
+             tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers (2x12)");
           }
           else
           {
@@ -402,19 +402,19 @@ public partial class RepGenAutotest : ReportGenerator {
             switch (noFiber)
               {
                 case 8:
-                  tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers (1x8)"));
+                  tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers (1x8)");
                   break;
                 case 12:
-                  tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers (1x12)"));
+                  tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers (1x12)");
                   break;
                 case 16:
-                  tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers (1x16)"));
+                  tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers (1x16)");
                   break;
                 case 24:
-                  tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers (2x12)"));
+                  tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers (2x12)");
                   break;
                 case 32:
-                  tbl.Cell[curRowIdx, 0].SetText(string.Format(test.NumberOfFibersTested.ToString() + " fibers (2x16)"));
+                  tbl.Cell[curRowIdx, 0].SetText(test.NumberOfFibersTested.ToString() + " fibers (2x16)");
                   break;
                 default:
                   break;
