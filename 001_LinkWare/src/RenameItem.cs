@@ -22,10 +22,10 @@ namespace LinkWare
         /// </summary>
         public int CompareTo(object other)
         {
-            RenameItem ri_other = other as RenameItem;
-            if (ri_other == null || string.IsNullOrEmpty(ri_other.cableIDLong))
-                return (ri_other != null && string.IsNullOrEmpty(cableIDLong) ? 0 : -1);                // other object is not rename object or other.cableIDLong is null or empty string.
-            return (string.IsNullOrEmpty(cableIDLong) ? 1 : cableIDLong.CompareTo(ri_other.cableIDLong));
+            RenameItem otherItem = other as RenameItem;
+            if (otherItem == null || string.IsNullOrEmpty(otherItem.cableIDLong))
+                return (otherItem != null && string.IsNullOrEmpty(cableIDLong) ? 0 : -1);                // other object is not rename object or other.cableIDLong is null or empty string.
+            return (string.IsNullOrEmpty(cableIDLong) ? 1 : cableIDLong.CompareTo(otherItem.cableIDLong));
         }
     }
 
