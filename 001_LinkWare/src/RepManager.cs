@@ -103,7 +103,7 @@ namespace LinkWare
         #region Public Methods
         public bool m_isFirstTime = true;
         public bool m_isNextPage = true;
-        public string m_sectedRecName = string.Empty;
+        public string m_recTypeName = string.Empty;
         public string m_testerType = string.Empty;
         public bool Start(ReportType reportType, ReportWriterConfig writerConfig,
                           DocForm doc, bool allRecords, bool autoSummary, bool autoSummaryFirst)
@@ -385,7 +385,7 @@ namespace LinkWare
             TestRecordQueue recQ = new TestRecordQueue(recNums, GetTestRec);
             // The record type and tester type are kept as strings, because HasMorePages uses them
             // to decide on the extra generator switches.
-            m_sectedRecName = lwf.Recs.type.ToString();
+            m_recTypeName = lwf.Recs.type.ToString();
             m_testerType = lwf.Recs.testerType.ToString();
             return recQ;
         }
@@ -483,7 +483,7 @@ namespace LinkWare
                     // persist across reports on the same manager.
                     if (m_testerType == "LinkIQ" || m_testerType == "LinkIQDuo")
                     {
-                        if (m_sectedRecName == "SwitchAndPoe" && m_isFirstTime && MySettings.CopperReportType != 2)
+                        if (m_recTypeName == "SwitchAndPoe" && m_isFirstTime && MySettings.CopperReportType != 2)
                         {
                             m_autoSummary = true;
                             m_isFirstTime = false;
@@ -493,7 +493,7 @@ namespace LinkWare
 
                     if (!nextPageSet && (m_testerType == "LinkIQ" || m_testerType == "LinkIQDuo"))
                     {
-                        if (m_sectedRecName == "SwitchAndPoe" && m_isNextPage && MySettings.CopperReportType != 2)
+                        if (m_recTypeName == "SwitchAndPoe" && m_isNextPage && MySettings.CopperReportType != 2)
                         {
                             m_autoSummary = true;
                             m_isNextPage = false;
@@ -506,13 +506,13 @@ namespace LinkWare
                     // one.
                     if (!nextPageSet)
                     {
-                        if (m_testerType == "LinkIQDuo" && m_sectedRecName == "WifiConnect" && m_isFirstTime)
+                        if (m_testerType == "LinkIQDuo" && m_recTypeName == "WifiConnect" && m_isFirstTime)
                         {
                             m_autoSummary = true;
 
                             m_isFirstTime = false;
                         }
-                        else if (m_testerType == "LinkIQDuo" && m_sectedRecName == "WifiConnect" && m_isNextPage)
+                        else if (m_testerType == "LinkIQDuo" && m_recTypeName == "WifiConnect" && m_isNextPage)
                         {
                             m_autoSummary = true;
                             m_isNextPage = false;
