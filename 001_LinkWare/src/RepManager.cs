@@ -277,8 +277,7 @@ namespace LinkWare
                     try
                     {
                         MemoryStream ims = new MemoryStream(buf);
-                        if (ims != null)
-                            m_rptGen.ReportLogo = new Bitmap(ims);
+                        m_rptGen.ReportLogo = new Bitmap(ims);
                     }
                     catch (Exception ex)
                     {
