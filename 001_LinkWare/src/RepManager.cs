@@ -482,7 +482,7 @@ namespace LinkWare
                     // persist across reports on the same manager.
                     if (m_testerType == "LinkIQ" || m_testerType == "LinkIQDuo")
                     {
-                        if (m_recTypeName == "SwitchAndPoe" && m_isFirstTime && MySettings.CopperReportType != 2)
+                        if (m_recTypeName == "SwitchAndPoe" && m_isFirstTime && MySettings.CopperReportType != (int)RepManager.CopperReportType.Miniature)
                         {
                             m_autoSummary = true;
                             m_isFirstTime = false;
@@ -492,7 +492,7 @@ namespace LinkWare
 
                     if (!nextPageSet && (m_testerType == "LinkIQ" || m_testerType == "LinkIQDuo"))
                     {
-                        if (m_recTypeName == "SwitchAndPoe" && m_isNextPage && MySettings.CopperReportType != 2)
+                        if (m_recTypeName == "SwitchAndPoe" && m_isNextPage && MySettings.CopperReportType != (int)RepManager.CopperReportType.Miniature)
                         {
                             m_autoSummary = true;
                             m_isNextPage = false;
