@@ -486,7 +486,7 @@ namespace LinkWare
                     String pad = String.Empty.PadLeft(25);
                     String wallA = "|";
                     // A LengthFormat of 0 selects feet; any other value selects metres.
-                    string unit = (MySettings.LengthFormat == 0) ? Txt.ARROYO_FEET : Txt.ARROYO_METER;
+                    string unit = (MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET) ? Txt.ARROYO_FEET : Txt.ARROYO_METER;
                     AddDataToTable(tbl, Txt.ARROYO_LENGTH_CAPTION + String.Empty.PadLeft(1) + testBrief.cableTest.GetTesterInfomation("Length", true), true, 0);
                     AddDataToTable(tbl, pad + Txt.ARROYO_DATARATE + String.Empty.PadLeft(1) + "(" + testBrief.cableTest.GetTesterInfomation("Rate", true).Replace("Std", string.Empty) + ") :", false, 1);
                     AddDataToTable(tbl, Txt.ARROYO_PAIR + String.Empty.PadLeft(1) + wallA + String.Empty.PadLeft(1) + unit, true, 0);

@@ -339,7 +339,7 @@ namespace LinkWare
                             // other label still get a blank row.
                             if (item.Label.ToString().ToLower() == ("Length").ToLower())
                             {
-                                string Lenth = (MySettings.LengthFormat == 0) ? TextLib.Txt.ARROYO_FEET : TextLib.Txt.ARROYO_METER;
+                                string Lenth = (MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET) ? TextLib.Txt.ARROYO_FEET : TextLib.Txt.ARROYO_METER;
 
                                 tbl.Cell[row, 0].SetText(TextLib.Txt.ARROYO_LENGTH + " (" + Lenth + ")");
                                 tbl.Cell[row, 1].SetText(TextLib.Txt.NOT_APPLICABLE_PNT);

@@ -2011,7 +2011,7 @@ namespace LinkWare
                                 {
                                     // LengthFormat 0 means feet. Any other value is labelled in
                                     // meters.
-                                    string unit = MySettings.LengthFormat == 0 ? Txt.FT : "m";
+                                    string unit = MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET ? Txt.FT : "m";
                                     tbl.Cell[row, 0].SetText(Txt.ARROYO_LENGTH + " (" + unit + ")");
                                     tbl.Cell[row, 0].OverrideDefaultHorzAlign(ReportTableColumn.HorizontalAlign.Left);
                                     // The last two characters, the unit suffix, are cut off before

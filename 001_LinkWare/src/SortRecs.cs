@@ -314,7 +314,7 @@ namespace LinkWare
                     o = Txt.RINFO;
                     break;
                 case HeaderType.Length:
-                    o = MySettings.LengthFormat == 0 ? Txt.LENGTH_PARENS_FT : Txt.LENGTH_PARENS_M;
+                    o = MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET ? Txt.LENGTH_PARENS_FT : Txt.LENGTH_PARENS_M;
                     break;
                 case HeaderType.Limit:
                     o = Txt.TEST_LIMIT;
