@@ -646,15 +646,15 @@ namespace LinkWare
                 {
                     // A missing NVP shows as 0%. int.Parse throws FormatException for text that is
                     // not a whole number, such as a decimal value.
-                    var nvpAsFloat = 0;
+                    var nvpPercent = 0;
                     var strNVP = mcb.cableTest.GetTesterInfomation("NVP", true);
                     if (!string.IsNullOrEmpty(strNVP))
                     {
-                        nvpAsFloat = int.Parse(strNVP);
+                        nvpPercent = int.Parse(strNVP);
                     }
 
                     labelMedia[fieldIndex].Text = Txt.CUSTOM_NVP_LABEL + string.Empty.PadLeft(1) +
-                                                            DataString.Text((double)nvpAsFloat, 0) + "%";
+                                                            DataString.Text((double)nvpPercent, 0) + "%";
                     fieldIndex++;
 
                     // bool.Parse accepts only "true" or "false" (any case, surrounding whitespace
