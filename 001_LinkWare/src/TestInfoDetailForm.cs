@@ -676,11 +676,11 @@ namespace LinkWare
                     {
                         strAllowCrossover = bool.Parse(strCrossoverValue) ? Txt.YES : Txt.NO;
                     }
-                    labelMedia[fieldIndex].Text = Txt.ARROYO_ALLOW_CROSSOVER + " : " + strAllowCrossover.ToString();
+                    labelMedia[fieldIndex].Text = Txt.ARROYO_ALLOW_CROSSOVER + " : " + strAllowCrossover;
                     fieldIndex++;
 
                     var strWireColor = mcb.cableTest.GetTesterInfomation("WireColor", true);
-                    labelMedia[fieldIndex].Text = Txt.ARROYO_WIRE_COLOR + ": " + strWireColor.ToString().ToUpper();
+                    labelMedia[fieldIndex].Text = Txt.ARROYO_WIRE_COLOR + ": " + strWireColor.ToUpper();
                     fieldIndex++;
 
                     var strTestLimit = mcb.cableTest.GetTesterInfomation("testLimit", true);
@@ -794,7 +794,7 @@ namespace LinkWare
                     isPoETest = bool.Parse(strPoETest) ? Txt.YES : Txt.NO;
                 }
 
-                labelMedia[fieldIndex].Text = Txt.ARROYO_POE_TEST + ": " + isPoETest.ToString();
+                labelMedia[fieldIndex].Text = Txt.ARROYO_POE_TEST + ": " + isPoETest;
                 fieldIndex++;
 
                 var strWireColor = mcb.switchPoETest.GetTesterInfomation("WireColor");
