@@ -808,7 +808,7 @@ namespace LinkWare
                     isPingTest = bool.Parse(strPingTest) ? Txt.YES : Txt.NO;
                 }
 
-                labelMedia[fieldIndex].Text = Txt.PING_TESTS + ": " + isPingTest.ToString();
+                labelMedia[fieldIndex].Text = Txt.PING_TESTS + ": " + isPingTest;
                 fieldIndex++;
 
                 var ipv6ConnectionType = mcb.switchPoETest.GetTesterInfomation("connectionTypeIPv6");
@@ -874,7 +874,7 @@ namespace LinkWare
                     isPingTestEnabaled = bool.Parse(strPingTestEnabaled) ? Txt.YES : Txt.NO;
                 }
 
-                labelMedia[fieldIndex].Text = Txt.PING_TESTS + ": " + isPingTestEnabaled.ToString();
+                labelMedia[fieldIndex].Text = Txt.PING_TESTS + ": " + isPingTestEnabaled;
                 fieldIndex++;
                 //-----------------------------------------------------------------------------------------------------------------
                 var strIpv4ConType = mcb.wifiConnectTest.GetTesterInfomation("ipv4contype");
