@@ -787,14 +787,14 @@ namespace LinkWare
                 fieldIndex++;
 
                 var strPoETest = mcb.switchPoETest.GetTesterInfomation("PoeTest");
-                var isPoETest = string.Empty;
+                var poeTestYesNo = string.Empty;
                 // An empty PoeTest value still shows the row, with the yes/no part left blank.
                 if (!string.IsNullOrEmpty(strPoETest))
                 {
-                    isPoETest = bool.Parse(strPoETest) ? Txt.YES : Txt.NO;
+                    poeTestYesNo = bool.Parse(strPoETest) ? Txt.YES : Txt.NO;
                 }
 
-                labelMedia[fieldIndex].Text = Txt.ARROYO_POE_TEST + ": " + isPoETest;
+                labelMedia[fieldIndex].Text = Txt.ARROYO_POE_TEST + ": " + poeTestYesNo;
                 fieldIndex++;
 
                 var strWireColor = mcb.switchPoETest.GetTesterInfomation("WireColor");
@@ -802,13 +802,13 @@ namespace LinkWare
                 fieldIndex++;
 
                 var strPingTest = mcb.switchPoETest.GetTesterInfomation("PingTest");
-                var isPingTest = string.Empty;
+                var pingTestYesNo = string.Empty;
                 if (!string.IsNullOrEmpty(strPingTest))
                 {
-                    isPingTest = bool.Parse(strPingTest) ? Txt.YES : Txt.NO;
+                    pingTestYesNo = bool.Parse(strPingTest) ? Txt.YES : Txt.NO;
                 }
 
-                labelMedia[fieldIndex].Text = Txt.PING_TESTS + ": " + isPingTest;
+                labelMedia[fieldIndex].Text = Txt.PING_TESTS + ": " + pingTestYesNo;
                 fieldIndex++;
 
                 var ipv6ConnectionType = mcb.switchPoETest.GetTesterInfomation("connectionTypeIPv6");
@@ -868,13 +868,13 @@ namespace LinkWare
                 fieldIndex++;
                 //-----------------------------------------------------------------------------------------------------------------
                 var strPingTestEnabaled = mcb.wifiConnectTest.GetTesterInfomation("pingTestEnabled");
-                var isPingTestEnabaled = string.Empty;
+                var pingTestEnabledYesNo = string.Empty;
                 if (!string.IsNullOrEmpty(strPingTestEnabaled))
                 {
-                    isPingTestEnabaled = bool.Parse(strPingTestEnabaled) ? Txt.YES : Txt.NO;
+                    pingTestEnabledYesNo = bool.Parse(strPingTestEnabaled) ? Txt.YES : Txt.NO;
                 }
 
-                labelMedia[fieldIndex].Text = Txt.PING_TESTS + ": " + isPingTestEnabaled;
+                labelMedia[fieldIndex].Text = Txt.PING_TESTS + ": " + pingTestEnabledYesNo;
                 fieldIndex++;
                 //-----------------------------------------------------------------------------------------------------------------
                 var strIpv4ConType = mcb.wifiConnectTest.GetTesterInfomation("ipv4contype");
