@@ -68,8 +68,8 @@ namespace LinkWare
         // The single leading space lines the result up with the caption. A split-pair failure
         // appends "-SPLIT PAIRS" to the upper-cased result, compared case-insensitively.
         string resultValue = string.Empty.PadLeft(1) + testBrief.cableTest.GetTesterInfomation("Wire Map", true).ToUpper();
-        string isSplitPair = testBrief.cableTest.GetTesterInfomation("failureReason", true);
-        if (!string.IsNullOrEmpty(isSplitPair) && isSplitPair.ToLower() == TextLib.Txt.SPLIT_PAIRS_LABEL_PNT.ToLower())
+        string failureReason = testBrief.cableTest.GetTesterInfomation("failureReason", true);
+        if (!string.IsNullOrEmpty(failureReason) && failureReason.ToLower() == TextLib.Txt.SPLIT_PAIRS_LABEL_PNT.ToLower())
         {
           resultValue = resultValue + "-" + TextLib.Txt.SPLIT_PAIRS_LABEL_PNT.ToUpper();
         }
