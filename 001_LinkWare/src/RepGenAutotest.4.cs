@@ -327,11 +327,11 @@ namespace LinkWare
                 tbl.Cell[iRow, iCol].SetText(string.Format("{0}{1}", TextLib.Txt.ARROYO_WIRE_COLOR + ": ", strWireColor));
 
                 // New contents ping tests
-                string isPingTestsType = briefCable.switchPoETest.GetTesterInfomation("PingTest");
+                string pingTestValue = briefCable.switchPoETest.GetTesterInfomation("PingTest");
                 string testResult2 = string.Empty;
-                if (!string.IsNullOrEmpty(isPingTestsType))
+                if (!string.IsNullOrEmpty(pingTestValue))
                 {
-                    if (bool.Parse(isPingTestsType)) testResult2 = TextLib.Txt.YES;
+                    if (bool.Parse(pingTestValue)) testResult2 = TextLib.Txt.YES;
                     else testResult2 = TextLib.Txt.NO;
                 }
                 iRow = tbl.NewRow();
