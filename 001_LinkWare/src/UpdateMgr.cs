@@ -78,14 +78,11 @@ namespace LinkWare
             {
                 string json = "";
                 FileStream fileSave = new FileStream(src, FileMode.Open, FileAccess.Read);
-                if (fileSave != null)
-                {
-                    byte[] bufferSave = new Byte[fileSave.Length];
-                    fileSave.Read(bufferSave, 0, (int)fileSave.Length);
-                    fileSave.Close();
-                    fileSave.Dispose();
-                    json = System.Text.Encoding.ASCII.GetString(bufferSave, 0, bufferSave.Length);
-                }
+                byte[] bufferSave = new Byte[fileSave.Length];
+                fileSave.Read(bufferSave, 0, (int)fileSave.Length);
+                fileSave.Close();
+                fileSave.Dispose();
+                json = System.Text.Encoding.ASCII.GetString(bufferSave, 0, bufferSave.Length);
                 return json;
             }
             catch
@@ -152,12 +149,9 @@ namespace LinkWare
                 if (rxBuffer != null && rxBuffer.Length > 0)
                 {
                     FileStream fileSave = new FileStream(filePath, FileMode.Create, FileAccess.Write);
-                    if (fileSave != null)
-                    {
-                        fileSave.Write(rxBuffer, 0, rxBuffer.Length);
-                        fileSave.Close();
-                        fileSave.Dispose();
-                    }
+                    fileSave.Write(rxBuffer, 0, rxBuffer.Length);
+                    fileSave.Close();
+                    fileSave.Dispose();
                 }
             }
             return json;
@@ -169,14 +163,11 @@ namespace LinkWare
             {
                 string json = "";
                 FileStream fileSave = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                if (fileSave != null)
-                {
-                    Byte[] bufferSave = new Byte[fileSave.Length];
-                    fileSave.Read(bufferSave, 0, (int)fileSave.Length);
-                    fileSave.Close();
-                    fileSave.Dispose();
-                    json = System.Text.Encoding.ASCII.GetString(bufferSave, 0, bufferSave.Length);
-                }
+                Byte[] bufferSave = new Byte[fileSave.Length];
+                fileSave.Read(bufferSave, 0, (int)fileSave.Length);
+                fileSave.Close();
+                fileSave.Dispose();
+                json = System.Text.Encoding.ASCII.GetString(bufferSave, 0, bufferSave.Length);
                 return json;
             }
             catch
