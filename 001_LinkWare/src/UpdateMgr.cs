@@ -27,7 +27,7 @@ namespace LinkWare
                     request = WebRequest.Create(url);
                     if (request != null)
                     {
-                        result = (IAsyncResult)request.BeginGetResponse(new AsyncCallback(RespCallback), request);
+                        result = request.BeginGetResponse(new AsyncCallback(RespCallback), request);
 
                         Stopwatch timer = new Stopwatch();
                         timer.Start();
