@@ -236,7 +236,7 @@ namespace LinkWare
 						// A missing or invalid loss allows deletion. Otherwise 0.35 dB is the
 						// largest deletable loss, so 0.35 enables the button and 0.36 does not.
 						buttonDeleteEvent.Enabled = (ev.Loss == null || ev.Loss.Measured == null || !ev.Loss.Measured.IsValid ||
-                                ev.Loss.Measured.Value <= 0.35f);
+                                ev.Loss.Measured.Value <= OtdrEventModification.DELETABLE_LOSS_THRESHOLD);
 					}
 
 					// Scroll rows if needed.
