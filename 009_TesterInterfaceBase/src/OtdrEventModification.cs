@@ -525,20 +525,20 @@ namespace TesterInterfaceBase
         /// <summary>
         /// Converts an existing mod so that it is now a description of an event to edit or change into a different type.
         /// </summary>
-        /// <param name="eventTypeToChangeTo">new event type</param>
-        /// <param name="splitterRatio">ratio of splitter if the new type being specified for this description is a splitter</param>
+        /// <param name="existingEventType">type of the existing event, kept as the original type</param>
+        /// <param name="splitterRatio">splitter ratio of the existing event, kept as the original ratio</param>
         /// <param name="note">if not empty, contains note to record.</param>
         /// <returns>true if this mod is valid, or false if the mod will not result in a change based on its modType and eventTypes old and new.</returns>
-        public bool ConvertToChangeType(OtdrEvent.EventType eventTypeToChangeTo, int splitterRatio = 0, string note = "")
+        public bool ConvertToChangeType(OtdrEvent.EventType existingEventType, int splitterRatio = 0, string note = "")
         {
             /// if the previous mod was an 'add' and we are changing the event type to something other than it's orignial
             // choice, then make this a 'change' event. The original now can be stored as eventTypeOriginal
-            if ((IsAddtionModifyType && eventTypeToChangeTo != m_eventType) || splitterRatio != m_splitterRatio)
+            if ((IsAddtionModifyType && existingEventType != m_eventType) || splitterRatio != m_splitterRatio)
             {
                 m_modType = ModType.ChangeType;
                 // The given type (the existing event's, as the caller passes it) is stored in the
                 // Original fields, while EventTypeNew keeps the type this mod adds.
-                m_eventTypeOriginal = eventTypeToChangeTo;
+                m_eventTypeOriginal = existingEventType;
                 m_splitterRatioOriginal = splitterRatio;
                 if (!String.IsNullOrEmpty(note) && note != m_note)
                 {
