@@ -348,11 +348,11 @@ namespace TesterInterfaceBase
         /// </summary>
         public ModType ModifyType { get { return m_modType; } set { m_modType = value; } }
 
-        public bool IsAddtionModifyType { get { return (m_modType == ModType.Add) ? true : false; } }
-        public bool IsDeletionModifyType { get { return (m_modType == ModType.Delete) ? true : false; } }
-        public bool IsEventTypeChangeModifyType { get { return (m_modType == ModType.ChangeType) ? true : false; } }
-        public bool IsNoteOnlyModifyType { get { return (m_modType == ModType.EditNote) ? true : false; } }
-        public bool IsUndoModificationType { get { return (m_modType == ModType.UndoModification) ? true : false; } }
+        public bool IsAddtionModifyType { get { return m_modType == ModType.Add; } }
+        public bool IsDeletionModifyType { get { return m_modType == ModType.Delete; } }
+        public bool IsEventTypeChangeModifyType { get { return m_modType == ModType.ChangeType; } }
+        public bool IsNoteOnlyModifyType { get { return m_modType == ModType.EditNote; } }
+        public bool IsUndoModificationType { get { return m_modType == ModType.UndoModification; } }
 
         /// <summary>
         /// Date that original modification was made.
@@ -453,27 +453,27 @@ namespace TesterInterfaceBase
         /// <summary>
         /// returns true when the event type should result in an audit. Native information stored in this mod represents what we are changing.
         /// </summary>
-        public bool IsEventTypeModified { get { return ( m_eventType != OtdrEvent.EventType.NotSet && m_eventType != m_eventTypeOriginal) ? true : false; } }
+        public bool IsEventTypeModified { get { return m_eventType != OtdrEvent.EventType.NotSet && m_eventType != m_eventTypeOriginal; } }
 
         /// <summary>
         /// returns true when the splitter ratio should result in an audit. Native information stored in this mod represents what we are changing.
         /// </summary>
-        public bool IsSplitterRatioModified { get { return ( m_splitterRatio != m_splitterRatioOriginal) ? true : false; } }
+        public bool IsSplitterRatioModified { get { return m_splitterRatio != m_splitterRatioOriginal; } }
 
         /// <summary>
         /// returns true when the note has changed from its previous in the database.
         /// </summary>
-        public bool OnlyNoteModified { get { return (!IsEventTypeModified && !IsSplitterRatioModified) ? true : false; } }
+        public bool OnlyNoteModified { get { return !IsEventTypeModified && !IsSplitterRatioModified; } }
 
         /// <summary>
         /// Type is Splitter.
         /// </summary>
-        public bool EventTypeIsSplitter { get { return (m_eventType == OtdrEvent.EventType.Splitter) ? true : false; } }
+        public bool EventTypeIsSplitter { get { return m_eventType == OtdrEvent.EventType.Splitter; } }
 
         /// <summary>
         /// true when original type is splitter (to show before being modified)
         /// </summary>
-        public bool EventTypeOriginalIsSplitter { get { return (m_eventTypeOriginal == OtdrEvent.EventType.Splitter) ? true : false; } }
+        public bool EventTypeOriginalIsSplitter { get { return m_eventTypeOriginal == OtdrEvent.EventType.Splitter; } }
 
         /// <summary>
         /// The lengths are in meters.
