@@ -295,7 +295,7 @@ namespace TesterInterfaceBase
             }
             if (writer != null)                         // If we're packing
             {
-                writer.Write(obj != null ? true : false);
+                writer.Write(obj != null);
                 if (obj != null)
                 {
                     context = "Serializing " + context;

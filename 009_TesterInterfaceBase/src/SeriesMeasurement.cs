@@ -541,7 +541,7 @@ namespace TesterInterfaceBase
         public bool HasTailFiber
         {
             // We'll "assume" that a value near 0 indicates a tail fiber (no tail fiber)
-            get { return ((ReceiveFiberMeters < LOWEST_POSSIBLE_RECEIVER_FIBER_METERS) ? true : false); }
+            get { return ReceiveFiberMeters < LOWEST_POSSIBLE_RECEIVER_FIBER_METERS; }
         }
 
         public float ReceiveFiberMeters

@@ -67,7 +67,7 @@ namespace TesterInterfaceBase
 
 		public static bool operator == (Status lhs, Status rhs)
 		{
-			return (lhs.m_status == rhs.m_status)?true:false;
+			return lhs.m_status == rhs.m_status;
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace TesterInterfaceBase
 		/// </summary>
 		public static bool operator != (Status lhs, Status rhs)
 		{
-			return (lhs.m_status != rhs.m_status)?true:false;
+			return lhs.m_status != rhs.m_status;
 		}
 
 		// data conversion
@@ -114,26 +114,26 @@ namespace TesterInterfaceBase
 		{
 			return ((m_status == StatusEnum.Pass)||
 			        (m_status == StatusEnum.PassStar)||
-			        (m_status == StatusEnum.PassAcceptable))?true:false;
+			        (m_status == StatusEnum.PassAcceptable));
 		}
 
 		public bool IsFailing()
 		{
 			return ((m_status == StatusEnum.Fail)||
-				    (m_status == StatusEnum.FailStar))?true:false;
+				    (m_status == StatusEnum.FailStar));
 		}
 
 		public bool IsFailingOrWarning()
 		{
 			return ((m_status == StatusEnum.Fail)||
 				    (m_status == StatusEnum.FailStar)||
-			        (m_status == StatusEnum.Warning))?true:false;
+			        (m_status == StatusEnum.Warning));
 		}
 
 		public bool IsStarStatus()
 		{
 			return ((m_status == StatusEnum.PassStar)||
-			        (m_status == StatusEnum.FailStar))?true:false;
+			        (m_status == StatusEnum.FailStar));
 		}
 
 		/// <summary>
