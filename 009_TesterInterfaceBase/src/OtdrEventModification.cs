@@ -617,7 +617,7 @@ namespace TesterInterfaceBase
             {
                 // Values outside the enum are ignored, so the field keeps its prior value instead
                 // of holding an undefined one.
-                if (Enum.IsDefined(typeof(ModType), (int)tempInt))
+                if (Enum.IsDefined(typeof(ModType), tempInt))
                     m_modType = (ModType)tempInt;
             }
 
@@ -656,7 +656,7 @@ namespace TesterInterfaceBase
             PackUnpack(ref tempInt, writer, reader);
             if (reader != null)
             {
-                if (Enum.IsDefined(typeof(FiberEnd), (int)tempInt))
+                if (Enum.IsDefined(typeof(FiberEnd), tempInt))
                     m_end = (FiberEnd)tempInt;
             }
 
@@ -668,7 +668,7 @@ namespace TesterInterfaceBase
                 PackUnpack(ref tempInt, writer, reader);
                 if (reader != null)
                 {
-                    if (Enum.IsDefined(typeof(OtdrEvent.EventType), (int)tempInt))
+                    if (Enum.IsDefined(typeof(OtdrEvent.EventType), tempInt))
                         m_eventType = (OtdrEvent.EventType)tempInt;
                 }
 
@@ -683,7 +683,7 @@ namespace TesterInterfaceBase
                 PackUnpack(ref tempInt, writer, reader);
                 if (reader != null)
                 {
-                    if (Enum.IsDefined(typeof(OtdrEvent.EventType), (int)tempInt))
+                    if (Enum.IsDefined(typeof(OtdrEvent.EventType), tempInt))
                         m_eventTypeOriginal = (OtdrEvent.EventType)tempInt;
                 }
 
