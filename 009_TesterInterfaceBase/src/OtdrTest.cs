@@ -787,40 +787,40 @@ namespace TesterInterfaceBase
 
         #region Status
         /// <summary>
-        /// Takes the worst of the wavelengths for both the split and loss statuses, using arrays of
+        /// Takes the worst of the wavelengths for both the non-loss and loss statuses, using arrays of
         /// at least size two, sized to the wavelength count when there are more. Indexes with no
         /// data stay Invalid.
         /// </summary>
         public ResultStatus GetNonLossStatus()
         {
             int wlCount = Math.Max(2, GetWavelengthCount());
-            ResultStatus[] sts = new ResultStatus[wlCount];
-            ResultStatus[] splitLoss = new ResultStatus[wlCount];
+            ResultStatus[] lossStatuses = new ResultStatus[wlCount];
+            ResultStatus[] nonLossStatuses = new ResultStatus[wlCount];
 
             for (int i = 0; i < wlCount; i++)
             {
-                sts[i] = ResultStatus.Invalid;
-                splitLoss[i] = ResultStatus.Invalid;
+                lossStatuses[i] = ResultStatus.Invalid;
+                nonLossStatuses[i] = ResultStatus.Invalid;
                 OtdrWavelengthData d = GetWavelengthData(i);
                 if (d != null)
-                    d.GetSplitLossStatus(out splitLoss[i], out sts[i]);
+                    d.GetSplitLossStatus(out nonLossStatuses[i], out lossStatuses[i]);
             }
 
-            ResultStatus splitStatus = sts[0];
-            ResultStatus lossStatus = splitLoss[0];
+            ResultStatus lossStatus = lossStatuses[0];
+            ResultStatus nonLossStatus = nonLossStatuses[0];
             for (int i = 1; i < wlCount; i++)
             {
-                if (sts[i] < splitStatus)
-                    splitStatus = sts[i];
-                if (splitLoss[i] < lossStatus)
-                    lossStatus = splitLoss[i];
+                if (lossStatuses[i] < lossStatus)
+                    lossStatus = lossStatuses[i];
+                if (nonLossStatuses[i] < nonLossStatus)
+                    nonLossStatus = nonLossStatuses[i];
             }
-            // The test's own status replaces the loss status only when it is worse than both
+            // The test's own status replaces the non-loss status only when it is worse than both
             // per-wavelength minima.
-            if (Status < lossStatus && Status < splitStatus)
-                lossStatus = Status;
+            if (Status < nonLossStatus && Status < lossStatus)
+                nonLossStatus = Status;
 
-            return lossStatus;
+            return nonLossStatus;
         }
         #endregion
 
