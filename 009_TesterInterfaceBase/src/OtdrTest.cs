@@ -1169,7 +1169,7 @@ namespace TesterInterfaceBase
             }
             else if (eventMod.IsDeletionModifyType && !origEventExists) // event to delete doesn't exist
                 return null;
-            else if (eventMod.IsDeletionModifyType && !double.IsNaN(existingLoss) && existingLoss > 0.35f)
+            else if (eventMod.IsDeletionModifyType && !double.IsNaN(existingLoss) && existingLoss > OtdrEventModification.DELETABLE_LOSS_THRESHOLD)
             {
                 result = OtdrEventModification.Result.LossTooHiToDeleteTest;
                 notifyCallback?.Invoke(result, eventMod, loc, OtdrEvent.EventType.NotSet);
