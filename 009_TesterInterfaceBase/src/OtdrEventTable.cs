@@ -306,8 +306,7 @@ namespace TesterInterfaceBase
 
  		public int FindClosestEventIndex(MeasParam location)
 		{
-			// Holds the smallest distance found so far, not a location, despite the name.
-			double prevClosestLocation = Double.NaN;
+			double closestDistance = Double.NaN;
 			int closestIndex = -1;
 			if (location != null && location.IsValid)
 			{
@@ -335,9 +334,9 @@ namespace TesterInterfaceBase
 						// 80 and 70.
 						double evtDiff = evtLocation > location.Value ?
 							evtLocation - location.Value : location.Value - evtLocation;
-						if (Double.IsNaN(prevClosestLocation) || evtDiff < prevClosestLocation)
+						if (Double.IsNaN(closestDistance) || evtDiff < closestDistance)
 						{
-							prevClosestLocation = evtDiff;
+							closestDistance = evtDiff;
 							closestIndex = index;
 						}
 						else
@@ -349,7 +348,7 @@ namespace TesterInterfaceBase
 					}
 				}
 			}
-			if (Double.IsNaN(prevClosestLocation))
+			if (Double.IsNaN(closestDistance))
 			{
 				return -1;
 			}
