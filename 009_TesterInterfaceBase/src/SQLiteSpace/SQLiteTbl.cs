@@ -714,7 +714,6 @@ namespace SQLiteSpace
                                 {
                                     for (int c = m_colCount; c < m_items.Count(); c++)
                                     {
-                                        string name = DR.GetName(c);
                                         if (m_items[i].SourceColumn == DR.GetName(c))
                                         {
                                             m_itemCols[i] = c; break;
