@@ -347,7 +347,6 @@ namespace TesterInterfaceBase
 				// A crossover is a sign change or a zero between consecutive residuals. Roughly
 				// half the steps cross for random scatter, while few cross when a straight line
 				// fits curved data.
-				int n = 0;
 				double previousDy = Double.NaN;
 				// calculate the residuals
 				double sumDy2 = 0;
@@ -363,7 +362,6 @@ namespace TesterInterfaceBase
 					{
 						// check if we have a crossover
 						m_crossovers += ( ( thisDy * previousDy ) <= 0 ? 1 : 0 );
-						n++;
 					}
 
 					// sum the square of the Y deltas;
