@@ -27,8 +27,8 @@ namespace TesterInterfaceBase
         }
 
         /// <summary>
-        /// Shares the given list instead of copying it, so changes through either object are seen
-        /// by both.
+        /// The series list of plotData is copied (its series are shared); the given wavelength
+        /// list is shared, not copied.
         /// </summary>
         public OtdrPlotData(PlotData plotData, SortedWavelengthList wlList)
             : base(plotData)
