@@ -104,7 +104,6 @@ namespace TesterInterfaceBase
             }
         }
 
-        // CR-230101
         public string GetTesterInfomation(string param)
         {
             // Label matching ignores case. An unknown label gives an empty string.
