@@ -585,8 +585,8 @@ namespace LinkWareData
 				testRec = recInfo.TestRec;
 				// Taken now, as the next download below starts on this same slot and resets its status.
 				ImportStatus status = recInfo.Status;
-				// A non-failure error, such as df_file_load_err, is still displayed. The slot is
-				// then refilled, so the pipeline keeps moving past the bad record.
+				// Any status other than OK is displayed. For a status other than DataError the slot
+				// is then refilled, so the pipeline keeps moving past the bad record.
 				if (recInfo.Status != ImportStatus.OK)
 				{
 					Err.DisplayLater(recInfo.ErrorToDisplay, recInfo.LogMessage);
