@@ -283,7 +283,7 @@ namespace LinkWareData
                     int estimatedCount = rowCount * 105 / 100;
                     if (taskMgr != null)
                         taskMgr.StartingTask(estimatedCount, 1);
-                    int currentEnty1 = currentEntry;
+                    int fillingEntry = currentEntry;
                     int i = 0;
                     while (!m_recData.IsEOF())
                     {
@@ -298,10 +298,10 @@ namespace LinkWareData
                             if (table != null)
                             {
                                 table.FastInsertModeStart();
-                                // currentEnty1 keeps the index of the file being filled while
+                                // fillingEntry keeps the index of the file being filled while
                                 // currentEntry already points at the next free slot, so
                                 // currentEntry ends up equal to the number of files created.
-                                currentEnty1 = currentEntry++;
+                                fillingEntry = currentEntry++;
                             }
                         }
 
@@ -328,7 +328,7 @@ namespace LinkWareData
                                 table.FastInsertModeEnd();
                                 // A file is marked Open only once it holds its full 10000 records,
                                 // or at the end of the loop for the last partial file.
-                                m_recDataEntries[currentEnty1].Open = true;
+                                m_recDataEntries[fillingEntry].Open = true;
                                 inEntry = 0;
                                 table = null;
                             }
@@ -342,7 +342,7 @@ namespace LinkWareData
                     if (table != null)
                     {
                         table.FastInsertModeEnd();
-                        m_recDataEntries[currentEnty1].Open = true;
+                        m_recDataEntries[fillingEntry].Open = true;
                     }
 
                     if (taskMgr != null)
