@@ -374,11 +374,10 @@ namespace LinkWareData
                     if (taskMgr != null)
                         taskMgr.UpdateProgress(100);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     // A failed split is passed on to the caller, as m_recDataEntries may be
                     // partly filled and the admin count unchanged.
-                    String x = ex.Message;
                     throw;
                 }
             }
