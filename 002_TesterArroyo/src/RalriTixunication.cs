@@ -485,42 +485,42 @@ namespace TesterArroyo
                         {
                             g_metaDataList.Add(md);
                         }
-                        String prj = md.project;
+                        String project = md.project;
                         String site = String.Empty;
-                        String ipa = md.testId;
-                        String pat = md.path;
+                        String testId = md.testId;
+                        String path = md.path;
 
                         // Every summary gets the fixed size 1024, which also keeps recordSize
                         // above zero for the check in ReadTestRecord.
-                        Int64 sz = 1024;
-                        Int64 ty = 1;
-                        Int64 sta = 0;
+                        Int64 fileSize = 1024;
+                        Int64 type = 1;
+                        Int64 statusCode = 0;
                         // The status text is compared case-insensitively. Any value other than
                         // "fail" or "info" takes the last branch.
                         if(md.status.ToString().ToLower().CompareTo("fail") == 0)
                         {
-                            sta = 1;               // Fail
+                            statusCode = 1;               // Fail
                         }
                         else if (md.status.ToString().ToLower().CompareTo("info") == 0)
                         {
-                            sta = 3;               // Info
+                            statusCode = 3;               // Info
                         }
                         else
                         { 
-                            sta = 2;                // Pass
+                            statusCode = 2;                // Pass
                         }
                         // Convert.ToDateTime parses the timestamp with the current culture and
                         // throws on text it cannot read, which ends the whole load.
                         DateTime dt = Convert.ToDateTime(md.timestamp);
                         // A synthetic upload key is built from the position: record 0 gets 123 and
                         // record 5 gets 128. Keys are unique within one load only.
-                        Int64 you = 123 + i;
+                        Int64 uploadKey = 123 + i;
                         // Length is always NaN here, so ReadImportRecInfo marks every cable length
                         // as NA.
-                        double le = double.NaN;
+                        double length = double.NaN;
                         
-                        ArroyoSum ar = new ArroyoSum(prj, site, ipa, (int)ty, 
-                                                       (int)sta, dt, le, pat, sz, you, md.type, md.uuid);
+                        ArroyoSum ar = new ArroyoSum(project, site, testId, (int)type, 
+                                                       (int)statusCode, dt, length, path, fileSize, uploadKey, md.type, md.uuid);
                         m_cSummaries.Add(ar);
                     }
                 }
