@@ -493,8 +493,8 @@ namespace TesterArroyo
                         // Every summary gets the fixed size 1024, which also keeps recordSize
                         // above zero for the check in ReadTestRecord.
                         Int64 fileSize = 1024;
-                        Int64 type = 1;
-                        Int64 statusCode = 0;
+                        int type = 1;
+                        int statusCode = 0;
                         // The status text is compared case-insensitively. Any value other than
                         // "fail" or "info" takes the last branch.
                         if(md.status.ToString().ToLower().CompareTo("fail") == 0)
@@ -519,8 +519,8 @@ namespace TesterArroyo
                         // as NA.
                         double length = double.NaN;
                         
-                        ArroyoSum ar = new ArroyoSum(project, site, testId, (int)type, 
-                                                       (int)statusCode, dt, length, path, fileSize, uploadKey, md.type, md.uuid);
+                        ArroyoSum ar = new ArroyoSum(project, site, testId, type, 
+                                                       statusCode, dt, length, path, fileSize, uploadKey, md.type, md.uuid);
                         m_cSummaries.Add(ar);
                     }
                 }
