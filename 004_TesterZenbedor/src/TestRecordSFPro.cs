@@ -65,17 +65,17 @@ namespace TesterZenbedor
                 // The cable ID below is a null-terminated byte string starting at offset 14,
                 // converted with the system ANSI code page.
                 RecordMetaData recordMetaData = new RecordMetaData();
-                ((RecordSummary)recordMetaData).Platform = (ResultPlatform)10;
-                ((RecordSummary)recordMetaData).CableID = new string((sbyte*)((byte*)ptr + 14));
-                ((RecordSummary)recordMetaData).Status = (ResultStatus)6;
+                recordMetaData.Platform = (ResultPlatform)10;
+                recordMetaData.CableID = new string((sbyte*)((byte*)ptr + 14));
+                recordMetaData.Status = (ResultStatus)6;
                 // The date is built from four-byte ints at fixed offsets, in DateTime argument
                 // order: 52 year, 44 month, 48 day, 56 hour, 60 minute, 64 second. An out-of-range
                 // value such as month 0 makes the constructor throw ArgumentOutOfRangeException.
                 // GetTestMetaData repeats the same read, so both must change together.
                 DateTime dateTime = new DateTime(*(int*)((byte*)ptr + 52), *(int*)((byte*)ptr + 44), *(int*)((byte*)ptr + 48), *(int*)((byte*)ptr + 56), *(int*)((byte*)ptr + 60), *(int*)((byte*)ptr + 64));
-                ((RecordSummary)recordMetaData).TestDate = dateTime;
-                ((RecordSummary)recordMetaData).Media = (MediaType)2;
-                ((RecordSummary)recordMetaData).Project = m_tGen.Site;
+                recordMetaData.TestDate = dateTime;
+                recordMetaData.Media = (MediaType)2;
+                recordMetaData.Project = m_tGen.Site;
                 recordMetaData.Operator = m_tGen.Operator;
                 recordMetaData.CableType = m_tGen.Cable;
                 return recordMetaData;
