@@ -65,16 +65,16 @@ namespace TesterZenbedor
                 // The cable ID below is a null-terminated byte string starting at offset 14,
                 // converted with the system ANSI code page.
                 RecordMetaData recordMetaData = new RecordMetaData();
-                recordMetaData.Platform = (ResultPlatform)10;
+                recordMetaData.Platform = ResultPlatform.SimplifiberPro;
                 recordMetaData.CableID = new string((sbyte*)((byte*)ptr + 14));
-                recordMetaData.Status = (ResultStatus)6;
+                recordMetaData.Status = ResultStatus.NotSet;
                 // The date is built from four-byte ints at fixed offsets, in DateTime argument
                 // order: 52 year, 44 month, 48 day, 56 hour, 60 minute, 64 second. An out-of-range
                 // value such as month 0 makes the constructor throw ArgumentOutOfRangeException.
                 // GetTestMetaData repeats the same read, so both must change together.
                 DateTime dateTime = new DateTime(*(int*)((byte*)ptr + 52), *(int*)((byte*)ptr + 44), *(int*)((byte*)ptr + 48), *(int*)((byte*)ptr + 56), *(int*)((byte*)ptr + 60), *(int*)((byte*)ptr + 64));
                 recordMetaData.TestDate = dateTime;
-                recordMetaData.Media = (MediaType)2;
+                recordMetaData.Media = MediaType.Fiber;
                 recordMetaData.Project = m_tGen.Site;
                 recordMetaData.Operator = m_tGen.Operator;
                 recordMetaData.CableType = m_tGen.Cable;
@@ -115,7 +115,7 @@ namespace TesterZenbedor
                     m_testMetaData.TestTime = dateTime;
                     m_testMetaData.OperatorFromResult = m_tGen.Operator;
                     Tester tester = new Tester();
-                    tester.ModelID = (TesterModel)6001;
+                    tester.ModelID = TesterModel.SimpliFiberPro;
                     tester.IsMain = true;
                     tester.TesterSerialNumber = m_tGen.SerNum;
                     tester.TesterSoftwareVersion = m_tGen.SwVer;
@@ -125,7 +125,7 @@ namespace TesterZenbedor
                     tester.ModuleCalDate = default1970;
                     m_testMetaData.Tester1 = tester;
                     Cable cable = new Cable();
-                    cable.Media = (MediaType)2;
+                    cable.Media = MediaType.Fiber;
                     cable.CableTypeFromResult = m_tGen.Cable;
                     m_testMetaData.CableInfo = cable;
                     return m_testMetaData;
