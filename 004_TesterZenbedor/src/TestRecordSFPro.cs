@@ -141,7 +141,7 @@ namespace TesterZenbedor
             {
                 SF2_SUMMARY* ptr = GetSF2Rec();
                 // Only FiberEnd 1 can report a loss test; any other end returns false.
-                if (ptr != null && end == (FiberEnd)1)
+                if (ptr != null && end == FiberEnd.End1)
                 {
                     int result;
                     // Byte 0 is compared as signed, so 1 to 127 pass and 0 or 128 to 255 fail. A
@@ -183,7 +183,7 @@ namespace TesterZenbedor
             {
                 SF2_SUMMARY* ptr = GetSF2Rec();
                 // As with loss, only FiberEnd 1 can report a power test.
-                if (ptr != null && end == (FiberEnd)1)
+                if (ptr != null && end == FiberEnd.End1)
                 {
                     int result;
                     if (*(sbyte*)ptr > (sbyte)0 && *(sbyte*)((byte*)ptr + 1) > (sbyte)0)
