@@ -96,7 +96,7 @@ namespace TesterZenbedor
         {
             // Only platform 10 testers are accepted. A null tester or any other platform returns
             // false without connecting.
-            if (tester != null && tester.Platform == (ResultPlatform)10)
+            if (tester != null && tester.Platform == ResultPlatform.SimplifiberPro)
                 return ZenbedorConnect(tester);
             return false;
         }
@@ -207,7 +207,7 @@ namespace TesterZenbedor
                         if (num2 == 0)
                         {
                             ImportRecInfo importRecInfo = new ImportRecInfo();
-                            importRecInfo.Platform = (ResultPlatform)10;
+                            importRecInfo.Platform = ResultPlatform.SimplifiberPro;
                             importRecInfo.RecordSize = 68;
                             int num4 = i;
                             // Every record shares the project, date and cable ID prefix set
@@ -221,7 +221,7 @@ namespace TesterZenbedor
                             // so gaps left by skipped records are kept.
                             importRecInfo.RecAccessKey = new RecordAccessByProjFile(importRecInfo.Node606APath.Project, importRecInfo.CableID, i);
                             importRecInfo.TestDate = m_date;
-                            importRecInfo.TestStatus = (ResultStatus)6;
+                            importRecInfo.TestStatus = ResultStatus.NotSet;
                             importRecCatalog.AddImportRecInfo(importRecInfo);
                         }
                     }
