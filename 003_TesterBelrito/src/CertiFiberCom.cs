@@ -105,7 +105,7 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 		{
 			TesterConnectInfo obj = new TesterConnectInfo
 			{
-				Model = (TesterModel)7000,
+				Model = TesterModel.CertiFiber,
 				Main = true,
 				Platform = ResultPlatform.Certifiber
 			};
