@@ -27,21 +27,21 @@ namespace LinkWareData
             m_oneTester = null;
             // The IP cache starts out null, so the first network platform searched fills it in
             // from its own scan.
-            List<String> NullCache = null;
+            List<String> ipAddressCache = null;
             List<TesterConnectInfo> testerInfoList = new List<TesterConnectInfo>();
-            AppendTesterInfo(testerInfoList, ref NullCache, platform, type, ip, arroyoCrds, versivCrds, port, speed);
+            AppendTesterInfo(testerInfoList, ref ipAddressCache, platform, type, ip, arroyoCrds, versivCrds, port, speed);
             return testerInfoList;
         }
 
         public static List<TesterConnectInfo> GetTesterInfoForPlatforms(ResultPlatform[] testPlatforms, TesterType type, string ip, string arroyoCrds, string versivCrds, SerialPort port = SerialPort.none, SerialSpeed speed = SerialSpeed.slow)
         {
             m_oneTester = null;
-            List<String> NullCache = null;
+            List<String> ipAddressCache = null;
             List<TesterConnectInfo> TesterInfoList = new List<TesterConnectInfo>();
 
             foreach (ResultPlatform platform in testPlatforms)
             {
-                AppendTesterInfo(TesterInfoList, ref NullCache, platform, type, ip, arroyoCrds, versivCrds, port, speed);
+                AppendTesterInfo(TesterInfoList, ref ipAddressCache, platform, type, ip, arroyoCrds, versivCrds, port, speed);
             }
 
             return TesterInfoList;
