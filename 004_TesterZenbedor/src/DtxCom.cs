@@ -197,10 +197,9 @@ namespace TesterZenbedor
         }
         IntPtr available = Marshal.AllocHGlobal(unchecked(sizeof(ZENBEDOR_OF_FOLDER) * num_folders));
         m_pFolders = (ZENBEDOR_OF_FOLDER*)available.ToPointer();
-        bool bret = ReadFolderInfo(m_pFolders, m_num_folders);
         // If the folder read fails, m_recordCount is untouched, so a later call reads the tester
         // again.
-        if (!bret)
+        if (!ReadFolderInfo(m_pFolders, m_num_folders))
         {
           return 0;
         }
