@@ -513,7 +513,7 @@ namespace RalriTix
             // An empty array returns Fail without locking the screen.
             MemoryStream fileData = new MemoryStream(firmwareData);
 
-            if (fileData != null && fileData.Length > 0)
+            if (fileData.Length > 0)
             {
                 //  Prevent both UI and Arroyo main loop from issuing commands, sending stream data, or 
                 //  otherwise messing with things.
@@ -868,7 +868,7 @@ namespace RalriTix
 
             // FileStream throws if pcPath cannot be opened. An empty file returns false.
             FileStream fs = new FileStream(pcPath, FileMode.Open, FileAccess.Read);
-            if (fs != null && fs.Length > 0L)
+            if (fs.Length > 0L)
             {
                 byte[] fileData = new byte[fs.Length];
                 fs.Read(fileData, 0, (int)fs.Length);
