@@ -113,7 +113,7 @@ namespace LinkWareData
                         {
                             FileStream fs = new FileStream(tmpPath, FileMode.Create, FileAccess.Write);
                             Stream zIs = zipF.GetInputStream(zipF[i]);
-                            if ((fs != null) && (zIs != null))
+                            if (zIs != null)
                             {
                                 int bufSize = 100000;
                                 byte[] buffer = new byte[bufSize];

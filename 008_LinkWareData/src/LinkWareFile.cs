@@ -299,7 +299,7 @@ namespace LinkWareData
                 return FileStatus.missing;
 			}
 			FileInfo fileInfo = new FileInfo(filePath);
-			if(fileInfo != null && fileInfo.IsReadOnly)
+			if(fileInfo.IsReadOnly)
 			{
 				m_readonly = true;
 			}

@@ -706,7 +706,7 @@ namespace LinkWareData
 
             List<FileInfo> fileList = new List<FileInfo>();
             RecurseFolder(path, search, ref fileList);
-            if (fileList != null && fileList.Count > 0)
+            if (fileList.Count > 0)
                 fileArray = fileList.ToArray();
 
             return fileArray;

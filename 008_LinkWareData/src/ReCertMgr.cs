@@ -53,7 +53,7 @@ namespace LinkWareData
         try
         {
           FileStream reCertStream = new FileStream(filepath, FileMode.Open, FileAccess.Read);
-          if ((reCertStream != null) && (reCertStream.Length > 0))
+          if (reCertStream.Length > 0)
           {
             byte[] JsonBuf = new byte[reCertStream.Length];
             // A single Read call is taken to fill the whole buffer. The file text is decoded as
@@ -81,7 +81,7 @@ namespace LinkWareData
         try
         {
           FileStream cuComplianceStream = new FileStream(filepath, FileMode.Open, FileAccess.Read);
-          if ((cuComplianceStream != null) && (cuComplianceStream.Length > 0))
+          if (cuComplianceStream.Length > 0)
           {
             byte[] JsonBuf = new byte[cuComplianceStream.Length];
             cuComplianceStream.Read(JsonBuf, 0, JsonBuf.Length);
