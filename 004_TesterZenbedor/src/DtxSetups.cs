@@ -337,13 +337,10 @@ namespace TesterZenbedor
 
                 FileStream stream = new FileStream(file, FileMode.Create, FileAccess.Write);
                  
-                if (stream != null)
-                {
-                    // The bytes must be fully written and the stream closed before the native
-                    // loader opens the file.
-                    stream.Write(data, 0, data.Length);
-                    stream.Close();
-                }
+                // The bytes must be fully written and the stream closed before the native
+                // loader opens the file.
+                stream.Write(data, 0, data.Length);
+                stream.Close();
 
                 IntPtr file_dtx = Marshal.StringToHGlobalAnsi(file);
                 sbyte* fileName = (sbyte*)file_dtx.ToPointer();
@@ -406,14 +403,11 @@ namespace TesterZenbedor
                 if (NativeSettings.Save(m_pSettings, (sbyte*)save_dtx.ToPointer()))
                 {
                     FileStream stream = new FileStream(save_name, FileMode.Open, FileAccess.Read);
-                    if (stream != null)
-                    {
-                        ret = new byte[stream.Length];
-                        // The whole file is read into one array of the file's length; the
-                        // temporary copy is deleted afterwards.
-                        stream.Read(ret, 0, (int)stream.Length);
-                        stream.Close();
-                    }
+                    ret = new byte[stream.Length];
+                    // The whole file is read into one array of the file's length; the
+                    // temporary copy is deleted afterwards.
+                    stream.Read(ret, 0, (int)stream.Length);
+                    stream.Close();
 
                     File.Delete(save_name);
                 }
