@@ -990,10 +990,7 @@ namespace TesterZenbedor
 						optiOtdrTrec = new TestRecordOptiFiber((ValteVikResult*)valteVikRes);
 						result = optiOtdrTrec.GetOtdrPlotData(end, forceFullData);
 
-						if (optiOtdrTrec != null)
-						{
-							((IDisposable)optiOtdrTrec).Dispose();
-						}
+						((IDisposable)optiOtdrTrec).Dispose();
 						GC.KeepAlive(this);
 						return result;
 					}
