@@ -926,12 +926,9 @@ namespace RalriTix
             if (fileData != null && fileData.Length > 0)
             {
                 var fs = new FileStream(pcPath, FileMode.Create, FileAccess.Write);
-                if (fs != null)
-                {
-                    success = true;
-                    fs.Write(fileData, 0, fileData.Length);
-                    fs.Close();
-                }
+                success = true;
+                fs.Write(fileData, 0, fileData.Length);
+                fs.Close();
             }
 
             // returns false any time the source file cannot be opened/read.
