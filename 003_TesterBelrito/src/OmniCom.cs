@@ -392,7 +392,7 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
                     importRecInfo.Node606APath.Root = m_connectedTester.DisplayName;
                     importRecInfo.Node606APath.Project = new string( omniRecSummary->proj );
 
-                    bool mmc = omniRecSummary->deviceType == (int)TESTER_TYPE.MMC? true: false;
+                    bool mmc = omniRecSummary->deviceType == (int)TESTER_TYPE.MMC;
                     if( mmc )
                     {
                         // The suffix keeps MMC records apart from a project with the same name.
@@ -639,7 +639,7 @@ public unsafe partial class OmniCom : ITester, IImporter, ITesterUtility, IDispo
         OmniUtil *omni= m_omni;
         if (omni->connected != 0) {
             // Any nonzero native result counts as success.
-            bool retStat = OmniDeleteAll( omni ) != 0 ? true : false;
+            bool retStat = OmniDeleteAll( omni ) != 0;
             GC.KeepAlive( this );
             return retStat;
         }

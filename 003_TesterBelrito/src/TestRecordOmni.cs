@@ -155,7 +155,7 @@ namespace TesterBelrito
             else
                 t = 0;
             GC.KeepAlive(this);
-            return t != 0 ? true : false;
+            return t != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -175,7 +175,7 @@ namespace TesterBelrito
             else
                 t = 0;
             GC.KeepAlive(this);
-            return t != 0 ? true : false;
+            return t != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
