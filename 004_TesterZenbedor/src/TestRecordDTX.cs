@@ -223,7 +223,7 @@ namespace TesterZenbedor
 							{
 								// Pass 0 reads the fields at offsets 16, 18 and 20 of the test;
 								// pass 1 reads those at 24, 26 and 28.
-								flag = ((num == 0) ? true : false);
+								flag = (num == 0);
 								num9 = ((uint)(*(int*)(void*)((nint)m_pRes + 188 + 12)));
 								if (num9 != 0)
 								{
@@ -608,7 +608,7 @@ namespace TesterZenbedor
 							graphics = Graphics.FromImage(bitmap);
 							// The flag passed to qf is true when the int at offset 212 of the
 							// result is zero.
-							isUqId = (byte)((((*(int*)(void*)((nint)dtxResult + 212)) == 0) ? true : false) ? 1 : 0) != 0;
+							isUqId = (byte)(((*(int*)(void*)((nint)dtxResult + 212)) == 0) ? 1 : 0) != 0;
 							// The 440 bytes are freed in the finally block only if qf throws; once
 							// constructed is set, they are left alone.
 							widgetMemory = (WIREMAP_WIDGET*)(void*)Module1.@new(440u);
@@ -897,7 +897,7 @@ namespace TesterZenbedor
 			dtxResult = GetDtxResult();
 			TestRecordOptiFiber testRecordOptiFiber;
 			testRecordOptiFiber = m_otdrTrec;
-			return ((testRecordOptiFiber != null) ? ((byte)(testRecordOptiFiber.HasOtdrTest(end) ? 1 : 0) != 0) : false) ? true : false;
+			return (testRecordOptiFiber != null) ? ((byte)(testRecordOptiFiber.HasOtdrTest(end) ? 1 : 0) != 0) : false;
 		}
 
 		/// <summary>
