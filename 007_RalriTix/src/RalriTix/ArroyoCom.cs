@@ -143,7 +143,7 @@ namespace RalriTix
                         {
                             // Any error reading the state counts as disconnected.
                             SshConnectionState sshState = m_ssh.GetConnectionState();
-                            m_connected = (sshState != null && sshState.Connected) ? true : false;
+                            m_connected = (sshState != null && sshState.Connected);
                         }
                         catch (Exception) { m_connected = false; }
 
@@ -1073,7 +1073,7 @@ namespace RalriTix
                     catch (System.Exception) { }
                 }
             }
-            return (success != 0)? true : false;
+            return (success != 0);
         }
 
         public string IsArroyoHomeScreen(bool @lock)
@@ -1232,7 +1232,7 @@ namespace RalriTix
                             Login(m_ssh);
                             SshConnectionState sshState = m_ssh.GetConnectionState();
                             success = (sshState != null && sshState.Connected)? (byte)1 : (byte)0;
-                            m_connected = (success != 0)? true : false;
+                            m_connected = (success != 0);
 
                             if (success != 0)
                             {
