@@ -497,11 +497,11 @@ namespace TesterArroyo
                         int statusCode = 0;
                         // The status text is compared case-insensitively. Any value other than
                         // "fail" or "info" takes the last branch.
-                        if(md.status.ToString().ToLower().CompareTo("fail") == 0)
+                        if(md.status.ToLower().CompareTo("fail") == 0)
                         {
                             statusCode = 1;               // Fail
                         }
-                        else if (md.status.ToString().ToLower().CompareTo("info") == 0)
+                        else if (md.status.ToLower().CompareTo("info") == 0)
                         {
                             statusCode = 3;               // Info
                         }

@@ -52,11 +52,11 @@ namespace TesterArroyo
                         {
                             metadataObject.Status = ResultStatus.Info;
                         }
-                        else if (metadata.status.ToString().ToLower().CompareTo("fail") == 0)
+                        else if (metadata.status.ToLower().CompareTo("fail") == 0)
                         {
                             metadataObject.Status = ResultStatus.Fail;
                         }
-                        else if (metadata.status.ToString().ToLower().CompareTo("info") == 0)
+                        else if (metadata.status.ToLower().CompareTo("info") == 0)
                         {
                             metadataObject.Status = ResultStatus.Info;
                         }
