@@ -1,1022 +1,1246 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Resources;
-using System.Windows.Forms;
-using TesterInterfaceBase;
 
-namespace LinkWare
-{
+namespace LinkWare {
+    #region Definition of ReportWriter Class
+
     /// <summary>
-    /// This holds the four margin widths in report page units. Values passed with units are
-    /// converted on entry, and the two-argument SetMargins overload expects values already in page
-    /// units.
+    /// Base for report writers. The virtual steps do nothing by default and report success. A
+    /// subclass supplies the unit converters and text measurer that each ReportPage gets, so page
+    /// layout never needs to know which surface it targets.
     /// </summary>
-    public class ReportMargin
-    {
-        private float m_left;
-        private float m_right;
-        private float m_top;
-        private float m_bottom;
-        ReportWriter.ConvertToReportUnits m_convertX;
-        ReportWriter.ConvertToReportUnits m_convertY;
+    public abstract class ReportWriter : IDisposable {
 
-        public ReportMargin(ReportWriter.ConvertToReportUnits convertX,
-            ReportWriter.ConvertToReportUnits convertY)
-        {
-            m_convertX = convertX;
-            m_convertY = convertY;
-            m_left = 0;
-            m_right = 0;
-            m_top = 0;
-            m_bottom = 0;
+        public OutputType OutType {
+            get { return m_outputType; }
         }
-        private bool IsValid()
-        {
-            return m_convertX != null && m_convertY != null;
-        }
-        public ReportMargin Clone()
-        {
-            ReportMargin clone = new ReportMargin(m_convertX, m_convertY);
-            clone.CopyFrom(this);
-            return clone;
-        }
-        public void CopyFrom(ReportMargin other)
-        {
-            if (other == null) return;
-            m_left = other.m_left;
-            m_right = other.m_right;
-            m_top = other.m_top;
-            m_bottom = other.m_bottom;
-        }
-        public bool SetMargins(float left, float right,
-            float top, float bottom, ReportUnits units)
-        {
-            // A setter returns false without changing anything if either converter is missing or
-            // any value is negative. The values are checked, and if any one fails, nothing is
-            // stored.
-            if (!IsValid()
-            || left < 0 || right < 0 || top < 0 || bottom < 0) return false;
 
-            m_left = m_convertX(left, units);
-            m_right = m_convertX(right, units);
-            m_top = m_convertY(top, units);
-            m_bottom = m_convertY(bottom, units);
+        /// <summary>
+        /// Preview is reported as true only while the output type is Print. A stored true flag
+        /// reads as false for Display, Pdf or Text writers.
+        /// </summary>
+        public bool Preview {
+            get { return m_preview && m_outputType == OutputType.Print; }
+            set { m_preview = value; }
+        }
+
+        public delegate float ConvertToReportUnits(float val, ReportUnits units);
+        public delegate System.Drawing.SizeF TextMeasurer(string text, System.Drawing.Font font);
+
+        public enum OutputType : int {
+            NotSet = 0,
+            Display,
+            Print,
+            Pdf,
+            Text,
+            Xml
+        }
+
+        public ReportWriter(OutputType outType) {
+            m_outputType = outType;
+        }
+
+        /// <summary>
+        /// Finalization is suppressed before Cleanup, so a subclass releases its resources only
+        /// through this explicit call and never from a finalizer.
+        /// </summary>
+        public void Dispose() {
+            System.GC.SuppressFinalize(this);
+            this.Cleanup();
+        }
+
+        protected virtual void Cleanup() {
+        }
+
+        public virtual bool Start(ReportWriterConfig reportParams) {
             return true;
         }
-        public bool SetMargins(float left, float right,
-            float top, float bottom)
-        {
-            if (!IsValid()
-            || left < 0 || right < 0 || top < 0 || bottom < 0) return false;
 
-            m_left = left;
-            m_right = right;
-            m_top = top;
-            m_bottom = bottom;
+        public virtual ReportPage NewReportPage() {
+            return null;
+        }
+
+        public virtual void PrepareOutputPage(ReportWriterConfig pageParams) {
+            return;
+        }
+
+        public virtual void OutputPage(ReportPage page) {
+            return;
+        }
+
+        public virtual bool Finish() {
             return true;
         }
-        public bool SetTopMargin(float top, ReportUnits units)
-        {
-            if (!IsValid() || top < 0) return false;
 
-            m_top = m_convertY(top, units);
-            return true;
+        public ConvertToReportUnits ConvertX {
+            get { return this.m_convertX; }
         }
-        public bool SetBottomMargin(float bottom, ReportUnits units)
-        {
-            if (!IsValid() || bottom < 0) return false;
 
-            m_bottom = m_convertY(bottom, units);
-            return true;
+        public ConvertToReportUnits ConvertY {
+            get { return this.m_convertY; }
         }
-        public bool SetLeftMargin(float left, ReportUnits units)
-        {
-            if (!IsValid() || left < 0) return false;
 
-            m_left = m_convertX(left, units);
-            return true;
+        public TextMeasurer MeasureText {
+            get { return this.m_measureText; }
         }
-        public bool SetRightMargin(float right, ReportUnits units)
-        {
-            if (!IsValid() || right < 0) return false;
 
-            m_right = m_convertX(right, units);
-            return true;
-        }
-        public float Left { get { return m_left; } }
-        public float Right { get { return m_right; } }
-        public float Top { get { return m_top; } }
-        public float Bottom { get { return m_bottom; } }
-        public float GetTotalWidth()
-        {
-            return m_left + m_right;
-        }
-        public float GetTotalHeight()
-        {
-            return m_top + m_bottom;
-        }
+        private bool m_preview;
+
+        protected OutputType m_outputType;
+        protected ConvertToReportUnits m_convertX;
+        protected ConvertToReportUnits m_convertY;
+        protected TextMeasurer m_measureText;
     }
 
-    public class ReportPage
-    {
-        private const float kDefaultPageMarginLeftInches = 0.4f;
-        private const float kDefaultPageMarginRightInches = 0.4f;
-        private const float kDefaultPageMarginTopInches = 0.2f;
-        private const float kDefaultPageMarginBottomInches = 0.5f;
-        private const float kDefaultStripSpacingHorzInches = 0.1f;
-        private const float kDefaultStripSpacingVertInches = 0.1f;
-        private const float kDefaultElementSpacingHorzInches = 0.05f;
-        private const float kDefaultElementSpacingVertInches = 0.05f;
-        private const float kDefaultTableCellMarginHorzInches = 0f;
-        private const float kDefaultTableCellMarginVertInches = 0f;
+    #endregion
 
-        protected List<ReportPageStrip> m_pageStrips; //set of element strips to place on page
-        protected RectangleF m_usableRect; //remaining usable rectangle as we start laying out the page
+    #region Definition of ReportWriterConfig Class
 
-        //margins that start from the paper edge. outer most border
-        protected ReportMargin m_pageMargin; //page margins
-
-        //border around the page with potential right margin, left margin, 
-        //top margin, and bottom margin, inks included
-        protected ReportBorder m_border; //bordered default
-        protected RectangleF m_borderRect; //border outer extents
-
-        protected ReportMargin m_innerMargin;
-        protected SizeF m_size; //size of the page
-
-        protected float m_stripSpacingH;
-        protected float m_stripSpacingV;
-        protected float m_elementSpacingH;
-        protected float m_elementSpacingV;
-        protected float m_tableCellMarginsH;
-        protected float m_tableCellMarginsV;
-
-        protected Font m_font;
-        protected Brush m_brush;
-        protected Pen m_pen;
-        protected ReportPageStrip m_openStrip;
-
-        protected bool m_openStripSpanFullPage;
-
-        protected ReportWriter.TextMeasurer m_measureText;
-        protected ReportWriter.ConvertToReportUnits m_convertX;
-        protected ReportWriter.ConvertToReportUnits m_convertY;
-
-        public ReportPage(SizeF pageSize, ReportWriter.TextMeasurer measureText, 
-            ReportWriter.ConvertToReportUnits convertX,
-            ReportWriter.ConvertToReportUnits convertY)
-        {
-            m_size = pageSize;
-            m_measureText = measureText;
-            m_convertX = convertX;
-            m_convertY = convertY;
-
-            m_pageMargin = new ReportMargin(m_convertX, m_convertY);
-            m_pageMargin.SetMargins(kDefaultPageMarginLeftInches,
-                kDefaultPageMarginRightInches,
-                kDefaultPageMarginTopInches,
-                kDefaultPageMarginBottomInches, ReportUnits.Inches);
-            m_border = null;
-            m_borderRect = RectangleF.Empty;
-            m_innerMargin = null;
-
-            DefaultStripSpacing(kDefaultStripSpacingHorzInches, 
-                kDefaultStripSpacingVertInches, ReportUnits.Inches);
-            DefaultElementSpacing(kDefaultElementSpacingHorzInches, 
-                kDefaultElementSpacingVertInches, ReportUnits.Inches);
-            DefaultTableCellMargins(kDefaultTableCellMarginHorzInches,
-                kDefaultTableCellMarginVertInches, ReportUnits.Inches);
-
-            m_font = new Font("Arial", 9, FontStyle.Regular, GraphicsUnit.Point);
-            m_brush = new System.Drawing.SolidBrush(Color.Black);
-            m_pen = new Pen(Color.Black, 0);
-
-            m_pageStrips = new List<ReportPageStrip>(5);
-            m_openStrip = null;
-            UpdateUsableRect();
-        }
-        public List<ReportPageStrip> PageStrips { get { return m_pageStrips; } }
-
-        //*********** page setup ************************
-        public void SetPageSize(float width, float height, ReportUnits units)
-        {
-            // The page size is locked once strips or a border exist. Resizing after that would
-            // invalidate positions already worked out.
-            if (m_pageStrips.Count > 0 || m_border != null) return;
-            m_size = new SizeF(ConvertX(width, units), ConvertY(height, units));
-            UpdateUsableRect();
+    /// <summary>
+    /// Page and file settings handed to Start and PrepareOutputPage. Most values sit in a
+    /// ParamCollection keyed by ParamID. An unset key reads back as its default: "" for strings, 0
+    /// for sizes and false for Landscape.
+    /// </summary>
+    public class ReportWriterConfig {
+        private enum ParamID : int {
+            NotSet = 0,
+            FilePath,
+            FolderPath,
+            WidthOfPage,
+            HeightOfPage,
+            LandscapeOrientation,
+            LinkWareVersion,
+            XmlSchemaVersion
         }
 
-        public void AddElementToCurrentStrip(ReportElement element)
-        {
-            if (m_openStrip == null || element == null) return;
-            m_openStrip.Elements.Add(element);
+        public ReportWriterConfig(ReportWriter.OutputType outType) {
+            m_params = new TesterInterfaceBase.ParamCollection();
+            m_outputType = outType;
+            m_preview = false;
         }
 
-        //this sets margins between the outer paper dge and the outer page border (if any)
-        //if no page border, then it sets margins size between paper edge and printable edge
-        public void SetPageMargin(float left, float right, float top, float bottom, ReportUnits units)
-        {
-            if (m_pageStrips.Count > 0 || m_border != null) return;
-
-            // The margin is checked in ReportMargin.SetMargins. If any value is negative, all four
-            // stay zero, and then nothing shrinks here.
-            ReportMargin newMargin = new ReportMargin(m_convertX, m_convertY);
-            newMargin.SetMargins(left, right, top, bottom, units);
-
-            // Only the growth over the previous margin is applied, to the current usable
-            // rectangle. Shrinking a margin does not widen the usable area again, because negative
-            // deltas are skipped.
-            float deltaLeft = newMargin.Left - (m_pageMargin != null ? m_pageMargin.Left : 0);
-            float deltaRight = newMargin.Right - (m_pageMargin != null ? m_pageMargin.Right : 0);
-            float deltaTop = newMargin.Top - (m_pageMargin != null ? m_pageMargin.Top : 0);
-            float deltaBottom = newMargin.Bottom - (m_pageMargin != null ? m_pageMargin.Bottom : 0);
-
-            if (deltaLeft > 0) ShrinkLeft(ref m_usableRect, deltaLeft);
-            if (deltaRight > 0) ShrinkRight(ref m_usableRect, deltaRight);
-            if (deltaTop > 0) ShrinkTop(ref m_usableRect, deltaTop);
-            if (deltaBottom > 0) ShrinkBottom(ref m_usableRect, deltaBottom);
-
-            m_pageMargin = newMargin;
+        public ReportWriterConfig(ReportWriter.OutputType outType, bool preview) {
+            m_params = new TesterInterfaceBase.ParamCollection();
+            m_outputType = outType;
+            m_preview = preview;
         }
-        public void SetBottomMargin(float bottom, ReportUnits units)
-        {
-            if (m_pageStrips.Count > 0 || m_border != null) return;
 
-            if (m_pageMargin != null)
-            {
-                m_pageMargin.SetBottomMargin(bottom, units);
-                // Unlike SetPageMargin, this rebuilds the usable rectangle from scratch, so a
-                // bottom margin smaller than before does give space back.
-                UpdateUsableRect();
+        public bool Preview {
+            get { return m_preview; }
+        }
+
+        public bool OneRecPerPDF {
+            get { return m_oneRecPerPDF; }
+            set { m_oneRecPerPDF = value; }
+        }
+
+        public ReportWriter.OutputType OutputType {
+            get { return m_outputType; }
+            set { m_outputType = value; }
+        }
+
+        public string FilePath {
+            get {
+                return m_params.GetValue((int)ParamID.FilePath, "");
+            }
+            set {
+                m_params.SetValue((int)ParamID.FilePath, value);
             }
         }
 
-        //add a brush border around the page
-        public void SetBorderBar(Brush brush, 
-            float leftWidth, float rightWidth, float topWidth, float bottomWidth, 
-            ReportUnits units)
-        {
-            ReportBorderBar newBorder = new ReportBorderBar(m_convertX, m_convertY);
-            newBorder.SetBar(brush, leftWidth, rightWidth, topWidth, bottomWidth, units);
-
-            float deltaLeft = newBorder.Left - (m_border != null ? m_border.GetLeftWidth() : 0);
-            float deltaRight = newBorder.Right - (m_border != null ? m_border.GetRightWidth() : 0);
-            float deltaTop = newBorder.Top - (m_border != null ? m_border.GetTopHeight() : 0);
-            float deltaBottom = newBorder.Bottom - (m_border != null ? m_border.GetBottomHeight() : 0);
-
-            // The border's outer extent is whatever was still usable when the bar was set, so any
-            // page or inner margin applied later does not move it.
-            m_borderRect = m_usableRect;
-            // Only growth is applied. A bar narrower than the one it replaces leaves the usable
-            // rectangle as it was, so the freed space is not given back.
-            if (deltaLeft > 0) ShrinkLeft(ref m_usableRect, deltaLeft);
-            if (deltaRight > 0) ShrinkRight(ref m_usableRect, deltaRight);
-            if (deltaTop > 0) ShrinkTop(ref m_usableRect, deltaTop);
-            if (deltaBottom > 0) ShrinkBottom(ref m_usableRect, deltaBottom);
-            
-            m_border = newBorder;
-        }
-        public void AddTextToBorderBar(string text, Font font, Brush brush,
-            Side topOrBottomBar, ReportPageStrip.Corner anchorWithinBorder,
-            float marginH, float marginV, ReportUnits units)
-        {
-            RectangleF rect = GetBorderBarRect(topOrBottomBar);
-
-            if (rect == RectangleF.Empty
-            || String.IsNullOrEmpty(text)
-            || font == null || brush == null) return;
-
-            // A border bar's text is built as its own horizontal strip and positioned inside the
-            // bar at once. FinishStrip is skipped, so the usable rectangle is not consumed.
-            // StartStrip fails if another strip is open.
-            if (!StartStrip(ReportPageStrip.Orientation.Horizontal)) return;
-
-            // NewText applies the default cell margins first. The margins passed in here then
-            // replace them.
-            ReportText elem = NewText(false, anchorWithinBorder, true);
-            if (elem == null) return;
-
-            elem.Margin = new ReportMargin(m_convertX, m_convertY);
-            elem.Margin.SetMargins(marginH, marginH, marginV, marginV, units);
-            elem.Font = font;
-            elem.TextBrush = brush;
-            elem.AddTextRow(text);
-
-            m_openStrip.PositionElements(rect);
-            // The text strip is added to m_pageStrips, so afterwards the page size and page margin
-            // can no longer be changed.
-            m_pageStrips.Add(m_openStrip);
-            m_openStrip = null;
-        }
-        public RectangleF GetBorderBarRect(ReportPage.Side side)
-        {
-            ReportBorderBar border = m_border as ReportBorderBar;
-
-            if (border == null || m_borderRect == RectangleF.Empty) return RectangleF.Empty;
-
-            RectangleF rect = new RectangleF();
-
-            switch (side)
-            {
-                case Side.Top:
-                    rect.X = m_borderRect.Left + border.Left;
-                    rect.Y = m_borderRect.Top;
-                    rect.Height = border.Top;
-                    // The bar strips span the border's width between the left and right bars. The
-                    // top bar starts at the outer top edge, and the bottom bar ends at the outer
-                    // bottom edge.
-                    rect.Width = m_borderRect.Width - border.Left - border.Right;
-                    break;
-                case Side.Bottom:
-                    rect.X = m_borderRect.Left + border.Left;
-                    rect.Y = m_borderRect.Bottom - border.Bottom;
-                    rect.Height = border.Bottom;
-                    rect.Width = m_borderRect.Width - border.Left - border.Right;
-                    break;
+        public string FolderPath {
+            get {
+                return m_params.GetValue((int)ParamID.FolderPath, "");
             }
-
-            return rect;
+            set {
+                m_params.SetValue((int)ParamID.FolderPath, value);
+            }
         }
 
-        public ReportBorder GetBorder()
-        {
-            return m_border;
-        }
-        public RectangleF GetBorderRectangle()
-        {
-            return m_borderRect;
-        }
-        /// <summary>
-        /// Inner margins apply inside the border. As with the page margin, only growth over the
-        /// previous inner margin shrinks the usable area. This call is allowed even after strips
-        /// are placed.
-        /// </summary>
-        public void SetInnerMargin(float left, float right, float top, float bottom,
-            ReportUnits units)
-        {
-            ReportMargin newMargin = new ReportMargin(m_convertX, m_convertY);
-            newMargin.SetMargins(left, right, top, bottom, units);
-
-            float deltaLeft = newMargin.Left - (m_innerMargin != null ? m_innerMargin.Left : 0);
-            float deltaRight = newMargin.Right - (m_innerMargin != null ? m_innerMargin.Right : 0);
-            float deltaTop = newMargin.Top - (m_innerMargin != null ? m_innerMargin.Top : 0);
-            float deltaBottom = newMargin.Bottom - (m_innerMargin != null ? m_innerMargin.Bottom : 0);
-
-            if (deltaLeft > 0) ShrinkLeft(ref m_usableRect, deltaLeft);
-            if (deltaRight > 0) ShrinkRight(ref m_usableRect, deltaRight);
-            if (deltaTop > 0) ShrinkTop(ref m_usableRect, deltaTop);
-            if (deltaBottom > 0) ShrinkBottom(ref m_usableRect, deltaBottom);
-
-            m_innerMargin = newMargin;
+        public float PageWidth {
+            get {
+                return m_params.GetValue((int)ParamID.WidthOfPage, 0.0F);
+            }
+            set {
+                m_params.SetValue((int)ParamID.WidthOfPage, value);
+            }
         }
 
-        public void DefaultStripSpacing(float x, float y, ReportUnits units) 
-        {
-            m_stripSpacingH = ConvertX(x, units);
-            m_stripSpacingV = ConvertY(y, units);
-        }
-        public void DefaultElementSpacing(float x, float y, ReportUnits units)
-        {
-            m_elementSpacingH = ConvertX(x, units);
-            m_elementSpacingV = ConvertY(y, units);
-        }
-        public void DefaultTableCellMargins(float horzMargin, float vertMargin, ReportUnits units)
-        {
-            m_tableCellMarginsH = ConvertX(horzMargin, units);
-            m_tableCellMarginsV = ConvertY(vertMargin, units);
+        public float PageHeight {
+            get {
+                return m_params.GetValue((int)ParamID.HeightOfPage, 0.0F);
+            }
+            set {
+                m_params.SetValue((int)ParamID.HeightOfPage, value);
+            }
         }
 
-        public float DefaultHorzElementSpacing { get { return m_elementSpacingH; } }
-        public float DefaultVertElementSpacing {  get { return m_elementSpacingV; } }
-        public Font DefaultFont 
-        { 
-            get { return m_font; } 
-            set { m_font = value; }
+        public bool Landscape {
+            get {
+                return m_params.GetValue((int)ParamID.LandscapeOrientation, false);
+            }
+            set {
+                m_params.SetValue((int)ParamID.LandscapeOrientation, value);
+            }
         }
-        public Brush DefaultBrush 
-        { 
-            get { return m_brush; }
-            set { m_brush = value; }
-        }
-        public Pen DefaultPen 
-        { 
-            get { return m_pen; }
-            set { m_pen = value; }
-        }
-        public bool HasOpenRow { get { return m_openStrip != null; } }
 
-        //*********** strips and elements ************************
-        // strips are page oriented (vertical/horizontal). Elements can be oriented anyway.
-        // strips are to group related elements. it'll also define the outer rect for how elements
-        // are grouped together and what total space is (useful when aligning the strips to page edge).
-
-        public bool StartNewRow(float marginInchesToAddAfterRow)
-        {
-            return StartStrip(ReportPageStrip.Orientation.Horizontal, 
-                marginInchesToAddAfterRow, ReportUnits.Inches);
+        public IGraphics Graphics {
+            get { return m_graphicsInterface; }
+            set { m_graphicsInterface = value; }
         }
-        public bool StartStrip(ReportPageStrip.Orientation orientation, 
-            float spacingToNextStrip, ReportUnits units)
-        {
-            // The result is true even when StartStrip refused, for example because a strip is
-            // already open. In that case the spacing is applied to the strip that was already
-            // open.
-            if (StartStrip(orientation))
-                SetSpacingToNextStrip(spacingToNextStrip, units);
+
+        public string LinkWareVersion {
+            get {
+                return m_params.GetValue((int)ParamID.LinkWareVersion, "");
+            }
+            set {
+                m_params.SetValue((int)ParamID.LinkWareVersion, value);
+            }
+        }
+        public string XmlSchemaVersion {
+            get {
+                return m_params.GetValue((int)ParamID.XmlSchemaVersion, "");
+            }
+            set {
+                m_params.SetValue((int)ParamID.XmlSchemaVersion, value);
+            }
+        }
+
+        public byte[] XmlStyleSheetsZip {
+            get { return m_xmlStyleSheetZip; }
+            set { m_xmlStyleSheetZip = value; }
+        }
+
+        private ReportWriter.OutputType m_outputType;
+        private TesterInterfaceBase.ParamCollection m_params;
+        private IGraphics m_graphicsInterface;
+        private byte[] m_xmlStyleSheetZip = null;
+        private bool m_preview;
+        private bool m_oneRecPerPDF;
+    }
+
+    #endregion
+
+    #region Definition of Graphic ReportWriterGraphic Class
+
+    /// <summary>
+    /// Draws pages on an IGraphics surface. Every measurement and conversion depends on the surface
+    /// set by InitGraphics. Until then the converters return 0 and text measures as SizeF.Empty.
+    /// </summary>
+    public class ReportWriterGraphic : ReportWriter {
+        public ReportWriterGraphic(OutputType type) : base(type) {
+            m_convertX = new ConvertToReportUnits(ConvertXValUnits);
+            m_convertY = new ConvertToReportUnits(ConvertYValUnits);
+            m_measureText = new TextMeasurer(GetTextSize);
+            // Reference font for ReportUnits.Characters. One character is the measured size of "M"
+            // in 9 pt Arial.
+            m_charFont = new Font("Arial", 9.0F,
+                        FontStyle.Regular, GraphicsUnit.Point);
+        }
+
+        protected override void Cleanup() {
+            if (m_charFont != null) {
+                m_charFont.Dispose();
+                m_charFont = null;
+            }
+        }
+
+        public override bool Start(ReportWriterConfig reportParams) {
             return true;
         }
-        public bool StartStrip(ReportPageStrip.Orientation orientation)
-        {
-            using (Log.StartContext("Starting new page strip"))
-            {
-                if (m_openStrip != null)
-                {
-                    Log.ErrMsg("previous open strip not added to page first");
-                    return false;
+        /// <summary>
+        /// Page size and surface are taken from the config only for Print. For other output types,
+        /// m_pageSize and m_graphics keep whatever they held before, which is zero and null unless
+        /// something else sets them.
+        /// </summary>
+        public override void PrepareOutputPage(ReportWriterConfig pageParams) {
+            if (pageParams == null) {
+                return;
+            }
+            if (m_outputType == OutputType.Print) {
+                m_pageSize.Width = pageParams.PageWidth;
+                m_pageSize.Height = pageParams.PageHeight;
+                InitGraphics(pageParams.Graphics);
+            }
+        }
+
+        /// <summary>
+        /// Sets how many surface units make one inch on each axis. The unit converters multiply by
+        /// these factors. For example, on a Pixel surface at 96 dpi, 2 inches becomes 192 units. A
+        /// null surface leaves the previous surface and factors in place.
+        /// </summary>
+        protected void InitGraphics(IGraphics iGraphics) {
+            if (iGraphics == null) {
+                return;
+            }
+            m_graphics = iGraphics;
+            switch (m_graphics.PageUnits) {
+                case GraphicsUnit.Inch:
+                    m_inchesXToGraphicsUnits = 1.0F;
+                    m_inchesYToGraphicsUnits = 1.0F;
+                    break;
+                case GraphicsUnit.Millimeter:
+                    m_inchesXToGraphicsUnits = 25.4F;
+                    m_inchesYToGraphicsUnits = 25.4F;
+                    break;
+                case GraphicsUnit.Pixel:
+                    m_inchesXToGraphicsUnits = m_graphics.DpiX;
+                    m_inchesYToGraphicsUnits = m_graphics.DpiY;
+                    break;
+                case GraphicsUnit.Point:
+                    m_inchesXToGraphicsUnits = 72.0F;
+                    m_inchesYToGraphicsUnits = 72.0F;
+                    break;
+                // With Display units, a print surface counts hundredths of an inch, so one inch is
+                // 100 units. Display and Pdf use the surface dpi instead. Any other output type
+                // falls back to 1:1.
+                case GraphicsUnit.Display:
+                    if (m_outputType == ReportWriter.OutputType.Print) {
+                        m_inchesXToGraphicsUnits = 100.0F;//DisplayInchesPerHundredthsOfInch
+                        m_inchesYToGraphicsUnits = 100.0F;
+                    } else if (m_outputType == ReportWriter.OutputType.Display ||
+                               m_outputType == ReportWriter.OutputType.Pdf) {
+                        m_inchesXToGraphicsUnits = m_graphics.DpiX;
+                        m_inchesYToGraphicsUnits = m_graphics.DpiY;
+                    } else {
+                        m_inchesXToGraphicsUnits = 1.0F;
+                        m_inchesYToGraphicsUnits = 1.0F;
+                    }
+                    break;
+                default:
+                    m_inchesXToGraphicsUnits = 1.0F;
+                    m_inchesYToGraphicsUnits = 1.0F;
+                    break;
+            }
+        }
+
+        public SizeF GetTextSize(String text, Font font) {
+            if (m_graphics == null) {
+                return SizeF.Empty;
+            }
+            return m_graphics.MeasureText(text, font);
+        }
+
+        /// <summary>
+        /// Converts a horizontal size in the given units to surface units. NotSet passes the value
+        /// through unchanged. PercentOfPage and Characters are computed directly from the surface
+        /// and skip the inch factor. For example, 36 points becomes 0.5 inch, and on a Point
+        /// surface that is 36 units.
+        /// </summary>
+        public float ConvertXValUnits(float x, ReportUnits units) {
+            if (m_graphics == null) {
+                return (float)0.0;
+            }
+            float unitsPerInch = 1.0F;
+            switch (units) {
+                case ReportUnits.NotSet:
+                    return x;
+
+                case ReportUnits.Inches:
+                    unitsPerInch = 1.0F;
+                    break;
+
+                case ReportUnits.Millimieters:
+                    unitsPerInch = 1.0F / 25.4F;
+                    break;
+
+                case ReportUnits.Points:
+                    unitsPerInch = 1.0F / 72.0F;
+                    break;
+
+                case ReportUnits.Pixels:
+                    unitsPerInch = 1.0F / m_graphics.DpiX;
+                    break;
+
+                // The percentage is taken of the surface's page width, not of m_pageSize. For
+                // example, 25 on a page 800 units wide gives 200.
+                case ReportUnits.PercentOfPage:
+                    return (m_graphics.PageSize.Width * x / 100F);
+
+                // Characters are measured on every call. If the font is gone after Cleanup, the
+                // size stays empty and the result is 0.
+                case ReportUnits.Characters:
+                    SizeF charSize = SizeF.Empty;
+                    if (m_charFont != null) {
+                        charSize = m_graphics.MeasureText("M", m_charFont);
+                    } 
+                    return charSize.Width * x;
+            }
+
+            return (x * unitsPerInch* m_inchesXToGraphicsUnits);
+        }
+
+        /// <summary>
+        /// Vertical counterpart of ConvertXValUnits. Pixels use DpiY, percentages use the page
+        /// height, and characters use the measured "M" height.
+        /// </summary>
+        public float ConvertYValUnits(float y, ReportUnits units) {
+            if (m_graphics == null) {
+                return 0;
+            }
+            float unitsPerInch = 1.0F;
+            switch (units) {
+                case ReportUnits.NotSet:
+                    return y;
+
+                case ReportUnits.Inches:
+                    unitsPerInch = 1.0F; 
+                    break;
+
+                case ReportUnits.Millimieters:
+                    unitsPerInch = 1.0F / 25.4F;
+                    break;
+
+                case ReportUnits.Points:
+                    unitsPerInch = 1.0F / 72.0F;
+                    break;
+
+                case ReportUnits.Pixels:
+                    unitsPerInch = 1.0F / m_graphics.DpiY;
+                    break;
+
+                case ReportUnits.PercentOfPage:
+                    return (m_graphics.PageSize.Height * y / 100F);
+
+                case ReportUnits.Characters:
+                    SizeF charSize = SizeF.Empty;
+                    if (m_charFont != null) {
+                        charSize = m_graphics.MeasureText("M", m_charFont);
+                    } 
+                    return charSize.Height * y;
+            }
+            return (y * unitsPerInch* m_inchesYToGraphicsUnits);
+        }
+
+        /// <summary>
+        /// Only Print and Display get a page. Pdf and the other types receive null here. The page
+        /// is built with this writer's converters, so its layout uses the current surface factors.
+        /// </summary>
+        public override ReportPage NewReportPage() {
+            if (m_outputType == OutputType.Print || m_outputType == OutputType.Display) {
+                return new ReportPage(m_pageSize, m_measureText, m_convertX, m_convertY);
+            } else {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The page border is drawn before the strips, so strip fills and borders paint over it
+        /// where they overlap.
+        /// </summary>
+        public override void OutputPage(ReportPage page) {
+            if (page == null || m_graphics == null) {
+                return;
+            }
+            ReportBorder pageBorder = page.GetBorder();
+            if (pageBorder != null) {
+                OutputBorder(pageBorder, page.GetBorderRectangle());
+            }
+            foreach (ReportPageStrip pageStrip in page.PageStrips) {
+                OutputStrip(pageStrip);
+            }
+        }
+
+        public override bool Finish() {
+            return true;
+        }
+
+        /// <summary>
+        /// Draws a bar border, a line border or a character border around outerRect. An empty
+        /// rectangle or a missing surface draws nothing. A border of any other type still reaches
+        /// the outline step, but with no pen it draws nothing.
+        /// </summary>
+        private void OutputBorder(ReportBorder border,  RectangleF outerRect) {
+            if (border == null || outerRect == RectangleF.Empty
+                || m_graphics == null) {
+                return;
+            }
+            if (border is ReportBorderChar) {
+                OutputCharBorder((ReportBorderChar)border, outerRect);
+                return;
+            } 
+            ReportBorderBar barBorder = border as ReportBorderBar;
+            ReportBorderLine lineBorder = border as ReportBorderLine;
+            float borderTop = 0;       //Next four vars are thicknesses of 
+            float borderBottom = 0;    //  various border sides
+            float borderLeft = 0;
+            float borderRight = 0;
+
+            if (barBorder != null) {   //Do border bar thickness first
+                Brush barBrush = barBorder.Brush;
+                if (barBrush != null) {
+                    borderTop = barBorder.Top;  //Note that ALL of the fill
+                    if (borderTop > 0) {        //  MUST come first b/c
+                        PointF topLeft = new PointF(//print uses polygons
+                            outerRect.Left, outerRect.Top);
+                        SizeF changeSize = 
+                            new SizeF(outerRect.Width, borderTop);
+                        RectangleF topRect = new RectangleF(topLeft,
+                                changeSize);
+                            m_graphics.FillRectangle(barBrush, topRect);
+                    }
+                    borderBottom = barBorder.Bottom;
+                    if (borderBottom > 0) {
+                        PointF bottomLeft = new PointF(outerRect.Left,
+                            outerRect.Bottom - borderBottom);
+                        SizeF changeSize = 
+                            new SizeF(outerRect.Width, borderBottom);
+                        RectangleF bottomRect = new RectangleF(bottomLeft,
+                           changeSize);
+                            m_graphics.FillRectangle(barBrush, bottomRect);
+                    }
+                    // The side bars run between the top and bottom bars so the corners are not
+                    // filled twice. For example, a rectangle 100 high with top 5 and bottom 5
+                    // gives side bars 90 high, starting 5 below the top.
+                    borderLeft = barBorder.Left;
+                    if (borderLeft > 0) {
+                        PointF leftTop = new PointF(outerRect.Left,
+                            outerRect.Top + borderTop);
+                        SizeF changeSize = new SizeF(borderLeft,
+                            outerRect.Height - borderTop - borderBottom);
+                        RectangleF leftRect = new RectangleF(leftTop,
+                            changeSize);
+                            m_graphics.FillRectangle(barBrush, leftRect);
+                    }
+                    borderRight = barBorder.Right;
+                    if (borderRight > 0) {
+                        PointF rightTop = new PointF(
+                            outerRect.Right - borderRight,
+                            outerRect.Top + borderTop);
+                        SizeF changeSize = new SizeF(borderRight,
+                            outerRect.Height - borderTop - borderBottom);
+                        RectangleF rightRect = new RectangleF(rightTop,
+                            changeSize);
+                            m_graphics.FillRectangle(barBrush, rightRect);
+                    }
                 }
-                if (orientation == ReportPageStrip.Orientation.NotSet)
-                {
-                    Log.ErrMsg("orientation not specified");
-                    return false;
+            }
+
+            PointF topLeftPoint = outerRect.Location;
+            PointF topRightPoint = new PointF(outerRect.Right,
+                outerRect.Top);
+            PointF bottomLeftPoint = new PointF(outerRect.Left,
+                outerRect.Bottom);
+            PointF bottomRightPoint = new PointF(outerRect.Right,
+                outerRect.Bottom);
+            // A non-null pen means one of the two casts succeeded. So when barBorder is null
+            // below, lineBorder is set, and its side flags are read safely.
+            Pen outerPen = lineBorder != null ? lineBorder.Pen :
+                           barBorder != null ? barBorder.OuterPen : null;
+
+            if (outerPen != null) {  //Note: LinkWare desktop (default)
+                //is to include all sides for graphic border, and to include
+                //only top and bottom sides for text border.
+                if (barBorder != null || lineBorder.IncludeLeftSide) {
+                    m_graphics.DrawLine(outerPen, topLeftPoint,
+                        bottomLeftPoint);
+                }
+                if (barBorder != null || lineBorder.IncludeRightSide) {
+                    m_graphics.DrawLine(outerPen, topRightPoint,
+                        bottomRightPoint);
+                }
+                if (barBorder != null || lineBorder.IncludeTopSide) {
+                    m_graphics.DrawLine(outerPen, topLeftPoint,
+                        topRightPoint);
+                }
+                if (barBorder != null || lineBorder.IncludeBottomSide) {
+                    m_graphics.DrawLine(outerPen, bottomLeftPoint,
+                        bottomRightPoint);
+                }
+            }
+
+            // The inner outline is the outer rectangle inset by the bar thicknesses, so it traces
+            // the inside edge of the filled bars. A zero thickness leaves that side on the outer
+            // edge.
+            if (barBorder != null) {
+                Pen innerPen = barBorder.InnerPen;
+                if (innerPen != null) {
+                    topLeftPoint.X += borderLeft;
+                    topLeftPoint.Y += borderTop;
+                    topRightPoint.X -= borderRight;
+                    topRightPoint.Y += borderTop;
+                    bottomLeftPoint.X += borderLeft;
+                    bottomLeftPoint.Y -= borderBottom;
+                    bottomRightPoint.X -= borderRight;
+                    bottomRightPoint.Y -= borderBottom;
+                        m_graphics.DrawLine(innerPen, topLeftPoint,
+                            topRightPoint);
+                        m_graphics.DrawLine(innerPen, bottomLeftPoint,
+                            bottomRightPoint);
+                        m_graphics.DrawLine(innerPen, topLeftPoint,
+                            bottomLeftPoint);
+                        m_graphics.DrawLine(innerPen, topRightPoint,
+                            bottomRightPoint);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Builds a border from repeated "|" and "-" characters. The count per side is truncated,
+        /// so the border stops short of the far edge by up to one character. For example, a height
+        /// of 100 with "|" 14 high gives 7 bars.
+        /// </summary>
+        private void OutputCharBorder(ReportBorderChar charBorder,
+            RectangleF borderRect) {
+            if (charBorder == null || borderRect.IsEmpty) {
+                return;
+            }
+            Font charFont = charBorder.Font;
+            Brush charBrush = charBorder.Brush;
+            if (charFont == null || charBrush == null) {
+                return;
+            }
+            int numVerticalLines = 0;
+            SizeF leftSize = SizeF.Empty;
+            // "|" is measured only when a vertical side is wanted. A zero height leaves the count
+            // at 0, so the loops below also avoid dividing by zero.
+            if (charBorder.IncludeLeftSide || charBorder.IncludeRightSide) {
+                leftSize = m_measureText("|", charFont);
+                if (leftSize.Height > 0) {
+                    numVerticalLines = (int)(borderRect.Height / leftSize.Height);
+                }
+            }
+            int numHorizontalLines = 0;
+            SizeF topSize = SizeF.Empty;
+            if (charBorder.IncludeTopSide || charBorder.IncludeBottomSide) {
+                topSize = m_measureText("-", charFont);
+                if (topSize.Width > 0) {
+                    numHorizontalLines = (int)(borderRect.Width / topSize.Width);
+                }
+            }
+            PointF currPoint = PointF.Empty;
+
+            if (charBorder.IncludeLeftSide && numVerticalLines > 0) {
+                currPoint = borderRect.Location;
+                for (int index = 0; index < numVerticalLines; index++) {
+                        m_graphics.DrawString("|", charFont, charBrush, currPoint);
+                    currPoint.Y += leftSize.Height;
+                }
+            }
+            if (charBorder.IncludeRightSide && numVerticalLines > 0) {
+                // The right column starts one "|" width in from the right edge, so the characters
+                // end at the edge instead of drawing past it.
+                currPoint.X = borderRect.Right - leftSize.Width;
+                currPoint.Y = borderRect.Top;
+                for (int index = 0; index < numVerticalLines; index++) {
+                        m_graphics.DrawString("|", charFont, charBrush, currPoint);
+                    currPoint.Y += leftSize.Height;
+                }
+            }
+            if (charBorder.IncludeTopSide && numHorizontalLines > 0) {
+                currPoint = borderRect.Location;
+                for (int index = 0; index < numHorizontalLines; index++) {
+                        m_graphics.DrawString("-", charFont, charBrush, currPoint);
+                    currPoint.X += topSize.Width;
+                }
+            }
+            if (charBorder.IncludeBottomSide && numHorizontalLines > 0) {
+                currPoint.X = borderRect.Left;
+                // The bottom row starts one "-" height above the bottom edge, for the same reason.
+                currPoint.Y = borderRect.Bottom - topSize.Height;
+                for (int index = 0; index < numHorizontalLines; index++) {
+                        m_graphics.DrawString("-", charFont, charBrush, currPoint);
+                    currPoint.X += topSize.Width;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Fills and borders the strip, then draws its elements in order. Vertical containers
+        /// recurse into their own strip.
+        /// </summary>
+        private void OutputStrip(ReportPageStrip pageStrip) {
+            if (pageStrip == null || m_graphics == null) {
+                return;
+            }
+
+            RectangleF rect = pageStrip.GetRectangle();
+
+            // The strip's brush is kept so that tables and text blocks with the same brush do not
+            // paint the same area a second time.
+            m_stripBackgroundBrush = pageStrip.BackgroundBrush;
+            if (m_stripBackgroundBrush != null) {
+                    m_graphics.FillRectangle(m_stripBackgroundBrush, rect);
+            }
+            if (pageStrip.Border != null) {
+                OutputBorder(pageStrip.Border, rect);
+            }
+                // The type tests are separate ifs, not else-ifs. An element that matches more than
+                // one type is drawn once for each match.
+                foreach (ReportElement element in pageStrip.Elements) {
+                    if (element is ReportTable) {
+                        OutputTable(element as ReportTable);
+                    }
+                    if (element is ReportGraph) {
+                        OutputGraph(element as ReportGraph);
+                    }
+                    if (element is ReportImage) {
+                        OutputImage(element as ReportImage);
+                    }
+                    if (element is ReportText) {
+                        OutputTextBlock(element as ReportText);
+                    }
+                    if (element is ReportCustomElement) {
+                        OutputCustomElement(element as ReportCustomElement);
+                    }
+                    if (element is ReportElementVerticalContainer) {
+                        ReportPageStrip pageStrip2 = 
+                            ((ReportElementVerticalContainer)element).PageStrip;
+                        OutputStrip(pageStrip2);
+                    }
+                }
+        }
+
+        /// <summary>
+        /// A text block is drawn in order: background, border, then each line at the position the
+        /// block computed for it.
+        /// </summary>
+        private void OutputTextBlock(ReportText textBlock) {
+            if (textBlock == null || m_graphics == null) {
+                return;
+            }
+            if (textBlock.BackgroundBrush != null 
+                && textBlock.BackgroundBrush != m_stripBackgroundBrush) {
+                    m_graphics.FillRectangle(textBlock.BackgroundBrush,
+                        textBlock.GetRectangle());
+            }
+            if (textBlock.Border != null) {
+                OutputBorder(textBlock.Border, textBlock.GetRectangle());
+            }
+
+            Brush textBrush = textBlock.TextBrush;
+            Font textFont = textBlock.Font;
+
+            for (int lineNum = 0; lineNum < textBlock.LineCount; lineNum++) {
+                String currString = textBlock.GetLineText(lineNum);
+                PointF currLoc = textBlock.GetLineLocation(lineNum);
+                    m_graphics.DrawString(currString, textFont,
+                                      textBrush, currLoc);
+            }
+        }
+
+        /// <summary>
+        /// Cells are drawn row by row. Merged and null cells are skipped. A cell with an image
+        /// shows only the image; its text lines are not drawn.
+        /// </summary>
+        private void OutputTable(ReportTable table) {
+            if (table == null || m_graphics == null) {
+                return;
+            }
+            if (table.BackgroundBrush != null
+                && table.BackgroundBrush != m_stripBackgroundBrush) {
+                    m_graphics.FillRectangle(table.BackgroundBrush,
+                        table.GetRectangle());
+            }
+            for (int rowIndex = 0; rowIndex < table.RowCount; rowIndex++) {
+                for (int colIndex = 0; colIndex < table.ColumnCount; 
+                    colIndex++) {
+                    ReportTableCell cell = table.Cell[rowIndex, colIndex];
+                    if (cell != null && !cell.IsMerged) {
+                        ReportBorder rowBorder = cell.GetRowBorders();                    
+                        ReportBorder columnBorder = cell.GetColumnBorders();
+                        if (rowBorder != null) {
+                            OutputBorder(rowBorder, cell.GetRectangle());
+                        }
+                        if (columnBorder != null) {
+                            OutputBorder(columnBorder, cell.GetRectangle());
+                        }
+
+                        Image cellImage = cell.GetImage();
+                        if (cellImage != null) {
+                            RectangleF cellRectangle = cell.GetRectangle();
+                            float imageWidth = cellImage.Width;
+                            float imageHeight = cellImage.Height;
+                            // The image is scaled to fit the cell while keeping its aspect ratio.
+                            // For example, a 200x200 image in a 100x50 cell gives min(0.5, 0.25) =
+                            // 0.25, so it is drawn at 50x50. It sits 8 units from the left and is
+                            // centred vertically, then shifted down by 5.
+                            float adjustment = (float)Math.Min(cellRectangle.Width/imageWidth,
+                                                     cellRectangle.Height/(float)imageHeight);
+                            float widthAdjusted = imageWidth * adjustment;
+                            float heightAdjusted = imageHeight * adjustment;
+                            float x = (float)(cellRectangle.X + 8);
+                            float y = (float)(cellRectangle.Y + (cellRectangle.Height - heightAdjusted) / 2 + 5);
+                            RectangleF cellRect = new RectangleF(x, y, widthAdjusted, heightAdjusted);
+                                m_graphics.DrawImage(cellImage, cellRect);
+                            continue;
+                        }
+                        Font textFont = cell.GetFont();
+                        Brush textBrush = cell.GetBrush();
+                        for (int lineIndex = 0; lineIndex < cell.LineCount;
+                            lineIndex++) {
+                            String lineString = cell.LineText(lineIndex);
+                            PointF lineLocation = cell.LineLocation(lineIndex);
+                                m_graphics.DrawString(lineString, textFont,
+                                                      textBrush, lineLocation);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The graph is drawn into the element's rectangle. A null graph draws nothing.
+        /// </summary>
+        private void OutputGraph(ReportGraph graphElement) {
+            if (graphElement == null || m_graphics == null) {
+                return;
+            }
+            Graph graph = graphElement.Graph;
+            if (graph != null) {
+                RectangleF orgRect = graphElement.GetRectangle();
+                    m_graphics.DrawGraph(graph, orgRect);
+            }
+        }
+
+        /// <summary>
+        /// Virtual so that a subclass can change how images are placed or drawn.
+        /// </summary>
+        protected virtual void OutputImage(ReportImage imageElement) {
+            if (imageElement == null || m_graphics == null) {
+                return;
+            }
+            Image image = imageElement.ImageItem;
+            if (image != null) {
+                    m_graphics.DrawImage(image, 
+                        imageElement.GetImageRenderRectangle());
+            }
+        }
+
+        /// <summary>
+        /// Graph writers switch to reduced points when the output is PdfWriter or when they have
+        /// more than 2400 points. The flag is set before Draw and is never cleared here.
+        /// </summary>
+        private void OutputCustomElement(ReportCustomElement customElement) {
+            if (customElement == null || m_graphics == null) {
+                return;
+            }
+            if (customElement is ReportGraphWriter) {
+                ReportGraphWriter gw = (ReportGraphWriter)customElement;
+                if (this is PdfWriter || gw.MaxPointCount > 2400) {
+                    gw.UseReducedPoints = true;
                 }
 
-                // Horizontal strips stack vertically, so they use vertical strip spacing and place
-                // their elements with horizontal spacing. Vertical strips do the reverse.
-                m_openStrip = new ReportPageStrip(orientation, m_measureText, m_convertX, m_convertY);
+            }
+            customElement.Draw(m_graphics);
+        }
 
-                switch (orientation)
-                {
-                    case ReportPageStrip.Orientation.Horizontal:
-                        m_openStrip.SetSpacingToNextStrip(m_stripSpacingV, ReportUnits.ReportPageUnits);
-                        m_openStrip.SetElementSpacing(m_elementSpacingH, ReportUnits.ReportPageUnits);
-                        break;
-                    case ReportPageStrip.Orientation.Vertical:
-                        m_openStrip.SetSpacingToNextStrip(m_stripSpacingH, ReportUnits.ReportPageUnits);
-                        m_openStrip.SetElementSpacing(m_elementSpacingV, ReportUnits.ReportPageUnits);
-                        break;
+        private SizeF m_pageSize;
+        private Brush m_stripBackgroundBrush;
+        private Font m_charFont;
+        private float m_inchesXToGraphicsUnits;
+        private float m_inchesYToGraphicsUnits;
+
+        protected IGraphics m_graphics;
+    }
+
+    #endregion
+
+    #region Definition of ReportWriterTextFile Class
+
+    /// <summary>
+    /// Writes pages as fixed-width plain text. A page is 113 characters across and 73 lines down,
+    /// standing for 8.5 x 11 inches. All positions are whole character cells.
+    /// </summary>
+    public class ReportWriterTextFile : ReportWriter {
+        public ReportWriterTextFile() : base(OutputType.Text) {
+            m_convertX = new ConvertToReportUnits(ConvertXValUnits);
+            m_convertY = new ConvertToReportUnits(ConvertYValUnits);
+            m_measureText = new TextMeasurer(GetSize);
+        }
+
+        protected override void Cleanup() {
+        }
+
+        /// <summary>
+        /// Text is one line high and as wide as its character count. The font is ignored. Null or
+        /// empty text measures as SizeF.Empty.
+        /// </summary>
+        private SizeF GetSize(String text, Font font) {
+            SizeF size = SizeF.Empty;
+            if (!String.IsNullOrEmpty(text)) {
+                size = new SizeF((float)text.Length, 1);
+            }
+            return size;
+        }
+
+        /// <summary>
+        /// Converts to character columns. A value in inches maps through 113 columns per 8.5 inches
+        /// and is truncated. For example, 1 inch gives (int)13.29 = 13, and 50 percent of the page
+        /// gives 4.25 inches, which is 56 columns. Pixels, Characters and NotSet pass through
+        /// unchanged.
+        /// </summary>
+        public float ConvertXValUnits(float x, ReportUnits units) {
+            float inches = 0.0F;
+            switch (units) {
+                case ReportUnits.NotSet:
+                    return x;
+
+                case ReportUnits.Inches:
+                    inches = x;
+                    break;
+
+                case ReportUnits.Millimieters:
+                    inches = x / 25.4F;
+                    break;
+
+                case ReportUnits.Points:
+                    inches = x / 72.0F;
+                    break;
+
+                case ReportUnits.Pixels:
+                    return x;
+
+                case ReportUnits.PercentOfPage:
+                    inches = 8.5F * x / 100F;
+                    break;
+
+                case ReportUnits.Characters:
+                    return x;
+            }
+            return (int)(inches * m_charsPerPageWidth / 8.5F);
+        }
+
+        /// <summary>
+        /// Converts to text lines, using 73 lines per 11 inches, truncated. For example, 1 inch
+        /// gives (int)6.63 = 6. NotSet and Pixels are truncated to whole lines, but Characters
+        /// passes through as it is.
+        /// </summary>
+        public float ConvertYValUnits(float y, ReportUnits units) {
+            float inches = 0.0F;
+            switch (units) {
+                case ReportUnits.NotSet:
+                    return (int)y;
+
+                case ReportUnits.Inches:
+                    inches = y;
+                    break;
+
+                case ReportUnits.Millimieters:
+                    inches = y / 25.4F;
+                    break;
+
+                case ReportUnits.Points:
+                    inches = y / 72.0F;
+                    break;
+
+                case ReportUnits.Pixels:
+                    return (int)y;
+
+                case ReportUnits.PercentOfPage:
+                    inches = 11 * y / 100F;
+                    break;
+
+                case ReportUnits.Characters:
+                    return y;
+            }
+            return (int)(inches * m_charsPerPageHeight / 11);
+        }
+
+        /// <summary>
+        /// FileMode.Create replaces any existing file at the path. A null config, an empty path or
+        /// a failure to open returns false, and no writer is kept.
+        /// </summary>
+        public override bool Start(ReportWriterConfig reportParams) {
+            if (reportParams == null) {
+                return false;
+            }
+
+            string outFilePath = reportParams.FilePath;
+            if (String.IsNullOrEmpty(outFilePath)) {
+                return false;
+            }
+
+            try {
+                System.IO.FileStream file = new System.IO.FileStream(
+                    outFilePath, System.IO.FileMode.Create,
+                    System.IO.FileAccess.Write);
+                m_streamWriter = new System.IO.StreamWriter(file);
+            } catch {
+                if (m_streamWriter != null) {
+                    m_streamWriter.Dispose();
+                    m_streamWriter = null;
                 }
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The writer is released even when Close throws. Once it is null, NewReportPage returns
+        /// null and OutputPage writes nothing.
+        /// </summary>
+        public override bool Finish() {
+            if (m_streamWriter != null) {
+                try {
+                    m_streamWriter.Close();
+                    m_streamWriter.Dispose();
+                    m_streamWriter = null;
+                } catch (Exception) {
+                    m_streamWriter.Dispose();
+                    m_streamWriter = null;
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Page size is given in characters and lines, so layout done with this writer's converters
+        /// stays in character cells.
+        /// </summary>
+        public override ReportPage NewReportPage() {
+            if (m_streamWriter != null) {
+                return new ReportPage(
+                    new SizeF((float)m_charsPerPageWidth,
+                                (float)m_charsPerPageHeight),
+                    m_measureText, m_convertX, m_convertY);
+            } else {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The cursor restarts at the top-left for every page, because positions are relative to
+        /// the page. Only tables and text blocks are written. A page with strips ends with a blank
+        /// line, then a form feed on its own line.
+        /// </summary>
+        public override void OutputPage(ReportPage page) {
+            m_anchor = new System.Drawing.Point(0, 0);
+            if (page == null || m_streamWriter == null) {
+                return;
+            }
+            if (page.PageStrips != null && page.PageStrips.Count > 0) {
+                foreach (ReportPageStrip pageStrip in page.PageStrips) {
+                    if (pageStrip != null) {
+                        foreach (ReportElement element in pageStrip.Elements) {
+                            if (element is ReportTable) {
+                                OutputTable((ReportTable)element);
+                            } else if (element is ReportText) {
+                                OutputText((ReportText)element);
+                            }
+                        }
+                    }
+                }
+                OutputNewLines(1);
+                m_streamWriter.Write("\f");
+                m_streamWriter.WriteLine();
+            }
+        }
+
+        /// <summary>
+        /// For each row, the top border is written first, then each text line of the row with each
+        /// cell's left border, text and right border, then the bottom border. Output can only move
+        /// forward, so anything placed to the left of or above what is already written is dropped.
+        /// </summary>
+        private void OutputTable(ReportTable table) {
+            if (table == null) {
+                return;
+            }
+            for (int rowNum = 0; rowNum < table.RowCount; rowNum++) {
+                OutputHorizontalBorder(table.Row[rowNum].GetTopBorderLocation(),
+                                       table.GetWidth());
+                int linesCount = table.Row[rowNum].GetLines();
+                for (int lineNum = 0; lineNum < linesCount; lineNum++) {
+                    for (int colNum = 0; colNum < table.ColumnCount;
+                         colNum++) {
+                        OutputCellVerticalBorder(table, rowNum, colNum,
+                                                 lineNum, ReportPage.Side.Left);
+                        ReportTableCell cell = table.Cell[rowNum, colNum];
+                        if (cell != null && lineNum < cell.LineCount) {
+                            PointF cellLoc = cell.LineLocation(lineNum);
+                            String cellStr = cell.LineText(lineNum);
+                            if (!String.IsNullOrEmpty(cellStr)) {
+                                OutputString(cellStr, new Point((int)cellLoc.X,
+                                                              (int)cellLoc.Y));
+                            }
+                        }
+                        OutputCellVerticalBorder(table, rowNum, colNum,
+                                                 lineNum, ReportPage.Side.Right);
+                    }
+                }
+                OutputHorizontalBorder(table.Row[rowNum].GetBottomBorderLocation(),
+                                       table.GetWidth());
+            }
+        }
+
+        /// <summary>
+        /// A newline is written after every line of the block, in addition to any newlines
+        /// OutputString emits when moving down to a line.
+        /// </summary>
+        private void OutputText(ReportText textBlock) {
+            if (textBlock == null) {
+                return;
+            }
+            OutputHorizontalBorder(textBlock.GetTopBorderLocation(),
+                                   textBlock.GetWidth());
+            int linesCount = textBlock.LineCount;
+            for (int lineNum = 0; lineNum < linesCount; lineNum++) {
+                OutputCellVerticalBorder(textBlock, lineNum,
+                                         ReportPage.Side.Left);
+                PointF blockLoc = textBlock.GetLineLocation(lineNum);
+                String blockStr = textBlock.GetLineText(lineNum);
+                if (!String.IsNullOrEmpty(blockStr)) {
+                    OutputString(blockStr, new Point((int)blockLoc.X,
+                        (int)blockLoc.Y));
+                }
+                OutputCellVerticalBorder(textBlock, lineNum,
+                                         ReportPage.Side.Right);
+                OutputNewLines(1);
+            }
+        }
+
+        /// <summary>
+        /// A horizontal border is a run of '-' as many characters long as the truncated width. A
+        /// zero width or an invalid location writes nothing and returns false.
+        /// </summary>
+        private bool OutputHorizontalBorder(PointF loc, float width) {
+            if (width == 0 || loc == ReportElement.INVALID_LOC) {
+                return false;
+            }
+            Point displayLoc =  new System.Drawing.Point((int)loc.X, (int)loc.Y);
+            String displayString = new String('-', (int)width);
+
+            return OutputString(displayString, displayLoc);
+        }
+
+        private bool OutputCellVerticalBorder(ReportTable tbl,
+                                              int row, int col, int line,
+                                              ReportPage.Side leftOrRight) {
+            if (tbl == null) {
+                return false;
+            }
+            ReportTableCell cell = tbl.Cell[row, col];
+            return OutputCellVerticalBorder(cell, line, leftOrRight);
+        }
+
+        /// <summary>
+        /// Writes '|' on the given line of a cell when its column border includes that side. The
+        /// right bar goes in the last column inside the cell, which is Right - 1. An empty
+        /// rectangle, an empty location or a NaN line position writes nothing.
+        /// </summary>
+        private bool OutputCellVerticalBorder(ReportTableCell cell, int line,
+            ReportPage.Side leftOrRight) {
+            if (cell == null) {
+                return false;
+            }
+            ReportBorder border = cell != null ? cell.GetColumnBorders() : null;
+            if (border == null) {
+                return false;
+            }
+            RectangleF cellRect = cell.GetRectangle();
+            if (cellRect.IsEmpty) {
+                return false;
+            }
+            PointF cellLoc = cell.LineLocation(line);
+            if (cellLoc.IsEmpty || Single.IsNaN(cellLoc.Y)) {
+                return false;
+            }
+            switch (leftOrRight) {
+                case ReportPage.Side.Left:
+                    if (border.IncludeLeftSide) {
+                        Point loc = new Point((int)cellRect.Left, (int)cellLoc.Y);
+                        OutputString("|", loc);
+                        return true;
+                    }
+                    break;
+
+                case ReportPage.Side.Right:
+                    if (border.IncludeRightSide) {
+                        Point loc = new Point((int)cellRect.Right - 1,
+                            (int)cellLoc.Y);
+                        OutputString("|", loc);
+                        return true;
+                    }
+                    break;
+            }
+            return false;
+        }
+
+        private bool OutputCellVerticalBorder(ReportText text, int line,
+            ReportPage.Side leftOrRight) {
+            if (text == null) {
+                return false;
+            }
+            ReportBorder border = text != null ? text.Border : null;
+            if (border == null) {
+                return false;
+            }
+            Point printLoc = Point.Empty;
+            switch (leftOrRight) {
+                case ReportPage.Side.Left:
+                    if (border.IncludeLeftSide) {
+                        PointF leftLoc = text.GetLeftBorderLocation(line);
+                        printLoc = new Point((int)leftLoc.X, (int)leftLoc.Y);
+                        OutputString("|", printLoc);
+                        return true;
+                    }
+                    break;
+                                                     
+                case ReportPage.Side.Right:
+                    if (border.IncludeRightSide) {
+                        PointF rightLoc = text.GetRightBorderLocation(line);
+                        printLoc = new Point((int)rightLoc.X, (int)rightLoc.Y);
+                        OutputString("|", printLoc);
+                        return true;
+                    }
+                    break;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Writes s at loc by moving a forward-only cursor. Moving down emits newlines and resets
+        /// the column to 0. Moving right emits spaces. A location above the cursor row, or left of
+        /// the cursor on the same row, is refused with false and nothing is written. For example,
+        /// with the cursor at (0,0), writing "ab" at (5,2) emits two newlines and five spaces, then
+        /// the text, and leaves the cursor at (7,2). Empty text counts as success.
+        /// </summary>
+        private bool OutputString(String s, Point loc) {
+            if (String.IsNullOrEmpty(s)) {
                 return true;
             }
+            if (loc.Y < m_anchor.Y) {
+                return false;
+            } else if (loc.Y > m_anchor.Y) {
+                int diffY = loc.Y - m_anchor.Y;
+                OutputNewLines(diffY);
+                m_anchor.Y = loc.Y;
+                m_anchor.X = 0;
+            }
+            if (loc.X < m_anchor.X) {
+                return false;
+            } else if (loc.X > m_anchor.X) {
+                int diffX = loc.X - m_anchor.X;
+                OutputSpaces(diffX);
+                m_anchor.X = loc.X;
+            }
+            m_streamWriter.Write(s);
+            m_anchor.X += s.Length;
+            return true;
         }
 
-        //use page default units for points
-        public void SetSpacingToNextStrip(float spacing, ReportUnits units)
-        {
-            if (m_openStrip != null)
-                m_openStrip.SetSpacingToNextStrip(spacing, units);
-        }
-        public void SetOpenStripElementSpacing(float spacing, ReportUnits units)
-        {
-            if (m_openStrip != null)
-                m_openStrip.SetElementSpacing(spacing, units);
-        }
-        public void SetOpenStripBackground(Brush brush)
-        {
-            if (m_openStrip != null)
-                m_openStrip.BackgroundBrush = brush;
-        }
-        public void SetOpenStripBarBorder(Brush borderBrush, float left, float right,
-                float top, float bottom, ReportUnits units)
-        {
-            if (m_openStrip != null)
-            {
-                ReportBorderBar border = new ReportBorderBar(m_convertX, m_convertY);
-                border.SetBars(borderBrush, null, null, left, right, top, bottom, units);
-                m_openStrip.Border = border;
+        private void OutputSpaces(int n) {
+            for (int i = 1; i <= n; i++) {
+                m_streamWriter.Write(" ");
             }
         }
-        public void SetOpenStripLineBorder(Pen pen,
-            bool left, bool right, bool top, bool bottom)
-        {
-            if (m_openStrip != null)
-            {
-                ReportBorderLine border = new ReportBorderLine(m_convertX, m_convertY);
-                border.SetLines(pen, left, right, top, bottom);
-                m_openStrip.Border = border;
+
+        private void OutputNewLines(int n) {
+            for (int i = 1; i <= n; i++) {
+                m_streamWriter.WriteLine();
             }
         }
-        public void SetOpenStripMargin(float left, float right,
-            float top, float bottom, ReportUnits units)
-        {
-            if (m_openStrip != null)
-            {
-                ReportMargin margin = new ReportMargin(m_convertX, m_convertY);
-                margin.SetMargins(left, right, top, bottom, units);
-                m_openStrip.Margin = margin;
-            }
-        }
-        public void SetOpenStripToSpanPage() { m_openStripSpanFullPage = true; }
 
-        public void RemoveCurrentStrip()
-        {
-            m_openStrip = null;
-        }
-        public enum Fit {NotFit, OK, TooWide, TooHigh}; 
-        public Fit FinishStrip(Side stripAnchor, bool allowTooWide, bool allowTooHigh)
-        {
-            using (Log.StartContext("Positioning report strip on page, anchor to " 
-                + stripAnchor.ToString() + " side"))
-            {
-                // The full-page span flag applies to one FinishStrip call only. It is cleared
-                // before anything else runs, so an early return with no open strip still uses it
-                // up.
-                bool okayToSpanFullPage = m_openStripSpanFullPage;
-                m_openStripSpanFullPage = false;
-
-                if (m_openStrip == null) return Fit.NotFit;
-
-                Fit fit = Fit.OK;
-                SizeF size = m_openStrip.GetSize();
-                // The 0.001 tolerance stops float rounding from rejecting a strip that exactly
-                // fills the remaining space. The height check comes first, so a strip that is both
-                // too high and too wide reports TooHigh only.
-                if (size.Height > m_usableRect.Height + 0.001f)
-                {
-                    fit = Fit.TooHigh;
-                    if (!allowTooHigh)
-                    {
-                        // A rejected strip is thrown away rather than kept open. The caller has to
-                        // rebuild it, for example on a new page.
-                        m_openStrip = null;
-                        return fit;
-                    }
-                    else
-                        Log.ErrMsg(string.Format(@"Part of report may be cut-off. strip "
-                            + @"height = {0}. available height = {1}",
-                            size.Height, m_usableRect.Height));
-                }
-                else if (size.Width > m_usableRect.Width + 0.001f)
-                {
-                    fit = Fit.TooWide;
-                    if (!allowTooWide)
-                    {
-                        m_openStrip = null;
-                        return fit;
-                    }
-                    else
-                        Log.ErrMsg(string.Format(@"Part of report may be cut-off. strip "
-                            + @"width = {0}. available width = {1}",
-                            size.Width, m_usableRect.Width));
-                }
-
-                float x = 0;
-                float y = 0;
-                float spacing = m_openStrip.SpacingToNextStrip;
-                RectangleF remainingRect = m_usableRect;
-
-                switch (m_openStrip.Type)
-                {
-                    // A strip with no orientation is laid out as horizontal. StartStrip never
-                    // creates one, but this keeps the switch complete.
-                    case ReportPageStrip.Orientation.NotSet:
-                    case ReportPageStrip.Orientation.Horizontal:
-                        {
-                            if (stripAnchor == Side.Top)
-                            { //top attach
-                                x = m_usableRect.Left;
-                                y = m_usableRect.Top;
-                                ShrinkTop(ref remainingRect, size.Height + spacing);
-                            }
-                            else if (stripAnchor == Side.Bottom)
-                            { //bottom attach
-                                x = m_usableRect.Left;
-                                y = m_usableRect.Bottom - size.Height;
-                                // A bottom anchored strip taller than the remaining space is
-                                // clamped to the top edge. Its overflow then runs past the bottom
-                                // instead of above the usable area.
-                                if (y < m_usableRect.Top) y = m_usableRect.Top;
-                                ShrinkBottom(ref remainingRect, size.Height + spacing);
-                            }
-                            else
-                            { //default to top attach
-                                x = m_usableRect.Left;
-                                y = m_usableRect.Top;
-                                ShrinkTop(ref remainingRect, size.Height + spacing);
-                            }
-                            // Spanning only widens the strip's rectangle to the usable width. The
-                            // space it reserves is still measured along the strip's own height.
-                            if (okayToSpanFullPage) size.Width = m_usableRect.Width;
-                            break;
-                        }
-
-                    case ReportPageStrip.Orientation.Vertical:
-                        {
-                            if (stripAnchor == Side.Left)
-                            { //left attach
-                                x = m_usableRect.Left;
-                                y = m_usableRect.Top;
-                                ShrinkLeft(ref remainingRect, size.Width + spacing);
-                            }
-                            else if (stripAnchor == Side.Right)
-                            { //right attach
-                                x = m_usableRect.Right - size.Width;
-                                if (x < m_usableRect.Left) x = m_usableRect.Left;
-                                y = m_usableRect.Top;
-                                ShrinkRight(ref remainingRect, size.Width + spacing);
-                            }
-                            else
-                            { //default to left attach
-                                x = m_usableRect.Left;
-                                y = m_usableRect.Top;
-                                ShrinkLeft(ref remainingRect, size.Width + spacing);
-                            }
-                            if (okayToSpanFullPage) size.Height = m_usableRect.Height;
-                            break;
-                        }
-                }
-                PointF origin = new PointF(x, y);
-                RectangleF rect = new RectangleF(origin, size);
-                m_openStrip.PositionElements(rect);
-                m_pageStrips.Add(m_openStrip);
-
-                // The usable rectangle only shrinks once the strip has been placed, so the
-                // placement above is measured against the space left before this strip.
-                m_usableRect = remainingRect;
-                m_openStrip = null;
-                return fit;
-            }
-        }
-        public void RemoveLastStrip()
-        {
-            if (m_pageStrips.Count == 0) return;
-
-            int idx = m_pageStrips.Count - 1;
-            ReportPageStrip last = m_pageStrips[idx];
-            
-            SizeF lastSize = last.GetSize();
-            switch (last.Type)
-            {
-                case ReportPageStrip.Orientation.Horizontal:
-                    {
-                        // A strip anchored to the top lies above the remaining rectangle, so its
-                        // height and spacing are handed back to the top edge. Otherwise the strip
-                        // was bottom anchored and the bottom edge grows back.
-                        if (last.Location.Y < m_usableRect.Top)
-                            ShrinkTop(ref m_usableRect, -(lastSize.Height + last.SpacingToNextStrip));
-                        else
-                            ShrinkBottom(ref m_usableRect, -(lastSize.Height + last.SpacingToNextStrip));
-                        break;
-                    }
-                case ReportPageStrip.Orientation.Vertical:
-                    {
-                        // This is the same test for vertical strips. A left anchored strip lies to
-                        // the left of the remaining area.
-                        if (last.Location.X < m_usableRect.Left)
-                            ShrinkLeft(ref m_usableRect, -(lastSize.Width + last.SpacingToNextStrip));
-                        else
-                            ShrinkRight(ref m_usableRect, -(lastSize.Width + last.SpacingToNextStrip));
-                        break;
-                    }
-            }
-            m_pageStrips.RemoveAt(idx);
-        }
-        //Anchor corner is for the relative aspect of the corner when
-        //drawing the element in the larger container/grid of elements.
-        public ReportImage NewImage(Image img, 
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportImage image = new ReportImage(m_convertX, m_convertY);
-            image.StripAnchorCorner = anchorWithinStrip;
-            image.ImageItem = img;
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(image);
-            return image;
-        }
-        public ReportGraph NewGraph(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportGraph graph = new ReportGraph(m_convertX, m_convertY);
-            graph.StripAnchorCorner = anchorWithinStrip;
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(graph);
-            return graph;
-        }
-
-        public ReportGraphWriter NewGraphWriter(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportGraphWriter graphWriter = new ReportGraphWriter(m_measureText, 
-                m_convertX, m_convertY);
-            graphWriter.StripAnchorCorner = anchorWithinStrip;
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(graphWriter);
-            return graphWriter;
-        }
- 
-        public ReportTable NewTable(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportTable table = new ReportTable(m_measureText, m_convertX, m_convertY);
-            table.StripAnchorCorner = anchorWithinStrip;
-
-            List<Font> fonts = new List<Font>();
-            // Every new table takes the page's current default font, brush, pen and cell margins.
-            // Changing these defaults later does not affect tables already created.
-            fonts.Add(m_font);
-            table.DefaultTextFonts = fonts;
-            table.DefaultTextBrush = m_brush;
-            table.DefaultCellMargins(
-                m_tableCellMarginsH, m_tableCellMarginsV,
-                ReportUnits.ReportPageUnits);
-            // The page pen is passed in, with all three flags false.
-            table.DefaultBorders(m_pen, false, false, false);
-
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(table);
-            return table;
-        }
-        public ReportText NewText(bool outlineBorder, 
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportText text = new ReportText(m_measureText, m_convertX, m_convertY);
-            text.StripAnchorCorner = anchorWithinStrip;
-            text.Font = m_font;
-            text.TextBrush = m_brush;
-            text.Margin = new ReportMargin(m_convertX, m_convertY);
-            // These are already in page units, so the overload without conversion is used.
-            text.Margin.SetMargins(m_tableCellMarginsH, m_tableCellMarginsH,
-                m_tableCellMarginsV, m_tableCellMarginsV);
-
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(text);
-            return text;
-        }
-        public ReportTesterConfig NewTesterConfigDrawing(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportTesterConfig config = new ReportTesterConfig(m_measureText,
-                m_convertX, m_convertY);
-            config.StripAnchorCorner = anchorWithinStrip;
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(config);
-            return config;
-        }
-
-        public ReportWiremap NewWireMapDrawing(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportWiremap wiremap = new ReportWiremap(m_measureText,
-                m_convertX, m_convertY);
-            wiremap.StripAnchorCorner = anchorWithinStrip;
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(wiremap);
-            return wiremap;
-        }
-        public virtual ReportChannelMap NewChannelMapDrawing(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportChannelMap map = new ReportChannelMap(m_measureText,
-                m_convertX, m_convertY);
-            map.StripAnchorCorner = anchorWithinStrip;
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(map);
-            return map;
-        }
-        public virtual ReportElementVerticalContainer NewHorizontalContainer(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            return NewElementContainer(ReportPageStrip.Orientation.Horizontal,
-                anchorWithinStrip, addToOpenStrip);
-        }
-        public virtual ReportElementVerticalContainer NewVerticalContainer(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            return NewElementContainer(ReportPageStrip.Orientation.Vertical,
-                anchorWithinStrip, addToOpenStrip);
-        }
-        protected virtual ReportElementVerticalContainer NewElementContainer(
-            ReportPageStrip.Orientation orientation,
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            // A container with no orientation falls back to vertical.
-            if (orientation == ReportPageStrip.Orientation.NotSet) 
-                orientation = ReportPageStrip.Orientation.Vertical;
-
-            ReportPageStrip container = new ReportPageStrip(orientation,
-                m_measureText, m_convertX, m_convertY);
-            if (orientation == ReportPageStrip.Orientation.Vertical)
-            {
-                container.SetSpacingToNextStrip(m_stripSpacingH, ReportUnits.ReportPageUnits);
-                container.SetElementSpacing(m_elementSpacingV, ReportUnits.ReportPageUnits);
-            }
-            else
-            {
-                container.SetSpacingToNextStrip(m_stripSpacingV, ReportUnits.ReportPageUnits);
-                container.SetElementSpacing(m_elementSpacingH, ReportUnits.ReportPageUnits);
-            }
-
-            // A container element keeps a reference to this page and to its own inner strip.
-            // Elements added to that inner strip are laid out within the container, not on the
-            // page directly.
-            ReportElementVerticalContainer containerElem 
-                = new ReportElementVerticalContainer(m_measureText,
-                    m_convertX, m_convertY);
-            containerElem.StripAnchorCorner = anchorWithinStrip;
-            containerElem.Page = this;
-            containerElem.PageStrip = container;
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(containerElem);
-            return containerElem;
-        }
-        public virtual ReportOtdrVerticalPlots NewOtdrVerticalPlots(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportOtdrVerticalPlots otdrPlots = new ReportOtdrVerticalPlots(m_measureText,
-                m_convertX, m_convertY);
-            otdrPlots.StripAnchorCorner = anchorWithinStrip;
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(otdrPlots);
-            return otdrPlots;
-        }
-        public virtual ReportEventMap NewEventMapDrawer(
-            ReportPageStrip.Corner anchorWithinStrip, bool addToOpenStrip = true)
-        {
-            if (m_openStrip == null) return null;
-
-            ReportEventMap map = new ReportEventMap(m_measureText,
-                m_convertX, m_convertY);
-            map.StripAnchorCorner = anchorWithinStrip;
-            if (addToOpenStrip)
-                m_openStrip.Elements.Add(map);
-            return map;
-        }
-
-        //*********** page drawaing and positioning helper functions ************************
-        public RectangleF GetUsableRect() { return m_usableRect; }
-        void UpdateUsableRect()
-        {
-            //don't allow change of usable rect after strips added
-            if (m_pageStrips.Count > 0) return;
-
-            // The rectangle is rebuilt from the paper size in layers, from the outside in: page
-            // margin, then border, then inner margin. For example, an 8.5 inch wide page with 0.4
-            // inch margins on each side leaves 7.7 inches.
-            m_usableRect = new RectangleF(new PointF(0, 0), m_size);
-            float deltaLeft = 0.0f;
-            float deltaRight = 0.0f;
-            float deltaTop = 0.0f;
-            float deltaBottom = 0.0f;
-
-            if (m_pageMargin != null)
-            {
-                deltaLeft += m_pageMargin.Left;
-                deltaRight += m_pageMargin.Right;
-                deltaTop += m_pageMargin.Top;
-                // This is an assignment, not +=. It works only because deltaBottom is still zero
-                // at this point.
-                deltaBottom = m_pageMargin.Bottom;
-            }
-            if (m_border != null)
-            {
-                deltaLeft += m_border.GetLeftWidth();
-                deltaRight += m_border.GetRightWidth();
-                deltaTop += m_border.GetTopHeight();
-                deltaBottom += m_border.GetBottomHeight();
-            }
-            if (m_innerMargin != null)
-            {
-                deltaLeft += m_innerMargin.Left;
-                deltaRight += m_innerMargin.Right;
-                deltaTop += m_innerMargin.Top;
-                deltaBottom += m_innerMargin.Bottom;
-            }
-            if (deltaLeft > 0) ShrinkLeft(ref m_usableRect, deltaLeft);
-            if (deltaRight > 0) ShrinkRight(ref m_usableRect, deltaRight);
-            if (deltaTop > 0) ShrinkTop(ref m_usableRect, deltaTop);
-            if (deltaBottom > 0) ShrinkBottom(ref m_usableRect, deltaBottom);
-        }
-
-        //given an open page element/strip and the currently remaining usable rect,
-        //get the available width and height. We can't necessarily fill the entire
-        //strip since we may need some horizontal and vertical space to fit title, footers,
-        //headers, and other text to one side or the other.
-        public float AvailableWidth()
-        {
-            float width = m_usableRect.Width;
-            if (m_openStrip != null)
-            {
-                SizeF elemStripSize = m_openStrip.GetSize();
-                width -= elemStripSize.Width;
-            }
-            return width;
-        }
-        public float AvailableHeight()
-        {
-            float height = m_usableRect.Height;
-            if (m_openStrip != null)
-            {
-                SizeF elemStripSize = m_openStrip.GetSize();
-                height -= elemStripSize.Height;
-            }
-            return height;
-        }
-        public float OpenStripHeight()
-        {
-            if (m_openStrip != null)
-                return m_openStrip.GetSize().Height;
-            return 0;
-        }
-        public static void ShrinkTop(ref RectangleF rc, float deltaTop)
-        {
-            // The shrink is clamped so the rectangle never gets a negative size. A negative delta
-            // grows the rectangle, and RemoveLastStrip relies on that.
-            if (deltaTop > rc.Height) deltaTop = rc.Height;
-            PointF location = rc.Location;
-            SizeF size = rc.Size;
-            location.Y += deltaTop;
-            size.Height -= deltaTop;
-            rc.Location = location;
-            rc.Size = size;
-        }
-        public static void ShrinkLeft(ref RectangleF rc, float deltaLeft)
-        {
-            if (deltaLeft > rc.Width) deltaLeft = rc.Width;
-            PointF location = rc.Location;
-            SizeF size = rc.Size;
-            location.X += deltaLeft;
-            size.Width -= deltaLeft;
-            rc.Location = location;
-            rc.Size = size;
-        }
-        public static void ShrinkRight(ref RectangleF rc, float deltaRight)
-        {
-            // The right and bottom edges move by resizing only, because the location is unchanged.
-            // Too large a delta collapses the size to zero.
-            if (deltaRight > rc.Width)
-                rc.Width = 0;
-            else
-                rc.Width -= deltaRight;
-        }
-        public static void ShrinkBottom(ref RectangleF rc, float deltaBottom)
-        {
-            if (deltaBottom > rc.Height)
-                rc.Height = 0;
-            else
-                rc.Height -= deltaBottom;
-        }
-
-        //*********** page utility functions ************************
-        public SizeF MeasureText(string text, Font font)
-        {
-            if (m_measureText == null) return ReportElement.INVALID_SIZE;
-            return m_measureText(text, font);
-        }
-        public float ConvertX(float x, ReportUnits units)
-        {
-            if (units == ReportUnits.ReportPageUnits) return x;
-            // NaN signals that conversion is not possible. Comparisons with NaN are always false,
-            // so callers that do arithmetic with it get NaN results.
-            if (m_convertX == null) return float.NaN;
-
-            return m_convertX(x, units);
-        }
-        public float ConvertY(float y, ReportUnits units)
-        {
-            if (units == ReportUnits.ReportPageUnits) return y;
-            if (m_convertY == null) return float.NaN;
-
-            return m_convertY(y, units);
-        }
-        public enum Side { Left, Right, Top, Bottom};
-    }
-
-    public static class ReportPageFitExtentions
-    {
+        private System.IO.StreamWriter m_streamWriter;
+        private System.Drawing.Point m_anchor;
         /// <summary>
-        /// This combines fit results so that the first problem wins. Once fit is TooWide or TooHigh
-        /// it stays that way, while NotFit is replaced by any later result that ranks higher,
-        /// including OK.
+        /// Page grid in characters: 113 columns for 8.5 inches and 73 lines for 11 inches. Both
+        /// converters assume these ratios.
         /// </summary>
-        public static ReportPage.Fit Update(this ReportPage.Fit fit,
-            ReportPage.Fit newFit)
-        {
-            if (fit == ReportPage.Fit.OK && newFit != ReportPage.Fit.OK)
-                return newFit;
-            else if (fit == ReportPage.Fit.NotFit && newFit > fit)
-                return newFit;
-            return fit;
-        }
+        private readonly int m_charsPerPageWidth = 113;
+        private readonly int m_charsPerPageHeight = 73;
     }
+
+    #endregion
 }
