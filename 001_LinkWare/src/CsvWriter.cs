@@ -2472,7 +2472,7 @@ namespace LinkWare
       }
 
       args += " " + lang;
-      args += (MySettings.LengthFormat == 0 ? " Feet" : " Meters");
+      args += (MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET ? " Feet" : " Meters");
       args += (MySettings.NumberFormat == 0 ? " PeriodDecimal" : " CommaDecimal");
       string s = "";
       int df = MySettings.DateFormat;

@@ -927,7 +927,7 @@ namespace LinkWare
                 }
                 // LengthFormat 0 means feet, shown with no decimals. Otherwise metres are shown
                 // with one decimal.
-                bool useFt = MySettings.LengthFormat == 0;
+                bool useFt = MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET;
                 foreach (DataGridViewRow row in list.SelectedRows)
                 {
                     // Rec rows are 1-relative. NaN lengths are skipped, so rows without a length
@@ -961,7 +961,7 @@ namespace LinkWare
             // Otherwise e.Result stays null and the completion handler leaves the bar as it is.
             if (loccnt > 0 && args != null && args.Length == 4)
             {
-                bool useFt = MySettings.LengthFormat == 0;
+                bool useFt = MySettings.LengthFormat == (int)LinkWareApp.LengthFormat.FEET;
                 double sum = 0.0;
                 foreach (int index in selRows)
                 {
