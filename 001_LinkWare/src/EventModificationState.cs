@@ -152,9 +152,9 @@ namespace LinkWare
                 case OtdrEventModification.Result.LossTooHiToDeleteTest:
                     if (!m_dontShowLossTooBigMessage)
                     {
-                        // The float literal is cast to double, so the shown threshold can carry
+                        // The threshold is the float 0.35 widened to double, so the shown value can carry
                         // float rounding unless the format string limits the digits.
-                        string msgTxt = string.Format(Txt.EVENT_MOD_LOSS_TO_BIG_TO_DELETE, (double)0.35f);
+                        string msgTxt = string.Format(Txt.EVENT_MOD_LOSS_TO_BIG_TO_DELETE, OtdrEventModification.DELETABLE_LOSS_THRESHOLD);
                         msg = NotificationText(msgTxt, eventMod, eventLocation);
                         checkBoxMsg = Txt.EVENT_MOD_NOTIFY_DONT_SHOW_AGAIN;
 
