@@ -564,7 +564,7 @@ namespace LinkWare
         private void PageSizeAndMargins(AutoTestReportType autoTestType, ResultPlatform resultPlatform)
         {
             // Set Report, 6.5 inch width.
-            if ((autoTestType == AutoTestReportType.CopperMini && resultPlatform != ResultPlatform.LinkIQDuo && resultPlatform != ResultPlatform.LinkIQDuo) ||
+            if ((autoTestType == AutoTestReportType.CopperMini && resultPlatform != ResultPlatform.LinkIQ && resultPlatform != ResultPlatform.LinkIQDuo) ||
                 (autoTestType == AutoTestReportType.CopperMini && resultPlatform != ResultPlatform.LinkIQ && resultPlatform != ResultPlatform.LinkIQDuo))
             {
                 float pageHeight = 4.6f;

@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Drawing;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using LinkWare;
 using LinkWareData;
 using TesterArroyo;
@@ -58,6 +60,28 @@ namespace LinkWare.Tests
             Assert.Contains("A-02", text);
             Assert.Contains(EnumString.Text(ResultStatus.Pass).ToUpperInvariant(), text.ToUpperInvariant());
             Assert.Contains(EnumString.Text(ResultStatus.Fail).ToUpperInvariant(), text.ToUpperInvariant());
+        }
+
+        [Fact]
+        public void MiniatureAutotestPdfOfLinkIqRecordsUsesTheirOwnPageNotTheMiniPage()
+        {
+            string pdf = Path.Combine(m_dir, "mini.pdf");
+            MySettings.CopperReportType = (int)RepManager.CopperReportType.Miniature;
+            using (DocForm doc = TwoRecordDoc.New(m_dir))
+            {
+                ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Pdf);
+                config.FilePath = pdf;
+                RunAutotest(doc, config);
+            }
+            MySettings.CopperReportType = (int)RepManager.CopperReportType.Graphical;
+
+            // The footer of a record page stands at its bottom: on the 6.5 x 4.6 in miniature page that is 4.6 in (331 pt) down.
+            Process p = Process.Start(new ProcessStartInfo("pdftotext", "-bbox \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string words = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            Match page = Regex.Match(words, "yMin=\"([0-9.]+)\"[^>]*>PAGE<");
+            Assert.True(page.Success);
+            Assert.True(double.Parse(page.Groups[1].Value, CultureInfo.InvariantCulture) > 400);
         }
 
         [Fact]
