@@ -327,34 +327,14 @@ namespace LinkWare
 
 					int col = 0;
 					tbl.Cell[row, col++].SetText(Txt.REPORT_CABLE_ID_LABEL);
-					// col has already been incremented, so each width set here goes to the next
-					// column. The first column keeps the width set in SetupTableForPrinting or
-					// SetupTableForExporting.
-					tbl.Column[col].SetColWidth((float)1.2, ReportUnits.Inches);
-					tbl.Column[col].HorizontalAlignment = ReportTableColumn.HorizontalAlign.Left;
-
 					tbl.Cell[row, col++].SetText(Txt.LIST_SUMMARY);
-					tbl.Column[col].SetColWidth((float)1.2, ReportUnits.Inches);
-					tbl.Column[col].HorizontalAlignment = ReportTableColumn.HorizontalAlign.Left;
-
 					tbl.Cell[row, col++].SetText(Txt.TEST_LIMIT);
-					tbl.Column[col].SetColWidth((float)1.2, ReportUnits.Inches);
-					tbl.Column[col].HorizontalAlignment = ReportTableColumn.HorizontalAlign.Left;
-
 					tbl.Cell[row, col++].SetText(Txt.LEN_CHOICE_PNT);
-					tbl.Column[col].SetColWidth((float)1.2, ReportUnits.Inches);
-					tbl.Column[col].HorizontalAlignment = ReportTableColumn.HorizontalAlign.Left;
-
 					tbl.Cell[row, col++].SetText(Txt.LIST_HEADROOM);
-					tbl.Column[col].SetColWidth((float)1.2, ReportUnits.Inches);
-					tbl.Column[col].HorizontalAlignment = ReportTableColumn.HorizontalAlign.Left;
-
 					string columnHeader = Txt.DATE_TIME_LABEL;
 					// Every colon is removed, not just a trailing one.
 					columnHeader = columnHeader.Replace(":", "");    // remove trailing colon
 					tbl.Cell[row, col++].SetText(columnHeader);
-					tbl.Column[col].SetColWidth((float)1.2, ReportUnits.Inches);
-					tbl.Column[col].HorizontalAlignment = ReportTableColumn.HorizontalAlign.Left;
 					// summary of test records that will fit on page
 					int lineNum = 1;
 					// OutputRecordSummary returns false only when the new row does not fit. That

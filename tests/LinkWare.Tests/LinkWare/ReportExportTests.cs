@@ -121,7 +121,7 @@ namespace LinkWare.Tests
 
             string[] lines = File.ReadAllLines(txt);
             string pass = EnumString.Text(ResultStatus.Pass), fail = EnumString.Text(ResultStatus.Fail);
-            Assert.Contains(lines, l => l.Contains("A-01") && l.Contains(pass) && !l.Contains(fail));
+            Assert.Contains(lines, l => l.Contains("A-01") && l.Contains(pass) && !l.Contains(fail) && l.Contains("10:20"));   // the date column keeps its width
             Assert.Contains(lines, l => l.Contains("A-02") && l.Contains(fail));
         }
 
