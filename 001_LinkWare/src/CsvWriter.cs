@@ -3255,7 +3255,7 @@ namespace LinkWare
       }
       else
       {
-        OutputSep(7);
+        OutputSep(6);
       }
     }
     private void OutputLIQSwitchTest(TestBrief testBrief)

@@ -165,6 +165,27 @@ namespace LinkWare.Tests
             Assert.Equal("gggg hhhh iiii", tbl.Cell[r, 0].LineText(2));
         }
 
+        /// <summary>A switch test's CSV row, as File > Export > CSV writes it: a ping block with no target keeps the later blocks under their headers.</summary>
+        [Fact]
+        public void CsvSwitchRowWithoutADevicePingTargetStaysUnderItsHeader()
+        {
+            MySettings.Read();
+            string path = Path.Combine(m_dir, "switch.csv");
+            TestRecordArroyo rec = new TestRecordArroyo();
+            rec.SerializedResult = Encoding.UTF8.GetBytes(("{'metadata':{'type':'SwitchAndPoe','uuid':'u-S-01','testId':'S-01','status':'pass','timestamp':'2024-05-01T11:00:00'}," +
+                "'sysinfo':{'model':'LinkIQ'},'result':{'_variantValue':{'overallStatus':{'status':'pass'},'PingTest':'True','gatewayIpv4':'192.0.2.1'}}}").Replace('\'', '"'));
+            CsvWriter csv = new CsvWriter();
+            Assert.True(csv.Start(path));
+            csv.HeaderLine(0, 0);
+            Assert.True(csv.OutputCsvLine(rec));
+            csv.Finish(false);
+
+            string[] lines = File.ReadAllLines(path);
+            string outsideQuotes = ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)";
+            string[] header = Regex.Split(lines[0], outsideQuotes), row = Regex.Split(lines[1], outsideQuotes);
+            Assert.Equal("\"192.0.2.1\"", row[Array.IndexOf(header, "\"Ping-Gateway-IPv4-Server\"")]);
+        }
+
         [Fact]
         public void CsvToAFolderThatDoesNotExistIsRefused()
         {
