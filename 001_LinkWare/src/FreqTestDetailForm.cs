@@ -133,7 +133,7 @@ namespace LinkWare
 			if (this.m_type == FreqTestDetailForm.Type.WorstIL)
 			{
 				// Entry i holds the near-end status of pair 1+i. DisplayMeasurementInfo reads it
-				// by list position, for both ends.
+				// by pair number, for both ends.
 				this.m_ilStatus = new TesterInterfaceBase.ResultStatus[4];
 				for (int i = 0; i < 4; i++)
 				{
@@ -206,13 +206,13 @@ namespace LinkWare
 				// SelectedIndexChanged, and that is what fills the main panel's fields.
 				this.listBox1.SelectedIndex = num;
 			}
-			else
+			else if (this.listBox1.Items.Count > 0)
 			{
 				this.listBox1.SelectedIndex = 0;
 			}
 			// A worst result that belongs to ALL rather than one pair has no row of its own, so
 			// the first row is shown.
-			if (worstMeasurement3 != null && worstMeasurement3.Pair == TesterInterfaceBase.PairID.PairAvg)
+			if (worstMeasurement3 != null && worstMeasurement3.Pair == TesterInterfaceBase.PairID.PairAvg && this.listBox1.Items.Count > 0)
 			{
 				this.listBox1.SelectedIndex = 0;
 			}
@@ -277,7 +277,8 @@ namespace LinkWare
 					TesterInterfaceBase.ResultStatus status = measurement.Status;
 					if (this.m_type == FreqTestDetailForm.Type.WorstIL)
 					{
-						status = ((this.m_ilStatus != null && pairIdx < this.m_ilStatus.Length) ? this.m_ilStatus[pairIdx] : TesterInterfaceBase.ResultStatus.NotSet);
+						int ilIdx = (int)pairID - 1;
+						status = ((this.m_ilStatus != null && ilIdx >= 0 && ilIdx < this.m_ilStatus.Length) ? this.m_ilStatus[ilIdx] : TesterInterfaceBase.ResultStatus.NotSet);
 					}
 					labelX.Text = EnumString.Text(status);
 					labelX.ForeColor = StatusColor.RedBlack(status);
