@@ -1550,7 +1550,7 @@ namespace LinkWare
                     // Flipped here for the same reason as the E2 plot data, so events match the
                     // mirrored trace.
                     if (m_displayOptions.IsOverlayBidirTraces && end == FiberEnd.End2)
-                        eventTable.Flip();
+                        eventTable?.Flip();
 
                     OtdrTraceInfo ti = fi.GetTraceInfo(end, wavelen);
                     if (ti == null)
