@@ -390,7 +390,7 @@ namespace LinkWare
         {
             string text = "";
             // Without a high limit the result is empty, even if a low limit exists.
-            if( sm.LimitHi != null )
+            if( sm?.LimitHi != null )
             {
                 // Copies are converted below, so the limits held by sm keep their original units.
                 MeasParam hi = new MeasParam();
