@@ -177,8 +177,8 @@ namespace LinkWare
                         var worstCases = test.WorstLossDataPerWavelengthList.Where(d => d.Wavelength == wavelen);
                         var statusList = worstCases.Select(d => d.Status).ToList();
                         // Any Fail makes the whole wavelength Fail. Otherwise any Unknown gives
-                        // NA, and only then Pass. An empty list gives Pass, but the early return
-                        // below follows right after.
+                        // NA, and only then Pass. An empty list gives Pass, and the rows after the
+                        // loss label are then skipped.
                         var wavelengthStatus = statusList.Contains(ResultStatus.Fail) ? ResultStatus.Fail :
                                 (statusList.Contains(ResultStatus.NotSet) ? ResultStatus.NotSet : ResultStatus.Pass);
                         if (wavelengthStatus == ResultStatus.Fail)
@@ -195,12 +195,11 @@ namespace LinkWare
                                 string.Format("{0} {1}", TextLib.Txt.LOSS_PNT, TextLib.Txt.PARENS_DB));
                         }
 
-                        // With no worst-case data for this wavelength the whole method returns.
-                        // The polarity rows are not added, and a second wavelength is not shown
-                        // either.
+                        // With no worst-case data for this wavelength its remaining rows are skipped.
+                        // If it was the first wavelength shown, the next one builds its own rows.
                         if (!worstCases.Any())
                         {
-                            return;
+                            continue;
                         }
 
                         // worstCases is a deferred query over WorstLossDataPerWavelengthList, so
