@@ -31,8 +31,8 @@ namespace LinkWare
                 m_page.SetOpenStripBackground(m_borderBrush);    // make box to hold result/notes below
 
                 var rep = m_page.NewTable(ReportPageStrip.Corner.TopLeft);
-                rep.DefaultVertAlign = ReportTableRow.VerticalAlign.Top;
                 if (rep == null) return RptGenResult.Aborted;
+                rep.DefaultVertAlign = ReportTableRow.VerticalAlign.Top;
 
                 // columns widths for the text used
                 for (int k = 0; k <= 6; ++k)
