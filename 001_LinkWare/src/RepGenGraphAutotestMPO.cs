@@ -60,9 +60,10 @@ namespace LinkWare
 					}
 				}
 
-				// End 2 is tried even when End 1 has just failed on this page; the state only
-				// reaches DONE when End 2 fits or does not exist.
-				if (!m_presenter.HasImageEnd2 || AddCompositeImageContent(config, FiberEnd.End2))
+				// End 2 is tried only once End 1 is placed or absent; the state only reaches DONE
+				// when End 2 fits or does not exist.
+				if ((!m_presenter.HasImageEnd1 || m_mpoCompsiteImagesAdded == ImagesAddedState.IMAGE1) &&
+					(!m_presenter.HasImageEnd2 || AddCompositeImageContent(config, FiberEnd.End2)))
 				{
 					m_mpoCompsiteImagesAdded = ImagesAddedState.DONE;
 				}
