@@ -1062,13 +1062,12 @@ namespace TesterInterfaceBase
             MemoryStream ms = new MemoryStream();
             BinaryWriter bw = new BinaryWriter(ms);
             
-            // In this byte form the parameters come first and the two-byte test type is written
-            // after them, the reverse of Pack(BinaryWriter). UnPack(byte[]) reads the type first,
-            // so bytes from this overload do not round-trip through it.
+            // The two-byte test type comes first, then the parameters, as in Pack(BinaryWriter)
+            // and as UnPack(byte[]) reads them.
+            bw.Write((Int16)m_testType);
             if (m_params.Serialize(bw) == SerializeStatus.OK)
             {
                 bw.Flush();
-                bw.Write((Int16)m_testType);
                 return ms.ToArray();
             }
 
