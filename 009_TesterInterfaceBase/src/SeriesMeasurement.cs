@@ -536,12 +536,12 @@ namespace TesterInterfaceBase
         }
 
         /// <summary>
-        /// Any value below 0.001 m, including the default of 0, reports true.
+        /// Any value below 0.001 m, including the default of 0, reports false.
         /// </summary>
         public bool HasTailFiber
         {
-            // We'll "assume" that a value near 0 indicates a tail fiber (no tail fiber)
-            get { return ReceiveFiberMeters < LOWEST_POSSIBLE_RECEIVER_FIBER_METERS; }
+            // We'll "assume" that a value near 0 indicates no tail fiber
+            get { return ReceiveFiberMeters >= LOWEST_POSSIBLE_RECEIVER_FIBER_METERS; }
         }
 
         public float ReceiveFiberMeters
