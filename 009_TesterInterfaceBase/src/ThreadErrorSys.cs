@@ -226,6 +226,7 @@ namespace TesterInterfaceBase
             // Display the error and get the user's response, if needed. Also, reflect state.
 
             error.UserResponse = DisplayDlgate(error, !IsIgnoreOptionDisabled());
+            error.State = ErrState.Dislayed;
             if (error.UserResponse == ErrResponse.Ignore)
             {
                 if (error.Severity == ErrSeverity.NonFatal)
