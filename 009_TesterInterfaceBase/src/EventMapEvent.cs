@@ -12,9 +12,10 @@ namespace TesterInterfaceBase
 	public class EventMapEvent : MergedEvent
 	{
 		/// <summary>
-		/// Serialized version 1 of this class; the base class writes its own version separately.
+		/// Serialized version of this class, which the base class data also follows. Version 1
+		/// kept only the first wavelength's raw losses; version 2 keeps both.
 		/// </summary>
-		protected override int CurrentVersion => 1;
+		protected override int CurrentVersion => 2;
 
 		public EventMapEvent(MergedEvent mrgdEvnt) : base(mrgdEvnt)
 		{
@@ -46,9 +47,8 @@ namespace TesterInterfaceBase
 			for (int nEnd = 0; nEnd < 2; nEnd++)
 			{
 				MeasParam[] arLoss = (nEnd == 0) ? m_end1Loss : m_end2Loss;
-				// Only index 0 of each loss array is written or read, so a second-wavelength raw
-				// loss does not survive a save and load.
-				for (int i=0; i<1; i++)
+				// Version 1 data holds index 0 of each loss array only.
+				for (int i=0; i<(version > 1 ? 2 : 1); i++)
 				{
 					// A presence flag goes before each loss so that a null slot round-trips as
 					// null.
