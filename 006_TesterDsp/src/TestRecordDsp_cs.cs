@@ -486,7 +486,7 @@ namespace TesterDsp
 					// Bit 5 of spec byte 40 enables the length limit. Limits are stored in tenths,
 					// so a raw 1000 gives 100.0 m. The second value is kept only when it differs
 					// from the first.
-					if ((*((byte*)ptr + 40) & 32) != 0)
+					if (ptr != null && (*((byte*)ptr + 40) & 32) != 0)
 					{
 						flag2 = true;
 						ushort limitRaw = *(ushort*)((byte*)ptr + 36);
@@ -517,7 +517,7 @@ namespace TesterDsp
 					{
 						valueQualify = MeasParam.ValueQualify.UnderRange;
 					}
-					if ((*((byte*)ptr + 40) & 16) != 0)
+					if (ptr != null && (*((byte*)ptr + 40) & 16) != 0)
 					{
 						flag2 = true;
 						val = *(ushort*)((byte*)ptr + 44);
@@ -541,7 +541,7 @@ namespace TesterDsp
 					{
 						valueQualify = MeasParam.ValueQualify.UnderRange;
 					}
-					if ((*((byte*)ptr + 40) & 8) != 0)
+					if (ptr != null && (*((byte*)ptr + 40) & 8) != 0)
 					{
 						flag2 = true;
 						val = *(ushort*)((byte*)ptr + 42);
@@ -560,7 +560,7 @@ namespace TesterDsp
 					{
 						valueQualify = MeasParam.ValueQualify.UnderRange;
 					}
-					if ((*((byte*)ptr + 40) & 128) != 0)
+					if (ptr != null && (*((byte*)ptr + 40) & 128) != 0)
 					{
 						flag2 = true;
 						ushort limitRaw = *(ushort*)((byte*)ptr + 32);
@@ -581,7 +581,7 @@ namespace TesterDsp
 					// 1023.
 					val3 = (ushort)(*(short*)((byte*)ptr2 + b * 2) << 18 >> 18 & 1023);
 					dPrec = 0;
-					if ((*((byte*)ptr + 40) & 64) != 0)
+					if (ptr != null && (*((byte*)ptr + 40) & 64) != 0)
 					{
 						flag2 = true;
 						// Low and high limits are single bytes. The second one is added only when
@@ -623,7 +623,7 @@ namespace TesterDsp
 				SingleMeasurement singleMeasurement = new SingleMeasurement((TestID)testType);
 				// On coax specs every measurement is reported as PairID.COAX, whichever pair is
 				// being iterated.
-				PairID pair = ((*((byte*)this.m_pSpec + 40) & 4) == 0) ? pairID : PairID.COAX;
+				PairID pair = !isCoax ? pairID : PairID.COAX;
 				singleMeasurement.Pair = pair;
 				singleMeasurement.Status = EnumsDsp.Status(num5, flag);
 				if (num5 < worstStatus)
