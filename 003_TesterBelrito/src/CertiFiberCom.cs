@@ -56,14 +56,15 @@ public unsafe class CertiFiberCom: ITester, IImporter, ITesterUtility, IDisposab
 		CertiFiberUtil* ptr = m_certi;
 		if (ptr != null)
 		{
-			// The port is closed before the native object is destroyed and freed. m_certi is not
-			// cleared, so Cleanup must run only once.
+			// The port is closed before the native object is destroyed and freed. m_certi is then
+			// cleared, so a second Cleanup does nothing.
 			Module1.CertiFiberUtil_Close(ptr);
 			ptr = m_certi;
 			if (ptr != null)
 			{
 				Module1.CertiFiberUtil_Destruct(ptr);
 				Module1.CertiFiberUtil_Delete((void*)ptr);
+				m_certi = null;
 			}
 		}
 		GC.KeepAlive(this);
