@@ -176,7 +176,7 @@ namespace LinkWareData
                 {
                     // A record with no Model that is stored as the multi-fiber platform, without
                     // being merged, bidirectional or recert fiber, is loaded as PL_RECERT06.
-                    if (recordMetaData.Brief.ModelMain == TesterModel.NotSet && recordMetaData.Platform == ResultPlatform.MultiRefFiber)
+                    if ((recordMetaData.Brief?.ModelMain ?? TesterModel.NotSet) == TesterModel.NotSet && recordMetaData.Platform == ResultPlatform.MultiRefFiber)
                     {
                         tr = TestRecordFactory.CreateObject(ResultPlatform.MultiRefFiber);
                     }
