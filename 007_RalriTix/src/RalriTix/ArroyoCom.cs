@@ -731,7 +731,12 @@ namespace RalriTix
                 // quotes so names with spaces parse as one field.
                 string cmd = "ls -lQ " + QuoteShellArg(srcPath);
                 string entryName;
-                result = ExecuteCommand(cmd);
+                // The listing is plain text, which ExecuteCommand drops as not JSON, so it is read
+                // straight from the shell, as ReadRegInfo reads sysinfo.
+                m_shell.ReadAll();
+                m_shell.SendCommand(cmd);
+                System.Threading.Thread.Sleep(100);
+                result = m_shell.ReadAll();
                 if (string.IsNullOrEmpty(result) == false)
                 {
                     // A missing directory returns null, the same as an empty or failed listing.
