@@ -253,8 +253,15 @@ namespace LinkWareData
                                         recAccessKey.Media = summary.Media;
                                         break;
                                     case ResultPlatform.LinkIQ:
+                                        // The summary comes from the whole file, read by the JSON
+                                        // record type that ReadTestRecord uses.
                                         if (includeSelectInfo)
-                                            recExtract = TestRecordMantis.LoadSummary(summary, data);
+                                        {
+                                            RecordMetaData jsonMeta = new TestRecordArroyo { SerializedResult = LoadResultFromFile(fi) }.GetMetaData();
+                                            recExtract = jsonMeta != null;
+                                            if (recExtract)
+                                                summary.CopyFrom(jsonMeta);
+                                        }
                                         recValid = recExtract;
                                         recAccessKey.Platform = ResultPlatform.LinkIQ;
                                         break;
