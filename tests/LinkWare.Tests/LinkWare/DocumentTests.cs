@@ -64,6 +64,16 @@ namespace LinkWare.Tests
             main.Invoke(new Action(() => tree.SelectedNode = tree.Nodes[0].Nodes.Cast<DevComponents.AdvTree.Node>().First(match)));
         }
 
+        // Utility > Delete Duplicates: Delete All once the search, which runs as the dialog is shown, has
+        // ended and enabled it; Yes to its question.
+        static List<string> DeleteAllCopies(MainForm main)
+        {
+            var deleteAll = ClickOnce(typeof(FindRecordCopiesDialog), "bDeleteAll", f => { });
+            bool found = false;
+            return Menu(main, "menuFindCopies_Click", f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes
+                : !found && !(found = Field<Button>(f, "bDeleteAll").Enabled) ? DialogResult.None : deleteAll(f));
+        }
+
         // The trash node: image 2 when empty, 3 when it holds records.
         static bool IsTrash(DevComponents.AdvTree.Node n) { return n.ImageIndex == 2 || n.ImageIndex == 3; }
 
@@ -307,9 +317,7 @@ namespace LinkWare.Tests
                 ShowAll(main, doc);
                 Assert.Equal(new[] { "H-01", "H-01", "H-02" }, Ids(main, doc).OrderBy(s => s));
 
-                var deleteAll = ClickOnce(typeof(FindRecordCopiesDialog), "bDeleteAll", f => { });
-                Assert.Contains("MessageBoxForm: " + TextLib.Txt.DELETE_ALL_COPIES_CONFIRM,
-                    Menu(main, "menuFindCopies_Click", f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : deleteAll(f)));
+                Assert.Contains("MessageBoxForm: " + TextLib.Txt.DELETE_ALL_COPIES_CONFIRM, DeleteAllCopies(main));
                 ShowAll(main, doc);
                 Assert.Equal(new[] { "H-01", "H-02" }, Ids(main, doc).OrderBy(s => s));
                 SelectNode(main, doc, IsTrash);
@@ -336,8 +344,7 @@ namespace LinkWare.Tests
                 }));
                 ShowAll(main, doc);
 
-                var deleteAll = ClickOnce(typeof(FindRecordCopiesDialog), "bDeleteAll", f => { });
-                Menu(main, "menuFindCopies_Click", f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : deleteAll(f));
+                DeleteAllCopies(main);
                 ShowAll(main, doc);
                 Assert.Equal(new[] { "G-02", "G-01" }, Ids(main, doc));
                 SelectNode(main, doc, IsTrash);
