@@ -209,7 +209,7 @@ namespace LinkWare
       if (!Double.IsNaN(location) && m_graph != null)
       {
         // reverse the location when on second's end
-        if (m_resTest.TestType == TestID.OtdrEnd2 && m_resTest is OtdrTest)
+        if (m_resTest is OtdrTest && m_resTest.TestType == TestID.OtdrEnd2)
           location = ((m_resTest as OtdrTest).GetEnd1Location() - location);
 
         // The reversal above works on the incoming value, and only the result is passed through
