@@ -1538,7 +1538,8 @@ namespace LinkWare
 
                     OtdrEventTable eventTable = (wavelenData.EventTable != null) ? wavelenData.EventTable.Clone() : null;
                     OtdrOverallResults overallResults = wavelenData.OverallResults;
-                    overallResults.Length = test.OverallLengMeasuredValue;
+                    if (overallResults != null)
+                        overallResults.Length = test.OverallLengMeasuredValue;
                     if (UnitMgr.LengthOptionIsFeet())
                     {
                         if (eventTable != null)
