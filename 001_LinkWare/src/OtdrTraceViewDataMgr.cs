@@ -261,7 +261,7 @@ namespace LinkWare
                         RecordMetaData rmd = rec.GetMetaData();
                         string fiberID = (rmd != null) ? rmd.GetCableID() : "???";
                         Node606APath nodePath = (rmd != null) ? rmd.Node606APath : null;
-                        ResultPlatform platform = rmd.Platform;
+                        ResultPlatform platform = (rmd != null) ? rmd.Platform : ResultPlatform.NotSet;
 
                         for (int traceIdx = 0; traceIdx < 2; traceIdx++)
                         {
