@@ -544,8 +544,8 @@ namespace LinkWare
         }
 
         /// <summary>
-        /// Walks back from fi while the fibers stay in the same group and returns the index where
-        /// the group starts. Returns 0 when the walk reaches the start of the list.
+        /// Walks back from fi while the fibers stay in the same group and returns the index of the
+        /// group's first viewable fiber. Returns 0 when the walk reaches the start of the list.
         /// </summary>
         int FindFirstViewableFiberInGroup(OtdrFiberInfo fi)
         {
@@ -560,7 +560,8 @@ namespace LinkWare
                     continue;
                 if (m_displayOptions.IsSameGroup(fi, fi2))
                 {
-                    firstViewable = fi;
+                    if (fi2.IsViewable)
+                        firstViewable = fi2;
                 }
                 else
                 {
