@@ -401,7 +401,10 @@ namespace LinkWare
                 {
                     fiberChanges.Add(fi);
                     if ((fi == m_activeFiber) && !fi.DisplayState.IsActive)
+                    {
                         m_activeFiber = null;
+                        m_activeTrace = null;
+                    }
                     if ((fi.DisplayState.IsFixed) && (fi != m_fixedFiber))
                         m_fixedFiber = fi;
                 }
