@@ -218,6 +218,8 @@ namespace LinkWare
                     {
                         if( scalar.TestType == TestID.LengthCopper && UnitMgr.LengthOptionIsFeet() )
                         {
+                            // A copy is converted, so the stored measurement keeps its meters.
+                            param = MeasParam.Clone( param );
                             param.Value = UnitMgr.LengthValue( param.Value );
                             param.Units = MeasUnits.Feet;
                             // In feet, values are shown with no decimals.
