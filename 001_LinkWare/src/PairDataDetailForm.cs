@@ -443,7 +443,7 @@ namespace LinkWare
             MeasParam meas = sm?.Measured;
 
             string anom = "";
-            if( sm != null )
+            if( meas != null )
             {
                 // Anomaly positions are lengths, so they follow the feet option whatever test is
                 // shown.
