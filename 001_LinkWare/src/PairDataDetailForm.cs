@@ -446,9 +446,10 @@ namespace LinkWare
             if( meas != null )
             {
                 // Anomaly positions are lengths, so they follow the feet option whatever test is
-                // shown.
+                // shown. A copy is converted, so the stored position keeps its meters.
                 if( UnitMgr.LengthOptionIsFeet() )
                 {
+                    meas = MeasParam.Clone( meas );
                     meas.Value = UnitMgr.LengthValue( meas.Value );
                     meas.Units = MeasUnits.Feet;
                     meas.Precision = 0;
