@@ -324,9 +324,8 @@ namespace LinkWare
         public ReportGenerator.RptGenResult MiniReportLinkIq(ReportTable tbl)
         {
             ReportGenerator.RptGenResult rslt = ReportGenerator.RptGenResult.OK;
-            // This walks every entry in the result brief, so it expects GetBrief to be non-null.
-            // The caller's LinkIQ branch does not check it.
-            foreach (TestBrief result in m_testRec.GetBrief())
+            // This walks every entry in the result brief. A record without a brief gets no rows.
+            foreach (TestBrief result in m_testRec.GetBrief() ?? new ResultBrief())
             {
                 if (result != null && result.cableTest != null && result.cableTest.lstTesterData != null)
                 {
