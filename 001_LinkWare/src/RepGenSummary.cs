@@ -537,7 +537,8 @@ namespace LinkWare
 				ResultBrief brief = m_testRec != null ? m_testRec.GetBrief() : null;
 
 				// For LinkIQ and LinkIQDuo records the test limit is built from the test type. Types
-				// that match no branch leave cell holding the status text from the column before.
+				// that match no branch leave the cell empty.
+				cell = string.Empty;
 				if (metaData != null && metaData.Platform == ResultPlatform.LinkIQ)
 				{
 					// Only the first entry of the brief is used.

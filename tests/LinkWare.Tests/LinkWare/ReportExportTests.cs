@@ -110,6 +110,11 @@ namespace LinkWare.Tests
             string txt = Path.Combine(m_dir, "sum.txt");
             using (DocForm doc = TwoRecordDoc.New(m_dir))
             {
+                // A LinkIQ type that no test-limit branch names.
+                TestRecordArroyo telco = new TestRecordArroyo();
+                telco.SerializedResult = Encoding.UTF8.GetBytes(TwoRecordDoc.CableJson("A-03", "pass").Replace("\"Cable\"", "\"TelcoCripple\""));
+                Assert.Equal(ImportStatus.OK, doc.LwFile.AddRecord(telco, null));
+                doc.Rec.Query();
                 ReportWriterConfig config = new ReportWriterConfig(ReportWriter.OutputType.Text);
                 config.FilePath = txt;
                 RepManager rm = new RepManager();
@@ -123,6 +128,7 @@ namespace LinkWare.Tests
             string pass = EnumString.Text(ResultStatus.Pass), fail = EnumString.Text(ResultStatus.Fail);
             Assert.Contains(lines, l => l.Contains("A-01") && l.Contains(pass) && !l.Contains(fail) && l.Contains("10:20"));   // the date column keeps its width
             Assert.Contains(lines, l => l.Contains("A-02") && l.Contains(fail));
+            Assert.Contains(lines, l => l.Contains("A-03") && l.IndexOf(pass) == l.LastIndexOf(pass));   // no status left in the limit column
         }
 
         [Fact]
