@@ -227,7 +227,7 @@ namespace TesterBelrito
         }
 
         /// <summary>
-        /// Unlike the end overload, this checks only the first slot at offset 206.
+        /// As in the end overload, a type code of 1 in either slot, at offset 206 or 210, counts.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual unsafe bool HasLossTest()
@@ -236,7 +236,7 @@ namespace TesterBelrito
             POGO_REC* fM150Rec = this.GetFM150Rec();
             if (fM150Rec != null)
             {
-                result = Module1.GetTestType((sbyte*)fM150Rec + 206) == 1;
+                result = Module1.GetTestType((sbyte*)fM150Rec + 206) == 1 || Module1.GetTestType((sbyte*)fM150Rec + 210) == 1;
             }
             GC.KeepAlive(this);
             return result;
