@@ -838,7 +838,12 @@ namespace RalriTix
             if (m_connected && string.IsNullOrEmpty(filePath) == false)
             {
                 string cmd = "rm " + QuoteShellArg(filePath);
-                string result = ExecuteCommand(cmd);
+                // Success gives no output, which ExecuteCommand drops as not JSON, so the reply is
+                // read straight from the shell, as DirList reads it.
+                m_shell.ReadAll();
+                m_shell.SendCommand(cmd);
+                System.Threading.Thread.Sleep(100);
+                string result = m_shell.ReadAll();
                 bool success = (result != null && result.Length <= 0);
                 return success;
             }
