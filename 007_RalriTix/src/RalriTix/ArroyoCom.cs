@@ -855,7 +855,11 @@ namespace RalriTix
             if (m_connected && string.IsNullOrEmpty(folderPath) == false)
             {
                 string cmd = "mkdir " + QuoteShellArg(folderPath);
-                string result = ExecuteCommand(cmd);
+                // As in DelFile, the empty output of a success is read straight from the shell.
+                m_shell.ReadAll();
+                m_shell.SendCommand(cmd);
+                System.Threading.Thread.Sleep(100);
+                string result = m_shell.ReadAll();
                 bool success = (result != null && result.Length <= 0);
                 return success;
             }
