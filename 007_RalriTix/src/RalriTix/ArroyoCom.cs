@@ -538,7 +538,10 @@ namespace RalriTix
                     string upresult = ExecuteCommandQuick(cmd);
                     SetTimeout(0);
                     if(string.IsNullOrEmpty(upresult))
+                    {
+                        LockScreen(false);
                         return UpdateStat.GeneralFailure;
+                    }
 
                     // Surrounding whitespace and line endings are removed before the reply is
                     // parsed as JSON.
@@ -552,6 +555,7 @@ namespace RalriTix
                     }
                     catch (System.Exception)
                     {
+                        LockScreen(false);
                         return UpdateStat.GeneralFailure;
                     }
 
