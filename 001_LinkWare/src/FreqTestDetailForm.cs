@@ -218,7 +218,8 @@ namespace LinkWare
 			}
 			this.gpMainResults.Visible = true;
 			// NEXT never shows the remote panel. Other tests show it only when a far-end worst
-			// measurement exists. The remote list reuses the near-end pair list.
+			// measurement exists. The remote list reuses the near-end pair list, and a far-end worst
+			// pair that it does not hold shows the first row, as on the main panel.
 			if (this.m_freqTest.TestType != TesterInterfaceBase.TestID.Next)
 			{
 				num = 0;
@@ -229,6 +230,10 @@ namespace LinkWare
 					if (num >= 0 && num < this.listBox2.Items.Count)
 					{
 						this.listBox2.SelectedIndex = num;
+					}
+					else if (this.listBox2.Items.Count > 0)
+					{
+						this.listBox2.SelectedIndex = 0;
 					}
 					this.gpRemoteResults.Visible = true;
 				}
