@@ -283,6 +283,7 @@ namespace LinkWare
                             scalarTestFromFl?.GetMeasurement(pair)
                         };
 
+                        int scSmIdx = 0;
                         foreach (SingleMeasurement sm in scSms)
                         {
                             // A missing measurement counts as Failed. Its cells are then coloured
@@ -397,10 +398,10 @@ namespace LinkWare
 
                             ++curCol;
 
-                            // Only the Aformer measurement uses a fourth cell, the anomaly column.
-                            // It is stepped over even when the pair has no balanced measurement,
-                            // so later groups stay aligned.
-                            if (sm != null && sm.TestType == TestID.Aformer && balRes != null)
+                            // Only the Aformer entry, the fourth, uses a fourth cell, the anomaly
+                            // column. It is stepped over even when the pair has no Aformer or
+                            // balanced measurement, so later groups stay aligned.
+                            if (scSmIdx++ == 3 && balRes != null)
                             {
                                 SingleMeasurement smAFormer = balRes.GetMeasurement(pair);
                                 if (smAFormer != null)
