@@ -334,7 +334,7 @@ namespace LinkWare
                                     {
                                         cb.Items.Add(str);
                                         if (val == setting)
-                                            iNdx = i;
+                                            iNdx = cb.Items.Count - 1;
                                     }
                                 }
                                 cb.SelectedIndex = iNdx;
@@ -589,7 +589,8 @@ namespace LinkWare
 			{
 				int ndx = cb.SelectedIndex;
 				int val = ndx;
-                int[] vals = m_setups.GetEnumArray((SetupType)node.Tag);
+                // Values without a display string have no item, so they are left out here too.
+                int[] vals = m_setups.GetEnumArray((SetupType)node.Tag)?.Where(v => !string.IsNullOrEmpty(SetupUtils.GetString((SetupType)node.Tag, v))).ToArray();
                 // The selected index is mapped to its enum value. If the enum array is missing or
                 // too short, the index itself is used as the value.
                 if (vals != null && ndx < vals.Length)
