@@ -343,6 +343,7 @@ namespace LinkWare
                             DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
                             node.Tag = info.type;
                             node.HostedControl = cb;
+                            cb.Tag = node;
                             topNode.Nodes.Add(node);
                         }
                         if (info.format == SetupItemFormat.IpAddress)
@@ -583,8 +584,9 @@ namespace LinkWare
 		private void comboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			ComboBox cb = (ComboBox)sender;
-			// The setup type comes from the selected tree node, not from the combo box itself.
-			DevComponents.AdvTree.Node node = tree1.SelectedNode;
+			// The setup type comes from the tree node that hosts the combo box, whichever node is
+			// selected. Before LoadTree hands the box its node, its changes are not setup edits.
+			DevComponents.AdvTree.Node node = cb?.Tag as DevComponents.AdvTree.Node;
 			if(cb != null && node != null)
 			{
 				int ndx = cb.SelectedIndex;
