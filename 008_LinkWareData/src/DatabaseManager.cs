@@ -347,6 +347,12 @@ namespace LinkWareData
                                 {
                                     // Get result from other database
                                     RecDataTbl newRecDataTbl = AddNewRecDataRecord();
+                                    if (newRecDataTbl == null)
+                                    {
+                                        Err.DisplayLater(ErrorID.InternalErr, ErrSeverity.FatalNoRetry,
+                                            "RecDataTblManager unable to add new record to RectDataTbl");
+                                        return ImportStatus.ProcessError;
+                                    }
                                     newRecDataTbl.hash = hash;
                                     newRecDataTbl.binRec1 = sourceResult.GetBinary(hash);
                                     newRecDataTbl.platformType = (int)sourceResult.GetPlatform(hash);
