@@ -375,7 +375,7 @@ namespace LinkWare
             sw.Dispose();
           }
         }
-        catch { m_streamWriter.Dispose(); m_streamWriter = null; return false; }
+        catch { m_streamWriter?.Dispose(); m_streamWriter = null; return false; }
       }
       return true;
     }

@@ -193,11 +193,17 @@ namespace LinkWare.Tests
         }
 
         [Fact]
-        public void CsvToAFolderThatDoesNotExistIsRefused()
+        public void CsvToAFolderThatDoesNotExistOrAStatisticsFileThatIsGoneIsRefused()
         {
             CsvWriter csv = new CsvWriter();
             Assert.False(csv.Start(Path.Combine(m_dir, "missing", "out.csv")));
             Assert.False(csv.OutputCsvLine(TwoRecordDoc.CableRec("A-01", "pass")));
+
+            // A statistics file that is gone when it is read back for its rewrite.
+            string stats = Path.Combine(m_dir, "stats.csv");
+            Assert.True(csv.Start(stats));
+            File.Delete(stats);
+            Assert.False(csv.Finish(true));
         }
 
         [Fact]
