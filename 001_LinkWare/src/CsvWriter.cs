@@ -1776,10 +1776,9 @@ namespace LinkWare
             if (mpoLossTest.TestMethod != Method.None) { OutputItem(EnumString.Text(mpoLossTest.TestMethod)); } else { OutputSep(1); }
             if (mpoLossTestEnd1 != null)
             {
-              // Expected and measured polarity write nothing when they are "none". In that case
-              // the cell is omitted rather than left empty.
-              if (mpoLossTestEnd1.ExpectedPolarity != Polarity.None) { OutputItem(mpoLossTestEnd1.ExpectedPolarity.ToString()); }
-              if (mpoLossTestEnd1.MeasuredPolarity != Polarity.None) { OutputItem(mpoLossTestEnd1.MeasuredPolarity.ToString()); }
+              // Expected and measured polarity leave their cell empty when they are "none".
+              if (mpoLossTestEnd1.ExpectedPolarity != Polarity.None) { OutputItem(mpoLossTestEnd1.ExpectedPolarity.ToString()); } else { OutputSep(1); }
+              if (mpoLossTestEnd1.MeasuredPolarity != Polarity.None) { OutputItem(mpoLossTestEnd1.MeasuredPolarity.ToString()); } else { OutputSep(1); }
               // Info polarity is written as "INFO". Every other status is written as its
               // upper-case name.
               if (mpoLossTestEnd1.PolarityStatus != ResultStatus.Info) { OutputItem(mpoLossTestEnd1.PolarityStatus.ToString().ToUpper()); } else { OutputItem("INFO");  }
@@ -1791,8 +1790,8 @@ namespace LinkWare
 
             if (mpoLossTestEnd2 != null)
             {
-              if (mpoLossTestEnd2.ExpectedPolarity != Polarity.None) { OutputItem(mpoLossTestEnd2.ExpectedPolarity.ToString()); }
-              if (mpoLossTestEnd2.MeasuredPolarity != Polarity.None) { OutputItem(mpoLossTestEnd2.MeasuredPolarity.ToString()); }
+              if (mpoLossTestEnd2.ExpectedPolarity != Polarity.None) { OutputItem(mpoLossTestEnd2.ExpectedPolarity.ToString()); } else { OutputSep(1); }
+              if (mpoLossTestEnd2.MeasuredPolarity != Polarity.None) { OutputItem(mpoLossTestEnd2.MeasuredPolarity.ToString()); } else { OutputSep(1); }
               if (mpoLossTestEnd2.PolarityStatus != ResultStatus.Info) { OutputItem(mpoLossTestEnd2.PolarityStatus.ToString().ToUpper()); } else { OutputItem("INFO"); }
             }
             else 
