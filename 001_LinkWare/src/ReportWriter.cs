@@ -1065,8 +1065,8 @@ namespace LinkWare {
         }
 
         /// <summary>
-        /// A newline is written after every line of the block, in addition to any newlines
-        /// OutputString emits when moving down to a line.
+        /// A newline is written after every line of the block, and the cursor moves down with it,
+        /// so the next line or element starts on the row its location gives.
         /// </summary>
         private void OutputText(ReportText textBlock) {
             if (textBlock == null) {
@@ -1087,6 +1087,8 @@ namespace LinkWare {
                 OutputCellVerticalBorder(textBlock, lineNum,
                                          ReportPage.Side.Right);
                 OutputNewLines(1);
+                m_anchor.Y++;
+                m_anchor.X = 0;
             }
         }
 
