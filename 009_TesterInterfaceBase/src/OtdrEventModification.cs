@@ -489,8 +489,9 @@ namespace TesterInterfaceBase
         {
             if (other != null)
             {
-                // This compares location references, so two equal but separate location objects
-                // count as different. Wavelength and date are not compared.
+                // Locations are compared by value (OtdrEventModLocation's ==, then Param's == on the
+                // location), so a clone counts as the same location.
+                // Wavelength and date are not compared.
                 if (m_originatingLocation != other.m_originatingLocation)
                     return false;
                 if (m_end != other.m_end)
