@@ -53,10 +53,12 @@ namespace LinkWare
                         MyMessageBox.Show(Txt.FIP_UPDATE_BL_FIRST, LinkWareApp.Name);
                         TeslaSwUpdateOld twuo = new TeslaSwUpdateOld(true);
                         // OK here means the bootloader was flashed but the software was not
-                        // updated, so a different message is shown than on other results.
-                        if (twuo.ShowDialog() == DialogResult.OK)
+                        // updated, so a different message is shown than after the whole update
+                        // (Yes). A dialog closed before any flash (Cancel) is followed by no message.
+                        DialogResult blResult = twuo.ShowDialog();
+                        if (blResult == DialogResult.OK)
                             MyMessageBox.Show(Txt.FIP_UPDATE_BL_DONE_NO_UPDATE, LinkWareApp.Name);
-                        else
+                        else if (blResult == DialogResult.Yes)
                             MyMessageBox.Show(Txt.FIP_UPDATE_BL_FINISH, LinkWareApp.Name);
                         twuo.Dispose();
                     }
