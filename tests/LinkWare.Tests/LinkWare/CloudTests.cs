@@ -77,9 +77,14 @@ namespace LinkWare.Tests
                         }
                         else if (f is CloudProjectSelectDialog && pick)
                         {
-                            pick = false;
-                            Field<DataGridView>(f, "dataGridViewX1").Rows[0].Selected = true;
-                            f.BeginInvoke(new Action(Field<Button>(f, "buttonOK").PerformClick));
+                            // A row picked while the dialog still loads its list is dropped, and OK
+                            // stays disabled: picked again at the next look until OK takes it.
+                            DataGridView grid = Field<DataGridView>(f, "dataGridViewX1");
+                            if (grid.Rows.Count > 0)
+                                grid.Rows[0].Selected = true;
+                            pick = !Field<Button>(f, "buttonOK").Enabled;
+                            if (!pick)
+                                f.BeginInvoke(new Action(Field<Button>(f, "buttonOK").PerformClick));
                         }
                         else if (f is ImportDialog)
                             return importAll(f);
