@@ -1367,7 +1367,7 @@ namespace LinkWare
                     // An empty span is applied without saving to obtain the record's event table
                     // over the full trace.
                     IOtdrResult otdr = m_lwFile.ApplyOtdrSpan(new MeasParam(), new MeasParam(), 
-                        m_activeTrace.End, m_activeFiber.RecordIndex, false).GetOtdrInterface();
+                        m_activeTrace.End, m_activeFiber.RecordIndex, false)?.GetOtdrInterface();
                     if (otdr != null)
                     {
                         OtdrTest test = otdr.GetOtdrTest(m_activeTrace.End);
