@@ -2369,6 +2369,8 @@ namespace LinkWare
             }
           }
 
+          OutputSep(7);    // Systimax Connector Stats
+
           for (int i = 0; i < 2; i++)
           {
             MultiFiberTest mf = i == 0 ? mfEnd1 : mfEnd2;
