@@ -1973,7 +1973,7 @@ namespace LinkWare
               OutputMpoEndData(mpoLossTestEnd2);
               OutputSep(GetMpoSeparatorCount(mpoLossTestEnd2.NumberOfFibers));
             }
-            else
+            else if (mpoLossTestEnd1 == null)    // The End1-only counts above also pad End2's block
             {
               OutputSep(32 * 5 + 32 * 3);
             }
