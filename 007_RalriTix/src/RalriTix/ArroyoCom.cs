@@ -70,7 +70,7 @@ namespace RalriTix
         {
             // If we are already connected and the current tester isn't the new one,
             // we need to disconnect from the current tester.
-            if (m_connectedTester == null || !m_connected)
+            if (m_connectedTester == null || !m_connected || m_connectedTester.Port != testerInfo.Port)
             {
                 m_connectedTester = null;
                 Disconnect();

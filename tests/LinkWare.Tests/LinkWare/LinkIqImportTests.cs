@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using LinkWare;
 using TesterArroyo;
+using TesterInterfaceBase.Communication;
 using Xunit;
 using static LinkWare.Tests.SettingsTesterTests;
 
@@ -64,6 +65,13 @@ namespace LinkWare.Tests
                 Menu(main, "tbOpen_Click", DocumentTests.FileDialog(opened));
                 DocumentTests.ShowAll(main, doc);
                 Assert.True(has("OPENED-7"));
+
+                // A session with the tester is not kept for another one: another searched address, where no tester
+                // answers, does not connect.
+                var liq = new RalriTixunication();
+                TesterConnectInfo found = liq.FindAttachedTesters()[0];
+                Assert.True(liq.Connect(found));
+                Assert.False(liq.Connect(new TesterConnectInfo { Port = liq.IpAddressesFound().First(ip => ip != found.Port) }));
             });
         }
     }
